@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+using UnityEngine.EventSystems;
+
+namespace Drasarel{
+public class CarruselFotosOponentes : MonoBehaviour {
+
+	/// <summary>
+	/// GestorApp is looked up once in Awake from the root object "/App", which must exist before
+	/// this component wakes.
+	/// </summary>
+	private GestorApp ga;
+	private void Awake(){
+		this.ga =GameObject.Find("/App").GetComponent<GestorApp>();
+	}
+
+	public void CarruselParado(){
+		this.ga.CarruselParadoPantallaBuscandoAdversario();
+	}
+}
+}

@@ -1,0 +1,637 @@
+using System.Collections;using System.Collections.Generic;using UnityEngine;using UnityEngine.UI;using System;
+namespace Drasarel
+{
+    /// <summary>
+    /// Controla el comportamiento del partido.
+    /// </summary>
+    public partial class ControladorJuego : Photon.MonoBehaviour
+    {
+        // Acciones primordiales del partido.
+        private enum Acciones
+        {
+            ACCION_ESPERANDO,
+            ACCION_DISPARAR,
+            ACCION_ESPERANDO_JUEGO_PARADO,
+            ACCION_FIN_JUGADA
+        }
+
+        // Estados del partido
+        public enum Estado
+        {
+            NUEVA_JUGADA,
+            CAMBIO_MEDIO_CAMPO,
+            FIN_JUEGO,
+            GUI_MENSAJE_GOL_MARCADO,
+            GUI_MENSAJE_GOL_NULO,
+            GUI_MENSAJE_GOL_NULO_SAQUE_DE_CAMPO,
+            ESPERANDO
+        }
+
+
+        // -----------------------------------------------------------------------------------------------------------
+        /// <summary>
+        /// Controles cada 10 milisegundos
+        /// </summary>
+        private void FixedUpdate()
+        {
+            // The three flags are checked before the state switch, so while any of them is set the
+            // shot sequence freezes at its current step and resumes from the same step once all
+            // are cleared.
+            if (asv) // Fin del partido
+                return;
+
+            if (ast) // Pausa
+                return;
+            
+            if(ass) // Indica game over
+                return;
+
+            switch (anr)
+            {
+                // Esperando y estáticos
+                case Acciones.ACCION_ESPERANDO:
+                    break;
+                // Disparo
+                case Acciones.ACCION_DISPARAR:
+
+                    // When asd is 5, the skip-step button is hidden as soon as a shot is fired, so
+                    // the step cannot be skipped while the shot is in flight.
+                    if(asd == 5){
+                        GameObject.Find("/Juego/GUI/PanelFTUE/BotonSaltarPaso").SetActive(false);
+                    }
+
+                    ath = false;
+                    anf.color = aty;
+                    // The move counter is bumped once per shot because this case runs for one
+                    // physics step only; line 72 moves anr on before the next FixedUpdate.
+                    atx.movimientos += 1;
+                    AudioFX(6);    // Efecto de disparo 1  // AUDIO
+                    asl = 1;
+                    aqv.Disparar(aod);
+                    // Only modes 4 and 2 tell the remote peer a shot was fired; the other modes
+                    // never send RPCs from here.
+                    if (asd == 4 || asd == 2)
+                    {
+                        photonView.RPC("PUNRPC_I", PhotonTargets.Others);
+                    }
+                    // Leaving ACCION_DISPARAR at once keeps Disparar from being applied again on
+                    // the next fixed step.
+                    anr = Acciones.ACCION_ESPERANDO_JUEGO_PARADO;
+                    break;
+                // Esperando que paren ambas chapas en caso de haber rebote de chapas
+                case Acciones.ACCION_ESPERANDO_JUEGO_PARADO:
+                    // Stopping is checked in two stages: first "slowing" (Parando), at which point
+                    // the ball is halted and any curve force is ended, then in ACCION_FIN_JUGADA
+                    // the stricter "stopped" (Parado) test. The turn only ends after both pass for
+                    // the ball and every piece.
+                    if (aqu.SiBalonParando() && aqs.SiChapasParando())
+                    {
+                        aqu.DetenerBalon();
+                        // The curve is ended here, before the final settle, so the spin force no
+                        // longer pushes the ball while the pieces finish rolling.
+                        aqv.FinCurvatura();
+                        anr = Acciones.ACCION_FIN_JUGADA;
+                    }
+                    break;
+                // fin de jugada
+                case Acciones.ACCION_FIN_JUGADA:
+                    if (aqu.SiBalonParado() && aqs.SiChapasParadas())
+                    {
+                        // In networked modes the final ball and piece states are sent before
+                        // PUNRPC_D, and the local state goes to ESPERANDO instead of starting a
+                        // new play, so the next turn waits on the peer.
+                        if (asd == 4 || asd == 2)
+                        {
+                            aqu.EnviarEstadoFinal();
+                            aqs.EnviarEstadoFinal();
+                            photonView.RPC("PUNRPC_D", PhotonTargets.Others, new object[] { ard });
+                            atr = Estado.ESPERANDO;
+                        }
+                        else if (atc)
+                        {
+                            ControlPruebaFTUE();
+                        }
+                        else
+                        {
+                            atr = Estado.NUEVA_JUGADA;
+                        }
+                        // This reset runs on every branch, so the state machine always returns to
+                        // idle once a play is closed out.
+                        anr = Acciones.ACCION_ESPERANDO;
+                    }
+                    break;
+            }
+        }
+
+        // partidas offline y versus pregame vs amigos
+        void MostrarMarcadores()
+        {
+            // Si estamos jugando contra el contrario
+            if (asd == 4 || asd == 2 || asd == 3)
+            {
+                // controlamos que es mi turno
+                if(SiEsMiTurno())
+                {
+
+                    // Values of arb at or below 0.5 count as no drag, so the markers are hidden
+                    // rather than drawn for a tiny pull.
+                    if (arb > 0.5f)
+                    {
+
+                        MostrarLineaPunteria();
+                        MostrarLineaDireccionDisparo();
+                        // enviamos el movimientodrag
+                        if (asd != 3){
+                            photonView.RPC("PUNRPC_P", PhotonTargets.Others, new object[]
+                                {
+                                    ans,
+                                    arb,
+                                    art
+                                });
+                        }
+                        MostrarLineaPotenciaDisparo();
+                    }
+                    else
+                    {
+                        OcultarMarcadores();
+                    }
+                } else {
+                    
+                    // When it is not the local player's turn, only the direction line is drawn,
+                    // using whatever values were last received.
+                    MostrarLineaDireccionDisparo();
+                }
+            }
+            // Si estamo jugando la modalidad entreno
+            else
+            {
+                if (arb > 0.5f)
+                {
+                    MostrarLineaPunteria();
+                    MostrarLineaDireccionDisparo();
+                    MostrarLineaPotenciaDisparo();
+                }
+                else
+                {
+                    OcultarMarcadores();
+                }
+            }
+        }
+
+        void CurvarTrayectoria()
+        {
+            // Only x and z of aod are halved before re-firing, so the ball keeps its full vertical
+            // component but half its ground speed. For example, (4, 1, 6) becomes (2, 1, 3).
+            aod.x *= 0.5f;
+            aod.z *= 0.5f;
+            aqv.Disparar(aod);
+            // The curve vector is reduced to length arf * 0.7 in the ground plane. With arf = 10,
+            // its x/z length is 7. y is set to 0.01 after scaling, so the final vector is slightly
+            // longer than that.
+            aoc.Normalize();
+            aoc *= arf * 0.7f;
+            aoc.y = 0.01f;
+            aqv.Curvar(aoc);
+            HabilidadTiroCurvoConsumida();
+        }
+
+        int LayerSoloChapaLocal()
+        { // especifico si el rayo unicamente choca contra un Layer concreto
+            int cc;
+            // Each of these four masks inverts a fixed set of layers, so a raycast hits every
+            // layer except those listed. The sets differ by one or two layers: this one leaves 11
+            // hittable and blocks 12, the visitor version does the reverse, the ground version
+            // blocks both 11 and 12 but leaves 15, and the ball-limits version blocks 15 but
+            // leaves 14.
+            cc = 1 << 4 | 1 << 8 | 1 << 9 | 1 << 10 | 1 << 12 | 1 << 13 | 1 << 14 | 1 << 15 | 1 << 20 | 1 << 21;  // activo las capas
+            // After the inversion, every layer not in the list, including layers 0 to 3 and
+            // anything above 21, stays hittable.
+            cc = ~cc; // las invierto para ignorar esas capas
+            return cc;
+        }
+
+        int LayerSoloChapaVisitante()
+        { // especifico si el rayo unicamente choca contra un Layer concreto
+            int cc;
+            cc = 1 << 4 | 1 << 8 | 1 << 9 | 1 << 10 | 1 << 11 | 1 << 13 | 1 << 14 | 1 << 15 | 1 << 20 | 1 << 21;  // activo las capas
+            cc = ~cc; // las invierto para ignorar esas capas
+            return cc;
+        }
+
+        int LayerSoloSuelo()
+        { // especifico si el rayo unicamente choca contra un Layer concreto
+            int cc;
+            cc = 1 << 4 | 1 << 8 | 1 << 9 | 1 << 10 | 1 << 11 | 1 << 12 | 1 << 13 | 1 << 14 | 1 << 20 | 1 << 21;  // activo las capas
+            cc = ~cc; // las invierto para ignorar esas capas
+            return cc;
+        }
+
+        int LayerSoloLimitesBalon()
+        { // especifico si el rayo unicamente choca contra un Layer concreto
+            int cc;
+            cc = 1 << 4 | 1 << 8 | 1 << 9 | 1 << 10 | 1 << 11 | 1 << 12 | 1 << 13 | 1 << 15 | 1 << 20 | 1 << 21;  // activo las capas
+            cc = ~cc; // las invierto para ignorar esas capas
+            return cc;
+        }
+
+        void CurvarIzquierdaLineaDireccion()
+        {
+            // The curve angle moves in steps of 2 and is clamped to at least -80 degrees.
+            art -= 2f;
+            // An exact zero is replaced by 0.01, so art is never zero after a step, which keeps
+            // the curve direction signed. Starting from 2, one left step gives 0.01, and the next
+            // gives -1.99, so later values drift off the even grid.
+            if (Mathf.Abs(art) == 0)
+            {
+                art = 0.01f;
+            }
+            else
+            {
+                if (art < -80)
+                {
+                    art = -80;
+                }
+            }
+        }
+
+        void CurvarDerechaLineaDireccion()
+        {
+            // This mirrors the left step, clamped to at most +80. From -2, one right step gives
+            // 0.01.
+            art += 2f;
+            if (Mathf.Abs(art) == 0){
+                art = 0.01f;
+            } else {
+                if (art > 80)
+                {
+                    art = 80;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Método para crear los diferentes prefabs de los toggles dinámicamente
+        /// </summary>
+        /// <returns>Devuelve el objeto dinamico creado</returns>
+        /// <param name="p">Nombre de los toggle-prefab</param>
+        /// <param name="n">Número asociado al nombre para que cada prefab sea único</param>
+        /// <param name="c">La sección a la que corresonderá el toggle</param>
+        /// <param name="t">Tipo de toggle a crear</param>
+        /// <param name="img">Imagen asociada al sprite del prefab</param>
+        /// <param name="index">Índice que indica el sprite que tiene que mostrar de los cargados</param>
+        GameObject CargarPrefab(string p, string n, GameObject c, ToggleGroup t, string img, int index)
+        {
+            // Cargamos el prefab
+            GameObject obj = Instantiate(Resources.Load("Prefabs/" + p, typeof(GameObject))) as GameObject;
+            // Nombramos el prefab
+            obj.name = n;
+            // Fijamos el padre a la propiedad c
+            obj.transform.SetParent(c.transform);
+            // Fijamos la posición local.
+            obj.GetComponent<RectTransform>().localPosition = new Vector3(0, 0, 0);
+            // Cambiamos la escala para evitar que herede la de su padre
+            obj.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
+
+            // Si es un toggle, lo añadimos al grupo t
+            if (t != null)
+            {
+                // The prefab must carry a Toggle when a group is passed; GetComponent returns null
+                // otherwise.
+                Toggle tg = obj.GetComponent<Toggle>();
+                tg.group = t;
+            }
+
+
+            // comprobamos si el prefab requiere de imagen
+            if (img != null)
+            { 
+
+                var tex = aqw.DameSprite(img, index);
+                // añadimos la imagen
+                Image img_comp = obj.GetComponent<Image>();
+                // overrideSprite and sprite are both set to the same texture, so the image shows
+                // it whether or not an override was set earlier.
+                img_comp.overrideSprite = tex;
+                img_comp.sprite = tex;
+            }
+            return obj;
+        }
+
+        public void HabilidadBombeoConsumida()
+        {
+            // Si estamos jugando contra el contrario
+            if (asd == 4 || asd == 2 || asd == 3)
+            {
+                // controlamos que es mi turno
+                if (SiEsMiTurno())
+                {
+                    // In versus modes, stock is spent and the remaining amount is written to the
+                    // inventory only on the local player's turn. Training mode (asd 1) just hides
+                    // the skill and spends nothing.
+                    habilidad_bombear.HabilidadConsumida();
+                    // The inventory entry is refreshed from the skill's own count after consuming,
+                    // so the persisted quantity follows that count rather than a separate
+                    // decrement.
+                    ato.cantidad_producto = habilidad_bombear.DameDisponible(); 
+                    ara.ActualizarDatosInventario(ato);
+                    DesactivarHabilidad(1);
+                }
+            }
+            else if (asd == 1)
+            { // si estamos en partida de entreno
+                // la desactivo ya
+                DesactivarHabilidad(1);
+            }
+        }
+
+        public void HabilidadTiroCurvoConsumida()
+        {
+        }
+        #region METODOS PARA GESTIONAR HABILIDADES
+        /// <summary>
+        /// Metodo que controla la activación de las habilidades.
+        /// </summary>
+        /// <param name="h">1= habilidad bombear 2 habilidad de tiro curvo </param>
+        public void ActivarHabilidad(int h)
+        {
+
+            // If a shot is being fired or is still rolling, choosing a skill only switches the
+            // pump skill off and returns. A skill cannot be armed mid-play, and no label is shown.
+            if(SiEsMiTurno()){
+                if (anr == Acciones.ACCION_DISPARAR || anr == Acciones.ACCION_ESPERANDO_JUEGO_PARADO){
+                    switch (h)
+                    {
+                        case 1: // HABILIDAD BOMBEAR
+                            habilidad_bombear.DesactivarHabilidad();
+                            break;
+                        case 2: // HABILIDAD TIRO CURVO
+                            break;
+                    }
+                    return;
+                }
+            }
+            // Against the AI the same mid-play rule applies regardless of turn.
+            if (asd == 1) // partido vs la IA
+            {
+                if (anr == Acciones.ACCION_DISPARAR || anr == Acciones.ACCION_ESPERANDO_JUEGO_PARADO)
+                {
+                    switch (h)
+                    {
+                        case 1: // HABILIDAD BOMBEAR
+                            habilidad_bombear.DesactivarHabilidad();
+                            break;
+                        case 2: // HABILIDAD TIRO CURVO
+                            break;
+                    }
+                    return;
+                }
+            }
+
+            if (!atc)
+            {
+                // If the label animation is already in its active state, it is first sent the
+                // deactivate trigger, so the activate trigger replays it.
+                if(aov.GetCurrentAnimatorStateInfo(0).IsName("TextoTipoHabilidadActivado")){
+                    aov.SetTrigger("desactivar_texto_tipo_habilidad");
+                }
+                aov.SetTrigger("activar_texto_tipo_habilidad");
+            }
+            switch (h)
+            {
+                case 1: // HABILIDAD BOMBEAR
+                    // The analytics landmark is sent only for a newly registered team while atc is
+                    // set.
+                    if (aqw.SiNuevoEquipoRegistrado() && atc) // FTUE analytic
+                    {
+                        atw.ftueLandmark(17, "SeleccionaHabilidad");
+                    }
+                    // ash equal to 1 selects the Spanish label; any other value shows English.
+                    if (ash == 1)
+                    {
+                        aok.text = "BOMBEAR BALÓN";
+                    }
+                    else
+                    {
+                        aok.text = "PUMP THE BALL";
+                    }
+                    break;
+                case 2: // HABILIDAD TIRO CURVO
+                    if (aqw.SiNuevoEquipoRegistrado() && atc) // FTUE analytic
+                    {
+                        atw.ftueLandmark(17, "SeleccionaHabilidad");
+                    }
+                    if (ash == 1)
+                    {
+                        aok.text = "TIRO CURVO";
+                    }
+                    else
+                    {
+                        aok.text = "CURVED SHOT";
+                    }
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Método que desactiva el sprite de la habilidad seleccionada.
+        /// </summary>
+        /// <param name="h">1= habilidad bombear 2 habilidad de tiro curvo</param>
+        private void DesactivarHabilidad(int h)
+        {
+            switch (h)
+            {
+                case 1:
+                    habilidad_bombear.DesactivarHabilidad();
+                    break;
+                case 2:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Metodo que devuelve si la habilidad está activa o no.
+        /// </summary>
+        /// <param name="h">1= habilidad bombear</param>
+        /// <returns>El estado de la habilidad.</returns>
+        public bool SiEstaHabilidadActiva(int h)
+        {
+            // Only skill 1 has a state; any other value, including 2, always reports inactive.
+            if (h == 1)
+            {
+                return habilidad_bombear.EstaActiva();
+            }
+            return false;
+        }
+        #endregion 
+        #region CargaParametrosJuego
+
+        /// <summary>
+        /// Awake se lanza antes que el Start y nos permite cargar todos los componentes que necesita la escena.
+        /// </summary>
+        void Awake()
+        {
+            // Panel de ayuda
+            aox = GameObject.Find("/Juego/GUI/PanelAyuda").GetComponent<Animator>();
+
+            // menu habilidades
+            amu = GameObject.Find("/Juego/GUI/Habilidades/Menu/Grid/Contenedor");
+
+            // Visual de puntería y disparo
+            alu = GameObject.Find("/Juego/EfectosCampo/CirculoLineaPotenciaDisparo");
+            alv = GameObject.Find("/Juego/EfectosCampo/PuntaLineaDireccionDisparo");
+            alt = GameObject.Find("/Juego/EfectosCampo/CirculoExternoPotenciaDisparo");
+            amw = GameObject.Find("/Juego/Escenario/CentroCampo");
+
+            alw = GameObject.Find("/Juego/EfectosCampo/CirculoExternoTiroCurvo");
+            als = GameObject.Find("/Juego/EfectosCampo/CirculoChapaSeleccionada");
+            aqi = GameObject.Find("/Juego/EfectosCampo/LineaDireccionDisparo")
+                .GetComponent<LineRenderer>();
+            aqj = GameObject.Find("/Juego/EfectosCampo/LineaPotenciaDisparo")
+                .GetComponent<LineRenderer>();
+            aqk = GameObject.Find("/Juego/EfectosCampo/LineaPunteria")
+                .GetComponent<LineRenderer>();
+
+            // Limites del campo
+            alx = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PE");
+            aly = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PO");
+            alz = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PLD");
+            ama = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PLI");
+            amb = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PVD");
+            amc = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PVI");
+
+            // Particulas
+           // Particulas Victoria o derrota en pantalla Versus
+            apo = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasLocalVersus")
+                .GetComponent<ParticleSystem>();
+            app = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasVisitanteVersus")
+                .GetComponent<ParticleSystem>();
+            // Particulas victoria o derrota en resultado final del partido
+            apq = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasLocalResultadoPartido")
+                .GetComponent<ParticleSystem>();
+            apr = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasVisitanteResultadoPartido")
+                .GetComponent<ParticleSystem>();
+            // Particulas ganas el abandono_contrario
+            aps = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasContrarioAbandona")
+                .GetComponent<ParticleSystem>();
+
+            // Particulas de confetti versus
+            apt = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_1")
+                .GetComponent<ParticleSystem>();
+            apu = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_2")
+                .GetComponent<ParticleSystem>();
+            apv = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_3")
+                .GetComponent<ParticleSystem>();
+            // Particulas de confetti resultado_final victoria local
+            apw = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_1_ResultadoPartido_Local")
+                .GetComponent<ParticleSystem>();
+            apx = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_2_ResultadoPartido_Local")
+                .GetComponent<ParticleSystem>();
+            apy = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_3_ResultadoPartido_Local")
+                .GetComponent<ParticleSystem>();
+            // Particulas de confetti resultado_final victoria visitante
+            apz = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_1_ResultadoPartido_Visitante")
+                .GetComponent<ParticleSystem>();
+            aqa = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_2_ResultadoPartido_Visitante")
+                .GetComponent<ParticleSystem>();
+            aqb = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_3_ResultadoPartido_Visitante")
+                .GetComponent<ParticleSystem>();
+
+            // Particulas de confetti abandono_contrario
+            aqc = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_1_ContrarioAbandona")
+                .GetComponent<ParticleSystem>();
+            aqd = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_2_ContrarioAbandona")
+                .GetComponent<ParticleSystem>();
+            aqe = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_3_ContrarioAbandona")
+                .GetComponent<ParticleSystem>();
+            
+            // Balon
+            apn = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/InteriorPorterias/InteriorPorteriaVisitante")
+                .transform;
+            amd = GameObject.Find("/Juego/Balon");
+            amg = GameObject.Find("/Juego/GUI/EfectoVersus");
+            amh = GameObject.Find("/Juego/GUI/PantallaResultadoPartido");
+            amf = GameObject.Find("/Juego/GUI/PantallaResultadoPartidoEntrenamiento");
+            amj = GameObject.Find("/Juego/GUI/MensajesPartido/ComienzaElPartido");
+            amk = GameObject.Find("/Juego/GUI/MensajesPartido/FinDelPartido");
+            aml = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/EsperandoConexion");
+            amm = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/OponenteReconectando");
+            amn = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/GolNuloSaque");
+            ami = GameObject.Find("/Juego/GUI/PantallaContrarioAbandona");
+            amo = GameObject.Find("/Juego/GUI/MarcadorFlotante");
+            amt = GameObject.Find("/Juego/GUI/EfectoBandaGol");
+            amr = GameObject.Find("/Juego/GUI/EfectoGolMarcado");
+            ams = GameObject.Find("/Juego/GUI/EfectoGolNulo");
+
+            // Cargando componentes de los objetos principales
+            ara = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
+            aqw = GameObject.Find("/App").GetComponent<GestorApp>();
+            aqx = GameObject.Find("/App/Photon").GetComponent<GestorMultiplayer>();
+            aqy = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
+            anf = GameObject.Find("/Juego/GUI/HUD/TiempoTurno").GetComponent<Image>();
+            aoh = GameObject.Find("/Juego/GUI/HUD/TiempoPartido").GetComponent<Text>();
+            aqt = GameObject.Find("/Juego").GetComponent<ControlCamaras>();
+            aqs = GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>();
+            aqz = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
+
+            // paneles especificos de informacion de chapas
+            ang = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelLocal/MarcadorLocal").GetComponent<Image>();
+            anh = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/MarcadorVisitante").GetComponent<Image>();
+
+            // Animadores
+            aop = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido").GetComponent<Animator>();
+            aoq = GameObject.Find("/Juego/GUI").GetComponent<Animator>();
+
+            // Configuración de audio//AUDIO
+            ana = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/EfectosDeSonido/Fondo/ToggleEfectosSonido").GetComponent<Toggle>();
+            anb = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/Musica/Fondo/ToggleMusica").GetComponent<Toggle>();
+            anc = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/AmbientePartido/Fondo/ToggleAmbientePartido").GetComponent<Toggle>();
+            aoy = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/EfectosDeSonido/Fondo/SliderEfectosSonido").GetComponent<Slider>();
+            aoz = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/Musica/Fondo/SliderMusica").GetComponent<Slider>();
+            apa = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/AmbientePartido/Fondo/SliderAmbientePartido").GetComponent<Slider>();
+
+            // Configuración de formación 
+            amp = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuFormacion/GridFormacion/Contenedor");
+
+            // Campos de texto del marcador
+            aoi = GameObject.Find("/Juego/GUI/MarcadorFlotante/MarcadorLocal").GetComponent<Text>();
+            aoj = GameObject.Find("/Juego/GUI/MarcadorFlotante/MarcadorVisitante").GetComponent<Text>();
+
+            // Panel HUD de emoticonos
+            ank = GameObject.Find("/Juego/GUI/ChatLocal/EmoticonoSeleccionadoLocal").GetComponent<Image>();
+            anl = GameObject.Find("/Juego/GUI/ChatVisitante/EmoticonoSeleccionadoVisitante").GetComponent<Image>();
+            amq = GameObject.Find("/Juego/GUI/HUDBotones/BotonEmoticonos");
+            aor = GameObject.Find("/Juego/GUI/Emoticonos").GetComponent<Animator>();
+            aqf = GameObject.Find("/Juego/GUI/Emoticonos").GetComponent<CanvasGroup>();
+            aos = GameObject.Find("/Juego/GUI/ChatLocal").GetComponent<Animator>();
+            aot = GameObject.Find("/Juego/GUI/ChatVisitante").GetComponent<Animator>();
+            // Botones de habilidades del HUD
+            aou = GameObject.Find("/Juego/GUI/Habilidades").GetComponent<Animator>();
+            ane = GameObject.Find("/Juego/GUI/HUDBotones/BotonHabilidades").GetComponent<Toggle>();
+            anm = GameObject.Find("/Juego/GUI/HUDBotones/BotonTipoCamara/ImagenTipoCamara").GetComponent<Image>();
+
+            // Botones de chapas locales y visitantes en el HUD
+            ann = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelLocal/TurnoChapaLocal");
+            anp = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/TurnoChapaVisitante");
+
+            // Balon
+            aqu = amd.GetComponent<ControladorBalon>();
+            // Marcador flotante
+            aoo = amo.GetComponent<Animator>();
+            // Efecto de GolMarcado
+            aol = amr.GetComponent<Animator>();
+            // Efecto de GolNulo
+            aom = ams.GetComponent<Animator>();
+            // Efecto de BandaGol
+            aon = amt.GetComponent<Animator>();
+            // =>texto de la habilidad
+            aok = GameObject.Find("/Juego/GUI/HUDBotones/TextoTipoHabilidad").GetComponent<Text>();
+            // The label text and its animator come from the same object; ActivarHabilidad relies
+            // on both.
+            aov = GameObject.Find("/Juego/GUI/HUDBotones/TextoTipoHabilidad").GetComponent<Animator>();
+
+
+            atw = GameObject.Find("/App/DeltaDNA").GetComponent<GestorDeltaDNA>();
+        } 
+        #endregion
+    }
+}

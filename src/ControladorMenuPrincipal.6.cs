@@ -1,0 +1,1040 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+using Drasarel.DrasarelSecure;
+using UnityEngine.Purchasing;
+using System.Collections.Generic;
+using System;
+using System.Security.Cryptography.X509Certificates;
+
+namespace Drasarel {
+    public partial class ControladorMenuPrincipal : MonoBehaviour
+    {
+        private bool activeStartFTUE, needEnergyPack;
+
+        private void ActualizarHUD()
+        {
+            // Zero and negative balances both show "0". The format puts group separators every
+            // three digits.
+            if (azu.billetes > 0)
+            {
+                azx.text = azu.billetes.ToString("# ### ### ");
+            }
+            else
+            {
+                azx.text = "0";
+            }
+
+            if (azu.monedas > 0)
+            {
+                azw.text = azu.monedas.ToString("# ### ### ");
+            }
+            else
+            {
+                azw.text = "0";
+            }
+        }
+
+        public void RecogerPackBienvenida()
+        {
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Monedas").GetComponent<GestorSistemaParticulas>().Play();
+            // Free accounts (1) get only the coin effect. Basic (2) and pro (3) accounts also get
+            // the banknote effect. Other values get only the coin effect.
+            switch (azu.tipo_cuenta)
+            {
+                case 1: //En caso de ser gratis
+                    //Nada
+                    break;
+                case 2://En caso de ser básica
+                    GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Billetes").GetComponent<GestorSistemaParticulas>().Play();
+                    break;
+                case 3://En caso de ser pro
+                    GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Billetes").GetComponent<GestorSistemaParticulas>().Play();
+                    break;
+            }
+            StartCoroutine(CerrarPanelBienvenida());
+        }
+
+        public void BotonComenzarPanelFTUE()
+        {
+            bcl.ftueLandmark(8, "PulsaRecogerPack", null, null, null);
+            azp.ComenzarPanelFTUE();
+        }
+
+        IEnumerator ComprobarSesionDuplicada()
+        {
+            // The duplicate-session check runs once, 120 s after the menu starts, and only while
+            // activeStartFTUE is set. A session id different from the local one reveals the
+            // warning panel.
+            yield return new WaitForSeconds(120f);
+            if (activeStartFTUE && azu.session_id != azr.GetMySessionId())
+            {
+                ayx.SetActive(true);
+            }
+        }
+
+        public IEnumerator IniciarMenu(int num_logued_phone, int veces_he_jugado_hoy, int nivel, int anterior_nivel, bool esta_separado_pestana)
+        {
+            switch (azu.language)
+            {
+                case 1:
+                    PlayerPrefs.SetString("language", "es");
+                    break;
+                case 2:
+                    PlayerPrefs.SetString("language", "en");
+                    break;
+                default:
+                    PlayerPrefs.SetString("language", "es");
+                    break;
+            }
+            // bbe = -1 marks that nothing is selected until the first Update picks the nearest
+            // button. bbd starts the retry counter at zero.
+            bak = true;
+            bbe = -1;
+            bbd = 0;
+
+            //Inicializar el FTUE
+            ControladorPanelFTUE.ComprobarFTUE(azu);
+
+            bcl.ImportarUsuario();
+            bcl.BienvenidaInicio();
+            StartCoroutine(ComprobarSesionDuplicada());
+
+            //Comprobamos si hay que mostrar la ventana de fin de temporada
+            if (azu.mostrar_fin_clasificacion)
+            {
+                switch (azu.language)
+                {
+                    case 1://ESP
+                        GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion/Ventana/Texto").GetComponent<Text>().text = "CLASIFICACIÓN SEMANAL\n" +
+                            "Hola " + azu.usuario + " la clasificación de la semana ha terminado y puedes ver tu posición en la tabla de posiciones, la próxima jornada empieza mañana a las " +
+                            (24 - (azu.hora_gmt1 - DateTime.UtcNow.Hour)) + ":" +
+                            (60 - ((azu.minuto_gmt1 - DateTime.UtcNow.Minute) + 60));
+                        break;
+                    case 2://ENG
+                        GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion/Ventana/Texto").GetComponent<Text>().text = "WEEKLY CLASSIFICATION\n" +
+                           "Hi " + azu.usuario + " the classification of the week is over so you can see your position in the table, the next round starts tomorrow at " +
+                           (24 - (azu.hora_gmt1 - DateTime.UtcNow.Hour)) + ":" +
+                           (60 - ((azu.minuto_gmt1 - DateTime.UtcNow.Minute) + 60));
+                        break;
+                }
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion").GetComponent<Animator>().SetTrigger("abrir_panel");
+            }
+
+            //Comprobamos si tengo ya un reto recibido
+            if (!string.IsNullOrEmpty(azp.GetRetoIdEquipoRetador()))
+            {
+                //Rellenar datos del panelReto
+                DatosEquipo team_data2 = new DatosEquipo();
+                team_data2.GetTeamData((GameObject)Resources.Load("Prefabs/Datos_" + azp.GetRetoIdEquipoRetador() + "/Datos_" + azp.GetRetoIdEquipoRetador()));
+                // The first field of the '#'-separated lineup is the formation shown to the
+                // player.
+                string[] formacion_retador = team_data2.alineacion.Split('#');
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto/Ventana/TextoRetado1").GetComponent<Text>().text =
+                    azp.GetRetoNombreEquipoRetador() + " - Formation " + formacion_retador[0];
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto/Ventana/TextoRetado2").GetComponent<Text>().text =
+                    azp.GetRetoNombreEquipoRetador() +
+                    " - FC: " + team_data2.fuerza_equipo + " Df: " + team_data2.defensa_equipo + " FC: " + team_data2.control_equipo + " Pa: " + team_data2.pases_equipo;
+            }
+
+            //Controlamos las vistas del store
+            if (azp.NeedShowShopView())
+            {
+                // Below FTUE step 18 the shop request is dropped rather than kept, so the shop
+                // opens only for players past that step.
+                if (azu.ftue < 18)
+                {
+                    azp.SetNeedShowShopView(false);
+                    azp.NuleedShowShopView();
+                }
+                else
+                {
+                    MenuTienda();
+                }
+            }
+
+            // The wait of one frame lets the panels opened above start before the energy-pack
+            // check.
+            yield return null;
+            needEnergyPack = azp.GetNeedEnergyPackAtStart();
+
+            // The menu completes only for a non-zero negocio value when no energy pack is pending.
+            // A pending pack opens the no-energy panel and hides the welcome panel.
+            if ((azu.negocio > 0) && (!needEnergyPack))
+            {
+                FinalizarMenu();
+            }
+            else
+            {
+                if (needEnergyPack)
+                {
+                    GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelSinEnergia").GetComponent<Animator>().SetTrigger("abrir_panel");
+                    GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelBienvenida").SetActive(false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// This runs after Update, so the four bc* animations see the positions the carousel
+        /// settled on this frame. It is paused while a button is held.
+        /// </summary>
+        void LateUpdate()
+        {
+            if (bas)
+            {
+                bool pulsado = false;
+                if (Input.GetMouseButton(0)) { pulsado = true; }
+                if (!pulsado)
+                {
+                    bcv.Animar();
+                    bcw.Animar();
+                    bcx.Animar();
+                    bcy.Animar();
+                }
+            }
+        }
+
+        void Update()
+        {
+            if (bak)
+            {
+                // bap is set while AproximarBotonCompeticionAlCentro is lerping a button to the
+                // centre. Skipping the snap here keeps the two motions from pulling against each
+                // other.
+                if (!bap)
+                {
+                    bool pulsado = false;
+                    if (Input.GetMouseButton(0)) { pulsado = true; }
+
+                    float menorDistancia = float.PositiveInfinity;
+                    bbe = 0;
+
+                    for (int i = 0; i < bbz.Count; i++)
+                    {
+                        if (bbz[i].carrusel)
+                        {
+                            bbn = Mathf.Abs(azc.transform.position.x - bca[i].transform.position.x);
+                            // Worked example: with a scale constant of 400 and a distance of 100,
+                            // the scale is 1 - 0.25 = 0.75. A distance of 0 gives 1.0. The Abs has
+                            // no effect because bbn is already non-negative.
+                            bbo = 1f - Mathf.Abs(bbn / ESCALA_CARRUSEL_MENU_COMPETICIONES);
+
+                            // The scale is clamped to the range 0.5..1.2. Since bbo never exceeds
+                            // 1, only the lower bound ever applies, and it stops far buttons from
+                            // shrinking to nothing or flipping sign.
+                            if (bbo < 0.5f) { bbo = 0.5f; }
+                            else if (bbo > 1.2f) { bbo = 1.2f; }
+
+                            bca[i].localScale = new Vector3(bbo, bbo, 0);
+
+                            if (bbn < menorDistancia)
+                            {
+                                menorDistancia = bbn;
+                                bbe = i;
+                            }
+                        }
+                    }
+                    // The carousel snaps only while no touch or mouse button is held, so it never
+                    // fights a drag. Each frame it moves 30% of the remaining gap: a 100-unit gap
+                    // becomes 70, then 49, and so on, which eases it into place.
+                    if (!pulsado)
+                    {
+                        Vector3 destino = new Vector3((azc.transform.position.x - bca[bbe].transform.position.x) * 0.3f, 0, 0);
+                        bcc.position += destino;
+                    }
+                }
+            }
+            else
+            {
+                // Only one friend request is polled at a time: removal (bai), then search (bae),
+                // then registration (baf). This runs only while the carousel is inactive (bak
+                // false), so opening the menu with bak set delays these results.
+                if (bai)
+                {
+                    if (azr.OperacionCompleta())
+                    {
+                        bai = false;
+                        if (azr.CodigoOperacion() == DatosFirebase.Estados.AMIGO_ELIMINADO)
+                        {
+                            //Actualizar la lista de amigos
+                            RefrescarListaAmigos();
+                        }
+                        else
+                        {
+                            // Failures are retried by re-issuing the same call, with bbd counting
+                            // the attempts. The request is sent at most 5 times: the first call
+                            // plus 4 retries, as bbd goes 0,1,2,3,4 and the loop stops once bbd is
+                            // above 3. The caller must reset bbd to 0 before the first call.
+                            if (bbd > 3)
+                            {
+                                ayz.GetComponent<Animator>().SetTrigger("cerrar_panel");
+                                ayz.SetActive(false);
+                                azp.DesactivarEfectoCargando();
+                            }
+                            else
+                            {
+                                bbd += 1;
+                                // Setting the flag again keeps polling the reissued call on later
+                                // frames.
+                                azr.EliminarEquipoAmigo(azu.id_equipo, bbp);
+                                bai = true;
+                            }
+                        }
+                    }
+                }
+                else if (bae)
+                {
+                    if (azr.OperacionCompleta())
+                    {
+                        bae = false;
+                        if (azr.CodigoOperacion() == DatosFirebase.Estados.EQUIPO_ENCONTRADO)
+                        {
+                            bbp = azr.DameIdEquipoBuscado();
+                            // A team already in the list is rejected here, before any registration
+                            // call is made.
+                            if (azr.ExisteAmigo(bbp))
+                            {
+                                if (bbl == 1)
+                                {
+                                    azy.text = "Ese equipo ya está en la lista";
+                                }
+                                else
+                                {
+                                    azy.text = "That team is already on the list";
+                                }
+                                azp.DesbloquearFondo();
+                                azp.DesactivarEfectoCargando();
+                            }
+                            else
+                            {
+                                // bbd is reset so that the registration step gets its own retry
+                                // budget, separate from the search's.
+                                bbd = 0;
+                                DatosAmigo datos_amigo = new DatosAmigo();
+                                datos_amigo.id_equipo = azu.id_equipo;
+                                datos_amigo.id_equipo_amigo = bbp;
+                                datos_amigo.nombre_equipo_amigo = azr.DameNombreEquipoBuscado();
+                                azr.RegistrarEquipoAmigo(datos_amigo);
+
+                                // The search result stays in bbp, and the registration outcome is
+                                // polled on the following frames.
+                                baf = true;
+                            }
+                        }
+                        else
+                        {
+                            if (bbd > 3)
+                            {
+                                if (bbl == 1)
+                                {
+                                    azy.text = "El ID no pertenece a un equipo registrado";
+                                }
+                                else
+                                {
+                                    azy.text = "The ID does not belong to a registered team";
+                                }
+                                azp.DesbloquearFondo();
+                                azp.DesactivarEfectoCargando();
+                            }
+                            else
+                            {
+                                bbd += 1;
+                                // The search is retried with the text currently in the field, so
+                                // an edit made during the retries changes what gets searched.
+                                azr.BuscarEquipoPorId(bad.text);
+                                bae = true;
+                            }
+                        }
+                    }
+                }
+                else if (baf)
+                {
+                    if (azr.OperacionCompleta())
+                    {
+                        baf = false;
+                        if (azr.CodigoOperacion() == DatosFirebase.Estados.AMIGO_REGISTRADO)
+                        {
+                            //Actualizar la lista de amigos
+                            RefrescarListaAmigos();
+                        }
+                        else
+                        {
+                            // Once all registration retries fail, only the loading effect is
+                            // removed. No message is shown, and the background is not unlocked
+                            // here.
+                            if (bbd > 3)
+                            {
+                                azp.DesactivarEfectoCargando();
+                            }
+                            else
+                            {
+                                bbd += 1;
+                                DatosAmigo datos_amigo = new DatosAmigo();
+                                datos_amigo.id_equipo = azu.id_equipo;
+                                datos_amigo.id_equipo_amigo = bbp;
+                                datos_amigo.nombre_equipo_amigo = azr.DameNombreEquipoBuscado();
+                                azr.RegistrarEquipoAmigo(datos_amigo);
+                                baf = true;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+
+        public void BotonRechazarReto()
+        {
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto").GetComponent<Animator>().ResetTrigger("abrir_panel");
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto").GetComponent<Animator>().SetTrigger("cerrar_panel");
+
+            azp.RechazarReto();
+        }
+
+        public void BotonRegistrarPanelRegistrar()
+        {
+            azp.Registro();
+        }
+
+        public void SubMenuAudio()
+        {
+            azp.ActivarAmbientePartido(ayr.isOn);
+        }
+
+        public void SubMenuCuenta() 
+        {
+            azp.ActivarAmbientePartido(false);
+        }
+
+        public void SubMenuTutorial()
+        {
+            azp.ActivarAmbientePartido(false);
+        }
+
+        public void SubMenuCreditos()
+        {
+            azp.ActivarAmbientePartido(false);
+        }
+        
+        public void VolumenMusica() 
+        {
+            azp.VolumenMusica(ays.value);
+        }
+
+        public void ActivarMusica()
+        {
+            azp.ActivarMusica(ayq.isOn);
+        }
+
+        public void VolumenEfectosSonido()
+        {
+            azp.VolumenEfectosSonido(ayt.value);
+        }
+
+        public void ActivarEfectosSonido()
+        {
+            azp.ActivarEfectosSonido(ayp.isOn);
+        }
+
+        public void VolumenAmbientePartido()
+        {
+            azp.VolumenAmbientePartido(ayu.value);
+        }
+
+        public void ActivarAmbientePartido()
+        {
+            azp.ActivarAmbientePartido(ayr.isOn);
+        }
+
+        public void CerrarSesion()
+        {
+            azp.NuevaSesion();
+        }
+
+        public void BotonConfirmarEliminarCuenta()
+        {
+            azp.EliminarCuenta();
+        }
+
+        public void SubMenuLogros()
+        {
+            azp.PantallaActualDeltaDNA("logros");
+            // Achievements load only when ban is set. The retry counter is reset for the async
+            // load.
+            if (ban)
+            {
+                azp.BloquearFondo();
+                azp.ActivarEfectoCargando();
+                bbd = 0;
+
+                azr.CargarLogrosEquipoAsync(azu.id_equipo).ContinueWith(task =>
+                {
+                    Debug.Log("FINALIZADO CARGA RANKING EQUIPO ASYNC");
+                });
+            }
+        }
+
+        public void SubMenuEstadistica()
+        {
+            azp.PantallaActualDeltaDNA("estadisticas");
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PJ/Jugados").GetComponent<Text>().text = azv.partidos_jugados.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PG/Ganados").GetComponent<Text>().text = azv.partidos_ganados.ToString();
+
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PE/Empatados").GetComponent<Text>().text = azv.partidos_empatados.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PP/Perdidos").GetComponent<Text>().text = azv.partidos_perdidos.ToString();
+
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/GF/AFavor").GetComponent<Text>().text = azv.goles_favor.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/GC/EnContra").GetComponent<Text>().text = azv.goles_contra.ToString();
+
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PuntosTotales/Puntos").GetComponent<Text>().text = bbw.puntuacion.ToString();
+        }
+
+        /// <summary>
+        /// This returns true when the round ends today and fewer than 10 minutes of the day remain,
+        /// or whenever horas_actualjornada is negative. Everything is computed in UTC day-of-year
+        /// terms against bbu.dia_final.
+        /// </summary>
+        private bool SiProximoFinJornada()
+        {
+            int dias_restantes = bbu.dia_final - DateTime.UtcNow.DayOfYear;
+            // This is the whole hours left before midnight UTC. At 23:55 it is 0 and
+            // minutos_actual is 5, so the result is true. At 22:55 it is 1, so the result is
+            // false.
+            int horas_actualjornada = (24 - (DateTime.UtcNow.Hour + 1));
+
+            int minutos_actual = (60 - DateTime.UtcNow.Minute);
+
+            if (dias_restantes == 0)
+            {
+                if (horas_actualjornada == 0)
+                {
+                    if (minutos_actual < 10)
+                    {
+                        return true;
+                    }
+                }
+                else if(horas_actualjornada<0)
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private void AbrirPanelEsperandoPhoton()
+        {
+            azg.transform.Find("Ventana/BotonContinuar").gameObject.SetActive(false);
+            if (bbl == 1)
+            {
+                azg.transform.Find("Ventana/Texto").GetComponent<Text>().text = "Espera un momento estamos reconectando ...";
+            }
+            else
+            {
+                azg.transform.Find("Ventana/Texto").GetComponent<Text>().text = "Wait a minute. We are reconnecting ...";
+            }
+            azg.GetComponent<Animator>().SetTrigger("abrir_panel");
+        }
+
+        public void CerrarPanelEsperandoPhoton()
+        {
+            azg.GetComponent<Animator>().SetTrigger("cerrar_panel");
+        }
+
+        public void MensajeAviso(string texto)
+        {
+            azg.transform.Find("Ventana/BotonContinuar").gameObject.SetActive(true);
+            azg.transform.Find("Ventana/Texto").GetComponent<Text>().text = texto;
+            azg.GetComponent<Animator>().SetTrigger("abrir_panel");
+        }
+
+        public void CerrarPanelEsperandoAmigo()
+        {
+            azh.GetComponent<Animator>().SetTrigger("cerrar_panel");
+        }
+
+        public void AbrirPanelEsperandoAmigo()
+        {
+            azh.GetComponent<Animator>().SetTrigger("abrir_panel");
+        }
+
+        public void BotonCompetir()
+        {
+            AnularTooltips();
+
+            if (SiProximoFinJornada())
+            {
+                if (bbl == 1)
+                {
+                    MensajeAviso("Estamos cerrando la clasificación actual. Vuelve en unos minutos.");
+                }
+                else
+                {
+                    MensajeAviso("We are closing the current classification. Come back in a few minutes.");
+                }
+                return;
+            }
+
+            // The carousel is re-enabled, then the last flagged competition whose entry cost is
+            // strictly below the coin balance is jumped to directly with no easing. If no
+            // competition is affordable, it falls back to index 0.
+            bak = true;
+
+            bbe = 0;
+            for (int i = 0; i < bbz.Count; i++)
+            {
+                if (bbz[i].carrusel)
+                {
+                    if (azu.monedas > bbz[i].monedas_entrada)
+                    {
+                        bbe = i;
+                    }
+                }
+            }
+            // This is the offset that puts the chosen button exactly on the centre marker.
+            float destino = azc.transform.position.x - bca[bbe].transform.position.x;
+            bcc.position += new Vector3(destino, 0, 0);
+        }
+
+        public void BotonMensajes()
+        {
+        }
+
+        public void AMenuPrincipal()
+        {
+            // The return runs only when bbj is -1.
+            if (bbj == -1)
+            {
+                bag = true;
+                azp.PantallaActualDeltaDNA("menu_principal");
+            }
+        }
+
+        public void BotonVolverAtrasAndroid()
+        {
+            azo.onClick.Invoke();
+        }
+
+        public void BotonCerrarPanelMonetizacion()
+        {
+            baw = false;
+        }
+
+        public void BotonCerrarPanelAvisoSesionAbierta()
+        {
+            ayx.SetActive(false);
+        }
+
+        public void BotonAceptarReto()
+        {
+            bby = azr.DameDatosCompeticionPorNombre("Reto");
+            // The challenge is accepted only if it is still pending, the player has the coins and
+            // the player has energy. If it was withdrawn, the panel closes with a notice.
+            if (azp.SiRetoRecibido())
+            {
+                if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+                {
+                    if (azu.energia > 0)
+                    {
+                        azp.AceptarReto();
+                        CargarJuego(2, bby);
+                    }
+                    else
+                    {
+                        PanelSinEnergiaSuficiente();
+                    }
+                }
+                else
+                {
+                    PanelSinMonedasSuficientes();
+                }
+            }
+            else
+            {
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto").GetComponent<Animator>().ResetTrigger("abrir_panel");
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto").GetComponent<Animator>().SetTrigger("cerrar_panel");
+                MensajeAviso("Reto cancelado");
+            }
+        }
+
+        public void MenuRegistrar()
+        {
+            AnularTooltips();
+        }
+
+        //deltaDNA
+        public void MenuInventario()
+        {
+            azp.PantallaActualDeltaDNA("inventario");
+        }
+
+        private void CargarTienda()
+        {
+            if (!bah)
+            {
+                azp.BloquearFondo();
+                azp.ActivarEfectoCargando();
+                if (!azr.SiTiendaCargada())
+                {
+                    azr.CargarTiendaAsync().ContinueWith(task =>
+                    {
+                        Debug.Log("FINALIZADO CARGA TIENDA CDM_1111111111111111");
+                    });
+                }
+                else
+                {
+                    StartCoroutine(MostrarProductosTienda());
+                }
+            }
+        }
+
+        public void MenuTienda()
+        {
+            AnularTooltips();
+            if (bax)
+            {
+                bce.enabled = false;
+            }
+            CargarTienda();
+
+            azp.PantallaActualDeltaDNA("tienda_general");
+        }
+
+        //deltaDNA
+        public void MenuClasificacion()
+        {
+            StartCoroutine(CargarTablaClasificacion());
+            azp.PantallaActualDeltaDNA("clasificacion");
+        }
+
+        IEnumerator CargarTablaClasificacion()
+        {
+            string response;
+            // The coroutine waits until the minigame state key exists and reaches FINISHED before
+            // it requests the table. If the state never appears, it waits forever.
+            while (!GestorGameServer.GestorAppController().DevolverEstadosConexion().ContainsKey(Estados.STATE_MINIGAME))
+            {
+                yield return null;
+            }
+            while (GestorGameServer.GestorAppController().DevolverEstadosConexion()[Estados.STATE_MINIGAME] != Estados.FINISHED)
+            {
+                yield return null;
+            }
+            response = GestorGameServer.MinigameGestionConexion().TraerTablaClasificacion(azu.id_equipo);
+            yield return null;
+            // The state is cleared after each fetch, so the next call waits for a fresh connection
+            // cycle.
+            GestorGameServer.GestorAppController().BorrarEstadoConexion(Estados.STATE_MINIGAME);
+            DesencriptarJSONClasificacion(response);
+        }
+
+        /// <summary>
+        /// The first argument pair is stored only if some interactable toggle is on. Otherwise both
+        /// buttons stay disabled, so challenge and delete cannot run without a selection.
+        /// </summary>
+        public void RegistroAmigoMarcado(string id, string nombre)
+        {
+            azm.interactable = false;
+            azn.interactable = false;
+            if (bch != null)
+            {
+                for (int i = 0; i < bch.Length; i++)
+                {
+                    Toggle toggle_amigo = bch[i].GetComponent<Toggle>();
+                    if (toggle_amigo.interactable)
+                    {
+                        if (toggle_amigo.isOn)
+                        {
+                            bbp = id;
+                            bbq = nombre;
+                            azm.interactable = true;
+                            azn.interactable = true;
+                        }
+                    }
+                }
+            }
+        }
+        private void PanelSinMonedasSuficientes()
+        {
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelSinMonedas").GetComponent<Animator>().SetTrigger("abrir_panel");
+        }
+        private void PanelSinBilletesSuficientes()
+        {
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelSinBilletes").GetComponent<Animator>().SetTrigger("abrir_panel");
+        }
+
+        /// <summary>
+        /// The button is lerped 20% of the way to the centre each frame. The loop ends only once
+        /// the x positions are exactly equal, which relies on the lerp eventually landing exactly
+        /// on the target. Once it does, the button becomes the selected one and bap is released a
+        /// frame later.
+        /// </summary>
+        IEnumerator AproximarBotonCompeticionAlCentro(int n)
+        {
+            while (bca[n].position.x != azc.transform.position.x)
+            {
+                bca[n].position = Vector3.Lerp(bca[n].position, azc.transform.position, 0.2f);
+                yield return null;
+            }
+            bbe = n;
+            yield return null;
+            bap = false;
+        }
+
+        public void BotonJugarCompeticion(string nombre_competicion)
+        {
+            // A press on the centred competition plays it. A press on any other competition only
+            // brings that one to the centre, so the player needs a second press to play it.
+            if (bbz[bbe].nombre.Equals(nombre_competicion))
+            {
+                bby = azr.DameDatosCompeticionPorNombre(nombre_competicion);
+
+                if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+                {
+                    if (azu.energia > 0)
+                    {
+                        // The carousel is stopped so the loading scene is not nudged by the snap.
+                        bak = false;
+
+                        // 4 is the mode passed for carousel competitions. Training passes 1 and
+                        // accepting a challenge passes 2.
+                        CargarJuego(4, bby);
+                    }
+                    else
+                    {
+                        PanelSinEnergiaSuficiente();
+                    }
+                }
+                else
+                {
+                    PanelSinMonedasSuficientes();
+                }
+            }
+            else
+            {
+                for (int i = 0; i < bbz.Count; i++)
+                {
+                    if (bbz[i].carrusel && bbz[i].nombre.Equals(nombre_competicion))
+                    {
+                        bap = true;
+                        StartCoroutine(AproximarBotonCompeticionAlCentro(i));
+                        return;
+                    }
+                }
+            }
+        }
+
+        public void BotonRetarAmigo()
+        {
+            bby = azr.DameDatosCompeticionPorNombre("Reto");
+            if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+            {
+                if (azu.energia > 0)
+                {
+                    // The challenge is sent only when the friend list exists. It goes to the last
+                    // selected friend bbp.
+                    if (bch != null)
+                    {
+                        azp.RetoEnviado();
+                        bcm.LanzarReto(bbp);
+                        AbrirPanelEsperandoAmigo();
+                        StartCoroutine(EsperandoContestacionRetoEnviado());
+                    }
+                }
+                else
+                {
+                    PanelSinEnergiaSuficiente();
+                }
+            }
+            else
+            {
+                PanelSinMonedasSuficientes();
+            }
+        }
+
+        public void CancelarRetoEnviado()
+        {
+            azp.AnularRetoEnviado();
+            bcm.AnularReto();
+            CerrarPanelEsperandoAmigo();
+        }
+
+        IEnumerator EsperandoContestacionRetoEnviado()
+        {
+            while (azp.SiEsperandoContestacionReto())
+            {
+                yield return null;
+            }
+        }
+
+        public void BotonNuevoAmigo()
+        {
+            ayy.SetActive(true);
+            ayy.GetComponent<Animator>().SetTrigger("abrir_panel");
+
+            azy.text = string.Empty;
+            bad.text = string.Empty;
+        }
+
+        public void BotonAceptarNuevoAmigo()
+        {
+            if (string.IsNullOrEmpty(bad.text))
+            {
+                if (bbl == 1)
+                {
+                    azy.text = "Introduce el ID de tu amigo";
+                }
+                else
+                {
+                    azy.text = "Enter your friend's ID";
+                }
+            }
+            else
+            {
+                // This stops the player from adding their own team. The comparison is ordinal and
+                // case-sensitive on the raw text.
+                if (bad.text.Equals(azu.id_equipo))
+                {
+                    if (bbl == 1)
+                    {
+                        azy.text = "Ese es tu ID";
+                    }
+                    else
+                    {
+                        azy.text = "That's your ID";
+                    }
+                }
+                else
+                {
+                    //BUSCAR POR ID DE EQUIPO
+                    azp.BloquearFondo();
+                    azp.ActivarEfectoCargando();
+
+                    // The retry counter is reset before the first search, because the polling in
+                    // Update depends on it.
+                    bbd = 0;
+                    azr.BuscarEquipoPorId(bad.text);
+
+                    bae = true;
+                }
+            }
+        }
+
+        public void BotonCancelarNuevoAmigo()
+        {
+            ayy.GetComponent<Animator>().SetTrigger("cerrar_panel");
+            ayy.SetActive(false);
+        }
+        public void BotonEliminarAmigo()
+        {
+            if (bch != null)
+            {
+                ayz.SetActive(true);
+                ayz.GetComponent<Animator>().SetTrigger("abrir_panel");
+                if (bbl == 1)
+                {
+                    azz.text = "Eliminar a:\n\n" + bbq;
+                }
+                else
+                {
+                    azz.text = "Delete to:\n\n" + bbq;
+                }
+            }
+        }
+
+        public void BotonConfirmarEliminarAmigo()
+        {
+            azp.BloquearFondo();
+            azp.ActivarEfectoCargando();
+            // The same reset applies before the delete request that Update polls through bai.
+            bbd = 0;
+            azr.EliminarEquipoAmigo(azu.id_equipo, bbp);
+            bai = true;
+        }
+
+        public void BotonCancelarEliminarAmigo()
+        {
+            ayz.GetComponent<Animator>().SetTrigger("cerrar_panel");
+            ayz.SetActive(false);
+        }
+
+        public void BotonJugarEntrenar()
+        {
+            if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+            {
+                if (azu.energia > 0)
+                {
+                    // bbk is in minutes, and the match duration is stored in seconds: 5 becomes
+                    // 300. This method uses whatever competition bby currently holds.
+                    bby.duracion_partido = bbk * 60;
+
+                    CargarJuego(1, bby);
+                }
+                else
+                {
+                    PanelSinEnergiaSuficiente();
+                }
+            }
+            else
+            {
+                PanelSinMonedasSuficientes();
+            }
+        }
+
+        IEnumerator CerrandoPanelLevelUp()
+        {
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger/PSEnergia").GetComponent<GestorSistemaParticulas>().Play();
+            yield return new WaitForSeconds(1.5f);
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP").GetComponent<Animator>().SetTrigger("cerrar_panel");
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP").SetActive(false);
+        }
+
+        public void CerrarPanelLevelUp()
+        {
+            // This guards against double taps while the 1.5 s closing animation plays.
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = false;
+            StartCoroutine(CerrandoPanelLevelUp());
+        }
+
+        IEnumerator CorrutinaCerrarPanelCompraMonedas()
+        {
+            GameObject g = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Monedas");
+            g.GetComponent<GestorSistemaParticulas>().Play();
+            // The wait lasts until the particle child PSMonedas is gone from under the object, so
+            // the panel closes only after the effect has removed itself.
+            while (g.transform.Find("PSMonedas") != null)
+            {
+                yield return null;
+            }
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada").GetComponent<Animator>().SetTrigger("cerrar_panel");
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada").SetActive(false);
+        }
+
+        IEnumerator CorrutinaCerrarPanelCompraBilletes()
+        {
+            GameObject g = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Billetes");
+            g.GetComponent<GestorSistemaParticulas>().Play();
+            // The same wait applies here for PSBilletes.
+            while (g.transform.Find("PSBilletes") != null)
+            {
+                yield return null;
+            }
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada").GetComponent<Animator>().SetTrigger("cerrar_panel");
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada").SetActive(false);
+        }
+
+        public void CerrarPanelCompraMonedas()
+        {
+            // The button is disabled first so that repeated taps cannot start several close
+            // coroutines.
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera2/BotonContinuar").GetComponent<Button>().interactable = false;
+            StartCoroutine(CorrutinaCerrarPanelCompraMonedas());
+        }
+
+        public void CerrarPanelCompraBilletes()
+        {
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera2/BotonContinuar").GetComponent<Button>().interactable = false;
+            StartCoroutine(CorrutinaCerrarPanelCompraBilletes());
+        }
+
+    }
+}

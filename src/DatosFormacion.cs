@@ -1,0 +1,25 @@
+using UnityEngine;
+using Firebase.Database;
+
+namespace Drasarel
+{
+    /// <summary>
+    /// Formation record read from the database; posiciones holds one Vector3 per disc, in placement
+    /// order.
+    /// </summary>
+    public class DatosFormacion
+    {
+        public int id;
+        public string nombre;
+        public string descripcion;
+        public string nombre_ingles;
+        public string descripcion_ingles;
+        public string nombre_sprite;
+        public int tipo;
+        public Vector3[] posiciones;//Codificación de posiciones: Posición1: x,y,z Posiciónn2: x,y,z Posición3: x,y,z ... 
+
+        public DatosFormacion()
+        {
+        }
+    }
+}
