@@ -1,0 +1,7 @@
+// Stand-in for Firebase Realtime Database (Firebase.Database).
+namespace Firebase.Database
+{
+    public class DatabaseReference
+    {
+    }
+}
