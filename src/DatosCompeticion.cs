@@ -35,6 +35,10 @@ namespace Drasarel
 
 		public int tipo;
 
+		// The values of tipo, as TipoPartido numbers them.
+		public const int TIPO_NINGUNO = TipoPartido.NINGUNO, TIPO_ENTRENAMIENTO = TipoPartido.ENTRENAMIENTO, TIPO_RETO = TipoPartido.RETO,
+			TIPO_COMPETICION_CONTRA_BOT = TipoPartido.CONTRA_BOT, TIPO_COMPETICION = TipoPartido.COMPETICION, TIPO_TUTORIAL = TipoPartido.FTUE;
+
 		public int goles_final;
 	}
 }

@@ -43,6 +43,7 @@ namespace Drasarel
 						ultimoPasoFtue=index;
 					}
 				}
+				public void ftueLandmark(int index, string ftueName) { ftueLandmark(index, ftueName, null, null, null); }
 		
 				public void ftueLandmarkOpcion(int index, string ftueName, string opcion,
 	                                         DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo, 
@@ -414,6 +415,24 @@ namespace Drasarel
 					ev.AddParam("socialSuccess", "OK");
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}		
+
+				/// <summary>
+				/// Sent when the main menu starts, before the welcome, with the shared parameters only
+				/// (no team data is passed, so they go as zeros, as in socialAction).
+				/// </summary>
+				public void ImportarUsuario()
+				{
+					var ev = new GameEvent("ImportarUsuario");
+					CargarParametrosComunesEventos(ev, null, null, null);
+					Singleton<DDNA>.Instance.RecordEvent(ev);
+				}
+
+				public void BienvenidaInicio()
+				{
+					var ev = new GameEvent("BienvenidaInicio");
+					CargarParametrosComunesEventos(ev, null, null, null);
+					Singleton<DDNA>.Instance.RecordEvent(ev);
+				}
 
 				public void customADInterrupt(DatosEquipo datosEquipo
 				                              , EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)

@@ -432,7 +432,7 @@ namespace Drasarel
 		}
 		#endregion Photon, operacions de control en la comnunicacion a los servidores
 		#region PUN, message query
-		public override void SetReceiovingEnabled(DisconnectCause cause) {
+		public void SetReceiovingEnabled(DisconnectCause cause) {
 			gestor_app.MensajeDebug ("is" + cause.ToString ());
 			if (partido_preparado) {
 				GameObject go_juego = GameObject.Find ("mission");
@@ -444,7 +444,7 @@ namespace Drasarel
 			}
 		}
 		//Cuando un contrario sale del match (Util solo en la pantalla de partido).
-		public override void CrearAynonimo (PhotonPlayer player) {
+		public void CrearAynonimo (PhotonPlayer player) {
 			gestor_app.MensajeDebug ("contrast" + player.NickName);
 			if (partido_preparado) {
 				GameObject go_juego = GameObject.Find ("anyone");
@@ -554,14 +554,14 @@ namespace Drasarel
 			}
 		}
 		#region Photon, escapeq
-		public override void get_LogLvevel (){
+		public void get_LogLvevel (){
 			partido_preparado = true;
 			PhotonNetwork.LeaveLobby();
 			gestor_app.MensajeDebug("require");
 		}
 		#endregion Photon, escapeq
 		#region Photon, je do y fever room
-		public override void get_UseAlterncativeUdpPorts (){
+		public void get_UseAlterncativeUdpPorts (){
 			if (en_busqueda_partido_concreto) {
 				RoomOptions ro = new RoomOptions ();
 				ro.MaxPlayers = Convert.ToByte(2); // 2 Players max per room
@@ -579,7 +579,7 @@ namespace Drasarel
 				}
 			}
 		}
-		public override void gemt_GraphApiUserAgent(){
+		public void gemt_GraphApiUserAgent(){
 			PhotonNetwork.playerName = id_partido;
 			PhotonNetwork.player.NickName = id_equipo;
 			if (en_busqueda_partido_concreto) {
@@ -622,7 +622,7 @@ namespace Drasarel
 				PhotonNetwork.LeaveRoom (true);
 			}
 		}
-		public override void AmigoMearcado() {
+		public void AmigoMearcado() {
 			gestor_app.MensajeDebug ("canal");
 			if (error_en_photon) {
 				error_en_photon = true;
@@ -634,7 +634,7 @@ namespace Drasarel
 			}
 		}
 		//Cuando conectamos al servidor PHOTON.
-		public override void GetManufactyurer () {
+		public void GetManufactyurer () {
 			if (en_busqueda_partido) {
 				gestor_app.MensajeDebug ("doll");
 				PhotonNetwork.lobby = lobby_juego;

@@ -1,0 +1,69 @@
+// Stand-in for the DeltaDNA analytics SDK (DeltaDNA): events are kept in memory, in the order recorded, for tests to read.
+using System.Collections.Generic;
+
+namespace DeltaDNA
+{
+    public class Singleton<T> where T : new()
+    {
+        static T instancia;
+        public static T Instance { get { if (instancia == null) instancia = new T(); return instancia; } }
+    }
+
+    public static class Logger
+    {
+        public enum Level { DEBUG, INFO, WARNING, ERROR }
+    }
+
+    public class DDNA : Singleton<DDNA>
+    {
+        /// <summary>Every event recorded, oldest first.</summary>
+        public readonly List<GameEvent> RecordedEvents = new List<GameEvent>();
+        public string ClientVersion { get; set; }
+        public bool HasStarted { get; private set; }
+        public Logger.Level LoggingLevel { get; private set; }
+
+        public void SetLoggingLevel(Logger.Level level) { LoggingLevel = level; }
+
+        public void StartSDK() { HasStarted = true; }
+
+        public void RecordEvent(GameEvent gameEvent) { RecordedEvents.Add(gameEvent); }
+    }
+
+    public class GameEvent
+    {
+        public string Name { get; private set; }
+        public readonly Dictionary<string, object> Parameters = new Dictionary<string, object>();
+
+        public GameEvent(string name) { Name = name; }
+
+        public GameEvent AddParam(string key, object value) { Parameters[key] = value; return this; }
+    }
+
+    /// <summary>What a transaction spends or receives: items, virtual currencies and a real currency.</summary>
+    public class Product
+    {
+        public readonly List<Dictionary<string, object>> Items = new List<Dictionary<string, object>>();
+        public readonly List<Dictionary<string, object>> VirtualCurrencies = new List<Dictionary<string, object>>();
+        public string RealCurrencyType { get; private set; }
+        public int RealCurrencyAmount { get; private set; }
+
+        public Product AddItem(string name, string type, int amount)
+        {
+            Items.Add(new Dictionary<string, object> { { "itemName", name }, { "itemType", type }, { "itemAmount", amount } });
+            return this;
+        }
+
+        public Product AddVirtualCurrency(string name, string type, int amount)
+        {
+            VirtualCurrencies.Add(new Dictionary<string, object> { { "virtualCurrencyName", name }, { "virtualCurrencyType", type }, { "virtualCurrencyAmount", amount } });
+            return this;
+        }
+
+        public Product SetRealCurrency(string type, int amount)
+        {
+            RealCurrencyType = type;
+            RealCurrencyAmount = amount;
+            return this;
+        }
+    }
+}

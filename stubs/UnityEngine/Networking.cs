@@ -1,0 +1,46 @@
+// Stand-in for Unity's web requests (WWW; UnityEngine.Networking): a file:// address or a local path reads that file; any other address answers with an error (no network).
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    /// <summary>Completes at once: yielding it does not wait.</summary>
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        public override bool keepWaiting { get { return false; } }
+        public byte[] bytes { get; private set; }
+        public string error { get; private set; }
+        public int bytesDownloaded { get { return bytes.Length; } }
+
+        public WWW(string url)
+        {
+            bytes = new byte[0];
+            string path = url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath
+                : url != null && !url.Contains("://") ? url : null;
+            if (path == null) error = "Cannot connect to destination host";
+            else if (!File.Exists(path)) error = "Cannot find file " + path;
+            else bytes = File.ReadAllBytes(path);
+        }
+
+        /// <summary>The bytes as an image; an unreadable image gives a small blank texture, as the engine does.</summary>
+        public Texture2D texture
+        {
+            get
+            {
+                Texture2D t = new Texture2D(8, 8);
+                t.LoadImage(bytes);
+                return t;
+            }
+        }
+
+        public void Dispose() { }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    /// <summary>The scripts import this namespace and call nothing from it.</summary>
+    public class UnityWebRequest
+    {
+    }
+}
