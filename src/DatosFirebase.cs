@@ -74,6 +74,10 @@ namespace Drasarel
             PREMIOS_CARGADOS
         }
         [HideInInspector] public const int ELEMENTOS_PAGINA = 10;
+        [HideInInspector] public const int MAX_BOTS = 100;
+        public DatosOferta oferta_general = new DatosOferta();
+        public Dictionary<string, EquipoAmigoInfo> dicAmigosEquipos = new Dictionary<string, EquipoAmigoInfo>();
+        private int turno_guardado;
         private int num_amigos;
         private int num_elemento_inventario;
         private int num_elementos_bundles;
@@ -195,12 +199,15 @@ namespace Drasarel
                     return Estados.ERROR;
                 }
                 amigos = new List<DatosAmigo>();
+                dicAmigosEquipos = new Dictionary<string, EquipoAmigoInfo>();
+                dicAmigosEquipos[id_equipo] = new EquipoAmigoInfo { id = id_equipo, nombre = this.datos_equipo != null && id_equipo.Equals(this.datos_equipo.id_equipo) ? this.datos_equipo.nombre : null };
                 foreach (DataSnapshot child in task.Result.Children)
                 {
                     string value = child.GetRawJsonValue();
                     DatosAmigo datos_equipo = JsonUtility.FromJson<DatosAmigo>(value);
                     amigos.Add(datos_equipo);
                     num_amigos++;
+                    dicAmigosEquipos[datos_equipo.id_equipo_amigo] = new EquipoAmigoInfo { id = datos_equipo.id_equipo_amigo, nombre = datos_equipo.nombre_equipo_amigo, pos = num_amigos };
                 }
                 return Estados.AMIGOS_CARGADOS;
             });
@@ -825,6 +832,7 @@ namespace Drasarel
         public void CargarOfertas(int id_categoria)
         {
             ofertas = null;
+            oferta_general = new DatosOferta();
             num_elementos_ofertas = 0;
             codigo_operacion = Estados.ERROR;
             operacion_completa = false;
@@ -850,7 +858,7 @@ namespace Drasarel
                         {
                             if (oferta.id_categoria == id_categoria || oferta.id_categoria == 0)
                             {
-                                if (oferta.dia_fin >= DateTime.UtcNow.DayOfYear)
+                                if (oferta.dia_fin == -1 || oferta.dia_fin >= DateTime.UtcNow.DayOfYear)
                                 {
                                     if (oferta.dia_inicio <= DateTime.UtcNow.DayOfYear)
                                     {
@@ -893,6 +901,10 @@ namespace Drasarel
                                         {
                                             ofertas.Add(oferta);
                                             num_elementos_ofertas++;
+                                            if (oferta.id_categoria == 0)
+                                            {
+                                                oferta_general = oferta;
+                                            }
                                         }
                                     }
                                 }
@@ -1422,6 +1434,7 @@ namespace Drasarel
                     {
                         string value = child.GetRawJsonValue();
                         DatosInventario inventario_datos = JsonUtility.FromJson<DatosInventario>(value);
+                        inventario_datos.pos_lista = num_elemento_inventario;
                         inventario.Add(inventario_datos);
                         num_elemento_inventario++;
                         if(inventario_datos.tipo_producto == 2){
@@ -2393,6 +2406,26 @@ namespace Drasarel
             operacion_completa = true;
         }
 
+        /// <summary>
+        /// Removes what hangs from the team besides its record: statistics, inventory,
+        /// achievements, friends and profile photo.
+        /// </summary>
+        public void EliminarDatosCuenta(string id_equipo)
+        {
+            codigo_operacion = Estados.ERROR;
+            operacion_completa = false;
+            databaseReference.Child(REFERENCIA_ESTADISTICAS).Child(id_equipo).RemoveValueAsync();
+            databaseReference.Child(REFERENCIA_INVENTARIO).Child(id_equipo).RemoveValueAsync();
+            databaseReference.Child(REFERENCIA_LOGROS).Child(id_equipo).RemoveValueAsync();
+            databaseReference.Child(REFERENCIA_AMIGOS).Child(id_equipo).RemoveValueAsync();
+            databaseReference.Child(REFERENCIA_FOTOS).Child(id_equipo).RemoveValueAsync();
+            app_fotos.Child("fotos/" + id_equipo).DeleteAsync();
+            inventario = null;
+            num_elemento_inventario = 0;
+            codigo_operacion = Estados.INVENTARIO_ELIMINADO;
+            operacion_completa = true;
+        }
+
         public void BuscarEquipoPorEmail(string email)
         {
             id_equipo_buscado = null;
@@ -2443,6 +2476,54 @@ namespace Drasarel
         public ProductoTienda DameProductoTienda(int nr)
         {
             return tienda[nr];
+        }
+
+        public void EliminarDatosInventarioPorPos(int pos)
+        {
+            EliminarDatosInventarioAsync(inventario[pos].id_equipo, inventario[pos].id);
+        }
+
+        /// <summary>
+        /// This device's session: the identifier that GestorMensajes announces for the team.
+        /// </summary>
+        public string GetMySessionId()
+        {
+            return SystemInfo.deviceUniqueIdentifier;
+        }
+
+        /// <summary>
+        /// Shows the given coins and bills in the menu's top panel, as the HUD does.
+        /// </summary>
+        public void ActualizarPanelPerfilHUD(int monedas, int billetes)
+        {
+            GameObject.Find("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad").GetComponent<Text>().text = monedas > 0 ? monedas.ToString("# ### ### ") : "0";
+            GameObject.Find("/MenuPrincipal/GUI/PanelSuperior/Billetes/Cantidad").GetComponent<Text>().text = billetes > 0 ? billetes.ToString("# ### ### ") : "0";
+        }
+
+        public int UltimaFormacion()
+        {
+            return formaciones[num_elementos_formaciones - 1].id;
+        }
+
+        public void GuardarTurno(int turno)
+        {
+            turno_guardado = turno;
+        }
+
+        /// <summary>
+        /// One of the teams already loaded here (the team or the bot), by its id; null for any other.
+        /// </summary>
+        public DatosEquipo dame_datos_equipo(string id_equipo)
+        {
+            if (datos_equipo != null && id_equipo.Equals(datos_equipo.id_equipo))
+            {
+                return datos_equipo;
+            }
+            if (datos_equipo_bot != null && id_equipo.Equals(datos_equipo_bot.id_equipo))
+            {
+                return datos_equipo_bot;
+            }
+            return null;
         }
 
         public Task AgregarDatosInventarioAsync(DatosInventario datos_inventario)

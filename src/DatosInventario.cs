@@ -23,6 +23,7 @@ namespace Drasarel
         public int punteria;
         public int goles_marcados;
         public int nivel_mejora;
+        [System.NonSerialized] public int pos_lista; // posición en la lista cargada, no se guarda
         public DatosInventario()
         {
         }

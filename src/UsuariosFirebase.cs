@@ -376,6 +376,25 @@ namespace Drasarel
         }
 
         /// <summary>
+        /// Deletes the signed-in account; on success the user and id are cleared as in Logout.
+        /// </summary>
+        public void EliminarCuenta()
+        {
+            operacion_completa = false;
+            codigo_operacion = Estados.ERROR;
+            user_actual.DeleteAsync().ContinueWith(task =>
+            {
+                if (!task.IsCanceled && !task.IsFaulted)
+                {
+                    user_actual = null;
+                    user_id = null;
+                    codigo_operacion = Estados.CORRECTA;
+                }
+                operacion_completa = true;
+            });
+        }
+
+        /// <summary>
         /// Result is not reported; the polled flags are not touched.
         /// </summary>
         public void VerificarEmail()
