@@ -339,19 +339,19 @@ namespace UnityEngine
         }
 
         /// <summary>By name: the first active object of that name. By path ("/Root/A/B", or "A/B" below an object
-        /// named A): the objects missing below an existing root are made blank (active). Only active objects are returned.</summary>
+        /// named A): the objects missing below an existing root are made blank (active). By name only active objects are
+        /// returned; by path the first object must be active and the rest is looked up like Transform.Find.</summary>
         public static GameObject Find(string name)
         {
             if (name == null) return null;
-            GameObject found;
             if (name.StartsWith("/"))
             {
                 string path = name.Substring(1);
                 int slash = path.IndexOf('/');
                 string first = slash < 0 ? path : path.Substring(0, slash);
-                GameObject root = Roots().FirstOrDefault(g => g.name == first && !g.isAsset);
+                GameObject root = Roots().FirstOrDefault(g => g.name == first && !g.isAsset && g.activeSelf);
                 if (root == null) return null;
-                found = slash < 0 ? root : Transform.Resolve(root.transform, path.Substring(slash + 1), true)?.gameObject;
+                return slash < 0 ? root : Transform.Resolve(root.transform, path.Substring(slash + 1), true)?.gameObject;
             }
             else if (name.Contains("/"))
             {
@@ -359,10 +359,9 @@ namespace UnityEngine
                 string first = name.Substring(0, slash);
                 GameObject top = SceneObjects().FirstOrDefault(g => g.name == first && g.activeInHierarchy);
                 if (top == null) return null;
-                found = Transform.Resolve(top.transform, name.Substring(slash + 1), true)?.gameObject;
+                return Transform.Resolve(top.transform, name.Substring(slash + 1), true)?.gameObject;
             }
-            else found = Ordered().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-            return found != null && found.activeInHierarchy ? found : null;
+            return Ordered().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
         }
 
         /// <summary>Scene objects in hierarchy order, depth first from the roots.</summary>
