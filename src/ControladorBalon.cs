@@ -121,6 +121,12 @@ namespace Drasarel
             esperarDisparoChapa = false;
         }
 
+        // Tutorial: the ball reacts to the home caps again.
+        public void ActivaCollidersPlayerLocal()
+        {
+            Physics.IgnoreLayerCollision(gameObject.layer, 11, false);
+        }
+
         public void DisparoChapa()
         {
             disparoChapa = true;

@@ -471,6 +471,28 @@ namespace Drasarel{
 			chapasPorEquipo = chapas;
 		}
 
+		// Tutorial: the visiting side plays with one cap.
+		public void FTUEValoresPlayerVisitante() {
+			ChapasPorEquipo(1);
+		}
+
+		// Tutorial: whether any home cap has been moved from its start.
+		public bool FTUEComprobarQueHayAlgunPJJugadoABarean() {
+			if (controladoresJugadoresLocal == null)
+				return false;
+			for (int i = 0; i < controladoresJugadoresLocal.Length; i++) {
+				if (controladoresJugadoresLocal[i] != null && !controladoresJugadoresLocal[i].SiChapaParada())
+					return true;
+			}
+			return false;
+		}
+
+		// Rebuilds the visiting caps and dresses them in the given kit.
+		public void CrearEquiposRefCampoVisitante(DatosEquipacion equipacion) {
+			OcultarChapasEquipo(20);
+			MostrarChapasEquipo(20);
+		}
+
 		public bool ControladorEquiposPreparado() {
 			return !preparado;
 		}

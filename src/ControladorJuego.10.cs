@@ -32,14 +32,14 @@ namespace Drasarel
                         float dist_aux;
                         // Busco el jugador mas cercano al balon que haya frente a la portería contraria
                         for (int i = 0; i < 5; i++) {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador (20, i);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador (20, i);
                             this.posicion_jugador = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.direccion_disparo = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                            this.vectorDireccionPunteria = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                             // The ray starts 0.01 above the pitch at the player and points at the
                             // ball in the XZ plane. The 0.01 in the direction gives it a slight
                             // upward tilt.
                             impactos = Physics.RaycastAll (new Vector3 (this.posicion_jugador.x, 0.01f, this.posicion_jugador.y),
-                                new Vector3 (this.direccion_disparo.x, 0.01f, this.direccion_disparo.y));
+                                new Vector3 (this.vectorDireccionPunteria.x, 0.01f, this.vectorDireccionPunteria.y));
                             int colisiones = 0;
                             for (int j = 0; j < impactos.Length; j++) {
                                 if (impactos [j].collider.name.Equals ("Local_centro")) {
@@ -77,10 +77,10 @@ namespace Drasarel
                         // If no player has a clear line through Local_centro to the ball, fall
                         // through to the next attempt.
                         if (mi_id >= 0) {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador (20, mi_id);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador (20, mi_id);
                             this.posicion_jugador = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.origen_disparo = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.direccion_disparo = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                            this.ant = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                            this.vectorDireccionPunteria = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                             // Only this case passes true to DispararSimulacion. Every other case
                             // passes false.
                             StartCoroutine (   DispararSimulacion (true)   );
@@ -91,12 +91,12 @@ namespace Drasarel
                     // afterwards which local piece the ray meets.
                     case 1:
                         // Busco el jugador mas cercano al balon sin mirar colisiones
-                        this.jugador_seleccionado = this.datosjuego.DameJugador(20, 0);
+                        this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, 0);
                         dist_jugador = Vector3.Distance(this.jugador_seleccionado.transform.position, this.balon.transform.position);
                         mi_id = 0;
                         for (int i = 1; i < 5; i++)
                         {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador(20, i);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, i);
                             dist_aux = Vector3.Distance(this.jugador_seleccionado.transform.position, this.balon.transform.position);
                             if (dist_aux < dist_jugador)
                             {
@@ -106,12 +106,12 @@ namespace Drasarel
                         }
 
                         // Compruebo las colisiones con el jugador mas cercano
-                        this.jugador_seleccionado = this.datosjuego.DameJugador (20, mi_id);
+                        this.jugador_seleccionado = this.controlador_equipos.DameJugador (20, mi_id);
                         this.posicion_jugador = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                        this.origen_disparo = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                        this.direccion_disparo = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                        this.ant = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                        this.vectorDireccionPunteria = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                         impactos = Physics.RaycastAll (new Vector3 (this.posicion_jugador.x, 0.01f, this.posicion_jugador.y),
-                            new Vector3 (this.direccion_disparo.x, 0.01f, this.direccion_disparo.y));
+                            new Vector3 (this.vectorDireccionPunteria.x, 0.01f, this.vectorDireccionPunteria.y));
 
                         // All hits are scanned for Local_centro before either side piece is
                         // considered, so the centre always takes priority over the flanks.
@@ -141,12 +141,12 @@ namespace Drasarel
                         // Busco una linea de pase para el jugador local de detrás a delante
                         for (int i = 4; i >= 0; i--)
                         {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador(20, i);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, i);
                             this.posicion_jugador = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.origen_disparo = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.direccion_disparo = new Vector2(this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                            this.ant = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                            this.vectorDireccionPunteria = new Vector2(this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                             impactos = Physics.RaycastAll(new Vector3(this.posicion_jugador.x, 0.01f, this.posicion_jugador.y),
-                                new Vector3(this.direccion_disparo.x, 0.01f, this.direccion_disparo.y));
+                                new Vector3(this.vectorDireccionPunteria.x, 0.01f, this.vectorDireccionPunteria.y));
 
                             for (int j = 0; j < impactos.Length; j++)
                             {
@@ -160,12 +160,12 @@ namespace Drasarel
                         // Busco una linea de pase para las laterales, de izquierda a derecha
                         for (int i = 0; i < 4; i++)
                         {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador(20, i);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, i);
                             this.posicion_jugador = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.origen_disparo = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.direccion_disparo = new Vector2(this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                            this.ant = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                            this.vectorDireccionPunteria = new Vector2(this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                             impactos = Physics.RaycastAll(new Vector3(this.posicion_jugador.x, 0.01f, this.posicion_jugador.y),
-                                new Vector3(this.direccion_disparo.x, 0.01f, this.direccion_disparo.y));
+                                new Vector3(this.vectorDireccionPunteria.x, 0.01f, this.vectorDireccionPunteria.y));
 
                             for (int j = 0; j < impactos.Length; j++)
                             {
@@ -185,12 +185,12 @@ namespace Drasarel
                     // loop. Only slots 0 to 3 can be picked.
                     case 3:
                         // Busco el jugador mas cercano al balon
-                        this.jugador_seleccionado = this.datosjuego.DameJugador(20, 0);
+                        this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, 0);
                         dist_jugador = Vector3.Distance(this.jugador_seleccionado.transform.position, this.balon.transform.position);
                         mi_id = 0;
                         for (int i = 0; i < 4; i++)
                         {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador(20, i);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, i);
                             dist_aux = Vector3.Distance(this.jugador_seleccionado.transform.position, this.balon.transform.position);
                             if (dist_aux < dist_jugador)
                             {
@@ -200,12 +200,12 @@ namespace Drasarel
                         }
 
                         // Busco una trayectoria de gol al rival
-                        this.jugador_seleccionado = this.datosjuego.DameJugador(20, mi_id);
+                        this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, mi_id);
                         this.posicion_jugador = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                        this.origen_disparo = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                        this.direccion_disparo = new Vector2(this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                        this.ant = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                        this.vectorDireccionPunteria = new Vector2(this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                         impactos = Physics.RaycastAll(new Vector3(this.posicion_jugador.x, 0.01f, this.posicion_jugador.y),
-                            new Vector3(this.direccion_disparo.x, 0.01f, this.direccion_disparo.y));
+                            new Vector3(this.vectorDireccionPunteria.x, 0.01f, this.vectorDireccionPunteria.y));
 
                         bloqueado = false;
                         // A shot is taken only by a player on the negative-z half of the pitch.
@@ -231,13 +231,13 @@ namespace Drasarel
                         // Busco otro jugador si la trayectoria no ha sido valida
                         for (int i = 0; i < 4; i++)
                         {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador(20, i);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, i);
                             this.posicion_jugador = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.origen_disparo = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                            this.ant = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
                             if (this.posicion_jugador.y < 0) {
-                                this.direccion_disparo = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                                this.vectorDireccionPunteria = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                                 impactos = Physics.RaycastAll (new Vector3 (this.posicion_jugador.x, 0.01f, this.posicion_jugador.y),
-                                    new Vector3 (this.direccion_disparo.x, 0.01f, this.direccion_disparo.y));
+                                    new Vector3 (this.vectorDireccionPunteria.x, 0.01f, this.vectorDireccionPunteria.y));
                                 bloqueado = false;
                                 for (int j = 0; j < impactos.Length; j++) {
                                     if (impactos [j].collider.name.Equals ("Visitante_centro")) {
@@ -261,11 +261,11 @@ namespace Drasarel
                     case 4:
                         // Busco el jugador mas cercano a centro campo y que no este estorbando al local centro
                         mi_id = 0;
-                        this.jugador_seleccionado = this.datosjuego.DameJugador(20, mi_id);
+                        this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, mi_id);
                         dist_jugador = Vector3.Distance(this.jugador_seleccionado.transform.position, this.balon_parado_referencia.transform.position);
                         for (int i = 1; i < 5; i++)
                         {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador(20, i);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, i);
                             dist_aux = Vector3.Distance(this.jugador_seleccionado.transform.position, this.balon_parado_referencia.transform.position);
                             if (dist_aux < dist_jugador)
                             {
@@ -275,12 +275,12 @@ namespace Drasarel
                         }
 
                         // Compruebo las colisiones con el jugador mas cercano
-                        this.jugador_seleccionado = this.datosjuego.DameJugador(20, mi_id);
+                        this.jugador_seleccionado = this.controlador_equipos.DameJugador(20, mi_id);
                         this.posicion_jugador = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                        this.origen_disparo = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                        this.direccion_disparo = new Vector2(this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                        this.ant = new Vector2(this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                        this.vectorDireccionPunteria = new Vector2(this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                         impactos = Physics.RaycastAll(new Vector3(this.posicion_jugador.x, 0.01f, this.posicion_jugador.y),
-                                new Vector3(this.direccion_disparo.x, 0.01f, this.direccion_disparo.y));
+                                new Vector3(this.vectorDireccionPunteria.x, 0.01f, this.vectorDireccionPunteria.y));
 
                         bloqueado = false;
                         for (int j = 0; j < impactos.Length; j++)
@@ -303,12 +303,12 @@ namespace Drasarel
                         }
                         // Si ninguna de las opciones es posible, disparo con el primer jugador sin obstaculos
                         for (int i = 0; i < 5; i++) {
-                            this.jugador_seleccionado = this.datosjuego.DameJugador (20, i);
+                            this.jugador_seleccionado = this.controlador_equipos.DameJugador (20, i);
                             this.posicion_jugador = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.origen_disparo = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                            this.direccion_disparo = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
+                            this.ant = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                            this.vectorDireccionPunteria = new Vector2 (this.balon.transform.position.x, this.balon.transform.position.z) - this.posicion_jugador;
                             impactos = Physics.RaycastAll (new Vector3 (this.posicion_jugador.x, 0.01f, this.posicion_jugador.y),
-                                new Vector3 (this.direccion_disparo.x, 0.01f, this.direccion_disparo.y));
+                                new Vector3 (this.vectorDireccionPunteria.x, 0.01f, this.vectorDireccionPunteria.y));
 
                             bloqueado = false;
                             for (int j = 0; j < impactos.Length; j++)
@@ -337,10 +337,10 @@ namespace Drasarel
                     case 5:
                         mi_id = 0;
                         // Devolver el balón hacia el portero
-                        this.jugador_seleccionado = this.datosjuego.DameJugador (20, mi_id);
+                        this.jugador_seleccionado = this.controlador_equipos.DameJugador (20, mi_id);
                         this.posicion_jugador = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                        this.origen_disparo = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
-                        this.direccion_disparo = new Vector2 (this.portero_local.transform.position.x, this.portero_local.transform.position.z) - this.posicion_jugador;
+                        this.ant = new Vector2 (this.jugador_seleccionado.transform.position.x, this.jugador_seleccionado.transform.position.z);
+                        this.vectorDireccionPunteria = new Vector2 (this.portero_local.transform.position.x, this.portero_local.transform.position.z) - this.posicion_jugador;
                         StartCoroutine (   DispararSimulacion (false)   );
                         yield break;
                     }
@@ -362,30 +362,16 @@ namespace Drasarel
             }
         }
         // Cancela el reto si tras la espera el contrario no se ha conectado
-        IEnumerator SimularContrarioHumano() {
+        IEnumerator EsperarContrarioReto() {
 
             yield return new WaitForSeconds (10f);
-            if (reinicio_clave == Estado.ESPERAR_CONTRARIO) {
+            if (atr == Estado.ESPERAR_CONTRARIO) {
                 inactividad = true;
-                controlador_principal.RetoCanceladoPorAmigo ();
-            } else if (this.controlador_red.SiContrarioConectado () == false) {
+                gestor_app.RetoCanceladoPorAmigo ();
+            } else if (this.aqx.SiContrarioConectado () == false) {
                 inactividad = true;
-                controlador_principal.RetoCanceladoPorAmigo ();
+                gestor_app.RetoCanceladoPorAmigo ();
             }
-        }
-        IEnumerator MensajeGolNuloSaque() {
-            // Other in-match messages are hidden first, so this panel does not stack on top of
-            // them.
-            DesactivarMensajesDurantePartido();
-
-            this.panel_gol_nulo.SetActive(true);
-            this.gameObject_animation.SetBool("mensajes_extras", true);
-
-            yield return new WaitForSeconds(3);
-
-            // Only the animator flag is reset after 3 seconds. panel_gol_nulo itself is left
-            // active.
-            this.gameObject_animation.SetBool("mensajes_extras", false);
         }
         /// <summary>
         /// This runs five phases: one second of delay, then one phase every 20 seconds, for about
@@ -431,38 +417,38 @@ namespace Drasarel
         /// Sets up the match for the given jornada. 4 is an online random room, 2 a challenge, 1
         /// offline and 5 the tutorial. Any other value gets only the common setup.
         /// </summary>
-        public IEnumerator IniciarPartido(DatosPartidoEntrenamiento datos_entrenamiento, int jornada, DatosCompeticion competicion, DatosEquipo equipo) {
+        public IEnumerator IniciarPartido(DatosPartidoEntrenamiento datos_partido_entrenamiento, int jornada, DatosCompeticion competicion, DatosEquipo equipo) {
             // PlayerPrefs.GetInt returns 0 for a missing key, so 0 is treated as unset and becomes
             // 2. Further down, idioma 1 picks the Spanish text and anything else the English text.
             if (PlayerPrefs.GetInt ("idioma") != 0) {
-                this.idioma = PlayerPrefs.GetInt ("idioma");
+                this.ash = PlayerPrefs.GetInt ("idioma");
             } else {
-                this.idioma = 2;
+                this.ash = 2;
             }
             Idiomatizar ();
-            this.controlador_principal.PantallaActualDeltaDNA ("partido");
+            this.gestor_app.PantallaActualDeltaDNA ("partido");
             // Both sides start with the same shot speed of 2.
             this.velocidad_disparo_local = 2f;
             this.velocidad_disparo_visitante = 2f;
-            this.datos_entrenamiento = datos_entrenamiento;
+            this.datos_partido_entrenamiento = datos_partido_entrenamiento;
             this.jornada_actual = jornada;
-            this.datos_competicion = competicion;
-            this.datos_equipo = equipo;
-            this.estadistica_equipo = this.controlador_principal.DameEstadisticaEquipo ();
-            this.clasificacion_equipo = this.controlador_principal.DameClasificacionEquipo ();
-            this.inventario_bombeo = this.base_datos.DameDatosInventarioPorIdProducto (1, 6);
-            this.estadistica_partido = new EstadisticaPartido ();
-            this.estadistica_partido.goles_contra = 0;
-            this.estadistica_partido.goles_favor = 0;
+            this.juego = competicion;
+            this.datosEquipo = equipo;
+            this.datosInventario = this.gestor_app.DameEstadisticaEquipo ();
+            this.datosClasificacion = this.gestor_app.DameClasificacionEquipo ();
+            this.ato = this.BD.DameDatosInventarioPorIdProducto (1, 6);
+            this.habilidadOptenerInformacionPartidoGlobal = new EstadisticaPartido ();
+            this.habilidadOptenerInformacionPartidoGlobal.goles_contra = 0;
+            this.habilidadOptenerInformacionPartidoGlobal.goles_favor = 0;
             // habilidad_bombeo_usadas starts at the stock held in inventory, not at 0. It must be
             // read before the match changes that stock.
-            this.estadistica_partido.habilidad_bombeo_usadas = this.inventario_bombeo.cantidad_producto;
-            this.estadistica_partido.habilidad_bombeo_usadas_contrario = 0;
-            this.estadistica_partido.movimientos = 0;
+            this.habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas = this.ato.cantidad_producto;
+            this.habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas_contrario = 0;
+            this.habilidadOptenerInformacionPartidoGlobal.movimientos = 0;
             // datos_equipo must be assigned above before its formation can be looked up here.
-            this.datos_formacion = this.base_datos.DameDatosFormacionPorId (this.datos_equipo.id_formacion);
-            this.sprite_foto_perfil = this.controlador_principal.DameSpriteFotoPerfilFacebook (this.controlador_principal.DameTexturaFotoPerfilFacebookPropia ());
-            this.controlador_principal.MostrarFotoFacebookPropia (this.sprite_foto_perfil);
+            this.datos_formacion_local = this.BD.DameDatosFormacionPorId (this.datosEquipo.id_formacion);
+            this.apg = this.gestor_app.DameSpriteFotoPerfilFacebook (this.gestor_app.DameTexturaFotoPerfilFacebookPropia ());
+            this.gestor_app.MostrarFotoFacebookPropia (this.apg);
 
             // Only the tutorial keeps the FTUE panels. Every other mode destroys them, and Destroy
             // takes effect at the end of the frame.
@@ -478,89 +464,100 @@ namespace Drasarel
 
             switch (this.jornada_actual) {
             case 4:
-                this.datosjuego.ChapasPorEquipo (5);
+                this.controlador_equipos.ChapasPorEquipo (5);
                 // A newly registered team coming out of tutorial mode is flagged, so the match
                 // that follows can be told apart.
-                if (this.controlador_principal.SiNuevoEquipoRegistrado () && this.modo_ftue) {
+                if (this.gestor_app.SiNuevoEquipoRegistrado () && this.atc) {
                     this.partido_tras_ftue = true;
                 }
-                this.controlador_principal.DesactivarPantallaIntermedia ();
-                this.controlador_principal.ActivarPantallaBuscandoAdversario ();
-                // This joins a random room keyed by competition and category. EsperarBot runs
+                this.gestor_app.DesactivarPantallaIntermedia ();
+                this.gestor_app.ActivarPantallaBuscandoAdversario ();
+                // This joins a random room keyed by competition and category. EsperarContrarioOBot runs
                 // alongside it while the state waits for an opponent.
-                this.controlador_red.UnirRandomRoomJuego (this.datos_competicion.nombre, this.datos_equipo.nombre, this.datos_equipo.id_equipo, this.datos_equipo.id_categoria);
-                StartCoroutine (EsperarBot ());
-                this.reinicio_clave = Estado.ESPERAR_CONTRARIO;
+                this.aqx.UnirRandomRoomJuego (this.juego.nombre, this.datosEquipo.nombre, this.datosEquipo.id_equipo, this.datosEquipo.id_categoria);
+                StartCoroutine (EsperarContrarioOBot ());
+                this.atr = Estado.ESPERAR_CONTRARIO;
                 break;
             case 2:
-                this.datosjuego.ChapasPorEquipo (5);
-                if (this.idioma == 1) {
-                    this.controlador_principal.ActivarPantallaIntermedia ("PREPARANDO EL PARTIDO");
+                this.controlador_equipos.ChapasPorEquipo (5);
+                if (this.ash == 1) {
+                    this.gestor_app.ActivarPantallaIntermedia ("PREPARANDO EL PARTIDO");
                 } else {
-                    this.controlador_principal.ActivarPantallaIntermedia ("PREPARING FOR THE MATCH");
+                    this.gestor_app.ActivarPantallaIntermedia ("PREPARING FOR THE MATCH");
                 }
                 // The team that sent the challenge creates the "RETO" room. The one receiving it
                 // joins by the challenger's team id and also records the challenger's kit.
-                if (this.controlador_principal.SiRetoEnviado ()) {
-                    this.controlador_red.CrearRoomJuego ("RETO", this.datos_equipo.nombre, this.datos_equipo.id_equipo, 2);
+                if (this.gestor_app.SiRetoEnviado ()) {
+                    this.aqx.CrearRoomJuego ("RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
                 } else {
-                    this.datos_equipo_retante = this.controlador_principal.DameDatosEquipoRetante ();
-                    this.estadistica_partido.id_equipacion_usada_contrario = this.datos_equipo_retante.id_equipacion;
-                    this.controlador_red.UnirRoomJuego (this.datos_equipo_retante.id_equipo, "RETO", this.datos_equipo.nombre, this.datos_equipo.id_equipo, 2);
+                    this.datos_equipo_retante = this.gestor_app.DameDatosEquipoRetante ();
+                    this.habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = this.datos_equipo_retante.id_equipacion;
+                    this.aqx.UnirRoomJuego (this.datos_equipo_retante.id_equipo, "RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
                 }
-                this.reinicio_clave = Estado.ESPERAR_CONTRARIO;
-                // The challenge stays in the waiting state until EsperarRetoAnulado or the network
+                this.atr = Estado.ESPERAR_CONTRARIO;
+                // The challenge stays in the waiting state until EsperarContrarioReto or the network
                 // moves it on.
-                StartCoroutine (EsperarRetoAnulado ());
+                StartCoroutine (EsperarContrarioReto ());
                 break;
             case 1:
-                this.datosjuego.ChapasPorEquipo (5);
+                this.controlador_equipos.ChapasPorEquipo (5);
                 // In offline mode the formation option in the pause menu is locked.
                 GameObject.Find ("/Juego/GUI/Pausa/Menu/Grid/BotonFormacion").GetComponent<Toggle> ().interactable = false;
-                this.reinicio_clave = Estado.PREPARAR_JUEGO_1;
+                this.atr = Estado.PREPARAR_JUEGO_1;
                 break;
             case 5:
-                if (this.controlador_principal.SiNuevoEquipoRegistrado ()) {
+                if (this.gestor_app.SiNuevoEquipoRegistrado ()) {
                     // A newly registered team cannot leave the tutorial early, so its exit button
                     // is hidden.
                     GameObject.Find ("/Juego/GUI/SalirFTUE").SetActive (false);
                 }
                 this.ftue_animador = GameObject.Find ("/Juego/GUI/PanelFTUE").GetComponent<Animator> ();
-                this.efecto_porteria_ftue = GameObject.Find ("/Juego/EfectosFTUE/EfectoPorteria");
+                this.flecha_ftue = GameObject.Find ("/Juego/EfectosFTUE/EfectoPorteria");
                 this.tutorial_1 = GameObject.Find ("/Juego/GUI/PanelFTUE/Contenedor/Tutorial_1");
                 this.tutorial_2 = GameObject.Find ("/Juego/GUI/PanelFTUE/Contenedor/Tutorial_2");
                 this.tutorial_3 = GameObject.Find ("/Juego/GUI/PanelFTUE/Contenedor/Tutorial_3");
-                this.modo_ftue = true;
+                // Flechas de ayuda de cada nivel y mensajes del tutorial
+                this.flecha_ftue_jugador = GameObject.Find ("/Juego/EfectosFTUE/FlechaJugador");
+                this.flecha_ftue_turno = GameObject.Find ("/Juego/EfectosFTUE/FlechaTurno");
+                this.flecha_ftue_barrera = GameObject.Find ("/Juego/EfectosFTUE/FlechaBarrera");
+                this.mensaje_ftue_PRUEBA = GameObject.Find ("/Juego/GUI/PanelFTUE/MensajePrueba").GetComponent<Image> ();
+                this.mensaje_ftue_fase1 = GameObject.Find ("/Juego/GUI/PanelFTUE/MensajeFase1").GetComponent<Image> ();
+                this.mensaje_ftue_fase2 = GameObject.Find ("/Juego/GUI/PanelFTUE/MensajeFase2").GetComponent<Image> ();
+                this.mensaje_ftue_fase3 = GameObject.Find ("/Juego/GUI/PanelFTUE/MensajeFase3").GetComponent<Image> ();
+                this.letrero_ftue_fase1 = GameObject.Find ("/Juego/GUI/PanelFTUE/MensajeFase1/Texto").GetComponent<Text> ();
+                this.letrero_ftue_fase2 = GameObject.Find ("/Juego/GUI/PanelFTUE/MensajeFase2/Texto").GetComponent<Text> ();
+                this.letrero_ftue_fase3 = GameObject.Find ("/Juego/GUI/PanelFTUE/MensajeFase3/Texto").GetComponent<Text> ();
+                this.atc = true;
                 PersonalizarControlesSegunAjustes ();
                 CargarCampo ();
-                ToggleGroup grupo_habilidades = this.contenedor_habilidades.GetComponent<ToggleGroup> ();
-                this.habilidad_bombear = CargarPrefab ("RegistroHabilidad", "Bombear", this.contenedor_habilidades, grupo_habilidades, "habilidad_bombear", 10).GetComponent<ControladorHabilidad> ();
+                ToggleGroup grupo_habilidades = this.amu.GetComponent<ToggleGroup> ();
+                this.habilidad_bombear = CargarPrefab ("RegistroHabilidad", "Bombear", this.amu, grupo_habilidades, "habilidad_bombear", 10).GetComponent<ControladorHabilidad> ();
                 this.habilidad_bombear.CodigoHabilidad (1);
                 // The pump skill is made unlimited so the tutorial levels can always use it.
                 this.habilidad_bombear.HabilidadInfinita ();
-                this.controlador_principal.MostrarEscudoEquipo (this.datos_equipo.id_equipacion);
+                this.gestor_app.MostrarEscudoEquipo (this.datosEquipo.id_equipacion);
                 this.panel_rival.SetActive (false);
                 MarcarComoEquipoLocal ();
-                this.datos_equipacion = this.base_datos.DameDatosEquipacionPorId (this.datos_equipo.id_equipacion);
+                this.datos_equipacion = this.BD.DameDatosEquipacionPorId (this.datosEquipo.id_equipacion);
                 this.tipo_equipacion = 1;
-                this.sprite_equipacion = this.controlador_principal.DameSprite (this.datos_equipacion.nombre_sprite, 1);
-                this.textura_equipacion = this.controlador_principal.DameTextura (this.datos_equipacion.nombre_textura, 3);
+                this.sprite_equipacion = this.gestor_app.DameSprite (this.datos_equipacion.nombre_sprite, 1);
+                this.id_equipo_local = this.gestor_app.DameTextura (this.datos_equipacion.nombre_textura, 3);
                 // Each kit sprite and texture has a mirrored copy with the "_invertido" suffix.
                 // Both must exist under those names.
-                this.sprite_equipacion_invertido = this.controlador_principal.DameSprite (this.datos_equipacion.nombre_sprite + "_invertido", 1);
-                this.textura_equipacion_invertido = this.controlador_principal.DameTextura (this.datos_equipacion.nombre_textura + "_invertido", 3);
-                this.controlador_camara.IniciarCamara (true, true, this.idioma);
-                this.controlador_partido.InicioPartido (this.jornada_actual);
-                this.controlador_principal.DesactivarPantallaIntermedia ();
+                this.sprite_equipacion_invertido = this.gestor_app.DameSprite (this.datos_equipacion.nombre_sprite + "_invertido", 1);
+                this.id_equipo_visitante = this.gestor_app.DameTextura (this.datos_equipacion.nombre_textura + "_invertido", 3);
+                this.habilidadGolEnPropiaPuertaGuente.IniciarCamara (true, true, this.ash);
+                this.controlador_equipos.InicioPartido (this.jornada_actual);
+                this.gestor_app.DesactivarPantallaIntermedia ();
                 GameObject.Find ("/Juego/GUI/HUD").SetActive (false);
 
                 this.ftue_nivel_actual = 1;
                 this.ftue_espera = false;
-                this.ftue_acierto = false;
+                this.finTraining = false;
                 this.ftue_en_curso = true;
                 // The loading flag is cleared before the levels start, so input works during the
                 // tutorial.
-                this.cargando_partido = false;
+                this.asv = false;
                 this.ftue_superado_nivel = 0;
                 bool ftue_control = true;
 
@@ -568,6 +565,8 @@ namespace Drasarel
                 // clears it again for the next pass. A success moves to the next level, and a
                 // failure shows the error and repeats the same level. The loop ends after level 3.
                 while (ftue_control) {
+                    // Coloca chapas y balón del nivel actual
+                    StartCoroutine (PrepararPartido ());
                     StartCoroutine (PruebaFTUE ());
 
                     while (this.ftue_espera == false) {
@@ -575,10 +574,10 @@ namespace Drasarel
                     }
                     this.ftue_espera = false;
 
-                    if (this.ftue_acierto == true) {
+                    if (this.finTraining == true) {
                         // The per-level counter is reset only on success.
                         this.ftue_superado_nivel = 0;
-                        this.ftue_acierto = false;
+                        this.finTraining = false;
                         this.ftue_nivel_actual++;
 
                         if (this.ftue_nivel_actual > 3) {
@@ -604,11 +603,11 @@ namespace Drasarel
                 }
 
                 GameObject.Find ("/Juego/GUI/HUDBotonesFTUE").SetActive (false);
-                this.animador_hud.SetBool ("activar_menu_habilidades", false);
+                this.han_MenuHabilidades.SetBool ("activar_menu_habilidades", false);
                 this.tutorial_3.SetActive (false);
                 GameObject.Find ("/Juego/GUI/PanelFTUE/Contenedor").SetActive (false);
                 // The closing animation differs for a newly registered team.
-                if (this.controlador_principal.SiNuevoEquipoRegistrado ()) {
+                if (this.gestor_app.SiNuevoEquipoRegistrado ()) {
                     this.ftue_animador.SetTrigger ("tutorial_fin_01");
                 } else {
                     this.ftue_animador.SetTrigger ("tutorial_fin_02");
@@ -624,7 +623,7 @@ namespace Drasarel
 
             // This runs for every mode. For the online and challenge modes it does not mean an
             // opponent has been found.
-            this.cargando_partido = false;
+            this.asv = false;
         }
     }
 }

@@ -7,8 +7,6 @@ using Photon;
 using UnityEngine.SceneManagement;
 using System.Linq;
 using System;
-using Tracking;
-using Scripts;
 using UnityEngine.Purchasing;
 
 namespace Drasarel
@@ -31,7 +29,13 @@ namespace Drasarel
 			DEFINIENDO_POTENCIA_DISPARO,
 			DEFINIENDO_POTENCIA_DISPARO_EXTERNO,
 			DEFINIENDO_POTENCIA_DISPARO_MOBILE,
-			DEFINIENDO_POTENCIA_DISPARO_EXTERNO_MOBILE
+			DEFINIENDO_POTENCIA_DISPARO_EXTERNO_MOBILE,
+			CAMBIO_MEDIO_CAMPO,
+			FIN_JUEGO,
+			GUI_MENSAJE_GOL_MARCADO,
+			GUI_MENSAJE_GOL_NULO,
+			GUI_MENSAJE_GOL_NULO_SAQUE_DE_CAMPO,
+			INICIALIZANDO_PARTIDO
 		}
 
 		enum Acciones
@@ -39,18 +43,19 @@ namespace Drasarel
 			ACCION_ESPERANDO,
 			ACCION_DISPARAR,
 			ACCION_ESPERANDO_JUEGO_PARADO,
-			ACCION_FIN_JUGADA
+			ACCION_FIN_JUGADA,
+			ACCION_INICIO_PACK_CHAPAS_VISITANTE
 		}
 
 		IEnumerator PrepararPartido() {
-			controlador_jugador.InicioJugada();
+			objBalon.InicioJugada();
 			hayZoom = false;
 			// Tutorial matches start waiting for the player to pick a cap; other matches start in
 			// the plain waiting state.
-			if (esFTUE) {
-				estado = Estado.ESPERANDO_SELECCION_JUGADOR;
+			if (atc) {
+				atr = Estado.ESPERANDO_SELECCION_JUGADOR;
 			} else {
-				estado = Estado.ESPERANDO;
+				atr = Estado.ESPERANDO;
 			}
 
 			controlador_equipos.LimpiarEquiposFTUE();
@@ -72,34 +77,34 @@ namespace Drasarel
 			// Each tutorial step places cap 0 of team 10 and the player at fixed spots and turns
 			// on the arrows and camera for that lesson; other values of numero_ftue change no
 			// layout.
-			switch (numero_ftue) {
+			switch (ftue_nivel_actual) {
 			case 1:
-				controlador_tracking.ftueLandmark (11, "AparecePopUp_1");
+				gestor_deltaDNA.ftueLandmark (11, "AparecePopUp_1");
 				controlador_equipos.MostrarMarcasTurno (10);
 				controlador_equipos.DameControladorChapa (10, 0).PosicionFormacion (new Vector3(-2.0f, 0.3f, -1.5f), Quaternion.LookRotation(-1 * GameObject.Find( "/Juego/Escenario/CentroCampo").transform.forward));
 				controlador_equipos.OcultarChapasEquipo (20);
 				GameObject.Find ("/Juego/GUI/HUDBotones").SetActive (false);
-				controlador_jugador.APosicion (new Vector3 (-1.5f, 0.3f, -3f));
+				objBalon.APosicion (new Vector3 (-1.5f, 0.3f, -3f));
 				flecha_ftue.SetActive (true);
 				flecha_ftue_jugador.SetActive (true);
-				controlador_camara.CamaraFTUE (0);
+				habilidadGolEnPropiaPuertaGuente.CamaraFTUE (0);
 				break;
 
 			case 2:
-				controlador_tracking.ftueLandmark (14, "AparecePopUp_2");
+				gestor_deltaDNA.ftueLandmark (14, "AparecePopUp_2");
 				controlador_equipos.MostrarMarcasTurno (10);
 				controlador_equipos.DameControladorChapa (10, 0).PosicionFormacion (new Vector3(4.3f, 0.3f, -1.5f), Quaternion.LookRotation(-1 * GameObject.Find( "/Juego/Escenario/CentroCampo").transform.forward));
 				controlador_equipos.OcultarChapasEquipo (20);
 				GameObject.Find ("/Juego/GUI/HUDBotones").SetActive (false);
-				controlador_jugador.APosicion (new Vector3 (3.3f, 0.3f, -3f));
+				objBalon.APosicion (new Vector3 (3.3f, 0.3f, -3f));
 				flecha_ftue.SetActive (false);
 				flecha_ftue_turno.SetActive (true);
 				flecha_ftue_jugador.SetActive (true);
-				controlador_camara.CamaraFTUE (0);
+				habilidadGolEnPropiaPuertaGuente.CamaraFTUE (0);
 				break;
 
 			case 3:
-				controlador_tracking.ftueLandmark (20, "AparecePopUp_3");
+				gestor_deltaDNA.ftueLandmark (20, "AparecePopUp_3");
 				Vector3 posicion_inicial = new Vector3(-1.0f, 0.3f, -4.0f);
 				controlador_equipos.CargarBarreraFTUE(posicion_inicial);
 				// Kits are loaded again because this step adds the wall and shows team 20's caps
@@ -110,19 +115,20 @@ namespace Drasarel
 				controlador_equipos.MostrarMarcasTurno (10);
 				GameObject.Find ("/Juego/GUI/HUDBotonesFTUE").SetActive (true);
 				GameObject.Find ("/Juego/GUI/Habilidades/Menu/Grid/Contenedor/Bombear").SetActive (true);
-				animator_habilidades.SetBool ("activar_menu_habilidades", true);
+				han_MenuHabilidades.SetBool ("activar_menu_habilidades", true);
 				habilidad_bombear.DesactivarHabilidad ();
-				controlador_jugador.APosicion (new Vector3 (0.0f, 0.3f, 0.0f));
+				objBalon.APosicion (new Vector3 (0.0f, 0.3f, 0.0f));
 				flecha_ftue_turno.SetActive (false);
 				flecha_ftue_barrera.SetActive (true);
 				flecha_ftue_jugador.SetActive (true);
-				controlador_camara.CamaraFTUE (2);
+				habilidadGolEnPropiaPuertaGuente.CamaraFTUE (2);
 				break;
 			}
 
 			// Match and play start run after the per-step layout, so they see the positions set
 			// above.
-			controlador_equipos.InicioPartido(mi_numero_local);
+			controlador_equipos.InicioPartido(asd);
+			objBalon.InicioPartido(asd);
 			controlador_equipos.InicioJugada ();
 		}
 
@@ -234,8 +240,143 @@ namespace Drasarel
 		
 		}
 
+		// Opciones para modo de juego Random 
+		private IEnumerator EsperarContrarioOBot()
+		{
+			// Waits six seconds before checking for an opponent, so a bot match only starts when
+			// nobody has joined in that time and the state is still ESPERAR_CONTRARIO.
+			yield return new WaitForSeconds(6f);
+			// Cleared before the check so a standing row left from an earlier bot match is never
+			// updated; the later writes all test datosClasificacionBot for null first.
+			datosClasificacionBot = null;
+
+			if (!aqx.SiContrarioConectado() && atr == Estado.ESPERAR_CONTRARIO)
+			{ 
+				gestor_app.DesactivarBotonCancelarPantallaBuscandoAdversario();
+				aqx.AbandonarRoom();
+				// The continuation runs when the Firebase task finishes, so the fields set inside
+				// it change after this coroutine has already ended.
+				BD.CargarBotAsync(datos_equipo_local.id_categoria).ContinueWith(task_1 =>
+					{
+						// Any failed or cancelled load falls back to a guest bot, so a match against
+						// the bot still starts without Firebase data.
+						if (task_1.IsFaulted || task_1.IsCanceled) 
+						{
+							datos_equipo_visitante = CreaBotInvitado();
+							asd = TipoPartido.CONTRA_BOT;
+						}
+						else if (task_1.IsCompleted)
+						{
+							if (task_1.Result == DatosFirebase.Estados.BOT_CARGADO)
+							{
+								datos_equipo_visitante = BD.DameEquipoBotDisponible();
+								DatosJornada jornada = gestor_app.DameDatosJornadaActual();
+								BD.CargarClasificacionEquipoAsync(jornada.id, datos_equipo_visitante.id_categoria, datos_equipo_visitante.id_equipo)
+								.ContinueWith(task_2 => {
+									if (task_2.IsFaulted || task_2.IsCanceled)
+									{
+										datos_equipo_visitante = CreaBotInvitado();
+										asd = TipoPartido.CONTRA_BOT;
+									}
+									else if (task_2.IsCompleted)
+									{
+										// The bot has no standing for the current round yet, so a
+										// new row starts at zero points and zero goals.
+										if (task_2.Result == DatosFirebase.Estados.CLASIFICACION_NO_EXISTE)
+										{
+										
+											datosClasificacionBot = new DatosClasificacion();
+											datosClasificacionBot.id_equipo = datos_equipo_visitante.id_equipo;
+											datosClasificacionBot.id_jornada = jornada.id;
+											datosClasificacionBot.nombre_equipo = datos_equipo_visitante.nombre;
+											datosClasificacionBot.ano_jornada = DateTime.UtcNow.Year;
+											datosClasificacionBot.nivel_equipo = datos_equipo_visitante.nivel;
+											datosClasificacionBot.puntuacion = 0;
+											datosClasificacionBot.goles_favor = 0;
+											datosClasificacionBot.id_equipacion = datos_equipo_visitante.id_equipacion;
+											datosClasificacionBot.id_categoria = datos_equipo_visitante.id_categoria;
+
+											bool crear_equipo_nuevo = false;
+											// se valida si hay que subir la liga en caso de llegar al top de su nivel actual
+											DatosNivel nv = BD.DameDatosNivel(datos_equipo_visitante.nivel);
+											// Reaching the threshold resets XP to 0 and adds one
+											// level. For example, with xp 120 and
+											// xp_siguiente_nivel 100, the bot goes to the next
+											// level with xp 0, and the extra 20 is not carried
+											// over.
+											if (datos_equipo_visitante.xp >= nv.xp_siguiente_nivel)
+											{
+												// subimos de nivel
+												datos_equipo_visitante.xp = 0;
+												datos_equipo_visitante.nivel = datos_equipo_visitante.nivel + 1;
+
+												// vemos si con el nivel ganado de tal manera hay que subir de liga
+												DatosCategoria ddb = BD.DameDatosCategoriaPorId(datos_equipo_visitante.id_categoria);
+												// Moving above the category's top level promotes the
+												// bot one category, and this match is then played
+												// against a guest bot instead.
+												if (datos_equipo_visitante.nivel > ddb.nivel_superior)
+												{
+													// se sube de categoría
+													datos_equipo_visitante.id_categoria++;
+													crear_equipo_nuevo = true;
+												}
+												// en todos los casos se suben XP y Nivel
+												BD.ActualizarDatosEquipoBotAsync(datos_equipo_visitante);
+											}
+
+											if (crear_equipo_nuevo)
+											{
+												datos_equipo_visitante = CreaBotInvitado();
+												asd = TipoPartido.CONTRA_BOT;
+											}
+											else
+											{
+												// The standing row is only registered when the bot
+												// stays in its category.
+												BD.RegistrarClasificacionAsync(datosClasificacionBot); 
+												asd = TipoPartido.CONTRA_BOT; 
+											}
+										}
+										else if (task_2.Result == DatosFirebase.Estados.CLASIFICACION_CARGADA)
+										{
+											datosClasificacionBot = BD.DameDatosClasificacionEquipo();
+											// se valida si hay que subir la liga en caso de llegar al top de su nivel actual
+											DatosNivel nv = BD.DameDatosNivel(datos_equipo_visitante.nivel);
+											// A standing that already exists gets the same
+											// level-up rule, and its nivel_equipo is written again
+											// so the row matches the bot's new level.
+											if (datos_equipo_visitante.xp >= nv.xp_siguiente_nivel)
+											{
+												// subimos de nivel
+												datos_equipo_visitante.xp = 0;
+												datos_equipo_visitante.nivel = datos_equipo_visitante.nivel + 1;
+												BD.ActualizarDatosEquipoBotAsync(datos_equipo_visitante);
+												datosClasificacionBot.nivel_equipo = datos_equipo_visitante.nivel;
+												BD.ActualizarClasificacionAsync(datosClasificacionBot);
+											}
+											asd = TipoPartido.CONTRA_BOT;
+										}
+										else {
+											datos_equipo_visitante = CreaBotInvitado();
+											asd = TipoPartido.CONTRA_BOT; 
+										}
+									}
+								});
+
+							}
+							else
+							{
+								datos_equipo_visitante = CreaBotInvitado();
+								asd = TipoPartido.CONTRA_BOT;
+							}
+						}
+					});
+			}
+		}
+
 		IEnumerator DisparoIA(bool disparo_directo) {
-			if (partido_finalizado) {
+			if (finPartido) {
 				yield break;
 			}
 
@@ -251,12 +392,12 @@ namespace Drasarel
 
 			yield return new WaitForSeconds ((float)segundos_espera);
 
-			if (partido_finalizado) {
+			if (finPartido) {
 				yield break;
 			}
 
 			controlador_equipos.OcultarMarcasTurno (numero_equipo_ia);
-			controlador_jugador.ActualizarChapaMarcada (chapa_ia);
+			objBalon.ActualizarChapaMarcada (jugador_seleccionado);
 
 			float tiempo_carga;
 			if (disparo_directo) {
@@ -280,7 +421,7 @@ namespace Drasarel
 				// A direct shot also clears the exact-shot flag, so a pending exact request is not
 				// carried over to a later random shot.
 				siguiente_disparo_exacto = false;
-				vector_disparo = new Vector2 (vector_disparo.x, vector_disparo.y);
+				vectorDireccionPunteria = new Vector2 (vectorDireccionPunteria.x, vectorDireccionPunteria.y);
 			} else {
 				// Both generators are seeded from the same millisecond, so they normally yield the
 				// same value and the x and y deviations come out equal.
@@ -290,51 +431,51 @@ namespace Drasarel
 				float desvio_y = (float)(aleatorio_y.NextDouble () / 2d);
 				if (siguiente_disparo_exacto) {
 					siguiente_disparo_exacto = false;
-					vector_disparo = new Vector2 (vector_disparo.x, vector_disparo.y);
+					vectorDireccionPunteria = new Vector2 (vectorDireccionPunteria.x, vectorDireccionPunteria.y);
 				} else {
 					// Each deviation is in [0, 0.5); x grows and y shrinks before the vector is
 					// normalized, so the miss always leans the same way.
-					vector_disparo = new Vector2 (vector_disparo.x + desvio_x, vector_disparo.y - desvio_y);
+					vectorDireccionPunteria = new Vector2 (vectorDireccionPunteria.x + desvio_x, vectorDireccionPunteria.y - desvio_y);
 				}
 			}
 
-			vector_disparo.Normalize ();
+			vectorDireccionPunteria.Normalize ();
 			apuntando = false;
-			posicion_inicio_disparo = new Vector2 (chapa_ia.transform.position.x, chapa_ia.transform.position.z);
-			carga_disparo = 0.3f;
+			ant = new Vector2 (jugador_seleccionado.transform.position.x, jugador_seleccionado.transform.position.z);
+			distancia_puntero = 0.3f;
 
 			// The loop adds 0.1 per 0.01 s wait, so the charge meter climbs from 0.3 to the target
 			// in a fraction of a second; the real frame rate sets the true duration.
-			while (carga_disparo < tiempo_carga) {
+			while (distancia_puntero < tiempo_carga) {
 				MostrarMarcadores ();
 				yield return new WaitForSeconds (0.01f);
 				// The match can end during any wait, so the flag is checked again after each yield
 				// before the shot state is touched.
-				if (partido_finalizado) {
+				if (finPartido) {
 					yield break;
 				}
-				carga_disparo += 0.1f;
+				distancia_puntero += 0.1f;
 			}
 
 			yield return new WaitForSeconds (0.5f);
 
-			if (partido_finalizado) {
+			if (finPartido) {
 				yield break;
 			}
 
-			controlador_chapa = chapa_ia.GetComponent<ControladorChapa> ();
+			aqv = jugador_seleccionado.GetComponent<ControladorChapa> ();
 			// The displayed charge is snapped to the exact target, since the 0.1 steps can
 			// overshoot it.
-			carga_disparo = tiempo_carga;
+			distancia_puntero = tiempo_carga;
 			// Maps the charge to force: 0.5 gives 0 (then raised to the 0.1 floor), 1.5 gives half
 			// of fuerza_disparo_maxima, 2 gives three quarters; the charge never exceeds 2, so
 			// full force is never reached.
-			fuerza_disparo = fuerza_disparo_maxima * (1f - (2f - (tiempo_carga - 0.5f)) / 2f);
-			if (fuerza_disparo < 0.1f) {
-				fuerza_disparo = 0.1f;
+			tiempoActualPulsacionMarcadorFlotante = fuerza_minima_contrario * (1f - (2f - (tiempo_carga - 0.5f)) / 2f);
+			if (tiempoActualPulsacionMarcadorFlotante < 0.1f) {
+				tiempoActualPulsacionMarcadorFlotante = 0.1f;
 			}
-			ModificarFuerzaDisparo (vector_disparo, fuerza_disparo);
-			estado = Estado.EJECUTAR_DISPARO;
+			ModificarFuerzaDisparo (vectorDireccionPunteria, tiempoActualPulsacionMarcadorFlotante);
+			atr = Estado.EJECUTAR_DISPARO;
 		}
 
 		IEnumerator BloquearBotonTemporalmente() {
@@ -360,39 +501,39 @@ namespace Drasarel
 		IEnumerator ActivarGol() {
 			yield return new WaitForSeconds (1.5f);
 
-			animator_arbitro.SetBool ("gol_local_activar", false);
-			animator_arbitro.SetBool ("gol_visitante_activar", false);
+			han_MarcadorGol.SetBool ("gol_local_activar", false);
+			han_MarcadorGol.SetBool ("gol_visitante_activar", false);
 
 			// A team reaching 9 goals always ends the match; goles_final adds another limit only
 			// when above 0. Only the local side calls FinPartido, so it runs once per match.
-			if (marcador_local == 9 || marcador_visitante == 9 || (juego.goles_final > 0 && (juego.goles_final == marcador_local || juego.goles_final == marcador_visitante)))  {
+			if (golesLocal == 9 || golesVisitante == 9 || (juego.goles_final > 0 && (juego.goles_final == golesLocal || juego.goles_final == golesVisitante)))  {
 				if (SiSoyEquipoLocal ()) {
 					FinPartido ();
 				}
 			} else {
-				controlador_sonido.SonidoPitidoInicioPartido ();
+				controladorAudio.SonidoPitidoInicioPartido ();
 				yield return new WaitForSeconds (1.0f);
-				fin_menu_gol.SetActive (false);
+				amo.SetActive (false);
 				// GOL is set only after the whistle and a one second pause, so play does not
 				// restart while the goal menu is showing.
-				estado = Estado.GOL;
+				atr = Estado.GOL;
 			}
 		}
 
 		IEnumerator MostrarEfectoVersus() {
-			controlador_principal.MostrarFotoFacebookContrario (id_facebook_contrario, other_player.nombre);
+			gestor_app.MostrarFotoFacebookContrario (aph, other_player.nombre);
 			yield return new WaitForSeconds (2f);
-			controlador_sonido.Activar (controlador_principal.DameAjustes ().ambiente_partido_activo);
+			controladorAudio.Activar (gestor_app.DameAjustes ().ambiente_partido_activo);
 			panel_efecto_versus.SetActive (true);
 			panel_efecto_versus.GetComponent<Animator> ().SetBool ("activar_efecto_versus", true);
 			// Player number 1 does not get the coin animation; other players run it.
-			if (mi_numero_local == 1) {
+			if (asd == 1) {
 				panel_efecto_versus.transform.Find ("AnimacionMonedas").gameObject.SetActive (false);
 			} else {
 				StartCoroutine (ActivarMonedasEfectoVersus ());
 			}
-			controlador_equipos.InicioPartido (mi_numero_local);
-			controlador_jugador.InicioPartido (mi_numero_local);
+			controlador_equipos.InicioPartido (asd);
+			objBalon.InicioPartido (asd);
 		}
 
 		IEnumerator AnimacionPremioVentana() {

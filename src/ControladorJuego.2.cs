@@ -6,28 +6,6 @@ namespace Drasarel
     /// </summary>
     public partial class ControladorJuego : Photon.MonoBehaviour
     {
-        // Acciones primordiales del partido.
-        private enum Acciones
-        {
-            ACCION_ESPERANDO,
-            ACCION_DISPARAR,
-            ACCION_ESPERANDO_JUEGO_PARADO,
-            ACCION_FIN_JUGADA
-        }
-
-        // Estados del partido
-        public enum Estado
-        {
-            NUEVA_JUGADA,
-            CAMBIO_MEDIO_CAMPO,
-            FIN_JUEGO,
-            GUI_MENSAJE_GOL_MARCADO,
-            GUI_MENSAJE_GOL_NULO,
-            GUI_MENSAJE_GOL_NULO_SAQUE_DE_CAMPO,
-            ESPERANDO
-        }
-
-
         // -----------------------------------------------------------------------------------------------------------
         /// <summary>
         /// Controles cada 10 milisegundos
@@ -43,7 +21,7 @@ namespace Drasarel
             if (ast) // Pausa
                 return;
             
-            if(ass) // Indica game over
+            if(pausado) // Indica game over
                 return;
 
             switch (anr)
@@ -64,7 +42,7 @@ namespace Drasarel
                     anf.color = aty;
                     // The move counter is bumped once per shot because this case runs for one
                     // physics step only; line 72 moves anr on before the next FixedUpdate.
-                    atx.movimientos += 1;
+                    habilidadOptenerInformacionPartidoGlobal.movimientos += 1;
                     AudioFX(6);    // Efecto de disparo 1  // AUDIO
                     asl = 1;
                     aqv.Disparar(aod);
@@ -84,9 +62,9 @@ namespace Drasarel
                     // the ball is halted and any curve force is ended, then in ACCION_FIN_JUGADA
                     // the stricter "stopped" (Parado) test. The turn only ends after both pass for
                     // the ball and every piece.
-                    if (aqu.SiBalonParando() && aqs.SiChapasParando())
+                    if (objBalon.SiBalonParando() && controlador_equipos.SiChapasParando())
                     {
-                        aqu.DetenerBalon();
+                        objBalon.DetenerBalon();
                         // The curve is ended here, before the final settle, so the spin force no
                         // longer pushes the ball while the pieces finish rolling.
                         aqv.FinCurvatura();
@@ -95,15 +73,15 @@ namespace Drasarel
                     break;
                 // fin de jugada
                 case Acciones.ACCION_FIN_JUGADA:
-                    if (aqu.SiBalonParado() && aqs.SiChapasParadas())
+                    if (objBalon.SiBalonParado() && controlador_equipos.SiChapasParadas())
                     {
                         // In networked modes the final ball and piece states are sent before
                         // PUNRPC_D, and the local state goes to ESPERANDO instead of starting a
                         // new play, so the next turn waits on the peer.
                         if (asd == 4 || asd == 2)
                         {
-                            aqu.EnviarEstadoFinal();
-                            aqs.EnviarEstadoFinal();
+                            objBalon.EnviarEstadoFinal();
+                            controlador_equipos.EnviarEstadoFinal();
                             photonView.RPC("PUNRPC_D", PhotonTargets.Others, new object[] { ard });
                             atr = Estado.ESPERANDO;
                         }
@@ -135,7 +113,7 @@ namespace Drasarel
 
                     // Values of arb at or below 0.5 count as no drag, so the markers are hidden
                     // rather than drawn for a tiny pull.
-                    if (arb > 0.5f)
+                    if (distancia_puntero > 0.5f)
                     {
 
                         MostrarLineaPunteria();
@@ -144,8 +122,8 @@ namespace Drasarel
                         if (asd != 3){
                             photonView.RPC("PUNRPC_P", PhotonTargets.Others, new object[]
                                 {
-                                    ans,
-                                    arb,
+                                    vectorDireccionPunteria,
+                                    distancia_puntero,
                                     art
                                 });
                         }
@@ -165,7 +143,7 @@ namespace Drasarel
             // Si estamo jugando la modalidad entreno
             else
             {
-                if (arb > 0.5f)
+                if (distancia_puntero > 0.5f)
                 {
                     MostrarLineaPunteria();
                     MostrarLineaDireccionDisparo();
@@ -189,7 +167,7 @@ namespace Drasarel
             // its x/z length is 7. y is set to 0.01 after scaling, so the final vector is slightly
             // longer than that.
             aoc.Normalize();
-            aoc *= arf * 0.7f;
+            aoc *= tiempoActualPulsacionMarcadorFlotante * 0.7f;
             aoc.y = 0.01f;
             aqv.Curvar(aoc);
             HabilidadTiroCurvoConsumida();
@@ -306,7 +284,7 @@ namespace Drasarel
             if (img != null)
             { 
 
-                var tex = aqw.DameSprite(img, index);
+                var tex = gestor_app.DameSprite(img, index);
                 // añadimos la imagen
                 Image img_comp = obj.GetComponent<Image>();
                 // overrideSprite and sprite are both set to the same texture, so the image shows
@@ -333,7 +311,7 @@ namespace Drasarel
                     // so the persisted quantity follows that count rather than a separate
                     // decrement.
                     ato.cantidad_producto = habilidad_bombear.DameDisponible(); 
-                    ara.ActualizarDatosInventario(ato);
+                    BD.ActualizarDatosInventario(ato);
                     DesactivarHabilidad(1);
                 }
             }
@@ -401,9 +379,9 @@ namespace Drasarel
                 case 1: // HABILIDAD BOMBEAR
                     // The analytics landmark is sent only for a newly registered team while atc is
                     // set.
-                    if (aqw.SiNuevoEquipoRegistrado() && atc) // FTUE analytic
+                    if (gestor_app.SiNuevoEquipoRegistrado() && atc) // FTUE analytic
                     {
-                        atw.ftueLandmark(17, "SeleccionaHabilidad");
+                        gestor_deltaDNA.ftueLandmark(17, "SeleccionaHabilidad");
                     }
                     // ash equal to 1 selects the Spanish label; any other value shows English.
                     if (ash == 1)
@@ -416,9 +394,9 @@ namespace Drasarel
                     }
                     break;
                 case 2: // HABILIDAD TIRO CURVO
-                    if (aqw.SiNuevoEquipoRegistrado() && atc) // FTUE analytic
+                    if (gestor_app.SiNuevoEquipoRegistrado() && atc) // FTUE analytic
                     {
-                        atw.ftueLandmark(17, "SeleccionaHabilidad");
+                        gestor_deltaDNA.ftueLandmark(17, "SeleccionaHabilidad");
                     }
                     if (ash == 1)
                     {
@@ -478,26 +456,26 @@ namespace Drasarel
 
             // Visual de puntería y disparo
             alu = GameObject.Find("/Juego/EfectosCampo/CirculoLineaPotenciaDisparo");
-            alv = GameObject.Find("/Juego/EfectosCampo/PuntaLineaDireccionDisparo");
+            flecha_puntero = GameObject.Find("/Juego/EfectosCampo/PuntaLineaDireccionDisparo");
             alt = GameObject.Find("/Juego/EfectosCampo/CirculoExternoPotenciaDisparo");
-            amw = GameObject.Find("/Juego/Escenario/CentroCampo");
+            balon_parado_referencia = GameObject.Find("/Juego/Escenario/CentroCampo");
 
             alw = GameObject.Find("/Juego/EfectosCampo/CirculoExternoTiroCurvo");
             als = GameObject.Find("/Juego/EfectosCampo/CirculoChapaSeleccionada");
-            aqi = GameObject.Find("/Juego/EfectosCampo/LineaDireccionDisparo")
+            lineaPunteria = GameObject.Find("/Juego/EfectosCampo/LineaDireccionDisparo")
                 .GetComponent<LineRenderer>();
-            aqj = GameObject.Find("/Juego/EfectosCampo/LineaPotenciaDisparo")
+            lineRenderer = GameObject.Find("/Juego/EfectosCampo/LineaPotenciaDisparo")
                 .GetComponent<LineRenderer>();
-            aqk = GameObject.Find("/Juego/EfectosCampo/LineaPunteria")
+            lineaPunteria_tercera = GameObject.Find("/Juego/EfectosCampo/LineaPunteria")
                 .GetComponent<LineRenderer>();
 
             // Limites del campo
-            alx = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PE");
-            aly = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PO");
-            alz = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PLD");
-            ama = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PLI");
-            amb = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PVD");
-            amc = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PVI");
+            triplicadorTriangulo_plano_1 = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PE");
+            triplicadorTriangulo_plano_2 = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PO");
+            triplicadorTriangulo_plano_3 = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PLD");
+            triplicadorTriangulo_plano_4 = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PLI");
+            triplicadorTriangulo_plano_5 = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PVD");
+            triplicadorTriangulo_plano_6 = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/PVI");
 
             // Particulas
            // Particulas Victoria o derrota en pantalla Versus
@@ -506,9 +484,9 @@ namespace Drasarel
             app = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasVisitanteVersus")
                 .GetComponent<ParticleSystem>();
             // Particulas victoria o derrota en resultado final del partido
-            apq = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasLocalResultadoPartido")
+            coinsLeftVictory = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasLocalResultadoPartido")
                 .GetComponent<ParticleSystem>();
-            apr = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasVisitanteResultadoPartido")
+            coinsRightVictory = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasVisitanteResultadoPartido")
                 .GetComponent<ParticleSystem>();
             // Particulas ganas el abandono_contrario
             aps = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasContrarioAbandona")
@@ -545,84 +523,91 @@ namespace Drasarel
                 .GetComponent<ParticleSystem>();
             
             // Balon
-            apn = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/InteriorPorterias/InteriorPorteriaVisitante")
+            portero_local = GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/InteriorPorterias/InteriorPorteriaVisitante")
                 .transform;
-            amd = GameObject.Find("/Juego/Balon");
-            amg = GameObject.Find("/Juego/GUI/EfectoVersus");
+            balon = GameObject.Find("/Juego/Balon");
+            panel_jugadores = GameObject.Find("/Juego/GUI/EfectoVersus");
             amh = GameObject.Find("/Juego/GUI/PantallaResultadoPartido");
             amf = GameObject.Find("/Juego/GUI/PantallaResultadoPartidoEntrenamiento");
             amj = GameObject.Find("/Juego/GUI/MensajesPartido/ComienzaElPartido");
-            amk = GameObject.Find("/Juego/GUI/MensajesPartido/FinDelPartido");
-            aml = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/EsperandoConexion");
-            amm = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/OponenteReconectando");
+            cuentaatrasfinal = GameObject.Find("/Juego/GUI/MensajesPartido/FinDelPartido");
+            mensaje_esperando_contrario = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/EsperandoConexion");
+            mensaje_reconectando_contrario = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/OponenteReconectando");
             amn = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/GolNuloSaque");
             ami = GameObject.Find("/Juego/GUI/PantallaContrarioAbandona");
             amo = GameObject.Find("/Juego/GUI/MarcadorFlotante");
             amt = GameObject.Find("/Juego/GUI/EfectoBandaGol");
-            amr = GameObject.Find("/Juego/GUI/EfectoGolMarcado");
-            ams = GameObject.Find("/Juego/GUI/EfectoGolNulo");
+            marcadorFlotanteGol = GameObject.Find("/Juego/GUI/EfectoGolMarcado");
+            marcadorFlotanteGolEnPropiaPuerta = GameObject.Find("/Juego/GUI/EfectoGolNulo");
+            // Panel del bono (fin de semana o de instancia) que se muestra al inicio del partido
+            panel_bono_personalizado = GameObject.Find("/Juego/GUI/PanelBonoPersonalizado");
+            mensaje_bono_personalizado = GameObject.Find("/Juego/GUI/PanelBonoPersonalizado/Mensaje").GetComponent<Text>();
+            imagen_concepto = GameObject.Find("/Juego/GUI/PanelBonoPersonalizado/Concepto").GetComponent<Image>();
 
             // Cargando componentes de los objetos principales
-            ara = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
-            aqw = GameObject.Find("/App").GetComponent<GestorApp>();
+            BD = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
+            gestor_app = GameObject.Find("/App").GetComponent<GestorApp>();
             aqx = GameObject.Find("/App/Photon").GetComponent<GestorMultiplayer>();
-            aqy = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
+            controladorAudioMenu = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
             anf = GameObject.Find("/Juego/GUI/HUD/TiempoTurno").GetComponent<Image>();
             aoh = GameObject.Find("/Juego/GUI/HUD/TiempoPartido").GetComponent<Text>();
-            aqt = GameObject.Find("/Juego").GetComponent<ControlCamaras>();
-            aqs = GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>();
-            aqz = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
+            habilidadGolEnPropiaPuertaGuente = GameObject.Find("/Juego").GetComponent<ControlCamaras>();
+            controlador_equipos = GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>();
+            controladorAudio = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
 
             // paneles especificos de informacion de chapas
             ang = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelLocal/MarcadorLocal").GetComponent<Image>();
             anh = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/MarcadorVisitante").GetComponent<Image>();
 
             // Animadores
-            aop = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido").GetComponent<Animator>();
-            aoq = GameObject.Find("/Juego/GUI").GetComponent<Animator>();
+            animacion_portero_contrario = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido").GetComponent<Animator>();
+            han_HUD = GameObject.Find("/Juego/GUI").GetComponent<Animator>();
 
             // Configuración de audio//AUDIO
-            ana = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/EfectosDeSonido/Fondo/ToggleEfectosSonido").GetComponent<Toggle>();
-            anb = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/Musica/Fondo/ToggleMusica").GetComponent<Toggle>();
-            anc = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/AmbientePartido/Fondo/ToggleAmbientePartido").GetComponent<Toggle>();
-            aoy = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/EfectosDeSonido/Fondo/SliderEfectosSonido").GetComponent<Slider>();
-            aoz = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/Musica/Fondo/SliderMusica").GetComponent<Slider>();
-            apa = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/AmbientePartido/Fondo/SliderAmbientePartido").GetComponent<Slider>();
+            toggleActivarEfectosSonido = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/EfectosDeSonido/Fondo/ToggleEfectosSonido").GetComponent<Toggle>();
+            toggleActivarMusica = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/Musica/Fondo/ToggleMusica").GetComponent<Toggle>();
+            toggleActivarAmbientePartido = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/AmbientePartido/Fondo/ToggleAmbientePartido").GetComponent<Toggle>();
+            sliderVolumenEfectos = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/EfectosDeSonido/Fondo/SliderEfectosSonido").GetComponent<Slider>();
+            sliderVolumenMusica = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/Musica/Fondo/SliderMusica").GetComponent<Slider>();
+            sliderVolumenAudienciaPartido = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuAudio/AmbientePartido/Fondo/SliderAmbientePartido").GetComponent<Slider>();
 
             // Configuración de formación 
-            amp = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuFormacion/GridFormacion/Contenedor");
+            objListaFormaciones = GameObject.Find("/Juego/GUI/Pausa/SubMenu/MenuFormacion/GridFormacion/Contenedor");
 
             // Campos de texto del marcador
-            aoi = GameObject.Find("/Juego/GUI/MarcadorFlotante/MarcadorLocal").GetComponent<Text>();
+            marcadorL = GameObject.Find("/Juego/GUI/MarcadorFlotante/MarcadorLocal").GetComponent<Text>();
             aoj = GameObject.Find("/Juego/GUI/MarcadorFlotante/MarcadorVisitante").GetComponent<Text>();
 
             // Panel HUD de emoticonos
-            ank = GameObject.Find("/Juego/GUI/ChatLocal/EmoticonoSeleccionadoLocal").GetComponent<Image>();
-            anl = GameObject.Find("/Juego/GUI/ChatVisitante/EmoticonoSeleccionadoVisitante").GetComponent<Image>();
+            spriteEmoticonoLocal = GameObject.Find("/Juego/GUI/ChatLocal/EmoticonoSeleccionadoLocal").GetComponent<Image>();
+            spriteEmoticonoVisitante = GameObject.Find("/Juego/GUI/ChatVisitante/EmoticonoSeleccionadoVisitante").GetComponent<Image>();
             amq = GameObject.Find("/Juego/GUI/HUDBotones/BotonEmoticonos");
-            aor = GameObject.Find("/Juego/GUI/Emoticonos").GetComponent<Animator>();
+            han_MenuEmoticonos = GameObject.Find("/Juego/GUI/Emoticonos").GetComponent<Animator>();
             aqf = GameObject.Find("/Juego/GUI/Emoticonos").GetComponent<CanvasGroup>();
-            aos = GameObject.Find("/Juego/GUI/ChatLocal").GetComponent<Animator>();
-            aot = GameObject.Find("/Juego/GUI/ChatVisitante").GetComponent<Animator>();
+            han_EmoticonoLocal = GameObject.Find("/Juego/GUI/ChatLocal").GetComponent<Animator>();
+            han_EmoticonoVisitante = GameObject.Find("/Juego/GUI/ChatVisitante").GetComponent<Animator>();
             // Botones de habilidades del HUD
-            aou = GameObject.Find("/Juego/GUI/Habilidades").GetComponent<Animator>();
+            objMenuHabilidades = GameObject.Find("/Juego/GUI/Habilidades");
+            han_MenuHabilidades = GameObject.Find("/Juego/GUI/Habilidades").GetComponent<Animator>();
             ane = GameObject.Find("/Juego/GUI/HUDBotones/BotonHabilidades").GetComponent<Toggle>();
             anm = GameObject.Find("/Juego/GUI/HUDBotones/BotonTipoCamara/ImagenTipoCamara").GetComponent<Image>();
 
             // Botones de chapas locales y visitantes en el HUD
+            // Panel del rival en el HUD (el tutorial lo oculta)
+            panel_rival = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante");
             ann = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelLocal/TurnoChapaLocal");
             anp = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/TurnoChapaVisitante");
 
             // Balon
-            aqu = amd.GetComponent<ControladorBalon>();
+            objBalon = balon.GetComponent<ControladorBalon>();
             // Marcador flotante
-            aoo = amo.GetComponent<Animator>();
+            han_MarcadorGol = amo.GetComponent<Animator>();
             // Efecto de GolMarcado
-            aol = amr.GetComponent<Animator>();
+            han_AnimacionGol = marcadorFlotanteGol.GetComponent<Animator>();
             // Efecto de GolNulo
-            aom = ams.GetComponent<Animator>();
+            han_AnimacionPitidoGolNulo = marcadorFlotanteGolEnPropiaPuerta.GetComponent<Animator>();
             // Efecto de BandaGol
-            aon = amt.GetComponent<Animator>();
+            han_EfectoBandaGol = amt.GetComponent<Animator>();
             // =>texto de la habilidad
             aok = GameObject.Find("/Juego/GUI/HUDBotones/TextoTipoHabilidad").GetComponent<Text>();
             // The label text and its animator come from the same object; ActivarHabilidad relies
@@ -630,7 +615,7 @@ namespace Drasarel
             aov = GameObject.Find("/Juego/GUI/HUDBotones/TextoTipoHabilidad").GetComponent<Animator>();
 
 
-            atw = GameObject.Find("/App/DeltaDNA").GetComponent<GestorDeltaDNA>();
+            gestor_deltaDNA = GameObject.Find("/App/DeltaDNA").GetComponent<GestorDeltaDNA>();
         } 
         #endregion
     }

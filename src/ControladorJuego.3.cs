@@ -194,28 +194,28 @@ namespace Drasarel
         {
             // Keeps the starting color of anf here, before anything else changes it.
             aty = anf.color;
-            ari = 0.3f;
-            arj = 0.8f;
+            DISTANCIA_MARCADOR_PUNTERO = 0.3f;
+            PASO_FUERZA_DISPARO = 0.8f;
             ark = 0.15f;
             arn = 0.5f;
             // All four components are zero, so this is not the identity rotation (which has w =
             // 1).
-            aqg = new Quaternion(0, 0, 0, 0);
+            matrixBase = new Quaternion(0, 0, 0, 0);
             // Hides these objects before the first frame; later logic shows them as the match
             // needs.
-            amg.SetActive(false);
+            panel_jugadores.SetActive(false);
             amh.SetActive(false);
             amf.SetActive(false);
             ami.SetActive(false);
             amo.SetActive(false);
             amj.SetActive(false);
-            amk.SetActive(false);
-            aml.SetActive(false);
-            amm.SetActive(false);
+            cuentaatrasfinal.SetActive(false);
+            mensaje_esperando_contrario.SetActive(false);
+            mensaje_reconectando_contrario.SetActive(false);
             amn.SetActive(false);
             amt.SetActive(false);
-            amr.SetActive(false);
-            ams.SetActive(false);
+            marcadorFlotanteGol.SetActive(false);
+            marcadorFlotanteGolEnPropiaPuerta.SetActive(false);
             ann.SetActive(false);
             anp.SetActive(false);
             ata = false;
@@ -224,12 +224,12 @@ namespace Drasarel
             atg = false;
             // ary and aru both start at 10.
             ary = 10;
-            aru = 10;
+            IDJugador = 10;
             // Sets the anf fill to full (range 0 to 1).
             anf.fillAmount = 1.0f;
             ard = 0.0f;
             are = 0.0f;
-            arb = 0.0f;
+            distancia_puntero = 0.0f;
             asl = 1;
             asn = false;
             aso = false;
@@ -237,17 +237,17 @@ namespace Drasarel
             ati = false;
             asm = false;
             atc = false;
-            asp = true;
+            finTraining = true;
             asq = false;
             asr = false;
-            ass = false;
+            pausado = false;
             asc = 0;
             ast = false;
-            asu = false;
+            esperandoPulsarBalon = false;
             asx = true;
-            atj = false;
+            ftue_espera = false;
             // Clears the references from any earlier match so that old objects are not reused.
-            ame = null;
+            jugador_seleccionado = null;
             aph = null;
             asz = false;
             als.SetActive(false);
@@ -255,7 +255,7 @@ namespace Drasarel
             alw.SetActive(false);
             // Hides the markers before the match begins.
             OcultarMarcadores();
-            aqk.enabled = false;
+            lineaPunteria_tercera.enabled = false;
             // The match starts in the waiting action and the waiting state, and stays there until
             // later logic moves it on.
             anr = Acciones.ACCION_ESPERANDO;
@@ -263,7 +263,7 @@ namespace Drasarel
             asv = true;
             art = 0.01f;
             // Called last, after every reset above, so aqw is only told once the state is ready.
-            aqw.JuegoCargado();
+            gestor_app.JuegoCargado();
         }
 
         /// <summary>
@@ -278,13 +278,13 @@ namespace Drasarel
             {
                 // With monedas = 100 and monedas_entrada = 30, the team is left with 70 coins and
                 // one energy point less.
-                aqp.monedas -= aqn.monedas_entrada;
-                aqp.energia -= 1;
+                datos_equipo_local.monedas -= juego.monedas_entrada;
+                datos_equipo_local.energia -= 1;
                 // The same changed team data is sent to two places, aqw first and then ara. The
                 // async call is not awaited, so this method returns before that save has finished,
                 // and any failure of the save is not seen here.
-                aqw.ActualizarDatosEquipo(aqp);
-                ara.ActualizarDatosEquipoAsync(aqp);
+                gestor_app.ActualizarDatosEquipo(datos_equipo_local);
+                BD.ActualizarDatosEquipoAsync(datos_equipo_local);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace Drasarel
             if (ast)
                 return;
 
-            if (ass)
+            if (pausado)
                 return;
 
             // atr holds the single current state. Each case either moves atr forward or leaves it
@@ -47,7 +47,7 @@ namespace Drasarel
                                 {
                                     if (aqx.SiPreparadoParaJugar() && aqx.SiContrarioConectado())
                                     {
-                                        aqw.DesactivarBotonCancelarPantallaBuscandoAdversario();
+                                        gestor_app.DesactivarBotonCancelarPantallaBuscandoAdversario();
                                         atr = Estado.PREPARAR_JUEGO_1; // Cuando el contrario nos ha acompaï¿½ado a una sala.
                                     }
                                 }
@@ -65,7 +65,7 @@ namespace Drasarel
                                     // enough. For a normal match the rival team id must also be
                                     // non-empty, because PREPARAR_JUEGO_2 loads the rival by that
                                     // id.
-                                    if (aqw.SiRetoRecibido()) // En el caso de que sea un reto
+                                    if (gestor_app.SiRetoRecibido()) // En el caso de que sea un reto
                                     {
                                         if (aqx.SiPreparadoParaJugar() && aqx.SiContrarioConectado())
                                         {
@@ -90,7 +90,7 @@ namespace Drasarel
                 // on.
                 case Estado.PREPARAR_JUEGO_1: // INICIALIZACION JUEGO 1
                     {
-                        aqs.CargarEquipos(); // Carga los equipos y la localizaciï¿½n de los jugadores dependiendo de la chapa que hay por cada cuadrado.
+                        controlador_equipos.CargarEquipos(); // Carga los equipos y la localizaciï¿½n de los jugadores dependiendo de la chapa que hay por cada cuadrado.
                         PersonalizarControlesSegunAjustes();
                         CargarCampo();
 
@@ -104,7 +104,7 @@ namespace Drasarel
                         // The state is retried every frame until the team controller reports
                         // ready. The HUD and the kick-off must not touch teams that are still
                         // loading.
-                        if (!aqs.ControladorEquiposPreparado())
+                        if (!controlador_equipos.ControladorEquiposPreparado())
                             break; // Si el equipo de los jugadores no ha finalizado no accedemos
 
                         // atr is set to ESPERANDO before the mode switch below. Any branch that
@@ -115,7 +115,7 @@ namespace Drasarel
                         /// INICIALIZACION HUD ///
                         //////////////////////////
                         habilidad_bombear.CodigoHabilidad(1);
-                        aqw.MostrarEscudoEquipo(aqp.id_equipacion); // El escudo del equipo del jugador aparece en la pantalla justo cuando comienza el partido
+                        gestor_app.MostrarEscudoEquipo(datos_equipo_local.id_equipacion); // El escudo del equipo del jugador aparece en la pantalla justo cuando comienza el partido
                         
                         // In training the pump ability is unlimited and there is no formation
                         // menu. In the other modes the ability count comes from the owned quantity
@@ -128,7 +128,7 @@ namespace Drasarel
                         else
                         {
                             CargarFormacionesEnMenuHUD();
-                            MarcarFormacion(aqo);
+                            MarcarFormacion(datos_formacion_local);
                             habilidad_bombear.ValorDisponible(ato.cantidad_producto);
                         }
                         
@@ -155,7 +155,7 @@ namespace Drasarel
                                     // allows its full number of retries.
                                     asc = 0; // Inicializamos los reintentos
 
-                                    ara.CargarDatosEquipoContrarioPorId(aqx.DameIdEquipoContrario());
+                                    BD.CargarDatosEquipoContrarioPorId(aqx.DameIdEquipoContrario());
 
                                     
                                     atr = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
@@ -177,7 +177,7 @@ namespace Drasarel
 
                                     string id_equipo_elegido = aqx.DameIdEquipoContrario();
 
-                                    ara.CargarDatosEquipoContrarioPorId(id_equipo_elegido);
+                                    BD.CargarDatosEquipoContrarioPorId(id_equipo_elegido);
 
 
                                     atr = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
@@ -192,10 +192,10 @@ namespace Drasarel
                                 {
                                     aph = (Sprite)Resources.Load("SinFotoFacebook", typeof(Sprite));
 
-                                    aqw.ModificarTipoPartido(3); // Ponemos en la cabecera "Amistoso" y no "Versus"
+                                    gestor_app.ModificarTipoPartido(3); // Ponemos en la cabecera "Amistoso" y no "Versus"
                                     MarcarComoEquipoLocal(); // Comenzamos a sacar nosotros, pues no hay un criterio para saber quiï¿½n saca
 
-                                    atx.id_equipacion_usada_contrario = aqq.id_equipacion;
+                                    habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
                                     ConsumirActivos();
 
                                     PrepararInicioPartido();
@@ -208,16 +208,16 @@ namespace Drasarel
                             // English one.
                             case 1: // ENTRENAMIENTO EQUIPO RIVAL
                                 {
-                                    aqq = (DatosEquipo)aqp.Clone(); // Clonamos el mismo equipo para que coincidan a nivel estratï¿½gico    
-                                    atx.id_equipacion_usada_contrario = aqq.id_equipacion;
+                                    datos_equipo_visitante = (DatosEquipo)datos_equipo_local.Clone(); // Clonamos el mismo equipo para que coincidan a nivel estratï¿½gico    
+                                    habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
 
                                     if (ash == 1) 
                                     {
-                                        aqq.nombre = "Visitante"; // CAMBIO PERFILES: Los controladores dependiendo del idioma depende del equipo
+                                        datos_equipo_visitante.nombre = "Visitante"; // CAMBIO PERFILES: Los controladores dependiendo del idioma depende del equipo
                                     }
                                     else
                                     {
-                                        aqq.nombre = "Away Team"; // CAMBIO PERFILES: Los controladores dependiendo del idioma depende del equipo
+                                        datos_equipo_visitante.nombre = "Away Team"; // CAMBIO PERFILES: Los controladores dependiendo del idioma depende del equipo
                                     }
                                     
 
@@ -231,28 +231,28 @@ namespace Drasarel
 
                         // The camera is started after the local/visitor role has been set in the
                         // switch above, because its setup depends on that role.
-                        aqt.IniciarCamara(SiSoyEquipoLocal(), false, ash); // CAMBIO PERFILES: El control de la cï¿½mara depende de la posiciï¿½n que vamos a adoptar (Local/Visitante).
+                        habilidadGolEnPropiaPuertaGuente.IniciarCamara(SiSoyEquipoLocal(), false, ash); // CAMBIO PERFILES: El control de la cï¿½mara depende de la posiciï¿½n que vamos a adoptar (Local/Visitante).
                     } 
                     break;
                 case Estado.ESPERANDO_DATOS_CONTRARIO: // ESPERAR CONTRARIO DE FIREBASE O IOPLAY
                     {
                         // The state polls until the database operation finishes. Until then it
                         // does nothing and keeps its state.
-                        if (ara.OperacionCompleta())
+                        if (BD.OperacionCompleta())
                         {
-                            if (ara.CodigoOperacion() == DatosFirebase.Estados.EQUIPO_CARGADO)
+                            if (BD.CodigoOperacion() == DatosFirebase.Estados.EQUIPO_CARGADO)
                             {
-                                aqq = ara.DameDatosEquipo();
+                                datos_equipo_visitante = BD.DameDatosEquipo();
 
-                                atx.id_equipacion_usada_contrario = aqq.id_equipacion;
+                                habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
 
                                 // Only a tipo_cuenta value of 3 triggers a profile photo load.
                                 // Every other account type goes straight to kick-off with the
                                 // placeholder sprite.
-                                if (aqq.tipo_cuenta == 3)
+                                if (datos_equipo_visitante.tipo_cuenta == 3)
                                 {
                                     asc = 0; // Inicializamos los reintentos
-                                    ara.CargarFotoFacebook(aqq.id_equipo);
+                                    BD.CargarFotoFacebook(datos_equipo_visitante.id_equipo);
                                     atr = Estado.CARGANDO_FOTO_FACEBOOK; // El equipo contrario tiene cuenta de facebook, vamos a buscar su perfil
                                 }
                                 else
@@ -273,13 +273,13 @@ namespace Drasarel
                                 // the used-ability counter and leaves the connection.
                                 if (asc > 3) 
                                 {
-                                    atx.habilidad_bombeo_usadas =  atx.habilidad_bombeo_usadas - ato.cantidad_producto;
+                                    habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas =  habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas - ato.cantidad_producto;
                                     AbandonarConexion();
                                 }
                                 else
                                 {
                                     asc = asc + 1;
-                                    ara.CargarDatosEquipoContrarioPorId(aqx.DameIdEquipoContrario());
+                                    BD.CargarDatosEquipoContrarioPorId(aqx.DameIdEquipoContrario());
                                     atr = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
                                 }
 
@@ -289,13 +289,13 @@ namespace Drasarel
                     break;
                 case Estado.CARGANDO_FOTO_FACEBOOK: // ESPERAR EQUIPO CONTRARIO DE FIREBASE O IOPLAY
                     {
-                        if (ara.OperacionCompleta())
+                        if (BD.OperacionCompleta())
                         {
                             // A failed or missing photo never blocks the match. It falls back to
                             // the placeholder sprite and the kick-off goes ahead either way.
-                            if (ara.CodigoOperacion() == DatosFirebase.Estados.EXISTE_FOTO)
+                            if (BD.CodigoOperacion() == DatosFirebase.Estados.EXISTE_FOTO)
                             {
-                                aph = aqw.DameSpriteFotoPerfilFacebook(ara.DameFotoPerfilFacebook());
+                                aph = gestor_app.DameSpriteFotoPerfilFacebook(BD.DameFotoPerfilFacebook());
                             }
                             else
                             {
@@ -367,23 +367,23 @@ namespace Drasarel
                                     // Tutorial landmarks fire only in campaign with a newly
                                     // registered team. asi chooses which tutorial step gets
                                     // logged.
-                                    if (aqw.SiNuevoEquipoRegistrado() && atc) // Comprobamos si disponemos de Tutorial digital (Nuevo Equipo Registrado) y si estamos en Campaï¿½a (atc == true)
+                                    if (gestor_app.SiNuevoEquipoRegistrado() && atc) // Comprobamos si disponemos de Tutorial digital (Nuevo Equipo Registrado) y si estamos en Campaï¿½a (atc == true)
                                     {
-                                        switch(asi)
+                                        switch(ftue_nivel_actual)
                                         {
                                             case 1: // ATACAR
                                                 {
-                                                    atw.ftueLandmark(12, "PulsaJugador_1",null, null, null);
+                                                    gestor_deltaDNA.ftueLandmark(12, "PulsaJugador_1",null, null, null);
                                                 }
                                             break;
                                             case 2: // DEFENDER
                                                 {
-                                                    atw.ftueLandmark(15, "PulsaJugador_2",null, null, null);
+                                                    gestor_deltaDNA.ftueLandmark(15, "PulsaJugador_2",null, null, null);
                                                 }
                                                 break;
                                             case 3: // PORTERIA
                                                 {
-                                                    atw.ftueLandmark(18, "PulsaJugador_3",null, null, null);
+                                                    gestor_deltaDNA.ftueLandmark(18, "PulsaJugador_3",null, null, null);
                                                 }
                                                 break;
                                         }
@@ -391,19 +391,19 @@ namespace Drasarel
 
                                     if (atc)
                                     {
-                                        amv.SetActive(false);
+                                        flecha_ftue_jugador.SetActive(false);
                                     }
 
                                     // Recogemos Key
                                     anv = new Vector2(atp.point.x , atp.point.z);
-                                    ame = atp.collider.gameObject;
-                                    aqv = ame.GetComponent<ControladorChapa>();
+                                    jugador_seleccionado = atp.collider.gameObject;
+                                    aqv = jugador_seleccionado.GetComponent<ControladorChapa>();
 
-                                    aqt.Detener(); // Detenemos el ciclo que sigue a la Chapa 
-                                    aqs.OcultarMarcasTurno(ary); // Ocultamos mira y circunferencia
+                                    habilidadGolEnPropiaPuertaGuente.Detener(); // Detenemos el ciclo que sigue a la Chapa 
+                                    controlador_equipos.OcultarMarcasTurno(ary); // Ocultamos mira y circunferencia
 
-                                    ant = new Vector2(ame.transform.position.x, ame.transform.position.z); // Recogemos punto de inicio escogido
-                                    aqu.ActualizarChapaMarcada(ame); // Avisamos a la chapa que comience a parpadear
+                                    ant = new Vector2(jugador_seleccionado.transform.position.x, jugador_seleccionado.transform.position.z); // Recogemos punto de inicio escogido
+                                    objBalon.ActualizarChapaMarcada(jugador_seleccionado); // Avisamos a la chapa que comience a parpadear
                                     // asy starts false. It only turns true once the drag has gone
                                     // past the 0.5 power threshold. Releasing with asy still false
                                     // then means "move the shot's start point" and not "cancel".
@@ -412,14 +412,14 @@ namespace Drasarel
                                     // anu begins at the disc position.
                                     // DEFINIENDO_POTENCIA_DISPARO_EXTERNO may later replace it
                                     // with a ground point for a pushed shot.
-                                    anu = new Vector2(ame.transform.position.x, ame.transform.position.z); // Recogemos punto de inicio modificado o no
+                                    anu = new Vector2(jugador_seleccionado.transform.position.x, jugador_seleccionado.transform.position.z); // Recogemos punto de inicio modificado o no
                                     
                                     //////////////////////////////////////
                                     /// Mostramos marcador de punto inicial
                                     /////////////////////////////////////
-                                    arb = 0.0f;
-                                    arf = 0.0f;
-                                    als.transform.position = new Vector3(ame.transform.position.x, 0.01f, ame.transform.position.z); // Nos ponemos a la misma altura que la Chapa seleccionada o el equipo en caso de que el rival se salga de sus expectativas
+                                    distancia_puntero = 0.0f;
+                                    tiempoActualPulsacionMarcadorFlotante = 0.0f;
+                                    als.transform.position = new Vector3(jugador_seleccionado.transform.position.x, 0.01f, jugador_seleccionado.transform.position.z); // Nos ponemos a la misma altura que la Chapa seleccionada o el equipo en caso de que el rival se salga de sus expectativas
                                     als.SetActive(true); // Lo mostramos para el jugador
 
                                     // In the online modes the rival is told which disc was picked,
@@ -427,10 +427,10 @@ namespace Drasarel
                                     // selection.
                                     if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
                                     {
-                                        photonView.RPC("PUNRPC_E", PhotonTargets.Others, aqs.DameIdChapa(ary, ame));
+                                        photonView.RPC("PUNRPC_E", PhotonTargets.Others, controlador_equipos.DameIdChapa(ary, jugador_seleccionado));
                                     }
                                     
-                                    atf = false; // Inicio chapa, la flecha de inicio de disparo se pinta.
+                                    siFlechas = false; // Inicio chapa, la flecha de inicio de disparo se pinta.
                                     atr = Estado.DEFINIENDO_POTENCIA_DISPARO; //Cambio estado
                                 }
                             }
@@ -454,7 +454,7 @@ namespace Drasarel
                                     // outcome depends on whether the drag ever passed the
                                     // threshold: asy true cancels, asy false switches to choosing
                                     // an external start point.
-                                    if (arb > 0.5f) // En el caso de haber cogido toda la fuerza posible, disparamos
+                                    if (distancia_puntero > 0.5f) // En el caso de haber cogido toda la fuerza posible, disparamos
                                     {
                                         asn = false;
                                         atr = Estado.EJECUTAR_DISPARO;
@@ -477,7 +477,7 @@ namespace Drasarel
                                         /////////////////////
                                         else
                                         {
-                                            ant = new Vector2(ame.transform.position.x , ame.transform.position.z);
+                                            ant = new Vector2(jugador_seleccionado.transform.position.x , jugador_seleccionado.transform.position.z);
                                             // ant is reset to the disc position before entering
                                             // external mode, so the arrow base starts from the
                                             // disc again.
@@ -501,7 +501,7 @@ namespace Drasarel
                                     PrepararMarcadores();
                                     MostrarMarcadores();
 
-                                    if (arb > 0.5f)
+                                    if (distancia_puntero > 0.5f)
                                     {
                                         asy = true;
                                     }
@@ -514,7 +514,7 @@ namespace Drasarel
                             // mouse button: release decides, hold re-aims.
                             if (Input.GetMouseButtonUp(0))
                             {
-                                if (arb > 0.5f)
+                                if (distancia_puntero > 0.5f)
                                 {
                                     asn = false;
                                     atr = Estado.EJECUTAR_DISPARO;
@@ -531,7 +531,7 @@ namespace Drasarel
                                     }
                                     else
                                     {
-                                        ant = new Vector2(ame.transform.position.x , ame.transform.position.z);
+                                        ant = new Vector2(jugador_seleccionado.transform.position.x , jugador_seleccionado.transform.position.z);
                                         atr = Estado.DEFINIENDO_POTENCIA_DISPARO_EXTERNO;
                                     }
                                 }
@@ -547,7 +547,7 @@ namespace Drasarel
                                     PrepararMarcadores();
                                     MostrarMarcadores();
 
-                                    if (arb > 0.5f)
+                                    if (distancia_puntero > 0.5f)
                                     {
                                         asy = true;
                                     }
@@ -591,7 +591,7 @@ namespace Drasarel
                                     // Only the disc already selected cancels. Touching another own
                                     // disc keeps the external mode and neither ground-raycasts nor
                                     // re-selects.
-                                    if (ame == atp.collider.gameObject)
+                                    if (jugador_seleccionado == atp.collider.gameObject)
                                     {
                                         if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
                                         {
@@ -616,7 +616,7 @@ namespace Drasarel
 
                                         // atf marks that the shot starts from an external point,
                                         // not from the disc itself.
-                                        atf = true;
+                                        siFlechas = true;
 
                                         // On mobile the aim continues in the two-finger state. On
                                         // desktop asy is forced true, so a release below the
@@ -661,7 +661,7 @@ namespace Drasarel
                                 {
                                     anv = new Vector2(atp.point.x , atp.point.z);
 
-                                    if (ame == atp.collider.gameObject)
+                                    if (jugador_seleccionado == atp.collider.gameObject)
                                     {
                                         if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
                                         {
@@ -684,7 +684,7 @@ namespace Drasarel
                                         alt.transform.position = new Vector3(anu.x, 0.01f, anu.y);
                                         alt.SetActive(true);
 
-                                        atf = true;
+                                        siFlechas = true;
 
                                         if (Application.isMobilePlatform) // MOVIL
                                         {
@@ -710,7 +710,7 @@ namespace Drasarel
 
                         if (Input.touchCount == 0)
                         {
-                            if (arb > 0.5f) // En el caso de haber cogido toda la fuerza posible, disparamos
+                            if (distancia_puntero > 0.5f) // En el caso de haber cogido toda la fuerza posible, disparamos
                             {
                                 asn = false;
                                 atr = Estado.EJECUTAR_DISPARO;
@@ -733,7 +733,7 @@ namespace Drasarel
                                 /////////////////////
                                 else
                                 {
-                                    ant = new Vector2(ame.transform.position.x , ame.transform.position.z);
+                                    ant = new Vector2(jugador_seleccionado.transform.position.x , jugador_seleccionado.transform.position.z);
                                     atr = Estado.DEFINIENDO_POTENCIA_DISPARO_EXTERNO;
                                 }
                             }                            
@@ -754,7 +754,7 @@ namespace Drasarel
                                 PrepararMarcadores();
                                 MostrarMarcadores();
 
-                                if (arb > 0.5f)
+                                if (distancia_puntero > 0.5f)
                                 {
                                     asy = true;
                                 }
@@ -837,7 +837,7 @@ namespace Drasarel
                             // second raycast misses, and the same power latch applies here.
                             PrepararMarcadores();
                             MostrarMarcadores();
-                            if (arb > 0.5f)
+                            if (distancia_puntero > 0.5f)
                             {
                                 asy = true;
                             }
@@ -857,12 +857,12 @@ namespace Drasarel
                         
                         
 
-                        aqu.DisparoChapa();
-                        aqt.Continuar();
+                        objBalon.DisparoChapa();
+                        habilidadGolEnPropiaPuertaGuente.Continuar();
 
                         // The power arf and the value ans are applied after DisparoChapa. Changing
                         // this order changes which values the shot sees.
-                        ModificarFuerzaDisparo(ans,  arf);
+                        ModificarFuerzaDisparo(vectorDireccionPunteria,  tiempoActualPulsacionMarcadorFlotante);
 
 
                         anr = Acciones.ACCION_DISPARAR;
@@ -873,14 +873,14 @@ namespace Drasarel
                 // turn marks are shown, so the marks appear for the new side.
                 case Estado.GOL:
                     {
-                        aqs.OcultarMarcasTurno(ary); // Ocultamos mis flechas y mi circunferencia
+                        controlador_equipos.OcultarMarcasTurno(ary); // Ocultamos mis flechas y mi circunferencia
 
                         // asp stays true until NUEVA_JUGADA clears it. Goal detection is suspended
                         // while play restarts.
-                        asp = true; // Flag que a la vuelta de animaciï¿½n de gol reinicia el partido.
-                        asu = false; // El gol ha sido validado desde fuera, por lo tanto no hay que actualizar el marcador.
+                        finTraining = true; // Flag que a la vuelta de animaciï¿½n de gol reinicia el partido.
+                        esperandoPulsarBalon = false; // El gol ha sido validado desde fuera, por lo tanto no hay que actualizar el marcador.
 
-                        ary = asb; // Actualizamos equipo que ha sacado desde centro
+                        ary = IDEquipoGol; // Actualizamos equipo que ha sacado desde centro
 
                         // Side 10 gets the left centre circle. Any other value gets the right one.
                         if (ary == 10)
@@ -894,7 +894,7 @@ namespace Drasarel
                             anp.SetActive(true);
                         }
 
-                        aqs.MostrarMarcasTurno(ary);
+                        controlador_equipos.MostrarMarcasTurno(ary);
                         // The turn timer is reset and both clocks re-enabled. ath and the colour
                         // are cleared so the blink coroutine stops and can start again on the next
                         // low-time warning.
@@ -942,10 +942,10 @@ namespace Drasarel
                         alt.SetActive(false);
                         alw.SetActive(false);
 
-                        aqs.OcultarMarcasTurno(ary); // Ocultamos mis flechas y mi circunferencia
+                        controlador_equipos.OcultarMarcasTurno(ary); // Ocultamos mis flechas y mi circunferencia
 
                         CambioTurno();
-                        aqs.MostrarMarcasTurno(ary);
+                        controlador_equipos.MostrarMarcasTurno(ary);
                         RestablecerCronometroTurno();
 
                         asn = true; // VALIDO DE NUEVO EL TIEMPO
@@ -991,11 +991,11 @@ namespace Drasarel
                         // CONTINUACIï¿½N NUEVA_JUGADA
                         
                         CambioTurno(); // Actualiza a la localizaciï¿½n de las chapas a los nuevos cuadrados designados
-                        aqs.MostrarMarcasTurno(ary);
+                        controlador_equipos.MostrarMarcasTurno(ary);
 
                         // Clearing asp re-enables goal checking. It must happen only after
                         // CambioTurno has placed the discs on their new squares.
-                        asp = false; // Se finaliza proceso de reinicio. Comprobaciï¿½n de goles.
+                        finTraining = false; // Se finaliza proceso de reinicio. Comprobaciï¿½n de goles.
                         RestablecerCronometroTurno();
 
                         asn = true; // VALIDO DE NUEVO EL TIEMPO
@@ -1005,8 +1005,8 @@ namespace Drasarel
 
                         // Both the ball/disc controller and the team controller are told that a
                         // new play is starting, after the timers are reset.
-                        aqu.InicioJugada();
-                        aqs.InicioJugada();
+                        objBalon.InicioJugada();
+                        controlador_equipos.InicioJugada();
                         
 
                         // Selection goes ahead in every mode on the player's own turn. On the
@@ -1054,7 +1054,7 @@ namespace Drasarel
                     {
                         if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
                         {
-                            if (aqu.SiBalonParado() && aqs.SiChapasParadas())
+                            if (objBalon.SiBalonParado() && controlador_equipos.SiChapasParadas())
                             {
                                 photonView.RPC("PUNRPC_J", PhotonTargets.Others);
                                 atr = Estado.NUEVA_JUGADA;
@@ -1133,7 +1133,7 @@ namespace Drasarel
             if (ast)
                 return;
 
-            if (ass)
+            if (pausado)
                 return;
 
             // asn drives the turn clock and aso the match clock. With both off, nothing is
@@ -1193,7 +1193,7 @@ namespace Drasarel
 
             // are is recalculated every frame even while the match clock is paused. The clamp
             // keeps it at 0 so the exact-zero test below works.
-            are = aqn.duracion_partido - ard;
+            are = juego.duracion_partido - ard;
             if (are <= 0.0f)
             {
                 are = 0.0f;
@@ -1258,10 +1258,10 @@ namespace Drasarel
         private void OcultarMarcadores()
         {
             // Ocultamos marca lï¿½nea de potencia
-            aqk.enabled = false;
-            aqi.enabled = false;
-            aqj.enabled = false;
-            alv.SetActive(false);
+            lineaPunteria_tercera.enabled = false;
+            lineaPunteria.enabled = false;
+            lineRenderer.enabled = false;
+            flecha_puntero.SetActive(false);
             alu.SetActive(false);
         }
         
@@ -1274,7 +1274,7 @@ namespace Drasarel
             Material ptrm = GameObject.Find("/Juego/Escenario/CampoFutbol/CapaSuperior").GetComponent<MeshRenderer>().material;
             // The texture named in aqn is applied to the top layer's material instance, using the
             // value 7 passed to aqw.DameTextura.
-            ptrm.mainTexture = aqw.DameTextura(aqn.nombre_textura_campo, 7);
+            ptrm.mainTexture = gestor_app.DameTextura(juego.nombre_textura_campo, 7);
         }
 
         /// <summary>
@@ -1288,7 +1288,7 @@ namespace Drasarel
             Text ctotalMonedas = null;
 
             // Desactivar el botï¿½n de Pausa
-            aqz.Activar(false);
+            controladorAudio.Activar(false);
 
             GameObject pcorona_local, pcorona_visitante, pestrella_local, pestrella_visitante, pfondo_linea_local, pfondo_linea_visitante;
 
@@ -1297,8 +1297,8 @@ namespace Drasarel
             if (asd == 1) // ENTRENAMIENTO
             {
                 amf.SetActive(true);
-                amf.transform.Find("PanelLocal/MarcadorLocal").GetComponent<Text>().text = arw.ToString();
-                amf.transform.Find("PanelVisitante/MarcadorVisitante").GetComponent<Text>().text = arx.ToString();
+                amf.transform.Find("PanelLocal/MarcadorLocal").GetComponent<Text>().text = golesLocal.ToString();
+                amf.transform.Find("PanelVisitante/MarcadorVisitante").GetComponent<Text>().text = golesVisitante.ToString();
 
                 pcorona_local = amf.transform.Find("PanelLocal/CoronaLocal").gameObject;
                 pcorona_visitante = amf.transform.Find("PanelVisitante/CoronaVisitante").gameObject;
@@ -1314,8 +1314,8 @@ namespace Drasarel
             else
             {
                 amh.SetActive(true);
-                amh.transform.Find("PanelLocal/MarcadorLocal").GetComponent<Text>().text = arw.ToString();
-                amh.transform.Find("PanelVisitante/MarcadorVisitante").GetComponent<Text>().text = arx.ToString();
+                amh.transform.Find("PanelLocal/MarcadorLocal").GetComponent<Text>().text = golesLocal.ToString();
+                amh.transform.Find("PanelVisitante/MarcadorVisitante").GetComponent<Text>().text = golesVisitante.ToString();
 
                 colocalMonedas = amh.transform.Find("AnimacionMonedas/ApuestaLocal/Cantidad").GetComponent<Text>();
                 covisitanteMonedas = amh.transform.Find("AnimacionMonedas/ApuestaVisitante/Cantidad").GetComponent<Text>();
@@ -1347,7 +1347,7 @@ namespace Drasarel
             // The winner is decided by the score fields arw and arx. Winning plays one of two sets
             // of three sources and starts the coin animation for that side. A draw shows no
             // crowns, zero stakes and the full prize unchanged.
-            if (arw > arx)
+            if (golesLocal > golesVisitante)
             {
                 pcorona_local.SetActive(true);
                 pestrella_local.SetActive(true);
@@ -1366,7 +1366,7 @@ namespace Drasarel
                     StartCoroutine(EfectoMonedasResultadoPartidoGanaLocal(colocalMonedas, covisitanteMonedas, ctotalMonedas));
                 }
             }
-            else if (arw < arx)
+            else if (golesLocal < golesVisitante)
             {
                 pcorona_local.SetActive(false);
                 pestrella_local.SetActive(false);
@@ -1401,7 +1401,7 @@ namespace Drasarel
                     colocalMonedas.text = "0";
                     covisitanteMonedas.text = "0";
 
-                    ctotalMonedas.text = aqn.monedas_premio.ToString();
+                    ctotalMonedas.text = juego.monedas_premio.ToString();
                 }
             }
         }
@@ -1413,9 +1413,12 @@ namespace Drasarel
         /// </summary>
         private IEnumerator EfectoMonedasResultadoPartidoGanaLocal(Text colocalMonedas, Text covisitanteMonedas, Text ctotalMonedas)
         {
-            int vrApuestaLocal = aqn.monedas_apostadas;
-            int vrApuestaVisitante = aqn.monedas_apostadas;
-            int vrApuestaTotal = aqn.monedas_premio;
+            // The coin sounds play on the audio source of the winning side's confetti object (the field
+            // apw holds that object's ParticleSystem).
+            AudioSource apw = this.apw.GetComponent<AudioSource>();
+            int vrApuestaLocal = juego.monedas_entrada;
+            int vrApuestaVisitante = juego.monedas_entrada;
+            int vrApuestaTotal = juego.monedas_premio;
 
             int vrVComisional = 0;
             int vrContadorSonido = 0;
@@ -1430,8 +1433,8 @@ namespace Drasarel
                  // The commission is a rounded-up percentage of the stake. With comision 5 and a
                  // stake of 100 it is ceil(5 * 100 / 100) = 5, which gives a local stake of 95 and
                  // a total of 190.
-                 vrVComisional = Mathf.CeilToInt(aqn.monedas_partida.comision * aqn.monedas_apostadas / 100.0f);
-                 vrApuestaLocal = aqn.monedas_apostadas - vrVComisional;
+                 vrVComisional = Mathf.CeilToInt(juego.monedas_partida.comision * juego.monedas_entrada / 100.0f);
+                 vrApuestaLocal = juego.monedas_entrada - vrVComisional;
                  vrApuestaTotal = 2 * vrApuestaLocal;
 
                  vrContadorSonido = 0;
@@ -1544,7 +1547,7 @@ namespace Drasarel
                     // The pause grows slowly with the amount. A total of 1000 gives floor(4 *
                     // 1000^0.1) = floor(7.98) = 7, so it waits 0.7 seconds.
                     vrce = (int)Mathf.Floor(4.0f * Mathf.Pow(vrApuestaTotal, 0.1f));
-                    vrT1 = aqn.duracion_marcador_pp / vrApuestaTotal;
+                    vrT1 = juego.duracion_marcador_pp / vrApuestaTotal;
                     vrT2 = vrT1 / 1.0f;
                     // vrT2 is equal to vrT1, so their ratio is 1 and vrv is recomputed as 1 on
                     // every step. It then drops to 0, so each step takes the vrce wait and never
@@ -1604,10 +1607,11 @@ namespace Drasarel
         /// </summary>
         private IEnumerator EfectoMonedasResultadoPartidoGanaVisitante(Text colocalMonedas, Text covisitanteMonedas, Text ctotalMonedas)
         {
+            AudioSource apz = this.apz.GetComponent<AudioSource>();
 
-            int vrApuestaLocal = aqn.monedas_apostadas;
-            int vrApuestaVisitante = aqn.monedas_apostadas;
-            int vrApuestaTotal = aqn.monedas_premio;
+            int vrApuestaLocal = juego.monedas_entrada;
+            int vrApuestaVisitante = juego.monedas_entrada;
+            int vrApuestaTotal = juego.monedas_premio;
 
             int vrVComisional = 0;
             int vrContadorSonido = 0;
@@ -1621,13 +1625,13 @@ namespace Drasarel
             {
                 // The commission is computed step by step in float. It has the same value as in
                 // the local version: ceil(comision * stake / 100).
-                float vrVCalculo = (float)aqn.monedas_partida.comision;
-                float vrVCalculo2 = vrVCalculo * aqn.monedas_apostadas;
+                float vrVCalculo = (float)juego.monedas_partida.comision;
+                float vrVCalculo2 = vrVCalculo * juego.monedas_entrada;
                 float vrVCalculo3 = Mathf.Ceil(vrVCalculo2 / 100.0f);
 
                 vrVComisional = (int)vrVCalculo3;
 
-                vrApuestaVisitante = aqn.monedas_apostadas - vrVComisional;
+                vrApuestaVisitante = juego.monedas_entrada - vrVComisional;
                 vrApuestaTotal = 2 * vrApuestaVisitante;
 
                 vrContadorSonido = 0;
@@ -1726,7 +1730,7 @@ namespace Drasarel
                 if (vrv == 0)
                 {
                     vrce = (int)Mathf.Floor(4.0f * Mathf.Pow(vrApuestaTotal, 0.1f));
-                    vrT1 = aqn.duracion_marcador_pp / vrApuestaTotal;
+                    vrT1 = juego.duracion_marcador_pp / vrApuestaTotal;
                     vrT2 = vrT1 / 1.0f;
                     vrv = (int)Mathf.Ceil(vrT1 / vrT2);
                 }
@@ -1783,7 +1787,7 @@ namespace Drasarel
         /// </summary>
         private IEnumerator ActivarMonedasEfectoVersus()
         {
-            aqz.Activar(false); // Desactivar el botï¿½n de Pausa
+            controladorAudio.Activar(false); // Desactivar el botï¿½n de Pausa
 
             // amj must have at least three children, and every coin under child 1 and child 2
             // needs an Animation component.

@@ -15,13 +15,13 @@ namespace Drasarel
 		{
 			string rutaPadreListaFormaciones = "/Juego/GUI/Pausa/SubMenu/MenuFormacion/GridFormacion/Contenedor";
 
-			for (int i = 0; i < gestorDatos.DameNumElementosInventario(); i++) {
-				DatosInventario datosInventarioPos = gestorDatos.DameDatosInventarioPorPos (i);
+			for (int i = 0; i < BD.DameNumElementosInventario(); i++) {
+				DatosInventario datosInventarioPos = BD.DameDatosInventarioPorPos (i);
 
 				if (datosInventarioPos.tipo_producto == 1) { // Si es formacion
 
 
-					DatosFormacion datosFormacion = gestorDatos.DameDatosFormacionPorId (datosInventarioPos.id_producto);
+					DatosFormacion datosFormacion = BD.DameDatosFormacionPorId (datosInventarioPos.id_producto);
 
 					GameObject formacion = Instantiate (Resources.Load ("Prefabs/FormacionJuego", typeof(GameObject))) as GameObject;
 					formacion.name = datosFormacion.id.ToString ();
@@ -36,7 +36,7 @@ namespace Drasarel
 
 
 					// Cargamos el dibujo de la formacion que corresponda
-					Sprite spriteFormacion = controladorDatos.DameSprite(datosFormacion.nombre_sprite,2);
+					Sprite spriteFormacion = gestor_app.DameSprite(datosFormacion.nombre_sprite,2);
 
 					string rutaPadreFormacion = rutaPadreListaFormaciones + "/" + datosFormacion.id.ToString ();
 
@@ -80,7 +80,7 @@ namespace Drasarel
 
 		public int DameTipoPartido()
 		{
-			return tipoPartido;
+			return asd;
 		}
 
 
@@ -99,9 +99,9 @@ namespace Drasarel
 			int tiempo;
 
 			if (SiEsMiTurno ()) {
-				tiempo = 15 + habilidadTiempoTurnoPropio - 1;
+				tiempo = 15 + tiempo_maximo_equipo_local - 1;
 			} else {
-				tiempo = 15 + habilidadTiempoTurnoContrario - 1;
+				tiempo = 15 + tiempo_maximo_equipo_visitante - 1;
 			}
 
 			return tiempo;
@@ -110,28 +110,28 @@ namespace Drasarel
 
 		private void EstadoSeleccionChapa()
 		{
-			if (modoTraining) {
+			if (atc) {
 				objMenuHabilidades.SetActive (true);
 			}
 
 			OcultarMarcadores();
-			objPosInicialTurno.SetActive (false);
-			objDireccionDisparo.SetActive (false);
-			objIndicadorPotenciaDisparo.SetActive (false);
-			objMarcasSeleccionChapa.MostrarMarcasTurno (IDTurno);
+			als.SetActive (false);
+			flecha_puntero.SetActive (false);
+			alt.SetActive (false);
+			controlador_equipos.MostrarMarcasTurno (ary);
 			simulacionHecha = false;
 			habilidadGolEnPropiaPuertaGuente.Continuar();
 
 			// Siguiente estado la espera a que el jugador seleccione chapa
-			estado = Estado.ESPERANDO_SELECCION_JUGADOR;
+			atr = Estado.ESPERANDO_SELECCION_JUGADOR;
 		}
 
 
 		private void MostrarLineaPotenciaDisparo()
 		{
-			Vector2 punto1 = pInicialDisparo - vDireccionDisparo*distPInicialAPSeleccionada;
-			Vector2 punto2 = pInicialDisparo - vDireccionDisparo*distPInicialLinea;
-			Vector2 punto3 = punto2 + vDireccionDisparo*distPInicialFlecha;
+			Vector2 punto1 = ant - vectorDireccionPunteria*ark;
+			Vector2 punto2 = ant - vectorDireccionPunteria*distancia_puntero;
+			Vector2 punto3 = punto2 + vectorDireccionPunteria*arn;
 			Vector2 vDireccion;
 			float distancia;
 			int segmentos = 30;
@@ -143,19 +143,20 @@ namespace Drasarel
 			for (int i=1; i<=segmentos; i++)
 			{
 				distancia = (float)i/(float)segmentos;
-				vDireccion = punto1 - vDireccionDisparo*(distancia*distanciarPunto);
+				vDireccion = punto1 - vectorDireccionPunteria*(distancia*distanciarPunto);
 				lineRenderer.SetPosition (i-1, new Vector3 (vDireccion.x, 0.01f, vDireccion.y));
 			}
 			lineRenderer.enabled = true;
 		
-			objTriangulo.SetActive (true);
-			objTriangulo.transform.position = new Vector3 (punto2.x, 0.01f, punto2.y);
+			alu.SetActive (true);
+			alu.transform.position = new Vector3 (punto2.x, 0.01f, punto2.y);
 		}
 
 
 		IEnumerator DispararSimulacion(bool siSoyEquipoLocal)
 		{
             yield return new WaitForSeconds(1.0f);
+            yield return StartCoroutine(DisparoIA(siSoyEquipoLocal));
         }
 
 
@@ -165,43 +166,43 @@ namespace Drasarel
 		 */
 		private void ModificarFuerzaDisparo(Vector2 direccionDisparo, float potencia)
 		{
-			fuerzaDisparar = new Vector3 (direccionDisparo.x * potencia * 10, 0.01f, direccionDisparo.y * potencia * 10);
+			aod = new Vector3 (direccionDisparo.x * potencia * 10, 0.01f, direccionDisparo.y * potencia * 10);
 		}
 
 
 		public void VolumenEfectosSonido()
 		{
-			controladorDatos.VolumenEfectosSonido (sliderVolumenEfectos.value);
+			gestor_app.VolumenEfectosSonido (sliderVolumenEfectos.value);
 		}
 
 
 		public void VolumenMusica()
 		{
-			controladorDatos.VolumenMusica (sliderVolumenMusica.value);
+			gestor_app.VolumenMusica (sliderVolumenMusica.value);
 		}
 
 
 		public void ActivarMusica()
 		{
-			controladorDatos.ActivarMusica (toggleActivarMusica.isOn);
+			gestor_app.ActivarMusica (toggleActivarMusica.isOn);
 		}
 
 
 		public void ActivarEfectosSonido()
 		{
-			controladorDatos.ActivarEfectosSonido (toggleActivarEfectosSonido.isOn);
+			gestor_app.ActivarEfectosSonido (toggleActivarEfectosSonido.isOn);
 		}
 
 
 		public void VolumenAmbientePartido()
 		{
-			controladorDatos.VolumenAmbientePartido (sliderVolumenAudienciaPartido.value);
+			gestor_app.VolumenAmbientePartido (sliderVolumenAudienciaPartido.value);
 		}
 
 
 		public void ActivarAmbientePartido()
 		{
-			controladorDatos.ActivarAmbientePartido (toggleActivarAmbientePartido.isOn);
+			gestor_app.ActivarAmbientePartido (toggleActivarAmbientePartido.isOn);
 		}
 
 
@@ -210,7 +211,7 @@ namespace Drasarel
 		 */
 		public void Gol(string pEquipoGol)
 		{
-			if (modoTraining) {
+			if (atc) {
 				finTraining = false;
 				if (pEquipoGol.CompareTo ("IPL") != 0) {
 					finTraining = true;
@@ -233,7 +234,7 @@ namespace Drasarel
 			balonEntro = true;
 			finTraining = true;
 
-			switch (tipoPartido) {
+			switch (asd) {
 			case (1):
 				objBalon.DetenerBalon ();
 				break;
@@ -253,8 +254,8 @@ namespace Drasarel
 			}
 
 
-			accionHecha = Acciones.ACCION_ESPERANDO;
-			estado = Estado.ESPERANDO;
+			anr = Acciones.ACCION_ESPERANDO;
+			atr = Estado.ESPERANDO;
 			pitadoGol = false;
 			pitadoFuera = false;
 
@@ -292,7 +293,7 @@ namespace Drasarel
 				}
 				han_AnimacionGol.SetBool ("activar", true);
 
-				if (tipoPartido == 1){
+				if (asd == 1){
 					ActivarEfectoConfetti ();
 
 				}else{
@@ -308,9 +309,9 @@ namespace Drasarel
 
 
 		private void ActivarEfectoConfetti(){
-			confettiLeft.Play ();
-			confettiMid.Play ();
-			confettiRight.Play();
+			apt.Play ();
+			apu.Play ();
+			apv.Play();
 		}
 
 
@@ -324,7 +325,7 @@ namespace Drasarel
 				han_AnimacionGol.SetBool ("activar", false);
 				marcadorFlotanteGol.SetActive (false);
 			}
-			efectoBandaGol.SetActive (true);
+			amt.SetActive (true);
 			han_EfectoBandaGol.SetBool ("activar", true);
 		}
 
@@ -334,18 +335,18 @@ namespace Drasarel
 			han_EfectoBandaGol.SetBool ("activar", false);
 			objBalon.InicioJugada ();
 			objBalon.AlCentro ();
-			objMarcasSeleccionChapa.InicioJugada();
+			controlador_equipos.InicioJugada();
 
 			// Recoloca chapas
 			if(SiSoyEquipoLocal()){
-				objMarcasSeleccionChapa.EnFormacion (datosFormacionJugadorActual, datosFormacionJugadorOponente);
+				controlador_equipos.EnFormacion (datos_formacion_local, datos_formacion_visitante);
 			}else{
-				objMarcasSeleccionChapa.EnFormacion (datosFormacionJugadorOponente, datosFormacionJugadorActual);
+				controlador_equipos.EnFormacion (datos_formacion_visitante, datos_formacion_local);
 			}
 
 			//Resetea marcadores
-			marcadorIndividual_L.sprite = digitos_marcador [golesLocal];
-			marcadorIndividual_V.sprite = digitos_marcador [golesVisitante];
+			ang.sprite = digitos_marcador [golesLocal];
+			anh.sprite = digitos_marcador [golesVisitante];
 		}
 
 
@@ -357,16 +358,16 @@ namespace Drasarel
 
 		public void AbandonarConexion()
 		{
-			if (tipoPartido == 2 || tipoPartido == 4) {
-				if (controladorConexion.SiPreparadoParaJugar ()) {
-					if (controladorConexion.SiContrarioConectado ()) {
+			if (asd == 2 || asd == 4) {
+				if (aqx.SiPreparadoParaJugar ()) {
+					if (aqx.SiContrarioConectado ()) {
 						photonView.RPC ("PUNRPC_O", PhotonTargets.Others, new object[]{});
 
 					}
-					controladorConexion.AbandonarRoom ();
+					aqx.AbandonarRoom ();
 				}
 			}
-			controladorDatos.CargarMenuPrincipal (EscenaOrigenPrincipal);
+			gestor_app.CargarMenuPrincipal ();
 		}
 
 
@@ -376,11 +377,11 @@ namespace Drasarel
 		public void AbandonarJuego()
 		{
 			controladorAudio.Activar (false);
-			accionHecha = Acciones.ACCION_ESPERANDO;
-			estado = Estado.ESPERANDO;
+			anr = Acciones.ACCION_ESPERANDO;
+			atr = Estado.ESPERANDO;
 
 			// Si es partido ya comenzado
-			if (!simulacionPartido && !partidoControlIA && (tipoPartido != 1)) {
+			if (!simulacionPartido && !partidoControlIA && (asd != 1)) {
 				// Incrementamos partidos jugados
 				datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1;
 				// Incrementamos partidos perdidos
@@ -397,16 +398,16 @@ namespace Drasarel
 					datosInventario.goles_favor = datosInventario.goles_favor + golesVisitante;
 					datosInventario.goles_contra = datosInventario.goles_contra + golesLocal;
 				}
-				controladorDatos.ActualizarEstadisticaEquipo (datosInventario);
+				gestor_app.ActualizarEstadisticaEquipo (datosInventario);
 				// Guardamos resultados bot
-				if (tipoPartido == 3 && datosClasificacionBot != null) {
-					datosEquipoOponente.xp = datosEquipoOponente.xp + 1;
-					datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + controladorPremioXP.puntos_ganador;
+				if (asd == 3 && datosClasificacionBot != null) {
+					datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1;
+					datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + juego.puntos_ganador;
 					datosClasificacionBot.goles_favor = datosClasificacionBot.goles_favor + golesVisitante;
 
 					// Guardamos en la BD
-					gestorDatos.ActualizarDatosClasificacionAsync(datosClasificacionBot);
-					gestorDatos.ActualizarDatosEquipoBotAsync(datosEquipoOponente);
+					BD.ActualizarDatosClasificacionAsync(datosClasificacionBot);
+					BD.ActualizarDatosEquipoBotAsync(datos_equipo_visitante);
 				}
 			}
 
@@ -419,7 +420,7 @@ namespace Drasarel
 				habilidadOptenerInformacionPartidoGlobal.goles_contra = golesLocal;
 			}
 
-			habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas = habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas - datosProductoSeleccionadoGlobal.cantidad_producto;
+			habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas = habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas - ato.cantidad_producto;
 
 			AbandonarConexion ();
 			GuardarAjustesAudio ();
@@ -441,7 +442,7 @@ namespace Drasarel
 		public void FinEfectoVersus()
 		{
 			
-			efectoVersus.SetActive (false);
+			panel_jugadores.SetActive (false);
 			habilidadGolEnPropiaPuertaGuente.EfectoInicial();
 		}
 
@@ -451,12 +452,12 @@ namespace Drasarel
 		 */
 		public void InicioPartido()
 		{
-			if (modoTraining) {
+			if (atc) {
 				return;
 			}
 				
-			efectoInicioPartido.SetActive (true);
-			efectoInicioPartido.GetComponent<Animator> ().SetTrigger ("activar_inicio_partido");
+			amj.SetActive (true);
+			amj.GetComponent<Animator> ().SetTrigger ("activar_inicio_partido");
 			han_HUD.SetBool ("activar_HUD", true);
 
 			controladorAudio.SonidoPitidoInicioPartido ();
@@ -467,7 +468,7 @@ namespace Drasarel
 
 		public void FinInicioPartido()
 		{
-			efectoInicioPartido.SetActive (false);
+			amj.SetActive (false);
 
 			// Reiniciamos tiempo de turno
 			RestablecerCronometroTurno();
@@ -478,10 +479,13 @@ namespace Drasarel
 			if (SiSoyEquipoLocal()) {
 				EstadoSeleccionChapa ();
 			} else {
-				objMarcasSeleccionChapa.MostrarMarcasTurno (IDTurno);
+				controlador_equipos.MostrarMarcasTurno (ary);
 			}
 
-			objNombreEquipoLocal.SetActive(true);
+			ann.SetActive(true);
+			// Saque inicial: el balón y las chapas pasan a ser jugables (reciben el tipo de partido).
+			objBalon.InicioPartido(asd);
+			controlador_equipos.InicioPartido(asd);
 
               // trigger training message if played less than 3 games
               if (datosInventario.partidos_jugados < 3)
@@ -493,15 +497,15 @@ namespace Drasarel
 
 		public void FinEfectoBandaGol()
 		{
-			efectoBandaGol.SetActive (false);
+			amt.SetActive (false);
 			// Evaluamos estado a llamar
 			if (habilidadGolEnPropiaPuertaAplicada) {
 				habilidadGolEnPropiaPuertaAplicada = false;
-				estado = Estado.GOL;
+				atr = Estado.GOL;
 			} else {
-				marcadorFlotanteMarcador.SetActive (true);
-				mf_m_on_GolesLocal.text = golesLocal.ToString ();
-				mf_m_on_GolesVisitante.text = golesVisitante.ToString ();
+				amo.SetActive (true);
+				marcadorL.text = golesLocal.ToString ();
+				aoj.text = golesVisitante.ToString ();
 				if (IDEquipoGol == 10) { // Si marca equipo visitante
 					han_MarcadorGol.SetBool ("gol_local_activar", false);
 					han_MarcadorGol.SetBool ("gol_visitante_activar", true);
@@ -535,12 +539,12 @@ namespace Drasarel
 					if (liFormaciones [i].isOn) {
 						if (!liFormaciones [i].name.Equals (datosEquipo.id_formacion.ToString ())) {
 							// Guardamos datosJugadorActual 
-							datosFormacionJugadorActual = gestorDatos.DameDatosFormacionPorId (int.Parse (liFormaciones [i].name));
-							datosEquipo.id_formacion = datosFormacionJugadorActual.id;
+							datos_formacion_local = BD.DameDatosFormacionPorId (int.Parse (liFormaciones [i].name));
+							datosEquipo.id_formacion = datos_formacion_local.id;
 
 							// Avisamos a contrario de cambio
-							if (tipoPartido == 2 || tipoPartido == 4) {
-								photonView.RPC ("PUNRPC_B", PhotonTargets.Others, new object[]{ datosFormacionJugadorActual.id});
+							if (asd == 2 || asd == 4) {
+								photonView.RPC ("PUNRPC_B", PhotonTargets.Others, new object[]{ datos_formacion_local.id});
 							}
 						}
 					}
@@ -560,14 +564,14 @@ namespace Drasarel
 
 		public void GuardarAjustesAudio()
 		{
-			OpcionesAjustes lAjustes = controladorDatos.DameAjustes ();
+			OpcionesAjustes lAjustes = gestor_app.DameAjustes ();
 			lAjustes.efectos_activo = toggleActivarEfectosSonido.isOn;
 			lAjustes.musica_activo = toggleActivarMusica.isOn;
 			lAjustes.ambiente_partido_activo = toggleActivarAmbientePartido.isOn;
 			lAjustes.nivel_efectos = sliderVolumenEfectos.value;
 			lAjustes.nivel_musica = sliderVolumenMusica.value;
 			lAjustes.nivel_ambiente_partido = sliderVolumenAudienciaPartido.value;
-			controladorDatos.ActualizarAjustes (lAjustes);
+			gestor_app.ActualizarAjustes (lAjustes);
 		}
 
 
@@ -580,7 +584,7 @@ namespace Drasarel
 
 		public void BotonMenuHabilidadesActivar()
 		{
-			if (toggleMenuHabilidades.isOn) {
+			if (ane.isOn) {
 				han_MenuHabilidades.SetBool ("activar_menu_habilidades", true);
 			} else {
 				han_MenuHabilidades.SetBool ("activar_menu_habilidades", false);
@@ -589,7 +593,7 @@ namespace Drasarel
 
 		public void BotonMenuEmoticonosActivar()
 		{
-			if (menuEmoticonos.GetComponent<Toggle> ().isOn) {
+			if (amq.GetComponent<Toggle> ().isOn) {
 				han_MenuEmoticonos.SetBool ("activar_menu_emoticonos", true);
 			} else {
 				han_MenuEmoticonos.SetBool ("activar_menu_emoticonos", false);
@@ -644,7 +648,7 @@ namespace Drasarel
 				han_EmoticonoVisitante.SetBool ("emoticono_activar", true);
 			}
 			// Avisamos a contrario de nuevo emoticono
-			if (tipoPartido == 2 || tipoPartido == 4) {
+			if (asd == 2 || asd == 4) {
 				photonView.RPC ("PUNRPC_C", PhotonTargets.Others, new object[]{pId});
 			}
 		}
@@ -653,8 +657,8 @@ namespace Drasarel
 		IEnumerator EmoticonosEnPantalla()
 		{
 			yield return new WaitForSecondsRealtime (INTERVALO_SPAM_EMOTICONOS);
-			objBotonEmoticono.GetComponent<Toggle> ().interactable = true;
-			objBotonEmoticono.GetComponent<Toggle> ().isOn = false;
+			amq.GetComponent<Toggle> ().interactable = true;
+			amq.GetComponent<Toggle> ().isOn = false;
 		}
 
 
@@ -663,7 +667,7 @@ namespace Drasarel
 			yield return new WaitForSeconds (0.5f);
 
 			if (datosClasificacionBot != null) {
-				coinsPremioBot.monedas.Play ();
+				apo.Play ();
 			}
 		}
 
@@ -687,7 +691,9 @@ namespace Drasarel
 		IEnumerator EsperarFinMarcadorFlotante()
 		{
 			yield return new WaitForSeconds (1.0f);
-			mf_m_on.SetBool("activar", true);
+			han_MarcadorGol.SetBool("activar", true);
+			// Tras el marcador flotante se comprueba el fin por goles o se reanuda el juego.
+			StartCoroutine (ActivarGol ());
 		}
 
 		/**
@@ -696,7 +702,7 @@ namespace Drasarel
 		 */
 		private void PersonalizarControlesSegunAjustes()
 		{
-			OpcionesAjustes lAjustes = controladorDatos.DameAjustes ();
+			OpcionesAjustes lAjustes = gestor_app.DameAjustes ();
 			toggleActivarEfectosSonido.isOn = lAjustes.efectos_activo;
 			toggleActivarMusica.isOn = lAjustes.musica_activo;
 			toggleActivarAmbientePartido.isOn = lAjustes.ambiente_partido_activo;
@@ -732,25 +738,25 @@ namespace Drasarel
 		{
 			
 			yield return new WaitForSecondsRealtime (0.5f);
-			efectoVersus.SetActive (true);
+			panel_jugadores.SetActive (true);
 		}
 
 
 		private void PantallaContrarioAbandona()
 		{
 			controladorAudio.Activar (false);
-			pantallaContrarioAbandona.SetActive (true);
-			confettiContrarioAbandona.Play ();
-			confettiContrarioAbandonaB.Play ();
-			confettiContrarioAbandonaC.Play ();
+			ami.SetActive (true);
+			aqc.Play ();
+			aqd.Play ();
+			aqe.Play ();
 
 			// Rellenamos escudo
 			if (SiSoyEquipoLocal ()) { 
 				GameObject.Find ("/Juego/GUI/PantallaContrarioAbandona/Ventana/Escudo").GetComponent<Image> ().sprite = spriteEscudoLocal;
-				GameObject.Find ("/Juego/GUI/PantallaContrarioAbandona/Ventana/NombreEquipo").GetComponent<Text> ().text = nombreEquipoContrario;
+				GameObject.Find ("/Juego/GUI/PantallaContrarioAbandona/Ventana/NombreEquipo").GetComponent<Text> ().text = nombre_visitante;
 			} else {
 				GameObject.Find ("/Juego/GUI/PantallaContrarioAbandona/Ventana/Escudo").GetComponent<Image> ().sprite = spriteEscudoVisitante;
-				GameObject.Find ("/Juego/GUI/PantallaContrarioAbandona/Ventana/NombreEquipo").GetComponent<Text> ().text = nombreEquipoLocal;
+				GameObject.Find ("/Juego/GUI/PantallaContrarioAbandona/Ventana/NombreEquipo").GetComponent<Text> ().text = nombre_local;
 			}
 
 			StartCoroutine (EfectoMonedasPantallaContrarioAbandona ());
@@ -760,8 +766,8 @@ namespace Drasarel
 		IEnumerator EfectoMonedasPantallaContrarioAbandona()
 		{
 			yield return new WaitForSecondsRealtime (1.0f);
-			coinSparkLeft.Play ();
-			coinSparkRight.Play ();
+			aps.Play ();
+			app.Play ();
 		}
 
 
@@ -772,7 +778,7 @@ namespace Drasarel
 
 		public bool SiEsMiTurno()
 		{
-			return IDTurno == IDJugador;
+			return ary == IDJugador;
 		}
 
 
@@ -784,18 +790,20 @@ namespace Drasarel
 
 			finPartido = true;
 			StartCoroutine (EfectoFinPartido ());
-			objPosInicialTurno.SetActive (false);
+			// Letrero de fin del partido y, tras él, la pantalla de resultados.
+			StartCoroutine (AnimacionFinalPartido ());
+			als.SetActive (false);
 			OcultarMarcadores ();
 			MenuNoActivo ();
 			controladorAudio.SonidoPitidoFinalPartido ();
-			accionHecha = Acciones.ACCION_ESPERANDO;
+			anr = Acciones.ACCION_ESPERANDO;
 			pitadoFuera = false;
 			pitadoGol = false;
-			objMarcasSeleccionChapa.OcultarMarcasTurno (IDTurno);
+			controlador_equipos.OcultarMarcasTurno (ary);
 
 			// ONLINE
-			if (tipoPartido == 4 || tipoPartido == 3) {
-				if(tipoPartido == 4){
+			if (asd == 4 || asd == 3) {
+				if(asd == 4){
 					if(SiSoyEquipoLocal()){
 						photonView.RPC ("PUNRPC_H", PhotonTargets.Others, new object[]{});
 					}
@@ -813,16 +821,16 @@ namespace Drasarel
 						datosInventario.partidos_perdidos_seguidos = 0;
 						datosInventario.partidos_ganados_seguidos = datosInventario.partidos_ganados_seguidos + 1;
 						// Guardamos en ranking
-						datosClasificacion.puntuacion = datosClasificacion.puntuacion + controladorPremioXP.puntos_ganador;
+						datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_ganador;
 						datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesLocal;
 						// Guardamos en campaña
-						datosEquipo.monedas = datosEquipo.monedas + controladorPremioXP.monedas_premio;
-						datosEquipo.xp = datosEquipo.xp + controladorPremioXP.xp_ganador;
+						datosEquipo.monedas = datosEquipo.monedas + juego.monedas_premio;
+						datosEquipo.xp = datosEquipo.xp + juego.xp_ganador;
 
-						controladorDatos.GananciaMonedas(controladorPremioXP.monedas_premio);
+						gestor_app.GananciaMonedas(juego.monedas_premio);
 
-						if (tipoPartido == 3 && datosClasificacionBot != null) {
-							datosEquipoOponente.xp = datosEquipoOponente.xp + 1 ;
+						if (asd == 3 && datosClasificacionBot != null) {
+							datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1 ;
 							datosClasificacionBot.goles_favor = datosClasificacionBot.goles_favor + golesVisitante;
 						}
 
@@ -836,7 +844,7 @@ namespace Drasarel
 						datosInventario.goles_contra = datosInventario.goles_contra + golesLocal;
 						datosInventario.ultimo_partido_ganado = false;
 						// Guardamos en campaña
-						datosEquipo.xp = datosEquipo.xp + controladorPremioXP.xp_perdedor;
+						datosEquipo.xp = datosEquipo.xp + juego.xp_perdedor;
 						// Guardamos en ranking
 						datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesVisitante;
 					}
@@ -852,12 +860,12 @@ namespace Drasarel
 						datosInventario.goles_contra = datosInventario.goles_contra + golesVisitante;
 						datosInventario.ultimo_partido_ganado = false;
 						// Guardamos en campaña
-						datosEquipo.xp = datosEquipo.xp + controladorPremioXP.xp_perdedor;
+						datosEquipo.xp = datosEquipo.xp + juego.xp_perdedor;
 						// Guardamos en ranking
 						datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesLocal;
-						if (tipoPartido == 3 && datosClasificacionBot != null) {
-							datosEquipoOponente.xp = datosEquipoOponente.xp + 1 ;
-							datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + controladorPremioXP.puntos_ganador;
+						if (asd == 3 && datosClasificacionBot != null) {
+							datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1 ;
+							datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + juego.puntos_ganador;
 							datosClasificacionBot.goles_favor = datosClasificacionBot.goles_favor + golesVisitante;
 						}
 					}else if (SiSoyEquipoVisitante()){ // ganador
@@ -870,13 +878,13 @@ namespace Drasarel
 						datosInventario.partidos_perdidos_seguidos = 0;
 						datosInventario.partidos_ganados_seguidos = datosInventario.partidos_ganados_seguidos + 1;
 						// Guardamos en ranking
-						datosClasificacion.puntuacion = datosClasificacion.puntuacion + controladorPremioXP.puntos_ganador;
+						datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_ganador;
 						datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesVisitante;
 						// Guardamos en campaña
-						datosEquipo.monedas = datosEquipo.monedas + controladorPremioXP.monedas_premio;
-						datosEquipo.xp = datosEquipo.xp + controladorPremioXP.xp_ganador;
+						datosEquipo.monedas = datosEquipo.monedas + juego.monedas_premio;
+						datosEquipo.xp = datosEquipo.xp + juego.xp_ganador;
 
-						controladorDatos.GananciaMonedas(controladorPremioXP.monedas_premio);
+						gestor_app.GananciaMonedas(juego.monedas_premio);
 					}
 
 				} else if (golesLocal == golesVisitante) { // empate
@@ -889,32 +897,32 @@ namespace Drasarel
 					datosInventario.partidos_perdidos_seguidos = 0;
 					datosInventario.partidos_ganados_seguidos = 0;
 					// Guardamos en ranking
-					datosClasificacion.puntuacion = datosClasificacion.puntuacion + controladorPremioXP.puntos_empate;
+					datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_empate;
 					datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesLocal;
 					// Guardamos en campaña
-					datosEquipo.xp = datosEquipo.xp + controladorPremioXP.xp_empate;
-					if (tipoPartido == 3 && datosClasificacionBot != null) {
-							datosEquipoOponente.xp = datosEquipoOponente.xp + 1 ;
-							datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + controladorPremioXP.puntos_empate;
+					datosEquipo.xp = datosEquipo.xp + juego.xp_empate;
+					if (asd == 3 && datosClasificacionBot != null) {
+							datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1 ;
+							datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + juego.puntos_empate;
 							datosClasificacionBot.goles_favor = datosClasificacionBot.goles_favor + golesVisitante;
 					}
 				}
 
 				// Cerramos room
-				if (tipoPartido == 4) {
-					controladorConexion.AbandonarRoom ();
+				if (asd == 4) {
+					aqx.AbandonarRoom ();
 				}
             
 				// Guardamos datos inventarios
-				controladorDatos.ActualizarEstadisticaEquipo (datosInventario);
+				gestor_app.ActualizarEstadisticaEquipo (datosInventario);
 				// Guardamos datosClasificacion
-				controladorDatos.ActualizarDatosClasificacion (datosClasificacion);
+				gestor_app.ActualizarDatosClasificacion (datosClasificacion);
 				// Guardamos datosEquipaciones
-				controladorDatos.ActualizarDatosEquipo (datosEquipo);
+				gestor_app.ActualizarDatosEquipo (datosEquipo);
 
 				// Actualizamos productos entrenamiento en inventario principal
 
-				DatosInventario d = gestorDatos.DameDatosInventarioPorIdProducto (datosEquipo.id_equipacion, 2);
+				DatosInventario d = BD.DameDatosInventarioPorIdProducto (datosEquipo.id_equipacion, 2);
 				if (SiSoyEquipoLocal ()) {
 					d.goles_marcados = d.goles_marcados + golesLocal;
 				} else {
@@ -922,31 +930,31 @@ namespace Drasarel
 				}
 
 
-				gestorDatos.ActualizarDatosInventario (d);
+				BD.ActualizarDatosInventario (d);
 
 				// Guardamos resultados bot, si competimos contra bot PvEClas
-				if (tipoPartido == 3 && datosClasificacionBot != null) {
-					gestorDatos.ActualizarDatosClasificacionAsync (datosClasificacionBot);
-					gestorDatos.ActualizarDatosEquipoBotAsync (datosEquipoOponente);
+				if (asd == 3 && datosClasificacionBot != null) {
+					BD.ActualizarDatosClasificacionAsync (datosClasificacionBot);
+					BD.ActualizarDatosEquipoBotAsync (datos_equipo_visitante);
 				}
             
-			} else if (tipoPartido == 2) {
+			} else if (asd == 2) {
 				// Enviamos finPartido
 				photonView.RPC ("PUNRPC_H",PhotonTargets.Others, new object[]{});
 				// Actualizar Monedas
 				if (golesLocal > golesVisitante && SiSoyEquipoLocal()) { // Maestro gana
-					datosEquipo.monedas = datosEquipo.monedas + controladorPremioXP.monedas_premio;
-					controladorDatos.GananciaMonedas(controladorPremioXP.monedas_premio);
+					datosEquipo.monedas = datosEquipo.monedas + juego.monedas_premio;
+					gestor_app.GananciaMonedas(juego.monedas_premio);
 				} else if (golesLocal < golesVisitante && SiSoyEquipoVisitante()) { // Esclavo gana
-					datosEquipo.monedas = datosEquipo.monedas + controladorPremioXP.monedas_premio;
-					controladorDatos.GananciaMonedas(controladorPremioXP.monedas_premio);
+					datosEquipo.monedas = datosEquipo.monedas + juego.monedas_premio;
+					gestor_app.GananciaMonedas(juego.monedas_premio);
 				}
 
 				// Desconectamos
-				controladorConexion.AbandonarRoom ();
+				aqx.AbandonarRoom ();
 
 				// Guardamos datosEquipo
-				controladorDatos.ActualizarDatosEquipo (datosEquipo);
+				gestor_app.ActualizarDatosEquipo (datosEquipo);
 			}
 
 			// Guardamos goles favor y contra
@@ -958,7 +966,7 @@ namespace Drasarel
 				habilidadOptenerInformacionPartidoGlobal.goles_contra = golesLocal;
 			}
 			
-			habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas = habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas - datosProductoSeleccionadoGlobal.cantidad_producto;
+			habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas = habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas - ato.cantidad_producto;
 		}
 
 
@@ -968,8 +976,8 @@ namespace Drasarel
 		 */
 		private void RestablecerCronometroTurno()
 		{
-			tiempoPorTurno = DameTiempoTurno();
-			cronometroTurno.fillAmount = 1;
+			arc = DameTiempoTurno();
+			anf.fillAmount = 1;
 		}
 
 
@@ -979,18 +987,18 @@ namespace Drasarel
 		 */
 		private void CambioTurno()
 		{
-			if (IDTurno == 10) {
-				IDTurno = 20;
+			if (ary == 10) {
+				ary = 20;
 			
 				// HUD
-				objNombreEquipoLocal.SetActive (false);
-				objNombreEquipoVisitante.SetActive (true);
+				ann.SetActive (false);
+				anp.SetActive (true);
 			} else {
-				IDTurno = 10;
+				ary = 10;
 
 				// HUD
-				objNombreEquipoLocal.SetActive (true);
-				objNombreEquipoVisitante.SetActive (false);
+				ann.SetActive (true);
+				anp.SetActive (false);
 			}
 		}
 
@@ -1001,7 +1009,7 @@ namespace Drasarel
 		 */
 		private void TurnoFinalizado()
 		{
-			estado = Estado.CAMBIO_TURNO;
+			atr = Estado.CAMBIO_TURNO;
 		}
 
 
@@ -1052,10 +1060,10 @@ namespace Drasarel
 			finPartido = true;
 
 			// Cerramos room
-			controladorConexion.AbandonarRoom ();
+			aqx.AbandonarRoom ();
 				
-			accionHecha = Acciones.ACCION_ESPERANDO;
-			estado = Estado.ESPERANDO;
+			anr = Acciones.ACCION_ESPERANDO;
+			atr = Estado.ESPERANDO;
 
 			// Apuntamos victoria
 			PantallaContrarioAbandona ();
@@ -1065,7 +1073,7 @@ namespace Drasarel
 			datosInventario.partidos_ganados_seguidos = datosInventario.partidos_ganados_seguidos + 1;
 			datosInventario.ultimo_partido_ganado = true;
 			datosInventario.partidos_perdidos_seguidos = 0;
-			datosEquipo.monedas = datosEquipo.monedas + controladorPremioXP.monedas_premio;
+			datosEquipo.monedas = datosEquipo.monedas + juego.monedas_premio;
 			if (SiSoyEquipoLocal ()) {
 				datosInventario.goles_favor = datosInventario.goles_favor + golesLocal;
 				datosInventario.goles_contra = datosInventario.goles_contra + golesVisitante;
@@ -1075,27 +1083,27 @@ namespace Drasarel
 			}
 
 			// Guardamos en ranking
-			if (tipoPartido == 4) {
-				datosClasificacion.puntuacion = datosClasificacion.puntuacion + controladorPremioXP.puntos_ganador;
+			if (asd == 4) {
+				datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_ganador;
 			}
 			datosClasificacion.goles_favor = datosInventario.goles_favor;
 
-			datosEquipo.xp = datosEquipo.xp + controladorPremioXP.xp_ganador;
+			datosEquipo.xp = datosEquipo.xp + juego.xp_ganador;
 
 			// Guardamos datos inventarios
-			controladorDatos.ActualizarEstadisticaEquipo (datosInventario);
+			gestor_app.ActualizarEstadisticaEquipo (datosInventario);
 
 			// Guardamos datosEquipaciones
-			controladorDatos.ActualizarDatosEquipo (datosEquipo);
+			gestor_app.ActualizarDatosEquipo (datosEquipo);
 
 			// Guardamos datosClasificacion
-			controladorDatos.ActualizarDatosClasificacion (datosClasificacion);
+			gestor_app.ActualizarDatosClasificacion (datosClasificacion);
 		}
 
 
 		public void EnviarEstadoBalon(Vector3 pPosicion, Vector3 pDireCorreccion)
 		{
-			if (tipoPartido == 4 || tipoPartido == 2) {
+			if (asd == 4 || asd == 2) {
 				photonView.RPC ("PUNRPC_N", PhotonTargets.Others, new object[]{pPosicion, pDireCorreccion, syncIndentificadorLocal++});
 			}
 		}
@@ -1103,7 +1111,7 @@ namespace Drasarel
 
 		public void EnviarEstadoFinalBalon(Vector3 pPosicion, Vector3 pDireCorreccion)
 		{
-			if (tipoPartido == 4 || tipoPartido == 2) {
+			if (asd == 4 || asd == 2) {
 				photonView.RPC ("PUNRPC_M", PhotonTargets.Others, new object[]{pPosicion, pDireCorreccion, syncIndentificadorLocal++});
 				photonView.RPC ("PUNRPC_M", PhotonTargets.Others, new object[]{pPosicion, pDireCorreccion, syncIndentificadorLocal});
 			}
@@ -1112,7 +1120,7 @@ namespace Drasarel
 
 		public void EnviarEstadoChapa(int pIDEquipo, int pIDJugador, Vector3 pPosicion)
 		{
-			if (tipoPartido == 4 || tipoPartido == 2) {
+			if (asd == 4 || asd == 2) {
 				photonView.RPC ("PUNRPC_L", PhotonTargets.Others, new object[]{ pIDEquipo, pIDJugador, pPosicion, syncIndentificadorLocal++});
 			}
 		}
@@ -1120,7 +1128,7 @@ namespace Drasarel
 
 		public void EnviarEstadoFinalChapa(int pIDEquipo, int pIDJugador, Vector3 pPosicion)
 		{
-			if (tipoPartido == 4 || tipoPartido == 2) {
+			if (asd == 4 || asd == 2) {
 				photonView.RPC ("PUNRPC_K", PhotonTargets.Others, new object[]{ pIDEquipo, pIDJugador, pPosicion, syncIndentificadorLocal++});
 				photonView.RPC ("PUNRPC_K", PhotonTargets.Others, new object[]{ pIDEquipo, pIDJugador, pPosicion, syncIndentificadorLocal});
 			}
@@ -1134,8 +1142,8 @@ namespace Drasarel
 		[PunRPC]
 		public void PUNRPC_P(Vector2 pDireccionDisparo, float pDistLin, float pDistMarcador)
 		{
-			vDireccionDisparo = pDireccionDisparo;
-			distPInicialLinea = pDistLin;
+			vectorDireccionPunteria = pDireccionDisparo;
+			distancia_puntero = pDistLin;
 			distPInicialMarcador = pDistMarcador;
 			MostrarMarcadores ();
 		}
@@ -1161,35 +1169,35 @@ namespace Drasarel
 		[PunRPC]
 		public void PUNRPC_L(int pIDEquipo, int pIDJugador, Vector3 pPosicion, int pSync)
 		{
-			objMarcasSeleccionChapa.NuevoEstadoChapa (pIDEquipo, pIDJugador, pPosicion, pSync);
+			controlador_equipos.NuevoEstadoChapa (pIDEquipo, pIDJugador, pPosicion, pSync);
 		}
 
 		[PunRPC]
 		public void PUNRPC_K(int pIDEquipo, int pIDJugador, Vector3 pPosicion, int pSync)
 		{
-			objMarcasSeleccionChapa.EstadoFinalChapa (pIDEquipo, pIDJugador, pPosicion, pSync);
+			controlador_equipos.EstadoFinalChapa (pIDEquipo, pIDJugador, pPosicion, pSync);
 		}
 
 		[PunRPC]
 		public void PUNRPC_J()
 		{
-			estado = Estado.NUEVA_JUGADA;
+			atr = Estado.NUEVA_JUGADA;
 		}
 
 		[PunRPC]
 		public void PUNRPC_I()
 		{
 			OcultarMarcadores ();
-			objPosInicialTurno.SetActive (false);
-			objDireccionDisparo.SetActive (false);
-			objIndicadorPotenciaDisparo.SetActive (false);
+			als.SetActive (false);
+			flecha_puntero.SetActive (false);
+			alt.SetActive (false);
 			habilidadGolEnPropiaPuertaGuente.Continuar();
 			pitadoFuera = false;
-			accionHecha = Acciones.ACCION_ESPERANDO;
-			estado = Estado.ESPERANDO;
+			anr = Acciones.ACCION_ESPERANDO;
+			atr = Estado.ESPERANDO;
 			objBalon.InicioJugada ();
-			objMarcasSeleccionChapa.InicioJugada ();
-			scriptDireccionDisparo.DisparoRealizado ();
+			controlador_equipos.InicioJugada ();
+			aqv.DisparoRealizado ();
 		}
 
 		[PunRPC]
@@ -1211,25 +1219,25 @@ namespace Drasarel
 		public void PUNRPC_F()
 		{
 			OcultarMarcadores ();
-			objPosInicialTurno.SetActive (false);
-			objDireccionDisparo.SetActive (false);
-			objIndicadorPotenciaDisparo.SetActive (false);
-			objMarcasSeleccionChapa.MostrarMarcasTurno (IDTurno);
+			als.SetActive (false);
+			flecha_puntero.SetActive (false);
+			alt.SetActive (false);
+			controlador_equipos.MostrarMarcasTurno (ary);
 		}
 
 		[PunRPC]
 		public void PUNRPC_E(int pIDJugadorMarcado)
 		{
 			if (SiSoyEquipoLocal()) {
-				gOMarcadoActivado = objMarcasSeleccionChapa.DameJugador (20, pIDJugadorMarcado);
+				jugador_seleccionado = controlador_equipos.DameJugador (20, pIDJugadorMarcado);
 			} else {
-				gOMarcadoActivado = objMarcasSeleccionChapa.DameJugador (10, pIDJugadorMarcado);
+				jugador_seleccionado = controlador_equipos.DameJugador (10, pIDJugadorMarcado);
 			}
-			scriptDireccionDisparo = gOMarcadoActivado.GetComponent<ControladorChapa> ();
+			aqv = jugador_seleccionado.GetComponent<ControladorChapa> ();
 			// Ocultamos marcadores activos
-			objMarcasSeleccionChapa.OcultarMarcasTurno (IDTurno);
-			posicionInicialChapa = gOMarcadoActivado.transform.position;
-			objBalon.ActualizarChapaMarcada (gOMarcadoActivado);
+			controlador_equipos.OcultarMarcasTurno (ary);
+			posicionInicialChapa = jugador_seleccionado.transform.position;
+			objBalon.ActualizarChapaMarcada (jugador_seleccionado);
 		}
 
 		[PunRPC]
@@ -1237,12 +1245,12 @@ namespace Drasarel
 		{
 			if (SiSoyEquipoVisitante()) {
 				anguloMarcado = pAnguloMarcado;
-				objMarcasSeleccionChapa.ForzarEstadoModificado(20);
+				controlador_equipos.ForzarEstadoModificado(20);
 			} else {
-				objMarcasSeleccionChapa.ForzarEstadoModificado(10);
+				controlador_equipos.ForzarEstadoModificado(10);
 			}
 			objBalon.ForzarEstadoModificado ();
-			estado = Estado.ESPERANDO_FIN_JUGADA;
+			atr = Estado.ESPERANDO_FIN_JUGADA;
 		}
 
 		[PunRPC]
@@ -1254,14 +1262,14 @@ namespace Drasarel
 		[PunRPC]
 		public void PUNRPC_B(int pIdFormacionContrario)
 		{
-			datosEquipoOponente.id_formacion = pIdFormacionContrario;
-			datosFormacionJugadorOponente = gestorDatos.DameDatosFormacionPorId(datosEquipoOponente.id_formacion);
+			datos_equipo_visitante.id_formacion = pIdFormacionContrario;
+			datos_formacion_visitante = BD.DameDatosFormacionPorId(datos_equipo_visitante.id_formacion);
 		}
 
 		[PunRPC]
 		public void PUNRPC_A(int pTiempoTurno)
 		{
-			habilidadTiempoTurnoContrario = pTiempoTurno;
+			tiempo_maximo_equipo_visitante = pTiempoTurno;
 		}
 
 		/****/

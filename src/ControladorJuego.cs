@@ -44,7 +44,7 @@ namespace Drasarel{
 		private GameObject triplicadorTriangulo_plano_5;
 		private GameObject triplicadorTriangulo_plano_6;
 		private GameObject objeto_5;
-		private GameObject centro_balon_inferior;
+		private GameObject jugador_seleccionado;
 		private GameObject objeto_6;
 		private GameObject panel_jugadores;
 		private GameObject objeto_7;
@@ -53,7 +53,7 @@ namespace Drasarel{
 		private GameObject objeto_10;
 		private GameObject mensaje_esperando_contrario;
 		private GameObject mensaje_reconectando_contrario;
-		private GameObject mensaje_abandono_contrario;
+		private GameObject amn;
 		private GameObject objeto_11;
 		private GameObject objeto_12;
 		private GameObject objeto_13;
@@ -76,16 +76,16 @@ namespace Drasarel{
 		private Image imagen_4;
 		private Image imagen_5;
 		private Image imagen_6;
-		private Image imagen_emoticono_oponente;
+		private Image spriteEmoticonoVisitante;
 		private Image imagen_7;
 		private GameObject objeto_23;
 		private GameObject objeto_24;
 		private Ray rayo_toque;
-		private Acciones accion_partido;
+		private Acciones anr;
 		private Vector2 vectorDireccionPunteria;
-		private Vector2 vector_auxiliar_1;
-		private Vector2 posicionPuntero;
-		private Vector2 posicionCentroStriker;
+		private Vector2 ant;
+		private Vector2 anu;
+		private Vector2 anv;
 		private Vector2 posicionCentroInferiorMarcador;
 		private Vector2 posicion_final_disparo;
 		private Vector2 posicion_disparo;
@@ -109,7 +109,7 @@ namespace Drasarel{
 		private Animator animador_5;
 		private Animator animador_6;
 		private Animator animador_7;
-		private Animator animacion_oponente;
+		private Animator han_EmoticonoVisitante;
 		private Animator animador_8;
 		private Animator animador_9;
 		private Animator animador_10;
@@ -151,58 +151,58 @@ namespace Drasarel{
 		private Quaternion matrixBase;
 		private Quaternion angulo_chapa;
 		private LineRenderer lineaPunteria;
-		private LineRenderer linea_auxiliar;
+		private LineRenderer lineRenderer;
 		private LineRenderer lineaPunteria_tercera;
-		private DatosClasificacion datos_clasificacion_local;
-		private DatosClasificacion datos_clasificacion_visitante;
-		private DatosCompeticion datos_competicion;
+		private DatosClasificacion datosClasificacion;
+		private DatosClasificacion datosClasificacionBot;
+		private DatosCompeticion juego;
 		private DatosFormacion datos_formacion_auxiliar;
 		private DatosEquipo datos_equipo_local;
-		private DatosEquipo datos_equipo_visitante;
-		private EstadisticaEquipo h_jugador_estadistica;
+		private DatosEquipo datos_equipo_visitante = new DatosEquipo();
+		private EstadisticaEquipo datosInventario;
 		private ControladorEquipos controlador_equipos;
-		private ControlCamaras control_camaras;
-		private ControladorBalon controlador_balon;
-		private ControladorChapa controlador_chapa;
+		private ControlCamaras habilidadGolEnPropiaPuertaGuente;
+		private ControladorBalon objBalon;
+		private ControladorChapa aqv;
 		private GestorApp gestor_app;
-		private GestorMultiplayer gestor_multiplayer;
-		private GestorEfectosSonidos gestor_efectos_sonidos;
-		private GestorAmbientePartido gestor_ambiente_partido;
+		private GestorMultiplayer aqx;
+		private GestorEfectosSonidos controladorAudioMenu;
+		private GestorAmbientePartido controladorAudio;
 		private DatosFirebase BD;
 		private float distancia_puntero;
 		private float valor_1;
-		private float contador_tiempo_turno;
+		private float ard;
 		private float valor_2;
 		private float tiempoActualPulsacionMarcadorFlotante;
 		private float punto_escalar_disparoleft;
 		private float punto_escalar_disparoforward;
 		private float DISTANCIA_MARCADOR_PUNTERO;
 		private float PASO_FUERZA_DISPARO;
-		private float valor_3;
+		private float ark;
 		private float fuerza_minima;
 		private float fuerza_minima_contrario;
-		private float valor_4;
+		private float arn;
 		private float direccionX;
 		private float direccionZ;
 		private float anglerad;
 		private float radio;
 		private float anguloGrado;
-		private float ANGULO_DISPARO;
+		private float art;
 		private int entero_1;
 		private int entero_2;
-		private int golesEquipoLocal;
-		private int golesEquipoVisitante;
-		private int turno_actual;
+		private int golesLocal;
+		private int golesVisitante;
+		private int ary;
 		private int entero_3;
 		private int entero_4;
 		private int entero_5;
 		private int entero_6;
-		private int ACCION_SELECCIONADA;
+		private int asd;
 		private int tiempo_maximo_equipo_local;
 		private int tiempo_maximo_equipo_visitante;
 		private int intentos_prueba_ftue;
 		private int entero_7;
-		private int paso_prueba_ftue;
+		private int ftue_nivel_actual;
 		private int punteria_equipo_local;
 		private int punteria_equipo_visitante;
 		private int entero_8;
@@ -222,33 +222,308 @@ namespace Drasarel{
 		private bool indicador_12;
 		private bool indicador_13;
 		private bool indicador_14;
-		private bool instaladaVersionFTUE;
+		private bool atc;
 		private bool marcandoPasosTFUE;
 		private bool iniciarCronometroPasoActual;
 		private bool siFlechas;
 		private bool indicador_15;
 		private bool indicador_16;
 		private bool indicador_17;
-		private bool paso_tutorial_finalizado;
+		private bool ftue_espera;
 		private string nombre_local;
 		private string nombre_visitante;
 		private string cadena_1;
 		private string cadena_2;
 		private ControladorHabilidad habilidad_bombear;
-		private DatosInventario datos_inventario_auxiliar;
-		private RaycastHit infoImpacto;
+		private DatosInventario ato;
+		private RaycastHit atp;
 		private RaycastHit infoImpactoLinea;
-		private Estado estado;
+		private Estado atr;
 		private DatosEquipacion datos_equipacion_local;
 		private DatosFormacion datos_formacion_visitante;
 		private DatosFormacion datos_formacion_local;
 		private DatosPartidoEntrenamiento datos_partido_entrenamiento;
 		private GestorDeltaDNA gestor_deltaDNA;
-		private EstadisticaPartido statsJuego;
-		private Color color_auxiliar;
+		private EstadisticaPartido habilidadOptenerInformacionPartidoGlobal;
+		private Color aty;
+		private GameObject balon;
+		private float arc;
+		private DatosEquipo datosEquipo;
+		private Image spriteEmoticonoLocal;
+		private Animator han_EmoticonoLocal;
+		private Image ang;
+		private Image anh;
+		private Text marcadorL;
+		private Text aoj;
+		private GameObject amo;
+		private GameObject amt;
+		private Animator han_EfectoBandaGol;
+		private GameObject marcadorFlotanteGol;
+		private Animator han_AnimacionGol;
+		private GameObject marcadorFlotanteGolEnPropiaPuerta;
+		private Animator han_AnimacionPitidoGolNulo;
+		private GameObject amj;
+		private GameObject ami;
+		private Animator han_HUD;
+		private Slider sliderVolumenEfectos;
+		private Slider sliderVolumenMusica;
+		private Slider sliderVolumenAudienciaPartido;
+		private Toggle toggleActivarEfectosSonido;
+		private Toggle toggleActivarMusica;
+		private Toggle toggleActivarAmbientePartido;
+		private GameObject objListaFormaciones;
+		private GameObject amq;
+		private Animator han_MenuEmoticonos;
+		private Animator han_MenuHabilidades;
+		private Toggle ane;
+		private ParticleSystem apt;
+		private ParticleSystem apu;
+		private ParticleSystem apv;
+		private ParticleSystem aqc;
+		private ParticleSystem aqd;
+		private ParticleSystem aqe;
+		private ParticleSystem aps;
+		private ParticleSystem coinsLeftVictory;
+		private ParticleSystem coinsRightVictory;
+		private GameObject ann;
+		private GameObject anp;
+		private GameObject als;
+		private GameObject alt;
+		private GameObject alu;
+		private Image anf;
+		private int IDJugador;
+		private int IDEquipoGol;
+		private Image Balon_FTUE;
+		private Image GACars_tutorial;
+		private Text GACars_tutorial_txt;
+		private Image alert_NoPremio;
+		private GameObject alw;
+		private GameObject amf;
+		private GameObject amh;
+		private GameObject amu;
+		private float anguloMarcado;
+		private Image anm;
+		private Ray anq;
+		private Vector2 aoa;
+		private Vector3 aoc;
+		private Vector3 aod;
+		private Text aoh;
+		private Text aok;
+		private Animator aov;
+		private Animator aox;
+		private Sprite apg;
+		private Sprite aph;
+		private ParticleSystem apo;
+		private ParticleSystem app;
+		private bool apuntando;
+		private ParticleSystem apw;
+		private ParticleSystem apx;
+		private ParticleSystem apy;
+		private ParticleSystem apz;
+		private ParticleSystem aqa;
+		private ParticleSystem aqb;
+		private CanvasGroup aqf;
+		private float are;
+		private int arv;
+		private int arz;
+		private int asa;
+		private int asc;
+		private int ash;
+		private int asl;
+		private bool asm;
+		private bool asn;
+		private bool aso;
+		private bool asq;
+		private bool asr;
+		private bool ast;
+		private bool asv;
+		private bool asw;
+		private bool asx;
+		private bool asy;
+		private bool asz;
+		private bool ata;
+		private bool atb;
+		private bool atg;
+		private bool ath;
+		private bool ati;
+		private AudioSource audio_comprando_butacas;
+		private AudioSource audio_marcador;
+		private AudioSource audio_marcador_multiplayer;
+		private AudioSource audio_premio_monedas;
+		private AudioSource audio_premio_ventana;
+		private bool balonEntro;
+		private GameObject balon_parado_referencia;
+		private Button boton_accion;
+		private Color color_inicial_imagen;
+		private float color_letrero_ftue1;
+		private float color_letrero_ftue2;
+		private int competicion_activa;
+		private GameObject cuentaatrasfinal;
+		private DatosBono datos_bono_fin_semana = new DatosBono();
+		private DatosBono datos_bono_instancia = new DatosBono();
+		private DatosEquipacion datos_equipacion;
+		private DatosEquipo datos_equipo_clasificacion_rival;
+		private DatosEquipo datos_equipo_clasificacion_usuario;
+		private DatosEquipo datos_equipo_retante;
+		private float distPInicialMarcador;
+		private bool en_salvaguarda_pase;
+		private int fase_actual_ftue;
+		private bool fase_final;
+		private bool finPartido;
+		private bool finTraining;
+		private GameObject flecha_ftue;
+		private GameObject flecha_ftue_barrera;
+		private GameObject flecha_ftue_jugador;
+		private GameObject flecha_ftue_turno;
+		private Animator ftue_animador;
+		private bool ftue_correcto;
+		private bool ftue_en_curso;
+		private int ftue_fase3_pase_mostrado;
+		private TextosFTUE ftue_mensajes = new TextosFTUE();
+		private int ftue_superado_nivel;
+		private int funcion_simualar_humano;
+		private bool habilidadGolEnPropiaPuertaAplicada;
+		private Animator han_MarcadorGol;
+		private bool hayUsuarioRegistrado;
+		private bool hayZoom;
+		private bool hay_que_ratonear;
+		private int id_competicion_partido_cantera;
+		private Texture id_equipo_local;
+		private Texture id_equipo_visitante;
+		private Image imagen_concepto;
+		private Image imagen_contrario;
+		private Image imagen_versus;
+		private bool inactividad;
+		private IEnumerator iniciarCronometroFTUEFase;
+		private IEnumerator iniciarCronometroFTUEIntentoEquilibrar;
+		private IEnumerator iniciarCronometroFTUEIntentoPaso;
+		private int iniciarCronometroFTUEPruebaMGolP;
+		private int jornada_actual;
+		private Text letrero_ftue_fase1;
+		private Text letrero_ftue_fase2;
+		private Text letrero_ftue_fase3;
+		private Text mensaje_bono_personalizado;
+		private Image mensaje_ftue_PRUEBA;
+		private Image mensaje_ftue_fase1;
+		private Image mensaje_ftue_fase2;
+		private Image mensaje_ftue_fase3;
+		private bool menuActivo;
+		private int numero_equipo_ia;
+		private GameObject objMenuHabilidades;
+		private DatosEquipo other_player;
+		private GameObject panel_bono_personalizado;
+		private GameObject panel_efecto_versus;
+		private GameObject panel_rival;
+		private bool partidoControlIA;
+		private bool partido_tras_ftue;
+		private bool pintar_marcador_interrogacion;
+		private bool pitadoFuera;
+		private bool pitadoGol;
+		private Transform portero_local;
+		private Vector3 posicionInicialChapa;
+		private Vector2 posicion_jugador;
+		private bool quiere_saltar_pase_forzado;
+		private string ruta_bono;
+		private int seleccion_resultado_aleatoria_recompensa;
+		private bool siCambioFormacion;
+		private bool siHabilidadGolGuenteActiva;
+		private bool siMensajeFTUE;
+		private bool siPaseForzado;
+		private bool siguiente_disparo_exacto;
+		private bool simulacionHecha;
+		private bool simulacionPartido;
+		private bool simular_contrario;
+		private Sprite sprite_equipacion;
+		private Sprite sprite_equipacion_invertido;
+		private AudioClip swCoinCount;
+		private AudioClip swCoinFall;
+		private int syncIndentificadorLocal;
+		private int tipo_equipacion;
+		private Animator toolTip_Animator;
+		private GameObject tutorial_1;
+		private GameObject tutorial_2;
+		private GameObject tutorial_3;
+		private bool usuarioRegistroCorrecto;
+		private float velocidad_disparo_local;
+		private float velocidad_disparo_visitante;
+		private GameObject ventana_premio;
+		private int vrMcMonedasEntrada;
+		private const float INTERVALO_SPAM_EMOTICONOS = 5f;
+
+		// Datos de un bono (fin de semana o de instancia) que se muestra al inicio del partido.
+		private class DatosBono {
+			public float valor_tiempo;
+			public int valor_monedas;
+			public int valor_experiencia;
+			public int activo;
+			public string nombre;
+			public string ruta_imagen;
+		}
+
+		// Textos de los mensajes del tutorial, por número.
+		private class TextosFTUE {
+			public string Dame(int numero){
+				return numero.ToString();
+			}
+		}
+
+		private void PosicionarFigurasPortero(){
+			// Las figuras de los porteros están colocadas en la escena.
+		}
+
+		IEnumerator CrearImagenJugador(){
+			yield break;
+		}
+
+		IEnumerator SolicitarEcuacion(){
+			yield break;
+		}
+
+		private void PintarMarcador(bool mostrar){
+			marcadorL.text = golesLocal.ToString();
+			aoj.text = golesVisitante.ToString();
+			amo.SetActive(mostrar);
+		}
+
+		private void DejarPartidoEmpatado(){
+			golesVisitante = golesLocal;
+		}
+
+		private void AcaboPartido(bool abandono){
+			if (abandono) {
+				AbandonarJuego();
+			} else {
+				FinPartido();
+			}
+		}
+
+		// El partido termina y se pasa a la pantalla de resultados (FinPartido la muestra).
+		private void PasaAZonaResultadosBareanMaster(){
+			FinPartido();
+		}
+
+		private void ActivarReproductorVideo(int id_video){
+			gestor_app.PartidoCompeticionJugado();
+			AcaboPartido(false);
+		}
+
+		private bool BuenaConexionP2P(){
+			return aqx.SiContrarioConectado();
+		}
+
+		IEnumerator FTUE(int fase){
+			fase_actual_ftue = fase;
+			yield return StartCoroutine(MensajesFTUE());
+		}
+
+		// Con los datos de los dos equipos listos empieza la partida: datos comunes (idioma, estadísticas, inventario,
+		// sala del modo), estado inicial y fin de la carga.
+		private void InicializarCuandoListoDatosEquipo(){
+			StartCoroutine (IniciarPartido (datos_partido_entrenamiento, asd, gestor_app.DameDatosCompeticion (), datosEquipo));
+		}
 
 		public bool SiPartidoEmpatado(){
-			return golesEquipoLocal == golesEquipoVisitante;
+			return golesLocal == golesVisitante;
 		}
 	 
 		// TFUE - Iniciar cronómetro pasos tutorial
@@ -275,12 +550,12 @@ namespace Drasarel{
 	            // Next(1, 9) picks 1 to 8, so a sprite must exist under Emoticonos/Emoticono_1
 	            // through Emoticono_8. A missing one leaves the sprite null.
 	            int aux3 = rnd.Next(1, 9); // escojo un emoticono aleatorio
-	            imagen_emoticono_oponente.sprite = Resources.Load<Sprite>("Emoticonos/Emoticono_" + aux3.ToString());
-				animacion_oponente.SetBool("emoticono_activar", true);
+	            spriteEmoticonoVisitante.sprite = Resources.Load<Sprite>("Emoticonos/Emoticono_" + aux3.ToString());
+				han_EmoticonoVisitante.SetBool("emoticono_activar", true);
 			}
 			else if (aux2 < 100)// activar habilidad bombear
 			{
-				controlador_balon.HabilidadBombearBotActiva();
+				objBalon.HabilidadBombearBotActiva();
 			}
         }
 
@@ -296,16 +571,16 @@ namespace Drasarel{
 			// This blocks until some other code puts the match into ESPERANDO_SELECCION_JUGADOR,
 			// for example FinPasoTutorial. The state is switched away at once so the rival's piece
 			// is selected only once per wait.
-			yield return new WaitUntil (() => estado==Estado.ESPERANDO_SELECCION_JUGADOR);
-			estado = Estado.INICIALIZANDO_PARTIDO;
-			SeleccionarChapaRival ();
+			yield return new WaitUntil (() => !atc || atr==Estado.ESPERANDO_SELECCION_JUGADOR);
+			atr = Estado.INICIALIZANDO_PARTIDO;
+			StartCoroutine (SimularJugadaContrario ());
 		}
 
 		public void FinPasoTutorial(){
 			// This sets the state that SimulandoSeleccion is waiting on, which releases the rival
 			// selection.
-			paso_tutorial_finalizado = true;
-			estado = Estado.ESPERANDO_SELECCION_JUGADOR;
+			ftue_espera = true;
+			atr = Estado.ESPERANDO_SELECCION_JUGADOR;
 		}
 
 		IEnumerator EsperarRetoAnulado(){
@@ -318,7 +593,7 @@ namespace Drasarel{
 			// With true the player always returns to the main menu. The analytics landmark is sent
 			// only for a newly registered team on the tutorial build.
 			if (siguiente_fase) {// Salir a menu principal
-				if (gestor_app.SiNuevoEquipoRegistrado () && instaladaVersionFTUE) {
+				if (gestor_app.SiNuevoEquipoRegistrado () && atc) {
                     gestor_deltaDNA.ftueLandmark(21, "PulsaContinuar", null, null, null);
 					gestor_app.CargarMenuPrincipal();
 				} else {// FINALIZACIÓN DEL TFUE
@@ -326,7 +601,7 @@ namespace Drasarel{
 				}
 			} else {
 				// Repetir tutorial FTUE
-				if(gestor_app.SiNuevoEquipoRegistrado() && instaladaVersionFTUE){
+				if(gestor_app.SiNuevoEquipoRegistrado() && atc){
 					gestor_app.RepetirFTUE();
 					gestor_app.CargarMenuPrincipal();
 				}else{
@@ -341,7 +616,7 @@ namespace Drasarel{
 
         private void DesactivarMensajesDurantePartido(){
 			// All three connection banners are hidden first so that only one is visible at a time.
-			mensaje_abandono_contrario.SetActive (false);
+			amn.SetActive (false);
 			mensaje_esperando_contrario.SetActive (false);
 			mensaje_reconectando_contrario.SetActive (false);
         }
@@ -364,9 +639,9 @@ namespace Drasarel{
 
 			// turno_actual holds 10 for the home side's turn and 20 for the away side's. Only the
 			// device whose turn it is restarts the sync, so exactly one side sends PUNRPC_Q.
-			if (turno_actual == 10 && SiSoyEquipoLocal ()) {
+			if (ary == 10 && SiSoyEquipoLocal ()) {
 				Sincronizar ();
-			} else if (turno_actual == 20 && SiSoyEquipoVisitante ()) {
+			} else if (ary == 20 && SiSoyEquipoVisitante ()) {
 				Sincronizar ();
 			}
 		}
@@ -376,20 +651,20 @@ namespace Drasarel{
 		public void PUNRPC_R(){
 			// This is the last step of the handshake. The side that started the sync pushes the
 			// final ball and team state plus its turn timer to the peer through PUNRPC_D.
-			controlador_balon.EnviarEstadoFinal ();
+			objBalon.EnviarEstadoFinal ();
 			controlador_equipos.EnviarEstadoFinal ();
-			photonView.RPC ("PUNRPC_D", PhotonTargets.Others, contador_tiempo_turno);
+			photonView.RPC ("PUNRPC_D", PhotonTargets.Others, ard);
 		}
 
 		[PunRPC]
 		public void PUNRPC_Q(){
 			// This runs on the peer of the device that called Sincronizar. It resets its own play,
 			// then asks the initiator through PUNRPC_R to send the authoritative final state.
-			controlador_balon.InicioJugada ();
+			objBalon.InicioJugada ();
 			controlador_equipos.InicioJugada ();
 			photonView.RPC ("PUNRPC_R", PhotonTargets.Others);
-			accion_partido = Acciones.ACCION_ESPERANDO;
-			estado = Estado.ESPERANDO;
+			anr = Acciones.ACCION_ESPERANDO;
+			atr = Estado.ESPERANDO;
 			RestablecerCronometroTurno ();
 			pausado = false;
 		}
@@ -402,8 +677,8 @@ namespace Drasarel{
 			// local reset happens right after the send, so both devices end up waiting with a
 			// fresh turn timer and unpaused.
 			photonView.RPC ("PUNRPC_Q", PhotonTargets.Others);
-			accion_partido = Acciones.ACCION_ESPERANDO;
-			estado = Estado.ESPERANDO;
+			anr = Acciones.ACCION_ESPERANDO;
+			atr = Estado.ESPERANDO;
 			RestablecerCronometroTurno ();
 			pausado = false;
 		}
@@ -429,9 +704,9 @@ namespace Drasarel{
 			animacion_portero_contrario.SetBool ("mensajes_extras", false);
 			mensaje_reconectando_contrario.gameObject.SetActive (false);
 
-			if (turno_actual == 10 && SiSoyEquipoLocal ()) {
+			if (ary == 10 && SiSoyEquipoLocal ()) {
 				Sincronizar ();
-			} else if (turno_actual == 20 && SiSoyEquipoVisitante ()) {
+			} else if (ary == 20 && SiSoyEquipoVisitante ()) {
 				Sincronizar ();
 			}
 		}
@@ -501,7 +776,7 @@ namespace Drasarel{
 		}
 
 		IEnumerator MensajesFTUE(){
-			if (gestor_app.SiNuevoEquipoRegistrado () && instaladaVersionFTUE) {
+			if (gestor_app.SiNuevoEquipoRegistrado () && atc) {
 				// FASE 1
 				switch (fase_actual_ftue) {
 					case 0:
@@ -601,7 +876,7 @@ namespace Drasarel{
 					case 3:
 						if (siMensajeFTUE) {
 							mensaje_ftue_fase2.gameObject.SetActive (false);
-							controlador_balon.ActivaCollidersPlayerLocal ();
+							objBalon.ActivaCollidersPlayerLocal ();
 
 							// Premio!!!
 							if (gestor_app.usuario_firebase.user_code == 8) {
@@ -617,8 +892,8 @@ namespace Drasarel{
 								// unchanged.
 								if (seleccion_resultado_aleatoria_recompensa == 0) {
 									gestor_deltaDNA.ftueLandmarkIntentos (8, "NoPremio_X", 1, null, null, null);
-									statsJuego.UpGolesLocales ();
-									statsJuego.UpGolesLocales ();
+									habilidadOptenerInformacionPartidoGlobal.UpGolesLocales ();
+									habilidadOptenerInformacionPartidoGlobal.UpGolesLocales ();
 									// The scoreboard text is parsed back into a number, so it must
 									// contain only an integer. Otherwise int.Parse throws.
 									marcadorL.text = (int.Parse (marcadorL.text) + 2).ToString ();
@@ -628,11 +903,11 @@ namespace Drasarel{
 								} else if (seleccion_resultado_aleatoria_recompensa == 1) {
 									gestor_deltaDNA.ftueLandmarkIntentos (9, "NoPremio_1", 1, null, null, null);
 								} else if (seleccion_resultado_aleatoria_recompensa == 2) {
-									gestor_deltaDNA.ftueLandmarkIntentos (10, "NoPremio_NormalMenos1", statsJuego.DameGolesVisitantes(), null, null, null);
-									statsJuego.UpGolesLocales ();
+									gestor_deltaDNA.ftueLandmarkIntentos (10, "NoPremio_NormalMenos1", habilidadOptenerInformacionPartidoGlobal.DameGolesVisitantes(), null, null, null);
+									habilidadOptenerInformacionPartidoGlobal.UpGolesLocales ();
 									marcadorL.text = (int.Parse (marcadorL.text) + 1).ToString ();
-									statsJuego.UpGolesVisitante ();
-									marcadorB.text = (int.Parse (marcadorB.text) + 1).ToString ();
+									habilidadOptenerInformacionPartidoGlobal.UpGolesVisitante ();
+									aoj.text = (int.Parse (aoj.text) + 1).ToString ();
 								} else if (seleccion_resultado_aleatoria_recompensa == 3) {
 									DejarPartidoEmpatado ();
 								}
@@ -685,14 +960,14 @@ namespace Drasarel{
 		private void PrepararMarcadores(){
 			// The aim vector goes from the striker's centre to the pointer on the XZ plane. Its
 			// length is kept before normalising.
-			vectorDireccionPunteria.x = posicionPuntero.x - posicionCentroStriker.x;
-			vectorDireccionPunteria.y = posicionPuntero.y - posicionCentroStriker.y;
+			vectorDireccionPunteria.x = anu.x - anv.x;
+			vectorDireccionPunteria.y = anu.y - anv.y;
 			distancia_puntero = vectorDireccionPunteria.magnitude;
 
 			vectorDireccionPunteria.Normalize();
 			// In competition (4) and multiplayer (2) the local strength always applies, whatever
 			// turn_actual is.
-			if (ACCION_SELECCIONADA == 4 || ACCION_SELECCIONADA == 2) {// competición o multijugador
+			if (asd == 4 || asd == 2) {// competición o multijugador
 				// The distance is clamped to 2. The formula reduces to fuerza * (distance - 0.5) /
 				// 2. For example, distance 2 gives 0.75 × fuerza and distance 1 gives 0.25 ×
 				// fuerza.
@@ -705,7 +980,7 @@ namespace Drasarel{
 				if (tiempoActualPulsacionMarcadorFlotante < 0.1f) {
 					tiempoActualPulsacionMarcadorFlotante = 0.1f;
 				}
-            } else if (turno_actual == 10) {// turno del equipo local
+            } else if (ary == 10) {// turno del equipo local
                 if (distancia_puntero > 2) {
                     distancia_puntero = 2;
                 }
@@ -730,7 +1005,7 @@ namespace Drasarel{
             int aux_punteria = punteria_equipo_local;
             // Only training uses a separate aim value for the away turn. Every other mode uses the
             // home aim.
-            if (ACCION_SELECCIONADA == 1 && turno_actual == 20) {// entrenamiento, turno del visitante
+            if (asd == 1 && ary == 20) {// entrenamiento, turno del visitante
                 aux_punteria = punteria_equipo_visitante;
             }
 
@@ -855,8 +1130,8 @@ namespace Drasarel{
             // PASO_FUERZA_DISPARO, whatever ANGULO_DISPARO is. The arc is radio × ANGULO_DISPARO ×
             // π/180.
             anglerad = distancia_puntero * PASO_FUERZA_DISPARO;
-            radio = anglerad *  180 / (Mathf.PI * ANGULO_DISPARO);
-            posicionCentroInferiorMarcador = new Vector2(centro_balon_inferior.transform.position.x, centro_balon_inferior.transform.position.z);
+            radio = anglerad *  180 / (Mathf.PI * art);
+            posicionCentroInferiorMarcador = new Vector2(jugador_seleccionado.transform.position.x, jugador_seleccionado.transform.position.z);
 
             // Aplicar a la matriz de rotación la dirección del jugador, sólo será giro en el eje y
             matrixBase.SetFromToRotation(Vector3.right, new Vector3(vectorDireccionPunteria.x, 0f, vectorDireccionPunteria.y));
@@ -884,11 +1159,11 @@ namespace Drasarel{
 
                 // The step is ANGULO_DISPARO / 100, so the full sweep covers ANGULO_DISPARO
                 // degrees.
-                anguloGrado += ANGULO_DISPARO / 100;
+                anguloGrado += art / 100;
             }
             lineaPunteria.enabled = true;
 
-            angulo_chapa = Quaternion.Euler(new Vector3(0f, (ANGULO_DISPARO + matrixBase.eulerAngles.y), 0f));
+            angulo_chapa = Quaternion.Euler(new Vector3(0f, (art + matrixBase.eulerAngles.y), 0f));
 
             // Desplazo el marcador al final de las línea
             vectorDesplazamientoMarcador = (posicionLinea - lineaPunteria.GetPosition(99));
@@ -909,8 +1184,8 @@ namespace Drasarel{
         /* SECCIÓN - INICIO DEL PARTIDO */
         private void PrepararInicioPartido(){
 
-            controlador_balon.InicioJugada();
-            controlador_balon.AlCentro();
+            objBalon.InicioJugada();
+            objBalon.AlCentro();
 
             controlador_equipos.InicioJugada();
 
@@ -918,7 +1193,7 @@ namespace Drasarel{
 
             // Competition and multiplayer read the power-ups from inventory product 2. The time
             // value is also sent to the peer through PUNRPC_A.
-            if (ACCION_SELECCIONADA == 4 || ACCION_SELECCIONADA == 2) {// competición o multijugador
+            if (asd == 4 || asd == 2) {// competición o multijugador
                 DatosInventario aux_datos_inventario = BD.DameDatosInventarioPorIdProducto(datos_equipo_local.id_equipacion, 2);
                 datos_equipacion_local = BD.DameDatosEquipacionPorId(datos_equipo_local.id_equipacion);
                 aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(datos_equipo_visitante.id_equipacion);
@@ -937,7 +1212,7 @@ namespace Drasarel{
                 if (aux_datos_inventario.fuerza > 1) {
                     fuerza_minima += 0.1f * aux_datos_inventario.fuerza;
                 }
-            } else if (ACCION_SELECCIONADA == 1) {// entrenamiento
+            } else if (asd == 1) {// entrenamiento
                 DatosInventario aux_datos_inventario = BD.DameDatosInventarioPorIdProducto(datos_partido_entrenamiento.id_equipacion_local, 2);
                 datos_equipacion_local = BD.DameDatosEquipacionPorId(datos_partido_entrenamiento.id_equipacion_local);
                 aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(datos_partido_entrenamiento.id_equipacion_visitante);
@@ -962,7 +1237,7 @@ namespace Drasarel{
                     fuerza_minima_contrario += 0.1f * datos_partido_entrenamiento.fuerza_visitante;
                 }
 
-            } else if (ACCION_SELECCIONADA == 3) {//Dispositivos móviles solo (vs BOT)
+            } else if (asd == 3) {//Dispositivos móviles solo (vs BOT)
                 datos_equipacion_local = BD.DameDatosEquipacionPorId(datos_equipo_local.id_equipacion);
                 aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(datos_equipo_visitante.id_equipacion);
 
@@ -1072,7 +1347,7 @@ namespace Drasarel{
             GameObject.Find("/Juego/GUI/EfectoVersus/PanelLocal/EscudoLocal").GetComponent<Image>().sprite = spriteEscudoLocal;
 
             // Pantallas de resultado
-            if (ACCION_SELECCIONADA == 1) {
+            if (asd == 1) {
                 GameObject.Find("/Juego/GUI/PantallaResultadoPartidoEntrenamiento/PanelLocal/NombreLocal").GetComponent<Text>().text = nombre_local;
                 GameObject.Find("/Juego/GUI/PantallaResultadoPartidoEntrenamiento/PanelVisitante/NombreVisitante").GetComponent<Text>().text = nombre_visitante;
                 GameObject.Find("/Juego/GUI/PantallaResultadoPartidoEntrenamiento/PanelVisitante/EscudoVisitante").GetComponent<Image>().sprite = spriteEscudoVisitante;
@@ -1086,16 +1361,16 @@ namespace Drasarel{
 
             // Competition and youth matches are counted as played here, before the match itself
             // starts.
-            if (ACCION_SELECCIONADA == 4 || ACCION_SELECCIONADA == 3) {
+            if (asd == 4 || asd == 3) {
                 gestor_app.PartidoCompeticionJugado();
                 GameObject.Find("/App/PantallaBuscandoAdversario/Contenedor/ContenedorVisitante/Grid/EnBlanco").GetComponent<Animator>().SetTrigger ("detener");
-            } else if (ACCION_SELECCIONADA == 2) {
+            } else if (asd == 2) {
                 // Multiplayer without a connected opponent waits instead of starting the versus
                 // effect.
-                if (gestor_multiplayer.SiContrarioConectado()) {
+                if (aqx.SiContrarioConectado()) {
                     StartCoroutine (ActivarEfectoVersus ());
                 } else {
-					estado = Estado.ESPERANDO;
+					atr = Estado.ESPERANDO;
 				}
 			} else {
 				StartCoroutine (ActivarEfectoVersus ());
@@ -1105,7 +1380,7 @@ namespace Drasarel{
         /* Seccion - Preparar efecto versus - inicio partido */
         public IEnumerator IniciarJuego(int i_tipoAccion, DatosCompeticion i_datos_competicion, DatosEquipo i_datos_equipo, DatosPartidoEntrenamiento i_datos_partido_entrenamiento){
             // Bloquear la pantalla offline
-            if (gestor_app != null && gestor_app.siTieneConexion) {
+            if (gestor_app != null && gestor_app.SiConexionInternet()) {
                 // This only runs when a connection is present, and it resets the offline screen
                 // buttons.
                 StartCoroutine(gestor_app.RestablecerBotonesPantallaOffline());
@@ -1114,24 +1389,26 @@ namespace Drasarel{
             PosicionarFigurasPortero();
 
             StartCoroutine (CrearImagenJugador ());
-            ACCION_SELECCIONADA = i_tipoAccion;
+            asd = i_tipoAccion;
+            // El equipo del usuario, que los casos de abajo usan antes de IniciarPartido.
+            datosEquipo = i_datos_equipo;
 
             // Crear clasificaciones
-            datos_clasificacion_local = new DatosClasificacion ();
-            datos_clasificacion_visitante = new DatosClasificacion ();
+            datosClasificacion = new DatosClasificacion ();
+            datosClasificacionBot = new DatosClasificacion ();
 
             // Preparar el contador ecuaciones
-            if (gestor_app.SiNuevoEquipoRegistrado() && ACCION_SELECCIONADA != ACCION_TIPO_PARTIDO_TFTUE) {
+            if (gestor_app.SiNuevoEquipoRegistrado() && asd != ACCION_TIPO_PARTIDO_TFTUE) {
                 StartCoroutine (SolicitarEcuacion ());
             }
 
             // Fase FTUE TipoPartido
-            if (ACCION_SELECCIONADA == ACCION_TIPO_PARTIDO_TFTUE) {
+            if (asd == ACCION_TIPO_PARTIDO_TFTUE) {
                 controlador_equipos.FTUEValoresPlayerVisitante ();
                 StartCoroutine (SolicitarEcuacion ());
                 gestor_app.PlayFTUE ();
-                instaladaVersionFTUE = true;
-                fase_ftue = 4;
+                atc = true;
+                fase_actual_ftue = 4;
             }
 
             /* Volver a consultar bono fin de semana */
@@ -1183,15 +1460,15 @@ namespace Drasarel{
                 panel_bono_personalizado.SetActive(false);
             }
 
-            if (ACCION_SELECCIONADA == 4 && !SiSoyEquipoLocal()) {
+            if (asd == 4 && !SiSoyEquipoLocal()) {
                 DatosEquipacion aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(datos_equipo_local.id_equipacion);
                 DatosEquipo aux_datos_equipo_local = new DatosEquipo ();
                 aux_datos_equipo_local.nombre = datos_equipo_visitante.nombre;
                 aux_datos_equipo_local.id_equipacion = datos_equipo_visitante.id_equipacion;
                 aux_datos_equipo_local.id_formacion = datos_equipo_visitante.id_formacion;
 
-                if (BuenaConexionP2P() || gestor_app.siTieneConexion) {
-                    StartCoroutine(gestor_app.DameDatosEquipo(aux_datos_equipo_local, 1));
+                if (BuenaConexionP2P() || gestor_app.SiConexionInternet()) {
+                    aux_datos_equipo_local = gestor_app.DameDatosEquipo();
                     gestor_app.DameHistorialVisitante(datos_equipo_visitante);
                     // A single frame is given for DameDatosEquipo to finish before the away teams
                     // are built from its result.
@@ -1200,10 +1477,10 @@ namespace Drasarel{
                     yield return null;
                 }
             }
-            h_jugador_estadistica = new EstadisticaEquipo ();
+            datosInventario = new EstadisticaEquipo ();
 
-            if (ACCION_SELECCIONADA != 4 && ACCION_SELECCIONADA != 3) {
-                if (ACCION_SELECCIONADA == 1) {
+            if (asd != 4 && asd != 3) {
+                if (asd == 1) {
                     datos_formacion_local = BD.DameDatosFormacionPorId(i_datos_partido_entrenamiento.id_formacion_local);
                     datos_formacion_visitante = BD.DameDatosFormacionPorId(i_datos_partido_entrenamiento.id_formacion_visitante);
                 } else {
@@ -1212,30 +1489,30 @@ namespace Drasarel{
                 }
             }
 
-            if (ACCION_SELECCIONADA == 3) {
+            if (asd == 3) {
                 id_competicion_partido_cantera = i_datos_equipo.id_categoria;
             }
 
-            if (ACCION_SELECCIONADA == 4) {
-                datos_competicion = i_datos_competicion;
+            if (asd == 4) {
+                juego = i_datos_competicion;
 
                 DatosEquipacion aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(i_datos_equipo.id_equipacion);
                 datos_equipo_local = i_datos_equipo;
                 datos_equipo_visitante.id_equipacion = aux_datos_equipacion_visitante.id;
 
                 pintar_marcador_interrogacion = true;
-                gestor_app.EntrarPartido(-1);
+                gestor_app.ActivarPantallaBuscandoAdversario();
             }
 
-            if (ACCION_SELECCIONADA == 2) {
+            if (asd == 2) {
                 int tiempo = 0;
                 // The wait for the opponent is at most 50 × 0.1 s, which is about 5 seconds.
-                while (tiempo < 50 && !gestor_multiplayer.SiContrarioConectado ()) {
+                while (tiempo < 50 && !aqx.SiContrarioConectado ()) {
                     yield return new WaitForSeconds (0.1f);
                     tiempo++;
                 }
 
-                if (gestor_multiplayer.SiContrarioConectado()) {
+                if (aqx.SiContrarioConectado()) {
                     // The int overload excludes 20, so this yields 10 to 19. Only 10 stores turn
                     // 1; every other value stores turn 2.
                     int primer_turno = UnityEngine.Random.Range (10, 20);
@@ -1246,8 +1523,8 @@ namespace Drasarel{
                         BD.GuardarTurno (2);
                     }	
                 } else {
-                    estado = Estado.ESPERANDO;
-                    accion_partido = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
+                    atr = Estado.ESPERANDO;
+                    anr = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
 
                     DatosEquipacion aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(i_datos_equipo.id_equipacion);
                     DatosEquipo aux_datos_equipo_local = new DatosEquipo ();
@@ -1255,8 +1532,8 @@ namespace Drasarel{
                     aux_datos_equipo_local.id_equipacion = datos_equipo_visitante.id_equipacion;
                     aux_datos_equipo_local.id_formacion = datos_equipo_visitante.id_formacion;
 
-                    if (BuenaConexionP2P() || gestor_app.siTieneConexion) {
-                        StartCoroutine(gestor_app.DameDatosEquipo(aux_datos_equipo_local, 1));
+                    if (BuenaConexionP2P() || gestor_app.SiConexionInternet()) {
+                        aux_datos_equipo_local = gestor_app.DameDatosEquipo();
                         // Cargar e historial contrario
                         gestor_app.DameHistorialVisitante(datos_equipo_visitante);
                         yield return null;//Esperar a que acabe el método DameDatosEquipo
@@ -1264,7 +1541,9 @@ namespace Drasarel{
                         yield return null;
                     }
                 }
-            } else if (ACCION_SELECCIONADA == 1) 
+            }
+            // The challenge (2) also takes its teams from the branch for 3, 4 and 2 below.
+            if (asd == 1) 
             {//Caso de invitado (no son trofeos)
                 datos_equipo_local = i_datos_equipo;
                 datos_partido_entrenamiento = i_datos_partido_entrenamiento;
@@ -1272,33 +1551,33 @@ namespace Drasarel{
 				datos_equipo_visitante = CreaBotInvitado ();
                 yield return null;
                 yield return null;
-            } else if (ACCION_SELECCIONADA == 3 || ACCION_SELECCIONADA == 4 || ACCION_SELECCIONADA == 2) {
+            } else if (asd == 3 || asd == 4 || asd == 2) {
                 // Asignar competición activa
-                competicion_activa = datos_equipo_usuario.id_categoria;
+                competicion_activa = datosEquipo.id_categoria;
 
                 /**
                  * Comprobar si la competición activa y el partido son diferentes, 
                  * eso nos indica que el partido sigue en otra competición lateral.
                  * */
-                if (competicion_activa != i_datos_equipo.id_categoria && (ACCION_SELECCIONADA == 4 || ACCION_SELECCIONADA == 3)) {
+                if (competicion_activa != i_datos_equipo.id_categoria && (asd == 4 || asd == 3)) {
                     // A match team with id "1" makes the user's team the home side.
-                    if (i_datos_equipo.id == "1") {
-                        datos_equipo_local = datos_equipo_usuario;
+                    if (i_datos_equipo.id_equipo == "1") {
+                        datos_equipo_local = datosEquipo;
                         datos_equipo_visitante = i_datos_equipo;
                     } else {
                         datos_equipo_local = i_datos_equipo;
-                        datos_equipo_visitante = datos_equipo_usuario;
+                        datos_equipo_visitante = datosEquipo;
                     }
                 } else { //Competición principal (torneo)
-                    if (ACCION_SELECCIONADA == 3 && gestor_app.SiNuevoEquipoRegistrado())
+                    if (asd == 3 && gestor_app.SiNuevoEquipoRegistrado())
                         StartCoroutine(FTUE(1));
 
                     datos_equipo_local = i_datos_equipo;
-                    datos_equipo_visitante = datos_equipo_usuario;
+                    datos_equipo_visitante = datosEquipo;
                 }
 
-                if (ACCION_SELECCIONADA == 4) {
-                    if (datos_equipo_usuario.id.Equals("1")) {
+                if (asd == 4) {
+                    if (datosEquipo.id_equipo.Equals("1")) {
                         datos_equipo_clasificacion_usuario = datos_equipo_local;
                         datos_equipo_clasificacion_rival = datos_equipo_visitante;
                     } else {
@@ -1307,13 +1586,13 @@ namespace Drasarel{
                     }
                 }
 
-            } else if (ACCION_SELECCIONADA == ACCION_TIPO_PARTIDO_TFTUE) {// Caso FTUE. Se es primera vez pasada a fase 3 (Solo TFTUE)
+            } else if (asd == ACCION_TIPO_PARTIDO_TFTUE) {// Caso FTUE. Se es primera vez pasada a fase 3 (Solo TFTUE)
                 datos_equipo_local = BD.dame_datos_equipo("MICARA");
                 datos_equipo_visitante = BD.dame_datos_equipo("FTUE_5VS5_1");
-                datos_formacion_visitante = BD.dame_datos_formacion(7);
+                datos_formacion_visitante = BD.DameDatosFormacionPorId(7);
 
                 yield return new WaitForSeconds(0.25f);
-                accion_partido = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
+                anr = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
                 // ponerlo en equipo de arriba a abajo en la primera jugada.
                 for (int i = 0; i < 11; i++) {
                     datos_formacion_visitante.origen_chapa_n1_parcial [i] = datos_formacion_visitante.origen_chapa_n1 [i]; 
@@ -1321,9 +1600,9 @@ namespace Drasarel{
                     datos_formacion_visitante.origen_chapa_n3_parcial [i] = datos_formacion_visitante.origen_chapa_n3 [i]; 
                 }  
 
-                datos_equipo_visitante.datos_clasificacion = new DatosClasificacion ();
-                datos_equipo_visitante.datos_clasificacion.valoracion = 500;
-                datos_equipo_visitante.datos_clasificacion.siguiente_partido = "Oponente";
+                datosClasificacionBot = new DatosClasificacion ();
+                datosClasificacionBot.valoracion = 500;
+                datosClasificacionBot.siguiente_partido = "Oponente";
             }
             // This runs only after every branch has filled in the home and away team data.
             InicializarCuandoListoDatosEquipo ();
@@ -1385,16 +1664,16 @@ namespace Drasarel{
             // The step timer restarts only while a ball press is awaited, and only once the
             // condition for that step holds: arrows in step 2, the pump ability in step 3.
             if (esperandoPulsarBalon) {
-                switch (paso_prueba_ftue) {
+                switch (ftue_nivel_actual) {
                     case 1:
-                        if (gestor_app.SiNuevoEquipoRegistrado() && instaladaVersionFTUE) {
+                        if (gestor_app.SiNuevoEquipoRegistrado() && atc) {
                             gestor_deltaDNA.ftueLandmarkIntentos(13, "MeteGol_1", intentos_prueba_ftue, null, null, null);
                         }
                         iniciarCronometroPasoActual = true;
                         break;
                     case 2:
                         if (siFlechas) {
-                            if (gestor_app.SiNuevoEquipoRegistrado() && instaladaVersionFTUE) {
+                            if (gestor_app.SiNuevoEquipoRegistrado() && atc) {
                                 gestor_deltaDNA.ftueLandmarkIntentos(16, "MeteGol_2", intentos_prueba_ftue, null, null, null);
                             }
                             iniciarCronometroPasoActual = true;
@@ -1402,7 +1681,7 @@ namespace Drasarel{
                         break;
                     case 3:
                         if (habilidad_bombear.EstaActiva()) {
-                            if (gestor_app.SiNuevoEquipoRegistrado() && instaladaVersionFTUE) {
+                            if (gestor_app.SiNuevoEquipoRegistrado() && atc) {
                                 gestor_deltaDNA.ftueLandmarkIntentos(19, "MeteGol_3", intentos_prueba_ftue, null, null, null);
                             }
                             iniciarCronometroPasoActual = true;

@@ -239,9 +239,9 @@ namespace Drasarel
             // The animation receives the balance before the subtraction, so it must start before
             // azu.billetes changes. Unlike AumentarBilletes, a zero amount is not skipped and
             // still saves and animates.
-            StartCoroutine(AnimacionDisminuirBilletesHUD(azu.billetes, cantidad));
-            azu.billetes = azu.billetes - cantidad;
-            azp.ActualizarDatosEquipo(azu);
+            StartCoroutine(AnimacionDisminuirBilletesHUD(datos_equipo.billetes, cantidad));
+            datos_equipo.billetes = datos_equipo.billetes - cantidad;
+            azp.ActualizarDatosEquipo(datos_equipo);
         }
 
         // DisminuirMonedas(int)
@@ -250,9 +250,9 @@ namespace Drasarel
         {
             // As with billetes, the pre-subtraction balance goes to the animation, so this call
             // has to stay before the assignment.
-            StartCoroutine(AnimacionDisminuirMonedasHUD(azu.monedas, cantidad));
-            azu.monedas = azu.monedas - cantidad;
-            azp.ActualizarDatosEquipo(azu);
+            StartCoroutine(AnimacionDisminuirMonedasHUD(datos_equipo.monedas, cantidad));
+            datos_equipo.monedas = datos_equipo.monedas - cantidad;
+            azp.ActualizarDatosEquipo(datos_equipo);
         }
 
         // EquipacionSeleccionada()
@@ -261,12 +261,12 @@ namespace Drasarel
         {
             // The kit id is written to both the team record and the classification record, so both
             // show the same kit.
-            azu.id_equipacion = bbs.id;
-            azp.ActualizarDatosEquipo(azu);
-            bbw.id_equipacion = bbs.id;
+            datos_equipo.id_equipacion = datoEquipacion.id;
+            azp.ActualizarDatosEquipo(datos_equipo);
+            bbw.id_equipacion = datoEquipacion.id;
             azp.ActualizarDatosClasificacion(bbw);
             // The crest is refreshed from the selected id after both records are saved.
-            azp.MostrarEscudoEquipo(bbs.id);
+            azp.MostrarEscudoEquipo(datoEquipacion.id);
             // Actualizamos los artículos como equipados en la UI.
             StartCoroutine(MarcarEquipacion());
         }
@@ -277,8 +277,8 @@ namespace Drasarel
         {
             // Only the team record stores the formation; the classification record is not touched
             // here.
-            azu.id_formacion = bbt.id;
-            azp.ActualizarDatosEquipo(azu);
+            datos_equipo.id_formacion = datos_formacion.id;
+            azp.ActualizarDatosEquipo(datos_equipo);
             // Actualizamos los artículos como equipados en la UI.
             StartCoroutine(MarcarFormacion());
         }
@@ -332,9 +332,9 @@ namespace Drasarel
 
             // The old balance is kept before adding so the HUD animation counts up from it, for
             // example from 100 to 150 when 50 is added.
-            int billetesAnteriores = azu.billetes;
-            azu.billetes = azu.billetes + cantidad;
-            azp.ActualizarDatosEquipo(azu);
+            int billetesAnteriores = datos_equipo.billetes;
+            datos_equipo.billetes = datos_equipo.billetes + cantidad;
+            azp.ActualizarDatosEquipo(datos_equipo);
             StartCoroutine(AnimacionAumentarBilletesHUD(billetesAnteriores, cantidad));
         }
         #endregion
@@ -348,22 +348,22 @@ namespace Drasarel
         private void InicializarBarraExperiencia()
         {
             // Calculamos los datos de la experiencia.
-            DatosNivel datosNivel = azr.DameDatosNivel(azu.nivel);
+            DatosNivel datosNivel = azr.DameDatosNivel(datos_equipo.nivel);
             Slider sliderNivelJugador = GameObject.Find("Slider_NivelJugador").GetComponent<Slider>();
             sliderNivelJugador.minValue = 0.18491045f;
             // Establecemos el valor máximo de la barra de experiencia.
             sliderNivelJugador.maxValue = (float)datosNivel.xp_siguiente_nivel;
             // Establecemos el valor actual del jugador.
-            sliderNivelJugador.value = (float)azu.xp;
+            sliderNivelJugador.value = (float)datos_equipo.xp;
             // Actualizamos el texto 'xp'.
             Text textoXP = GameObject.Find("Slider_NivelJugador/txt_xp").GetComponent<Text>();
             // Actualizamos el texto 'xp/xpMax'.
-            string xp = azu.xp.ToString() + "/" + datosNivel.xp_siguiente_nivel.ToString();
+            string xp = datos_equipo.xp.ToString() + "/" + datosNivel.xp_siguiente_nivel.ToString();
             textoXP.text = xp;
             // Actualizamos el texto del nivel.
             Text textoNivelJugador = GameObject.Find("Slider_NivelJugador/txt_NivelJugador").GetComponent<Text>();
             // The level number is taken from the team data, not from DatosNivel.
-            textoNivelJugador.text = azu.nivel.ToString();
+            textoNivelJugador.text = datos_equipo.nivel.ToString();
         }
 
         // InicializarBarraEnergia()
@@ -375,7 +375,7 @@ namespace Drasarel
             sliderEnergiaJugador.maxValue = 0.76636f;
             // A Unity Slider clamps value to its min/max range, so any energy outside that range
             // is shown at the limit.
-            sliderEnergiaJugador.value = (float)azu.energia;
+            sliderEnergiaJugador.value = (float)datos_equipo.energia;
 
             Text textoXP = GameObject.Find("Slider_EnergiaJugador/txt_xp").GetComponent<Text>();
             // Actualizamos el texto 'valor/valorMax'.
@@ -490,28 +490,28 @@ namespace Drasarel
             switch (clipSonido)
             {
                 case 0:
-                    azt.AudioFXBotonPrincipal(); // Botón principal.
+                    gestor_efectos_sonido.AudioFXBotonPrincipal(); // Botón principal.
                     break;
                 case 1:
-                    azt.AudioFXBotonSecundario(); // Botón secundario.
+                    gestor_efectos_sonido.AudioFXBotonSecundario(); // Botón secundario.
                     break;
                 case 2:
-                    azt.AudioFXBotonAceptar(); // Botón aceptar.
+                    gestor_efectos_sonido.AudioFXBotonAceptar(); // Botón aceptar.
                     break;
                 case 3:
-                    azt.AudioFXBotonCancelar(); // Botón cancelar.
+                    gestor_efectos_sonido.AudioFXBotonCancelar(); // Botón cancelar.
                     break;
                 case 4:
-                    azt.AudioFXDivisas(); // Divisas
+                    gestor_efectos_sonido.AudioFXDivisas(); // Divisas
                     break;
                 case 5:
-                    azt.AudioFXBurbujas(); //Burbujas
+                    gestor_efectos_sonido.AudioFXBurbujas(); //Burbujas
                     break;
                 case 6:
-                    azt.AudioFXTrompetas(); //Trompetas
+                    gestor_efectos_sonido.AudioFXTrompetas(); //Trompetas
                     break;
                 case 7:
-                    azt.AudioFXCajaRegistradora(); //caja registradora
+                    gestor_efectos_sonido.AudioFXCajaRegistradora(); //caja registradora
                     break;
             }
         }
@@ -528,7 +528,7 @@ namespace Drasarel
         {
             // The friend list is built only when the load reports the PlayerId state; other states
             // do nothing.
-            if (task.IsCompleted && task.Result == DatosFirebase.Estados.PlayerId)
+            if (task.IsCompleted && task.Result == DatosFirebase.Estados.AMIGOS_CARGADOS)
             {
                 StartCoroutine(MostrarRegistrosAmigos());
             }
@@ -539,7 +539,7 @@ namespace Drasarel
         private void LogrosEquipoCargados(System.Threading.Tasks.Task<DatosFirebase.Estados> task)
         {
             // Achievements are listed only for the ObtenerDatos state.
-            if (task.IsCompleted && task.Result == DatosFirebase.Estados.ObtenerDatos)
+            if (task.IsCompleted && task.Result == DatosFirebase.Estados.LOGROS_CARGADOS)
             {
                 StartCoroutine(MostrarRegistrosLogrosEquipo());
             }
@@ -549,7 +549,7 @@ namespace Drasarel
         //  Función que inicia la tienda al actualizarse el inventario.
         private void InventarioActualizado(System.Threading.Tasks.Task<DatosFirebase.Estados> task)
         {
-            if (task.IsCompleted && task.Result == DatosFirebase.Estados.ActualizarInventario)
+            if (task.IsCompleted && task.Result == DatosFirebase.Estados.TIENDA_CARGADA)
             {
                 // The store is initialised before its products coroutine starts, so that coroutine
                 // sees a ready store.

@@ -19,8 +19,8 @@ namespace Drasarel
 
 			// The background stays blocked and the loading effect stays on until the end of the
 			// method, so the user cannot act while the list is being rebuilt.
-			singleton.BloquearFondo ();
-			singleton.ActivarEfectoCargando ();
+			azp.BloquearFondo ();
+			azp.ActivarEfectoCargando ();
 			AnularTooltips ();
 
 			// ELIMINAMOS LOS LOGROS QUE YA TENIAMOS Y VOLVEMOS A RECAUPERARLOS
@@ -31,33 +31,33 @@ namespace Drasarel
 
 			GameObject contenedorMejoresEquipos = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCampeones/Ventana/Grid/Contenedor");
 
-			controladorFirebase.CargarTodosLogros ();
+			azr.CargarTodosLogros ();
 			// Each Firebase request is polled once per frame; the next request must not start
 			// before OperacionCompleta is true, since every call reads the result of the last
 			// operation.
-			while(!controladorFirebase.OperacionCompleta() )
+			while(!azr.OperacionCompleta() )
 			{
 				yield return null;
 			}
 
-			int num_logros = controladorFirebase.DameNumTodosLogros ();
+			int num_logros = azr.DameNumTodosLogros ();
 
 			for (int i = 0; i < num_logros; i++) 
 			{
-				LogroEquipo logro = controladorFirebase.DameLogro (i);
+				LogroEquipo logro = azr.DameLogro (i);
 
 				string nombre_equipo = logro.nombre_equipo;
 				if (string.IsNullOrEmpty (nombre_equipo)) 
 				{	// OBTENEMOS EL NOMBRE DEL EQUIPO DE FIREBASE
 					// Runs only when the entry has no stored team name. If the team is not found,
 					// the name stays empty and the entry is skipped.
-					controladorFirebase.BuscarEquipoPorId (logro.id_equipo);
-					while(!controladorFirebase.OperacionCompleta() ){
+					azr.BuscarEquipoPorId (logro.id_equipo);
+					while(!azr.OperacionCompleta() ){
 						yield return null;
 					}
 
-					if (controladorFirebase.CodigoOperacion() == DatosFirebase.Estados.EQUIPO_ENCONTRADO) {
-						nombre_equipo = controladorFirebase.DameDatosEquipo ().nombre;
+					if (azr.CodigoOperacion() == DatosFirebase.Estados.EQUIPO_ENCONTRADO) {
+						nombre_equipo = azr.DameDatosEquipo ().nombre;
 					}
 				}
 
@@ -76,29 +76,29 @@ namespace Drasarel
 					logro_equipo.GetComponent < RectTransform>().localPosition = new Vector3(0f,0f, 0f); 
 					logro_equipo.GetComponent < RectTransform>().localScale = new Vector3(1f,1f, 1f); 
 
-					DatosCategoria categoria = controladorFirebase.DameDatosCategoriaPorId (logro.id_categoria);
+					DatosCategoria categoria = azr.DameDatosCategoriaPorId (logro.id_categoria);
 
 					string nombre_jornada = logro.nombre_jornada;
 					if (string.IsNullOrEmpty (nombre_jornada)) 
 					{	// OBTENEMOS EL NOMBRE DE LA JORNADA DE FIREBASE
-						controladorFirebase.CargarJornada (logro.id_jornada);
-						while(!controladorFirebase.OperacionCompleta() ){
+						azr.CargarJornada (logro.id_jornada);
+						while(!azr.OperacionCompleta() ){
 							yield return null;
 						}
 
-						if (controladorFirebase.CodigoOperacion() == DatosFirebase.Estados.JORNADA_OK) {
-							nombre_jornada = controladorFirebase.DameDatosJornada ().nombre;
+						if (azr.CodigoOperacion() == DatosFirebase.Estados.JORNADA_CARGADA) {
+							nombre_jornada = azr.DameDatosJornada ().nombre;
 
 							// The round name is written back to the entry so that later loads do
 							// not have to ask Firebase for it again. The update is not awaited.
 							logro.nombre_jornada = nombre_jornada;
-							controladorFirebase.ActualizarLogroAsync (logro);
+							azr.ActualizarLogroAsync (logro);
 						}
 					}
 
 					// Language 1 uses the Spanish category name and any other value uses the
 					// English one; the round name is the same in both languages.
-					if (idioma_actual == 1) {
+					if (bbl == 1) {
 						logro_equipo.transform.Find("Jornada").GetComponent<Text>().text = nombre_jornada;
 						logro_equipo.transform.Find("Categoria").GetComponent<Text>().text = categoria.nombre;
 					} else {
@@ -121,8 +121,8 @@ namespace Drasarel
 			// again on the next open.
 			panel_campeones_abierto = true;
 
-			singleton.DesactivarEfectoCargando ();
-			singleton.DesbloquearFondo ();
+			azp.DesactivarEfectoCargando ();
+			azp.DesbloquearFondo ();
 		}
 
 		IEnumerator EsperarInicioMenuPrincipal()
@@ -133,8 +133,8 @@ namespace Drasarel
 				yield return null;
 			}
 
-			singleton.DesbloquearFondo ();
-			singleton.PantallaActualDeltaDNA ("menu_principal");
+			azp.DesbloquearFondo ();
+			azp.PantallaActualDeltaDNA ("menu_principal");
 			menu_principal_activo = true;
 			cargando_menu_principal = false;
 		}
@@ -143,11 +143,11 @@ namespace Drasarel
 		{
 			// The copy in datos_equipacion_actual is a clone, so later changes to the caller's
 			// object do not change it.
-			datos_equipacion_actual = (DatosInventario)equipacion.Clone ();
+			datosInventario = (DatosInventario)equipacion.Clone ();
 
-			DatosEquipacion datos_equipacion = controladorFirebase.DameDatosEquipacionPorId (equipacion.id_producto);
+			DatosEquipacion datos_equipacion = azr.DameDatosEquipacionPorId (equipacion.id_producto);
 			GameObject panelMejorarEquipacion = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion");
-			panelMejorarEquipacion.transform.Find("Ventana/Articulo/Imagen").GetComponent<Image>().sprite = singleton.DameSprite(datos_equipacion.nombre_sprite, 1);
+			panelMejorarEquipacion.transform.Find("Ventana/Articulo/Imagen").GetComponent<Image>().sprite = azp.DameSprite(datos_equipacion.nombre_sprite, 1);
 
 			GameObject barraSkillsFuerza = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/Articulo/Skills/FuerzaBarraPuntoSkills");
 			GameObject barraSkillsTiempo = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/Articulo/Skills/TiempoBarraPuntoSkills");
@@ -274,7 +274,7 @@ namespace Drasarel
 				}
 			}
 
-			if (idioma_actual == 1)
+			if (bbl == 1)
 			{
 				// Uses datos_nivel_actual as it already stands; this method never loads it, so it
 				// must be set for this outfit before the coroutine runs.
@@ -295,9 +295,9 @@ namespace Drasarel
 
 		IEnumerator FondoOKAbrirPanelEquipacion( DatosInventario equipacion )
 		{
-			datos_equipacion_actual = (DatosInventario)equipacion.Clone ();
+			datosInventario = (DatosInventario)equipacion.Clone ();
 
-			DatosEquipacion datos_equipacion = controladorFirebase.DameDatosEquipacionPorId (equipacion.id_producto);
+			DatosEquipacion datos_equipacion = azr.DameDatosEquipacionPorId (equipacion.id_producto);
 
 			GameObject barraSkillsFuerza = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/Articulo/Skills/FuerzaBarraPuntoSkills");
 			GameObject barraSkillsTiempo = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/Articulo/Skills/TiempoBarraPuntoSkills");
@@ -360,7 +360,7 @@ namespace Drasarel
 
 			// Loaded before the skill bars and the goals text because both read it; the offer
 			// panel relies on this value having been set here earlier.
-			datos_nivel_actual = controladorFirebase.DameDatosNivelMejoraPorNivel (equipacion.nivel_mejora);
+			datos_nivel_actual = azr.DameDatosNivelMejoraPorNivel (equipacion.nivel_mejora);
 			// Only one skill can blink per level, and only when that skill is below 10, so a skill
 			// already at 10 gets no blinking dot. With aim 7 and type "punteria", Punto_8 blinks.
 			if (datos_nivel_actual.tipo_mejora.Equals ("fuerza") && equipacion.fuerza < 10) {
@@ -378,9 +378,9 @@ namespace Drasarel
 			GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Precio/Cantidad").GetComponent<Text>().text = datos_nivel_actual.cantidad_divisa.ToString();
 
 			GameObject panelMejorarEquipacion = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion");
-			panelMejorarEquipacion.transform.Find("Ventana/Articulo/Imagen").GetComponent<Image>().sprite = singleton.DameSprite(datos_equipacion.nombre_sprite, 1);
+			panelMejorarEquipacion.transform.Find("Ventana/Articulo/Imagen").GetComponent<Image>().sprite = azp.DameSprite(datos_equipacion.nombre_sprite, 1);
 
-			if (idioma_actual == 1)
+			if (bbl == 1)
 			{
 				GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Goles").GetComponent<Text>().text = "Goles "+equipacion.goles_marcados.ToString()+"/"+datos_nivel_actual.goles_necesarios.ToString();
 				panelMejorarEquipacion.transform.Find("Ventana/Articulo/Nombre").GetComponent<Text>().text = datos_equipacion.nombre;

@@ -15,7 +15,7 @@ using System.Security.Cryptography;
 
 namespace Drasarel{
 	public partial class ControladorMenuPrincipal : MonoBehaviour {
-		IEnumerator Tooltips()
+		IEnumerator MensajesFTUE()
 		{
 			// Must match the number of switch cases below, 0..6.
 			int cantidadTooltips = 7;
@@ -25,7 +25,7 @@ namespace Drasarel{
 			// polling every 8 s and calls AnularTooltips each pass, so it can run indefinitely.
 			while (contador < cantidadTooltips)
 			{
-				if(tooltipsActivos && !tooltipBloqueado){
+				if(bInfo && !tooltipBloqueado){
 					switch(contador){
 						case 0:
 							tooltip.transform.position = GameObject.Find("/MenuPrincipal/GUI/PanelInferior/Tienda/PosicionToolTip").transform.position;
@@ -73,7 +73,7 @@ namespace Drasarel{
 			for (int i = 1; i <= 5; i++){
 				switch (i){
 					case 1:
-						if(equipo.monedas <= 50){
+						if(datos_equipo.monedas <= 50){
 							AbrirPanelRegalos();
 							yield break;
 						}
@@ -82,28 +82,28 @@ namespace Drasarel{
 						// An objetivo_vestuario of 0 turns this check off. The win flag is cleared
 						// and saved before the offer, so it fires once per recorded win.
 						if(objetivo_vestuario != 0 && cantidad_partidos > objetivo_vestuario){
-							if(estadisticaEquipo.ultimo_partido_ganado){
-								estadisticaEquipo.ultimo_partido_ganado = false;
-								controladorFirebase.ActualizarEstadisticaEquipo(estadisticaEquipo);
+							if(azv.ultimo_partido_ganado){
+								azv.ultimo_partido_ganado = false;
+								azp.ActualizarEstadisticaEquipo(azv);
 								Monetizacion(5);
 								yield break;
 							}
 						}
 						break;
 					case 3:
-						if(estadisticaEquipo.partidos_perdidos_seguidos >= 3){
+						if(azv.partidos_perdidos_seguidos >= 3){
 							// The streak is reset and saved before the offer so it is not offered
 							// again for the same streak.
-							estadisticaEquipo.partidos_perdidos_seguidos = 0;
-							controladorFirebase.ActualizarEstadisticaEquipo(estadisticaEquipo);
+							azv.partidos_perdidos_seguidos = 0;
+							azp.ActualizarEstadisticaEquipo(azv);
 							Monetizacion(5);
 							yield break;
 						}
 						break;
 					case 4:
-						if(estadisticaEquipo.partidos_ganados_seguidos >= 3){
-							estadisticaEquipo.partidos_ganados_seguidos = 0;
-							controladorFirebase.ActualizarEstadisticaEquipo(estadisticaEquipo);
+						if(azv.partidos_ganados_seguidos >= 3){
+							azv.partidos_ganados_seguidos = 0;
+							azp.ActualizarEstadisticaEquipo(azv);
 							Monetizacion(8);
 							yield break;
 						}
@@ -127,20 +127,27 @@ namespace Drasarel{
 			tooltipBloqueado = false;
 		}
 
-		IEnumerator EspecialSubicon(){
+		// Ofertas al volver al menú (ControladorMenuPrincipal.17): ComprobarObjetivosExtraordinarios elige una y
+		// Monetizacion marca baw mientras se ve; el inicio del menú no espera a esa elección.
+		IEnumerator ComprobarMonetizacion(int tipo_imagen_principal, bool falta_mostrar_xp, bool no_es_primera_vez){
+			baw = false;
+			yield return StartCoroutine(ComprobarObjetivosExtraordinarios());
+		}
+
+		IEnumerator RetrasarCierrePanelComprarMejoraEquipacion(){
 			yield return new WaitForSeconds(1.5f);
 			// Closes the upgrade panel 1.5 s later, letting its effect play first.
 			GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion").GetComponent<Animator>().SetTrigger("cerrar_panel");
 		}
 
-		IEnumerator EsperarTiempoVideo(int tiempoVideo){
-			videoBloqueado = true;
-			GameObject recoger = panelRegalos.transform.Find("Ventana/VerVideo/RecogerEn").gameObject;
+		IEnumerator HabilitarBotonVerVideoPanelRegalos(int tiempoVideo){
+			bar = true;
+			GameObject recoger = azf.transform.Find("Ventana/VerVideo/RecogerEn").gameObject;
 			recoger.SetActive(true);
 			// The count is in minutes and shown before each wait. For example, 3 shows 3, 2, 1
 			// over 180 s, and 0 or less skips straight to re-enabling the button.
 			while (tiempoVideo > 0){
-				if(idioma == 1){
+				if(bbl == 1){
 					recoger.transform.Find("Cantidad").GetComponent<Text>().text = "Disponible de nuevo en\n" + tiempoVideo + " m";
 				}
 				else{
@@ -149,22 +156,22 @@ namespace Drasarel{
 				yield return new WaitForSeconds(60);
 				tiempoVideo--;
 			}
-			panelRegalos.transform.Find("Ventana/VerVideo/BotonVerVideo").GetComponent<Button>().interactable = true;
+			azf.transform.Find("Ventana/VerVideo/BotonVerVideo").GetComponent<Button>().interactable = true;
 			recoger.SetActive(false);
-			videoBloqueado = false;
+			bar = false;
 			GameObject.Find("/MenuPrincipal/GUI/PanelSuperior/BarraNotificacion").GetComponent<Animator>().SetTrigger("abrir_notificacion");
 			yield return new WaitForSeconds(3f);
 			GameObject.Find("/MenuPrincipal/GUI/PanelSuperior/BarraNotificacion").GetComponent<Animator>().SetTrigger("cerrar_notificacion");
 			yield break;
 		}
 
-		IEnumerator EsperarTiempoMonedasGratis(int tiempoMonedasGratis){
-			monedasGratBloqueado = true;
-			GameObject recoger = panelRegalos.transform.Find("Ventana/MonedasGratis/RecogerEn").gameObject;
+		IEnumerator HabilitarBotonRecogerMonedasGratisPanelRegalos(int tiempoMonedasGratis){
+			baq = true;
+			GameObject recoger = azf.transform.Find("Ventana/MonedasGratis/RecogerEn").gameObject;
 			recoger.SetActive(true);
 			// Same minute countdown as the video timer, for the free coins button.
 			while (tiempoMonedasGratis > 0){
-				if(idioma == 1){
+				if(bbl == 1){
 					recoger.transform.Find("Cantidad").GetComponent<Text>().text = "Disponible de nuevo en\n" + tiempoMonedasGratis + " m";
 				}
 				else{
@@ -173,9 +180,9 @@ namespace Drasarel{
 				yield return new WaitForSeconds(60);
 				tiempoMonedasGratis--;
 			}
-			panelRegalos.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable = true;
+			azf.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable = true;
 			recoger.SetActive(false);
-			monedasGratBloqueado = false;
+			baq = false;
 			GameObject.Find("/MenuPrincipal/GUI/PanelSuperior/BarraNotificacion").GetComponent<Animator>().SetTrigger("abrir_notificacion");
 			yield return new WaitForSeconds(3f);
 			GameObject.Find("/MenuPrincipal/GUI/PanelSuperior/BarraNotificacion").GetComponent<Animator>().SetTrigger("cerrar_notificacion");
@@ -183,22 +190,22 @@ namespace Drasarel{
 		}
 
 		IEnumerator CerrarPanelCompraRealizadaBebida(DatosInventario d, ControladorPrefabArticuloInventario c){
-			controladorFirebase.BloquearFondo();
+			azp.BloquearFondo();
 			AudioFX(5);
 			if(c != null)
 				c.ConfirmarUsoBebida();
 			else
 				GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera3").GetComponent<GestorSistemaParticulas>().Play();
-			equipo.energia += d.cantidad_producto;
+			datos_equipo.energia += d.cantidad_producto;
 			// Energy is capped at 18. For example, 16 + 5 = 21 is stored as 18, and the excess is
 			// lost while the item is still removed from the inventory.
-			if (equipo.energia > 18){
-				equipo.energia = 18; // MAXIMO DE ENERGIA
+			if (datos_equipo.energia > 18){
+				datos_equipo.energia = 18; // MAXIMO DE ENERGIA
 			}
-			controladorFirebase.ActualizarDatosEquipo(equipo);
+			azp.ActualizarDatosEquipo(datos_equipo);
 			// The item is deleted from stored data right away, but the menu entries are removed
 			// only after the delay below.
-			controladorDatos.EliminarDatosInventarioAsync(equipo.id_equipo,d.id);
+			azr.EliminarDatosInventarioAsync(datos_equipo.id_equipo,d.id);
 			ActualizarPanelEnergia();
 			// Gives the confirmation effect time to play before the button is re-enabled and the
 			// panel closes.
@@ -207,17 +214,17 @@ namespace Drasarel{
 			EliminarDeInventarioEnMenu(d,"/MenuPrincipal/GUI/PanelCentral/PanelInventarioPerfil/ContenedorInventario/GridBebidas/Contenedor");
 			EliminarDeInventarioEnMenu(d,"/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda/ContenedorBebidas/GridBebidasInventario/Contenedor");
 			GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada").GetComponent<Animator>().SetTrigger("cerrar_panel");
-			controladorFirebase.DesbloquearFondo();
+			azp.DesbloquearFondo();
 		}
 
 		IEnumerator CargarArticulosTienda(){
 			// Products can't be shown until the store system is initialised.
-			while(!sistemaTienda.TiendaIniciada())
+			while(!bbr.TiendaIniciada())
 				yield return null;
 			// One product is shown per frame to spread the work. The count is re-read on each
 			// pass, and product types not listed below are skipped.
-			for(int i = 0; i < controladorDatos.DameNumElementosTienda(); i++){
-				ProductoTienda producto = controladorDatos.DameProductoTienda(i);
+			for(int i = 0; i < azr.DameNumElementosTienda(); i++){
+				ProductoTienda producto = azr.DameProductoTienda(i);
 				string ruta;
 				switch(producto.tipo_producto){
 					case 2:
@@ -255,33 +262,33 @@ namespace Drasarel{
 				}
 				yield return null;
 			}
-			// The background is unlocked and tiendaCargada is set only after every product is
+			// The background is unlocked and bah (shop drawn) is set only after every product is
 			// placed.
-			controladorFirebase.DesbloquearFondo();
-			controladorFirebase.DesactivarEfectoCargando();
-			tiendaCargada = true;
+			azp.DesbloquearFondo();
+			azp.DesactivarEfectoCargando();
+			bah = true;
 		}
 		
 		IEnumerator RetardoSesionDuplicada(){
-			controladorSesion.ConectarCanalSesion();
+			bcm.ConectarCanalSesion();
 			// Polls up to 60 times at 0.1 s, about 6 s. State 0 means still pending, and only
 			// state 1 goes on to the session check.
-			for(int i = 0; controladorSesion.EstadoCanalSesion() == 0 && i < 60; i++){
+			for(int i = 0; bcm.EstadoCanalSesion() == 0 && i < 60; i++){
 				yield return new WaitForSeconds(0.1f);
 			}
-			if(controladorSesion.EstadoCanalSesion() == 1){
-				controladorSesion.ComprobarSesionDuplicada();
-				for(int i = 0; controladorSesion.EstadoSesion() == 0 && i < 60; i++){ // 6 segundos
+			if(bcm.EstadoCanalSesion() == 1){
+				bcm.ComprobarSesionDuplicada();
+				for(int i = 0; bcm.EstadoSesion() == 0 && i < 60; i++){ // 6 segundos
 					yield return new WaitForSeconds(0.1f);
 				}
-				// State 2 shows the lobby only once bloqueoPanelPrincipal is set, after lifting
+				// State 2 shows the warning panel only once the main menu is active, after lifting
 				// the loading overlay.
-				if(controladorSesion.EstadoSesion() == 2){
-					while(!bloqueoPanelPrincipal)
+				if(bcm.EstadoSesion() == 2){
+					while(!menu_principal_activo)
 						yield return null;
-					controladorFirebase.DesbloquearFondo();
-					controladorFirebase.DesactivarEfectoCargando();
-					lobbyObj.GetComponent<Animator>().SetTrigger("abrir_panel");
+					azp.DesbloquearFondo();
+					azp.DesactivarEfectoCargando();
+					ayx.GetComponent<Animator>().SetTrigger("abrir_panel");
 					// Parks the coroutine for good so nothing after it runs in this branch.
 					while(true)
 						yield return null;

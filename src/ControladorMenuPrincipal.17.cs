@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using DatosFirebase;
+using DatosAplicacion = Drasarel.DatosApp;
 
 namespace Drasarel{
     public partial class ControladorMenuPrincipal : MonoBehaviour{
@@ -18,23 +18,23 @@ namespace Drasarel{
 			// PlayerPrefs returns 0 for a missing key, so 0 means "never set". When the key is
 			// missing, English is stored as the default so later loads take the first branch.
 			if (PlayerPrefs.GetInt ("idioma") != 0) {
-                idioma = PlayerPrefs.GetInt ("idioma");
+                bbl = PlayerPrefs.GetInt ("idioma");
             } else {
-                idioma = (int)DatosAplicacion.Idiomas.INGLES;
-                PlayerPrefs.SetInt ("idioma", idioma);
+                bbl = (int)DatosAplicacion.Idiomas.INGLES;
+                PlayerPrefs.SetInt ("idioma", bbl);
                 PlayerPrefs.Save ();
             }
 
 
             // Cargamos los datos del equipo
-            datos_equipo = servicio_juego.DameDatosEquipo ();
+            datos_equipo = azp.DameDatosEquipo ();
 
             // Comprobamos la seguridad de que no haya dos sesiones activas con el mismo usuario
             StartCoroutine (ComprobarSesionDuplicada ());
 
 
             // Establecemos si se han recibido ofertas especiales 
-            servicio_retos.ConectarCanalReto();
+            bcm.ConectarCanalReto();
 
 
             // Asigamos el id del equipo a los textos necesarios
@@ -61,9 +61,9 @@ namespace Drasarel{
             // The background stays blocked and the loading effect stays on until a window below is
             // opened. Each branch that shows something to the player unblocks the background
             // first.
-            servicio_juego.BloquearFondo();
-        	servicio_juego.ActivarEfectoCargando();
-            servicio_juego.PantallaActualDeltaDNA("menu_principal");
+            azp.BloquearFondo();
+        	azp.ActivarEfectoCargando();
+            azp.PantallaActualDeltaDNA("menu_principal");
             
             TratamientoCasoEspecialCamara();
 
@@ -73,11 +73,11 @@ namespace Drasarel{
             sesion_resuelta = valor_sesion_resuelta;
             
             // Cargamos datos de aplicación
-            datos_app = servicio_datos.DameDatosApp();
+            datos_app = azr.DameDatosApp();
 
             // Actualizamos los sprites del equipo y nombre de la temporada
-            servicio_juego.MostrarEscudoEquipo(datos_equipo.id_equipacion);
-            servicio_juego.MostrarNombreEquipo();
+            azp.MostrarEscudoEquipo(datos_equipo.id_equipacion);
+            azp.MostrarNombreEquipo();
 
             // Actualizamos el perfil
             ActualizarPanelPerfil();
@@ -97,13 +97,13 @@ namespace Drasarel{
             m_BilletesHUD.text = "0";
 
             // Cargamos la equipación del equipo
-            datos_equipacion_equipo = servicio_datos.DameDatosEquipacionPorId (datos_equipo.id_equipacion);
+            datoEquipacion = azr.DameDatosEquipacionPorId (datos_equipo.id_equipacion);
 
             // Cargamos la formación del equipo
-            datos_formacion_equipo = servicio_datos.DameDatosFormacionPorId (datos_equipo.id_formacion);
+            datos_formacion = azr.DameDatosFormacionPorId (datos_equipo.id_formacion);
 
             // Compruebo que sea de los nuevos registrados
-            if (servicio_juego.SiNuevoEquipoRegistrado() && tipo_imagen_principal <= (int)Constantes.ImagenPrincipal.TUTORIAL_ENTRENAMIENTO){
+            if (azp.SiNuevoEquipoRegistrado() && tipo_imagen_principal <= (int)Constantes.ImagenPrincipal.TUTORIAL_ENTRENAMIENTO){
                 
 
                 // For anonymous new teams the HUD stays at zero, so the welcome pack can later be
@@ -167,7 +167,7 @@ namespace Drasarel{
                     if(contador_reintento_photon == 60){
                         // While the waiting panel is shown, the loading effect is hidden. It is
                         // switched back on at the end of the wait.
-                        servicio_juego.DesactivarEfectoCargando();
+                        azp.DesactivarEfectoCargando();
                         AbrirPanelEsperandoPhoton();
                         StartCoroutine(servicio_photon.RecuperarConexionPhoton());
                         contador_reintento_photon = 0;
@@ -178,7 +178,7 @@ namespace Drasarel{
                 CerrarPanelEsperandoPhoton();
                 // The loading effect is restored here because the windows further down expect it
                 // to be active until they open.
-                servicio_juego.ActivarEfectoCargando();
+                azp.ActivarEfectoCargando();
             }
 
             // Si es una cuenta anónima
@@ -191,26 +191,26 @@ namespace Drasarel{
 
 
             // Cargamos la estadística del equipo
-            estadistica_equipo = servicio_juego.DameEstadisticaEquipo();
+            azv = azp.DameEstadisticaEquipo();
 
             // Cargamos los datos de la jornada actual y anterior
-            datos_jornada_actual = servicio_juego.DameDatosJornadaActual ();
+            bbu = azp.DameDatosJornadaActual ();
             // Both matchdays are loaded here. The previous matchday's id is used for the standings
             // query in the new-matchday branch further down.
-            datos_jornada_anterior = servicio_juego.DameDatosJornadaAnterior ();
+            datos_jornada_anterior = azp.DameDatosJornadaAnterior ();
 
             // Cargamos la clasificación del equipo asociada a la temporada
-            clasificacion_equipo = servicio_juego.DameClasificacionEquipo();
+            bbw = azp.DameClasificacionEquipo();
 
 
 
 
             // Actualizamos las promos del balon
-            m_panel_compras.transform.Find ("Ventana/MonedasGratis/BotonMonedasGratis/Cantidad")
+            azf.transform.Find ("Ventana/MonedasGratis/BotonMonedasGratis/Cantidad")
                            .GetComponent<Text> ().text = datos_app.regalo_monedas_gratis.ToString ();
             // The button amounts are filled in now so that the purchase panel shows current values
             // whenever it is opened.
-            m_panel_compras.transform.Find ("Ventana/VerVideo/BotonVerVideo/Cantidad")
+            azf.transform.Find ("Ventana/VerVideo/BotonVerVideo/Cantidad")
                            .GetComponent<Text> ().text = datos_app.regalo_monedas_ver_video.ToString ();
 
 
@@ -240,7 +240,7 @@ namespace Drasarel{
             // ---------------------------------------------------
             // PRIMERO COMPRUEBO SI HA SIDO UN NUEVO                                  
             // ---------------------------------------------------
-            if (servicio_juego.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_INICIO) {
+            if (azp.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_INICIO) {
 
                 // ESPERA hasta que se cierre UNA ventana
                 while(!m_ventana_anterior_cerrada){
@@ -250,18 +250,18 @@ namespace Drasarel{
                 }
 
                 // INFORMO DE QUE HA LLEGADO
-                servicio_deltadna.ftueLandmark(7, "CargaPantallaBienvenida", null, null, null);
+                bcl.ftueLandmark(7, "CargaPantallaBienvenida", null, null, null);
 
                 // The tutorial start is the first window the player sees, so the background and
                 // loading effect are released here.
-                servicio_juego.DesbloquearFondo();
-                servicio_juego.DesactivarEfectoCargando();
+                azp.DesbloquearFondo();
+                azp.DesactivarEfectoCargando();
 
                 // SI AÚN NO HA JUGADO NINGÚN PARTIDO
-                if (estadistica_equipo.partidos_jugados == 0) {
+                if (azv.partidos_jugados == 0) {
 
                     // PERSONALIZO EL IDIOMA
-                    if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
+                    if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {   
                          // Every language other than Spanish gets the English text.
                          GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaInicio/TextoExplicativo1")
                                 .GetComponent<Text> ().text = "¡Bienvenid@ a la liga!";
@@ -297,7 +297,7 @@ namespace Drasarel{
             // ---------------------------------------------------
             // SI MUESTRO PRIMERO UNA VENTANA DE BIENVENIDA                                  
             // ---------------------------------------------------
-            if (servicio_juego.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_ENTRENAMIENTO) {
+            if (azp.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_ENTRENAMIENTO) {
 
                 // ESPERA hasta que se cierre UNA ventana
                 while(!m_ventana_anterior_cerrada){
@@ -306,7 +306,7 @@ namespace Drasarel{
 
                 // This flag must be set before the window opens. The wait at the end of this block
                 // lasts until code outside this method clears it.
-                m_panel_abierto = true;
+                baw = true;
                 
                 // GUARDO LA VENTANA DE BIENVENIDA               
                 ventana_actual = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida");
@@ -318,7 +318,7 @@ namespace Drasarel{
                 case (int)Constantes.TipoCuenta.ANONIMO:
                     // The window image is chosen by account type and language. Facebook and normal
                     // registered accounts share the registered pack image.
-                    if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
+                    if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {   
                         ventana_actual.transform.Find ("Ventana")
                                 .GetComponent<Image> ().sprite = (Sprite)Resources.Load ("Ofertas/PackBienvenidaAnonimo", typeof(Sprite));
                         GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Ventana/BotonRecoger/Texto")
@@ -333,7 +333,7 @@ namespace Drasarel{
                 
                 // PARA REGISTRADO
                 case (int)Constantes.TipoCuenta.REGISTRO_NORMAL:
-                    if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {  
+                    if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {  
                         ventana_actual.transform.Find ("Ventana")
                                 .GetComponent<Image> ().sprite = (Sprite)Resources.Load ("Ofertas/PackBienvenidaRegistrado", typeof(Sprite));
                         GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Ventana/BotonRecoger/Texto")
@@ -348,7 +348,7 @@ namespace Drasarel{
 
                 // PARA FACEBOOK
                 case (int)Constantes.TipoCuenta.REGISTRO_FACEBOOK:
-                    if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) { 
+                    if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) { 
                         ventana_actual.transform.Find ("Ventana")
                                 .GetComponent<Image> ().sprite = (Sprite)Resources.Load ("Ofertas/PackBienvenidaRegistrado", typeof(Sprite));
                         GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Ventana/BotonRecoger/Texto")
@@ -368,13 +368,13 @@ namespace Drasarel{
                 animator.SetTrigger ("abrir_panel");
 
                 // OCULTO EL EFECTO
-                servicio_juego.DesactivarEfectoCargando();
+                azp.DesactivarEfectoCargando();
 
                 // DESBLOQUEO EL FONDO
-                servicio_juego.DesbloquearFondo();
+                azp.DesbloquearFondo();
                 
                 // ESPERA hasta que se cierre LA VENTANA
-                while(m_panel_abierto){
+                while(baw){
                     yield return null;
                 }
             }
@@ -383,14 +383,14 @@ namespace Drasarel{
             // ---------------------------------------------------
             // SI MUESTRO PRIMERO UNA VENTANA DE ENTRENAMIENTO                                  
             // ---------------------------------------------------
-            if (servicio_juego.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_ENTRENAMIENTO) {
+            if (azp.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_ENTRENAMIENTO) {
 
                 // Cargo la ofertas de la ciudad del jugador
-                datos_oferta_billetes = servicio_datos.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
+                datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
                 // If the player's own category has no bill offer, the offer of category 0 is used
                 // instead.
                 if(datos_oferta_billetes == null){
-                    datos_oferta_billetes = servicio_datos.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
+                    datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
                 }
 
                 // These timers are started here because this branch never reaches the point
@@ -406,10 +406,10 @@ namespace Drasarel{
                 }
 
                 // OCULTO EL EFECTO DE CARGA
-                servicio_juego.DesactivarEfectoCargando();
+                azp.DesactivarEfectoCargando();
 
                 // DESBLOQUEO EL FONDO
-                servicio_juego.DesbloquearFondo();
+                azp.DesbloquearFondo();
                 
                 // ACTIVO LA VENTANA DE ENTRENAR               
                 GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaInicio").SetActive(false);
@@ -420,7 +420,7 @@ namespace Drasarel{
 
 
                 // PERSONALIZO EL IDIOMA
-                if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
+                if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {   
                       GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaEntrenar/TextoExplicativo1")
                             .GetComponent<Text> ().text = "En esta liga hay grandes equipos\npero todos comenzaron entrenando duro.";
                       GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaEntrenar/TextoExplicativo2")
@@ -458,14 +458,14 @@ namespace Drasarel{
             // ---------------------------------------------------
             // SI MUESTRO LA VENTANA DE COMPETIR                                  
             // ---------------------------------------------------
-            if (servicio_juego.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_COMPETICION) {
+            if (azp.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_COMPETICION) {
 
                 // Cargo la ofertas de la ciudad del jugador
-                datos_oferta_billetes = servicio_datos.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
+                datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
                 // Same fallback as above: category 0 is used when the player's category has no
                 // bill offer.
                 if(datos_oferta_billetes == null){
-                    datos_oferta_billetes = servicio_datos.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
+                    datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
                 }
 
                 // This branch also never returns, so the timers have to be started here.
@@ -479,10 +479,10 @@ namespace Drasarel{
                     yield return null;
                 }
 
-                servicio_juego.DesactivarEfectoCargando();
+                azp.DesactivarEfectoCargando();
 
                 // DESBLOQUEO EL FONDO
-                servicio_juego.DesbloquearFondo();
+                azp.DesbloquearFondo();
 
                 // ACTIVO LA VENTANA DE COMPETIR               
                 GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaInicio").SetActive(false);
@@ -493,7 +493,7 @@ namespace Drasarel{
 
 
                 // PERSONALIZO EL IDIOMA
-                if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
+                if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {   
                       GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaCompetir/TextoExplicativo1")
                             .GetComponent<Text> ().text = "Ya estás preparado para tu primer partido en competición.";
                       GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaCompetir/TextoExplicativo2")
@@ -537,38 +537,38 @@ namespace Drasarel{
             bool falta_mostrar_xp = false;
                 
             // Compruebo si es el primer partido que se juega de la jornada
-            if(!servicio_juego.SiNuevoEquipoRegistrado() && servicio_juego.SiNuevaJornada() && tipo_imagen_principal == (int)Constantes.ImagenPrincipal.INICIO){
+            if(!azp.SiNuevoEquipoRegistrado() && azp.SiNuevaJornada() && tipo_imagen_principal == (int)Constantes.ImagenPrincipal.INICIO){
 
                 // Busco los datos de clasificación para mi temporada
-                servicio_datos.CargarClasificacionEquipo (datos_jornada_anterior.id, 
+                azr.CargarClasificacionEquipo (datos_jornada_anterior.id, 
                                                           datos_equipo.id_categoria, 
                                                           datos_equipo.id_equipo);
                 // The data service is polled each frame until the operation completes. The result
                 // is then checked through CodigoOperacion.
-                while(!servicio_datos.OperacionCompleta ()){
+                while(!azr.OperacionCompleta ()){
                     yield return null;
                 }
 
                 // On any other result code, the comparison with the previous matchday and the
                 // level-up check in this branch are both skipped.
-                if(servicio_datos.CodigoOperacion() == DatosFirebase.Estados.CLASIFICACION_CARGADA){
+                if(azr.CodigoOperacion() == DatosFirebase.Estados.CLASIFICACION_CARGADA){
 
                     // Guardamos la clasificacion anterior y cargamos la actual
-                    clasificacion_anterior = servicio_datos.DameDatosClasificacionEquipo();
+                    datosClasificacionDrasarelMundial = azr.DameDatosClasificacionEquipo();
                     // The standings are loaded with the previous matchday's category and score, so
                     // the position read afterwards is the team's position on that matchday.
-                    servicio_datos.CargarClasificaciones (datos_equipo.id_equipo,
+                    azr.CargarClasificaciones (datos_equipo.id_equipo,
                                                           datos_jornada_anterior.id,
-                                                          clasificacion_anterior.id_categoria,
-                                                          clasificacion_anterior.puntuacion);
-                    while(!servicio_datos.OperacionCompleta ()){
+                                                          datosClasificacionDrasarelMundial.id_categoria,
+                                                          datosClasificacionDrasarelMundial.puntuacion);
+                    while(!azr.OperacionCompleta ()){
                         yield return null;
                     }
 
 
 
                     // Guardamos la posición anterior en la clasificación
-                    posicion_clasificacion_anterior = servicio_datos.DamePosicionEquipoEnClasificacion();
+                    totalTempClasificacion = azr.DamePosicionEquipoEnClasificacion();
 
                     // Reiniciamos la bandera
                     datos_jornada_anterior_preseentadas = false;
@@ -580,8 +580,8 @@ namespace Drasarel{
                     }
 
                     // Desbloqueamos la UI principal
-                    servicio_juego.DesbloquearFondo();
-                    servicio_juego.DesactivarEfectoCargando();
+                    azp.DesbloquearFondo();
+                    azp.DesactivarEfectoCargando();
 
                     // Mostramos los datos en pantalla
                     PresentarDatosJornadaAnterior();
@@ -595,11 +595,11 @@ namespace Drasarel{
 
 
                     // Mostramos el efecto de espera
-                    servicio_juego.BloquearFondo();
+                    azp.BloquearFondo();
 
 
                     // Recupero los datos de nivel del equipo
-                    datos_nivel_equipo = servicio_datos.DameDatosNivel (datos_equipo.nivel);
+                    datos_nivel_equipo = azr.DameDatosNivel (datos_equipo.nivel);
 
                     // Si su XP es suficiente para subir de nivel, entonces lo subimos
                     if(datos_equipo.xp >= datos_nivel_equipo.xp_siguiente_nivel) {
@@ -609,13 +609,13 @@ namespace Drasarel{
                         datos_equipo.xp = 0;
 
                         // Actualizamos los datos de perfil del equipo
-                        servicio_juego.ActualizarDatosEquipo (datos_equipo);
+                        azp.ActualizarDatosEquipo (datos_equipo);
 
                         // Actualizamos la clasificación
-                        clasificacion_equipo.nivel_equipo = datos_equipo.nivel;
+                        bbw.nivel_equipo = datos_equipo.nivel;
                         // The standings copy is updated too, so the level shown in the standings
                         // matches the profile.
-                        servicio_juego.ActualizarDatosClasificacion (clasificacion_equipo);
+                        azp.ActualizarDatosClasificacion (bbw);
                         
                         // Actualizamos el panel de perfil adecuadamente
                         ActualizarPanelPerfil();
@@ -627,24 +627,24 @@ namespace Drasarel{
 
                 
                 // Cargo los datos de categoría de mi ciudad
-                var datos_categoria_equipo = servicio_datos.DameDatosCategoriaPorId (datos_equipo.id_categoria);
+                var datos_categoria_equipo = azr.DameDatosCategoriaPorId (datos_equipo.id_categoria);
                 // A team moves up at most one category per load, and only once its level is above
                 // the category's upper level.
                 if(datos_equipo.nivel > datos_categoria_equipo.nivel_superior){                       
 
                     // Subimos nuestra categoría y actualizamos en la base de datos
                     datos_equipo.id_categoria++;
-                    servicio_juego.ActualizarDatosEquipo (datos_equipo);
+                    azp.ActualizarDatosEquipo (datos_equipo);
 
                     // Cargamos las ofertes de mi nueva categoría
-                    servicio_datos.CargarOfertas(datos_equipo.id_categoria);
-                    while(!servicio_datos.OperacionCompleta ()) {
+                    azr.CargarOfertas(datos_equipo.id_categoria);
+                    while(!azr.OperacionCompleta ()) {
                         yield return null;
                     }
 
                     // Actualizamos mi categoria en la clasificación para la temporada
-                    clasificacion_equipo.id_categoria = datos_equipo.id_categoria;
-                    servicio_juego.ActualizarDatosClasificacion (clasificacion_equipo);
+                    bbw.id_categoria = datos_equipo.id_categoria;
+                    azp.ActualizarDatosClasificacion (bbw);
 
                     // Esperamos a cerrar el panel anterior
                     while(!m_ventana_anterior_cerrada){
@@ -652,11 +652,11 @@ namespace Drasarel{
                     }
 
                     // Desbloqueamos el fondo de la UI principal
-                    servicio_juego.DesbloquearFondo();
-                    servicio_juego.DesactivarEfectoCargando();  
+                    azp.DesbloquearFondo();
+                    azp.DesactivarEfectoCargando();  
 
                     // Mostramos el aviso de que ha subido de liga
-                    if(idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {
+                    if(bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {
                         MensajeAviso("¡Enhorabuena! Has subido de categoría");
                     } else {                                       
                         MensajeAviso("Congratulations! You've upgraded your tournament");
@@ -668,7 +668,7 @@ namespace Drasarel{
             }else{
 
                 // Recupero los datos de nivel del equipo
-                datos_nivel_equipo = servicio_datos.DameDatosNivel (datos_equipo.nivel);
+                datos_nivel_equipo = azr.DameDatosNivel (datos_equipo.nivel);
 
 
                 // Si su XP es suficiente para subir de nivel, entonces lo subimos
@@ -676,18 +676,18 @@ namespace Drasarel{
 
                     // This branch is the same level-up check as in the new-matchday path, for
                     // every other start-up.
-                    servicio_juego.MensajeDebug("Subiendo de nivel");
+                    azp.MensajeDebug("Subiendo de nivel");
 
                     // Subimos de nivel al equipo
                     datos_equipo.nivel ++;
                     datos_equipo.xp = 0;
 
                     // Actualizamos los datos de perfil del equipo
-                    servicio_juego.ActualizarDatosEquipo (datos_equipo);
+                    azp.ActualizarDatosEquipo (datos_equipo);
 
                     // Actualizamos la clasificación
-                    clasificacion_equipo.nivel_equipo = datos_equipo.nivel;
-                    servicio_juego.ActualizarDatosClasificacion (clasificacion_equipo);
+                    bbw.nivel_equipo = datos_equipo.nivel;
+                    azp.ActualizarDatosClasificacion (bbw);
 
                     // Actualizamos el panel de perfil adecuadamente
                     ActualizarPanelPerfil();
@@ -699,27 +699,27 @@ namespace Drasarel{
                 } else {
                     // A value of 0 is taken as the plain start-up case, so the XP window is
                     // considered only for later values and only for teams that are not new.
-                    if(!servicio_juego.SiNuevoEquipoRegistrado() && tipo_imagen_principal > 0 ){  
+                    if(!azp.SiNuevoEquipoRegistrado() && tipo_imagen_principal > 0 ){  
                         
-                        servicio_juego.MensajeDebug("Mensaje XP [1]");
+                        azp.MensajeDebug("Mensaje XP [1]");
 
                         // Guardo la XP anterior antes de comprobar los resultados
-                        var xp_anterior = servicio_juego.DameXPAnterior();
+                        var xp_anterior = azp.DameXPAnterior();
 
                         // Ahora comprobamos si hay un aviso de que me han dado puntos extra por haber ganado
-                        if(datos_equipo.xp > xp_anterior && estadistica_equipo.ultimo_partido_ganado && sesion_resuelta != 0) {
+                        if(datos_equipo.xp > xp_anterior && azv.ultimo_partido_ganado && sesion_resuelta != 0) {
 
-                            servicio_juego.MensajeDebug("Mensaje XP [2]");
+                            azp.MensajeDebug("Mensaje XP [2]");
                             
 
                             // Cargo la clasificación del equipo en la jornada en curso para la catgoría actual.                       
-                            servicio_datos.CargarClasificaciones (datos_equipo.id_equipo,
-                                                                datos_jornada_actual.id,
-                                                                clasificacion_equipo.id_categoria,
-                                                                clasificacion_equipo.puntuacion);
+                            azr.CargarClasificaciones (datos_equipo.id_equipo,
+                                                                bbu.id,
+                                                                bbw.id_categoria,
+                                                                bbw.puntuacion);
                             // These are the current matchday's standings, so the position shown is
                             // the one after the match just played.
-                            while(!servicio_datos.OperacionCompleta ()){
+                            while(!azr.OperacionCompleta ()){
                                 yield return null;
                             }
                             
@@ -729,12 +729,12 @@ namespace Drasarel{
                             GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Equipo/NombreEquipo")
                                       .GetComponent<Text> ().text = datos_equipo.nombre;
                             GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Equipo/Escudo")
-                                      .GetComponent<Image> ().sprite = servicio_juego.DameSprite(servicio_datos.DameDatosEquipacionPorId (datos_equipo.id_equipacion).nombre_sprite, 1);
+                                      .GetComponent<Image> ().sprite = azp.DameSprite(azr.DameDatosEquipacionPorId (datos_equipo.id_equipacion).nombre_sprite, 1);
                             GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Equipo/xpGanado/Cantidad")
                                       .GetComponent<Text> ().text = "+" + (datos_equipo.xp - xp_anterior).ToString() + " XP";
 
                             // Rellenamos los datos del nivel
-                            var datos_nivel_xp = servicio_datos.DameDatosNivel (datos_equipo.nivel);
+                            var datos_nivel_xp = azr.DameDatosNivel (datos_equipo.nivel);
 
                             // Presentamos los datos de la barra de XP
                             Slider slider = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Equipo/XP/Slider")
@@ -754,11 +754,11 @@ namespace Drasarel{
                                       .GetComponent<Text> ().text = datos_equipo.nivel.ToString();
 
                             GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Clasificacion/Grid/Contenedor/RegistroPlayer01/TextoPosicion")
-                                      .GetComponent<Text> ().text = servicio_datos.DamePosicionEquipoEnClasificacion().ToString();
+                                      .GetComponent<Text> ().text = azr.DamePosicionEquipoEnClasificacion().ToString();
                             GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Clasificacion/Grid/Contenedor/RegistroPlayer01/TextoEquipo")
                                       .GetComponent<Text> ().text = datos_equipo.nombre;
                             GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Clasificacion/Grid/Contenedor/RegistroPlayer01/TextoPuntos")
-                                      .GetComponent<Text> ().text = clasificacion_equipo.puntuacion.ToString();
+                                      .GetComponent<Text> ().text = bbw.puntuacion.ToString();
                             
                             
 
@@ -768,17 +768,17 @@ namespace Drasarel{
                             }
 
                             // Desbloqueamos el fondo de la UI principal
-                            servicio_juego.DesbloquearFondo();
-                            servicio_juego.DesactivarEfectoCargando();  
+                            azp.DesbloquearFondo();
+                            azp.DesactivarEfectoCargando();  
 
                             // Activamos el panel de XP
-                            m_panel_abierto = true;
+                            baw = true;
                             // The flag is set before the animation starts, and the wait below
                             // lasts until code outside this method clears it.
                             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelXP").GetComponent<Animator> ().SetTrigger ("abrir_panel");
 
                         	// Esperamos a que se cierre la ventana
-                            while(m_panel_abierto){
+                            while(baw){
                                 yield return null;
                             }
 
@@ -808,15 +808,15 @@ namespace Drasarel{
             }
 
             // Desbloqueamos el fondo de la UI principal
-            servicio_juego.DesbloquearFondo();
-            servicio_juego.DesactivarEfectoCargando();
+            azp.DesbloquearFondo();
+            azp.DesactivarEfectoCargando();
         
 
             // Si es el cierre de sesión de un nuevo jugador se desactiva la marca.
-            if (servicio_juego.SiNuevoEquipoRegistrado()) {
+            if (azp.SiNuevoEquipoRegistrado()) {
                 // The new-team mark is cleared only now, after all the checks above that depend on
                 // it, so they still see the new-team state.
-                servicio_juego.FinRegistro ();
+                azp.FinRegistro ();
             }
 
 
@@ -826,7 +826,7 @@ namespace Drasarel{
             if(falta_mostrar_xp){
 
                 // Activamos el panel de subida de nivel
-                m_panel_abierto = true;
+                baw = true;
                 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/Nivel/Cantidad").GetComponent<Text> ().text = datos_equipo.nivel.ToString();
                 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = true;
                 // The prize amount comes from the level read before the level went up, so it is
@@ -836,27 +836,27 @@ namespace Drasarel{
                 AudioFX(6);
 
                // Esperamos a que se cierre la ventana
-             while(m_panel_abierto){
+             while(baw){
                 yield return null;
                }
             }
 
 
             // Calculo el antiguo tiempo de la energía gratuita y muestro la ventana.
-            if(!servicio_juego.SiNuevoEquipoRegistrado() && tipo_imagen_principal == (int)Constantes.ImagenPrincipal.INICIO){  
+            if(!azp.SiNuevoEquipoRegistrado() && tipo_imagen_principal == (int)Constantes.ImagenPrincipal.INICIO){  
 
                 // Cargamos la hora que indica que pudo haber sacado su energía gratuita
-                DateTime tiempo_proxima_energia_gratuita = new DateTime(estadistica_equipo.proxima_energia_gratuita);
+                DateTime tiempo_proxima_energia_gratuita = new DateTime(azv.proxima_energia_gratuita);
                 TimeSpan diferencia_tiempo = System.DateTime.UtcNow.Subtract(tiempo_proxima_energia_gratuita);
 
                 // Si ha pasado más de un minuto mostramos el mensaje de energía gratuita.
                 if((int)diferencia_tiempo.TotalMinutes > 0) {
                     // Activamos el panel de energía gratuita
-                    m_panel_abierto = true;
+                    baw = true;
                     GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelEnergiaGratis").GetComponent<Animator> ().SetTrigger ("abrir_panel");
 
                     // Esperamos a que se cierre la ventana
-                    while(m_panel_abierto){
+                    while(baw){
                         yield return null;
                     }
                 }
@@ -867,14 +867,14 @@ namespace Drasarel{
 
             // Cargamos y mostramos la información de las ofertas
             // Si no se ha subido de nivel se muestra acción de acceso al mercado
-            if(!falta_mostrar_xp && !servicio_juego.SiNuevoEquipoRegistrado() && tipo_imagen_principal == (int)Constantes.ImagenPrincipal.INICIO){        
+            if(!falta_mostrar_xp && !azp.SiNuevoEquipoRegistrado() && tipo_imagen_principal == (int)Constantes.ImagenPrincipal.INICIO){        
                 // The auto-opened purchase panel is skipped when a level-up window was shown on
                 // this load.
-                m_panel_abierto = true;
+                baw = true;
                 Monetizacion((int)DatosAplicacion.TipoOferta.PANEL_COMPRA_AUTO);
 
                 // Esperamos a que se cierre la ventana
-                while(m_panel_abierto){
+                while(baw){
                     yield return null;
                 }
 
@@ -882,9 +882,9 @@ namespace Drasarel{
             }else{
                 // When the purchase panel is not opened, the bill offer is loaded here, with the
                 // same fallback to category 0.
-                datos_oferta_billetes = servicio_datos.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
+                datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
                 if(datos_oferta_billetes == null){
-                    datos_oferta_billetes = servicio_datos.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
+                    datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
                 }
             }
 
@@ -893,9 +893,9 @@ namespace Drasarel{
 
 
             // COMPRUEBO SI SE DEBE MOSTRAR ALGÚN MENSAJE DE ÁNIMO TRAS SU PRIMERA DERROTA
-            if(servicio_juego.SiNuevoEquipoRegistrado() && jugando_como_invitado != 0 && 
-               !estadistica_equipo.ultimo_partido_ganado && estadistica_equipo.partidos_jugados == 1 && !no_es_primera_vez){
-                if(idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {
+            if(azp.SiNuevoEquipoRegistrado() && jugando_como_invitado != 0 && 
+               !azv.ultimo_partido_ganado && azv.partidos_jugados == 1 && !no_es_primera_vez){
+                if(bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {
                     MensajeAviso("¡Ánimo! No siempre se gana. ¿Entrenamos?");
                 } else {                                       
                     MensajeAviso("Cheer up! You don't always win. Shall we train?");
@@ -903,17 +903,17 @@ namespace Drasarel{
             }
 
             // Para los que no son nuevos
-            if(!servicio_juego.SiNuevoEquipoRegistrado() && tipo_imagen_principal > 0){  
+            if(!azp.SiNuevoEquipoRegistrado() && tipo_imagen_principal > 0){  
                 
                 // This flag is set before the monetization coroutine starts. The wait below
                 // depends on that coroutine, or the window it opens, clearing the flag.
-                m_panel_abierto = true;
+                baw = true;
 
                 // Si se ha abierto el panel de nivel se setea para no comprobarse
                 StartCoroutine(ComprobarMonetizacion(tipo_imagen_principal, falta_mostrar_xp, no_es_primera_vez));                                  
                 
                 // Esperamos
-                while(m_panel_abierto){
+                while(baw){
                     yield return null;
                 }
             }
@@ -929,11 +929,11 @@ namespace Drasarel{
             StartCoroutine(MarcarFormacion());
 
             // Indicamos que el jugador terminado de jugar para que pueda recibir las ofertas especiales
-            servicio_juego.PreparadoParaRecibirRetos();
+            azp.PreparadoParaRecibirRetos();
             
 
             // Mostramos mensajes de marcapasos
-            if(estadistica_equipo.partidos_jugados < 3) {                                
+            if(azv.partidos_jugados < 3) {                                
                 // The guidance messages run only for teams with fewer than three matches played.
                 StartCoroutine(MensajesFTUE());
             }

@@ -59,7 +59,7 @@ namespace Drasarel
         {
             azp.ActivarEfectoCargando();
             AnularTooltips();
-            DatosCategoria datoscategoria = azr.DameDatosCategoriaPorId(azu.id_categoria);
+            DatosCategoria datoscategoria = azr.DameDatosCategoriaPorId(datos_equipo.id_categoria);
             GameObject panelcategoria = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/Categoria");
             GameObject caja_duracion = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/CajaDuracion");
             caja_duracion.transform.Find("Duracion").GetComponent<Text>().text = CalcularFinHito(bbu.dia_final, true);
@@ -161,7 +161,7 @@ namespace Drasarel
                         // The scale falls linearly with distance from the centre. A centred card
                         // gets 1, and a card at half of ESCALA_CARRUSEL_MENU_COMPETICIONES or
                         // farther is held at 0.5. That 0.5 matches the starting scale set in
-                        // BusquedaCompeticiones.
+                        // CargarCompeticiones.
                         bbo = 1 - Mathf.Abs(bbn / ESCALA_CARRUSEL_MENU_COMPETICIONES);
                         if (bbo < 0.5f) bbo = 0.5f;
                         else if (bbo > 1.2f) bbo = 1.2f;
@@ -187,7 +187,7 @@ namespace Drasarel
             // is credited together with the close trigger.
             yield return new WaitForSeconds(1.5f);
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP").GetComponent<Animator>().SetTrigger("cerrar_panel");
-            AumentarBilletesEquipo(bci.cantidad_billetes_premio);
+            AumentarBilletesEquipo(datos_nivel_equipo.cantidad_billetes_premio);
             yield return new WaitForSeconds(0.5f);
             // baw is cleared only after a further 0.5 s, giving the close animation time to play.
             baw = false;
@@ -226,7 +226,7 @@ namespace Drasarel
             {
                 // A kit is matched by its parent object's name, which must equal the equipped id
                 // as a string. Every other toggle is switched off, so only one stays marked.
-                if (equipaciones_perfil[i].gameObject.transform.parent.name.Equals(azu.id_equipacion.ToString())) equipaciones_perfil[i].isOn = true;
+                if (equipaciones_perfil[i].gameObject.transform.parent.name.Equals(datos_equipo.id_equipacion.ToString())) equipaciones_perfil[i].isOn = true;
                 else equipaciones_perfil[i].isOn = false;
                 // One toggle per frame spreads the work over frames. The marks therefore appear
                 // progressively rather than all at once.
@@ -236,7 +236,7 @@ namespace Drasarel
             Toggle[] equipaciones_tienda = contenedor_equipaciones_tienda.GetComponentsInChildren<Toggle>();
             for (int i = 0; i < equipaciones_tienda.Length; i++)
             {
-                if (equipaciones_tienda[i].gameObject.transform.parent.name.Equals(azu.id_equipacion.ToString())) equipaciones_tienda[i].isOn = true;
+                if (equipaciones_tienda[i].gameObject.transform.parent.name.Equals(datos_equipo.id_equipacion.ToString())) equipaciones_tienda[i].isOn = true;
                 else equipaciones_tienda[i].isOn = false;
                 yield return null;
             }
@@ -249,7 +249,7 @@ namespace Drasarel
             for (int i = 0; i < formaciones_perfil.Length; i++)
             {
                 // Same matching rule as for kits, using the formation id.
-                if (formaciones_perfil[i].gameObject.transform.parent.name.Equals(azu.id_formacion.ToString())) formaciones_perfil[i].isOn = true;
+                if (formaciones_perfil[i].gameObject.transform.parent.name.Equals(datos_equipo.id_formacion.ToString())) formaciones_perfil[i].isOn = true;
                 else formaciones_perfil[i].isOn = false;
                 yield return null;
             }
@@ -257,13 +257,13 @@ namespace Drasarel
             Toggle[] formaciones_tienda = contenedor_formaciones_tienda.GetComponentsInChildren<Toggle>();
             for (int i = 0; i < formaciones_tienda.Length; i++)
             {
-                if (formaciones_tienda[i].gameObject.transform.parent.name.Equals(azu.id_formacion.ToString())) formaciones_tienda[i].isOn = true;
+                if (formaciones_tienda[i].gameObject.transform.parent.name.Equals(datos_equipo.id_formacion.ToString())) formaciones_tienda[i].isOn = true;
                 else formaciones_tienda[i].isOn = false;
                 yield return null;
             }
         }
 
-        IEnumerator AgregarInventario()
+        IEnumerator CargarInventario()
         {
             // The count is read again on every pass, so the loop follows any change in the
             // inventory size while it yields.
@@ -289,7 +289,7 @@ namespace Drasarel
 
         // Acciones de interfaz
 
-        IEnumerator BusquedaCompeticiones()
+        IEnumerator CargarCompeticiones()
         {
             string dir = "/MenuPrincipal/GUI/PanelCentral/MenuCompetir/Grid/Contenedor/";
             int n;

@@ -20,7 +20,7 @@ namespace Drasarel{
 		private IEnumerator ActualizarTimerResetOfertaRetardada(){
 			Text textoInfoTiempoOferta = GameObject.Find("/MenuPrincipal/GUI/PanelInferior/Clasificacion/CajaDuracion/Duracion").GetComponent<Text>(); 
 			
-			textoInfoTiempoOferta.text = CalcularFinHito(mInterfazGlobal.dia_final, true);
+			textoInfoTiempoOferta.text = CalcularFinHito(datos_app.dia_final, true);
 	
 			yield return new WaitForSeconds(60f);
 			StartCoroutine(ActualizarTimerResetOferta());
@@ -58,12 +58,12 @@ namespace Drasarel{
 
 			// Account type 1 gets the anonymous welcome amounts; every other type gets the
 			// registered amounts.
-			if(datosSesionJugador.tipo_cuenta == 1){
-				SimularActualizacionMonedasHUD(mInterfazGlobal.monedas_bienvenida_anonimo);
-				SimularActualizacionBilletesHUD(mInterfazGlobal.billetes_bienvenida_anonimo);
+			if(datos_equipo.tipo_cuenta == 1){
+				SimularActualizacionMonedasHUD(datos_app.monedas_bienvenida_anonimo);
+				SimularActualizacionBilletesHUD(datos_app.billetes_bienvenida_anonimo);
 			}else{
-				SimularActualizacionMonedasHUD(mInterfazGlobal.monedas_bienvenida_registrado);
-				SimularActualizacionBilletesHUD(mInterfazGlobal.billetes_bienvenida_registrado);
+				SimularActualizacionMonedasHUD(datos_app.monedas_bienvenida_registrado);
+				SimularActualizacionBilletesHUD(datos_app.billetes_bienvenida_registrado);
 			}
 		}
 
@@ -74,7 +74,7 @@ namespace Drasarel{
         IEnumerator IncrementarHUDHorizontal(int monedas){
 			int incremento_por_paso;
 
-			mValorMonedasActual = DatosPersistentes.DameJSONSingleton().monedas - monedas;
+			mValorMonedasActual = datos_equipo.monedas - monedas;
 			etiquetaIncrementoValores.text = "+ " + monedas.ToString("# ### ### ");
 			
 			// Example: 1000 coins gives steps of 20; 30 coins gives 0, raised to 1 below, so small
@@ -111,7 +111,7 @@ namespace Drasarel{
 		IEnumerator IncrementarHUDVertical(int billetes){
 			int incremento_por_paso;
 
-			mValorBilletesActual = DatosPersistentes.DameJSONSingleton().billetes - billetes;
+			mValorBilletesActual = datos_equipo.billetes - billetes;
 			etiquetaIncrementoValores.text = "+ " + billetes.ToString("# ### ### ");
 
 			incremento_por_paso = billetes / 50;
@@ -143,7 +143,7 @@ namespace Drasarel{
 		IEnumerator DisminuirHUDHorizontal(int monedas){
 			int incremento_por_paso;
 
-			mValorMonedasActual = DatosPersistentes.DameJSONSingleton().monedas + monedas;
+			mValorMonedasActual = datos_equipo.monedas + monedas;
 			etiquetaIncrementoValores.text = "- " + monedas.ToString("# ### ### ");
 			
 			incremento_por_paso = monedas / 50;
@@ -173,7 +173,7 @@ namespace Drasarel{
 		IEnumerator DisminuirHUDVertical(int billetes){
 			int incremento_por_paso;
 
-			mValorBilletesActual = DatosPersistentes.DameJSONSingleton().billetes + billetes;
+			mValorBilletesActual = datos_equipo.billetes + billetes;
 			etiquetaIncrementoValores.text = "- " + billetes.ToString("# ### ### ");
 
 			incremento_por_paso = billetes / 50;

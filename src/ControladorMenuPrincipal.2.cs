@@ -46,7 +46,7 @@ for(int i=0;i<inventario.tiempo;++i){puntoTiempoOn.GetComponent<Image>().enabled
 for(int i=0;i<inventario.punteria;++i){puntoPunteriaOn.GetComponent<Image>().enabled=true;puntoPunteriaOff.GetComponent<Image>().enabled=true;puntoPunteriaOn=puntoPunteriaOn.transform.parent.GetChild(1).gameObject;puntoPunteriaOff=puntoPunteriaOff.transform.parent.GetChild(1).gameObject;}
 // At level 10 only the Nivel_1 row is left visible in both the ON and OFF views.
 if(inventario.nivel_mejora==10){GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_2").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_3").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraTiempoSkills/Nivel_2").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraTiempoSkills/Nivel_3").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraPunteriaSkills/Nivel_2").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraPunteriaSkills/Nivel_3").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_1").SetActive(true);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraTiempoSkills/Nivel_1").SetActive(true);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraPunteriaSkills/Nivel_1").SetActive(true);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraFuerzaSkills/Nivel_2").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraFuerzaSkills/Nivel_3").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraTiempoSkills/Nivel_2").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraTiempoSkills/Nivel_3").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraPunteriaSkills/Nivel_2").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraPunteriaSkills/Nivel_3").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraFuerzaSkills/Nivel_1").SetActive(true);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraTiempoSkills/Nivel_1").SetActive(true);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Skills/MejoraPunteriaSkills/Nivel_1").SetActive(true);}
-else{DatosInventario inventarioEquipacion=azr.DameDatosInventarioPorIdProducto(inventario.id_equipacion,2);DatosProducto producto=new DatosProducto();producto.id=inventarioEquipacion.id_producto;producto.tipo_producto=2;DatosNivelMejoraFee nivelFee=azr.DameDatosNivelMejoraFeePorNivelYProducto(inventario.nivel_mejora+1,producto);DatosSubproductoFee subproducto1=azr.DameDatosSubproductoFeePorId(nivelFee.id_subproducto_1);DatosSubproductoFee subproducto2=azr.DameDatosSubproductoFeePorId(nivelFee.id_subproducto_2);DatosSubproductoFee subproducto3=azr.DameDatosSubproductoFeePorId(nivelFee.id_subproducto_3);int fuerza1=inventario.fuerza+subproducto1.valor;int tiempo1=inventario.tiempo+subproducto1.valor;int punteria1=inventario.punteria+subproducto1.valor;int fuerza2=inventario.fuerza+subproducto2.valor;int tiempo2=inventario.tiempo+subproducto2.valor;int punteria2=inventario.punteria+subproducto2.valor;int fuerza3=inventario.fuerza+subproducto3.valor;int tiempo3=inventario.tiempo+subproducto3.valor;int punteria3=inventario.punteria+subproducto3.valor;if(fuerza1>0){GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_"+fuerza1).GetComponent<Image>().enabled=true;}
+else{DatosInventario inventarioEquipacion=azr.DameDatosInventarioPorIdProducto(inventario.id_producto,2);Producto producto=new Producto();producto.id=inventarioEquipacion.id_producto;producto.tipo_producto=2;DatosNivelMejoraFee nivelFee=azr.DameDatosNivelMejoraFeePorNivelYProducto(inventario.nivel_mejora+1,producto);DatosSubproductoFee subproducto1=azr.DameDatosSubproductoFeePorId(nivelFee.id_subproducto_1);DatosSubproductoFee subproducto2=azr.DameDatosSubproductoFeePorId(nivelFee.id_subproducto_2);DatosSubproductoFee subproducto3=azr.DameDatosSubproductoFeePorId(nivelFee.id_subproducto_3);int fuerza1=inventario.fuerza+subproducto1.valor;int tiempo1=inventario.tiempo+subproducto1.valor;int punteria1=inventario.punteria+subproducto1.valor;int fuerza2=inventario.fuerza+subproducto2.valor;int tiempo2=inventario.tiempo+subproducto2.valor;int punteria2=inventario.punteria+subproducto2.valor;int fuerza3=inventario.fuerza+subproducto3.valor;int tiempo3=inventario.tiempo+subproducto3.valor;int punteria3=inventario.punteria+subproducto3.valor;if(fuerza1>0){GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_"+fuerza1).GetComponent<Image>().enabled=true;}
 if(fuerza1>1){GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_2/Punto_"+fuerza1).GetComponent<Image>().enabled=true;}
 if(fuerza1>2){GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_3/Punto_"+fuerza1).GetComponent<Image>().enabled=true;}
 if(fuerza2>0){GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_"+fuerza2).GetComponent<Image>().enabled=true;}
@@ -134,26 +134,26 @@ void TratamientoCasoEspecialCamara(){float proporcionBase=1280f/720f;float propo
 /// The flag is set up front and cleared on every branch where no panel opens. The shown code clears
 /// it in CerrarPanelEnergiaGratis. Callers can read it to tell whether an offer is on screen.
 /// </summary>
-void Monetizacion(int tipo){baw=true;switch(tipo){case 1:bcg=azr.DameDatosOferta(1,azu.id_categoria);if(bcg!=null){MostrarPanelOferta(bcg);}
-else{bcg=azr.DameDatosOferta(1,0);if(bcg!=null){MostrarPanelOferta(bcg);}
+void Monetizacion(int tipo){baw=true;switch(tipo){case 1:dOfertaTemporada=azr.DameDatosOferta(1,datos_equipo.id_categoria);if(dOfertaTemporada!=null){MostrarPanelOferta(dOfertaTemporada);}
+else{dOfertaTemporada=azr.DameDatosOferta(1,0);if(dOfertaTemporada!=null){MostrarPanelOferta(dOfertaTemporada);}
 else{baw=false;}}
-break;case 5:bcf=azr.DameDatosOferta(5,azu.id_categoria);if(bcf!=null){MostrarPanelOferta(bcf);}
+break;case 5:bcf=azr.DameDatosOferta(5,datos_equipo.id_categoria);if(bcf!=null){MostrarPanelOferta(bcf);}
 else{baw=false;}
-break;case 8:bcf=azr.DameDatosOferta(8,azu.id_categoria);if(bcf!=null){MostrarPanelOferta(bcf);}
+break;case 8:bcf=azr.DameDatosOferta(8,datos_equipo.id_categoria);if(bcf!=null){MostrarPanelOferta(bcf);}
 else{baw=false;}
 // Types 16 to 19 split the kit's total skill points into bands: up to 6, 7 to 12, 13 to 18 and 19
 // to 24. At most one type matches a given kit. For example, 5+4+4 = 13 matches only type 18. A
 // total above 24 matches none.
-break;case 16:DatosInventario equipacion16=azr.DameDatosInventarioPorIdProducto(azu.id_equipacion,2);int puntos16=equipacion16.fuerza+equipacion16.tiempo+equipacion16.punteria;if(puntos16<=6){bcf=azr.DameDatosOferta(16,0);if(bcf!=null){OfertaMejorasEquipacion(bcf,equipacion16);}
+break;case 16:DatosInventario equipacion16=azr.DameDatosInventarioPorIdProducto(datos_equipo.id_equipacion,2);int puntos16=equipacion16.fuerza+equipacion16.tiempo+equipacion16.punteria;if(puntos16<=6){bcf=azr.DameDatosOferta(16,0);if(bcf!=null){OfertaMejorasEquipacion(bcf,equipacion16);}
 else{baw=false;}}
 else{baw=false;}
-break;case 17:DatosInventario equipacion17=azr.DameDatosInventarioPorIdProducto(azu.id_equipacion,2);int puntos17=equipacion17.fuerza+equipacion17.tiempo+equipacion17.punteria;if(puntos17>6&&puntos17<=12){bcf=azr.DameDatosOferta(17,0);if(bcf!=null){OfertaMejorasEquipacion(bcf,equipacion17);}
+break;case 17:DatosInventario equipacion17=azr.DameDatosInventarioPorIdProducto(datos_equipo.id_equipacion,2);int puntos17=equipacion17.fuerza+equipacion17.tiempo+equipacion17.punteria;if(puntos17>6&&puntos17<=12){bcf=azr.DameDatosOferta(17,0);if(bcf!=null){OfertaMejorasEquipacion(bcf,equipacion17);}
 else{baw=false;}}
 else{baw=false;}
-break;case 18:DatosInventario equipacion18=azr.DameDatosInventarioPorIdProducto(azu.id_equipacion,2);int puntos18=equipacion18.fuerza+equipacion18.tiempo+equipacion18.punteria;if(puntos18>12&&puntos18<=18){bcf=azr.DameDatosOferta(18,0);if(bcf!=null){OfertaMejorasEquipacion(bcf,equipacion18);}
+break;case 18:DatosInventario equipacion18=azr.DameDatosInventarioPorIdProducto(datos_equipo.id_equipacion,2);int puntos18=equipacion18.fuerza+equipacion18.tiempo+equipacion18.punteria;if(puntos18>12&&puntos18<=18){bcf=azr.DameDatosOferta(18,0);if(bcf!=null){OfertaMejorasEquipacion(bcf,equipacion18);}
 else{baw=false;}}
 else{baw=false;}
-break;case 19:DatosInventario equipacion19=azr.DameDatosInventarioPorIdProducto(azu.id_equipacion,2);int puntos19=equipacion19.fuerza+equipacion19.tiempo+equipacion19.punteria;if(puntos19>18&&puntos19<=24){bcf=azr.DameDatosOferta(19,0);if(bcf!=null){OfertaMejorasEquipacion(bcf,equipacion19);}
+break;case 19:DatosInventario equipacion19=azr.DameDatosInventarioPorIdProducto(datos_equipo.id_equipacion,2);int puntos19=equipacion19.fuerza+equipacion19.tiempo+equipacion19.punteria;if(puntos19>18&&puntos19<=24){bcf=azr.DameDatosOferta(19,0);if(bcf!=null){OfertaMejorasEquipacion(bcf,equipacion19);}
 else{baw=false;}}
 else{baw=false;}
 break;}}
@@ -170,9 +170,9 @@ GameObject barraTiempo=GameObject.Find(ruta+"/Skills/TiempoBarraPuntoSkills");fo
 GameObject barraPunteria=GameObject.Find(ruta+"/Skills/PunteriaBarraPuntoSkills");for(int i=1;i<=inventario.punteria;i++){barraPunteria.transform.Find("Punto_"+i.ToString()).GetComponent<Image>().enabled=true;}
 // The upgrade button is live only once the goals scored reach the amount needed for the current
 // level. Otherwise the OFF view shows progress such as "Goals 3/10". Level 0 hides both.
-GameObject mejorarOn=GameObject.Find(ruta+"/MejorarON");GameObject mejorarOff=GameObject.Find(ruta+"/MejorarOFF");if(inventario.nivel_mejora>0){bck=azr.DameDatosNivelMejoraPorNivel(inventario.nivel_mejora);if(inventario.goles_marcados>=bck.goles_necesarios){mejorarOn.SetActive(true);mejorarOff.SetActive(false);}
-else{mejorarOn.SetActive(false);mejorarOff.SetActive(true);if(bbl==1){mejorarOff.transform.Find("Goles").GetComponent<Text>().text="Goles "+inventario.goles_marcados.ToString()+"/"+bck.goles_necesarios.ToString();}
-else{mejorarOff.transform.Find("Goles").GetComponent<Text>().text="Goals "+inventario.goles_marcados.ToString()+"/"+bck.goles_necesarios.ToString();}}}
+GameObject mejorarOn=GameObject.Find(ruta+"/MejorarON");GameObject mejorarOff=GameObject.Find(ruta+"/MejorarOFF");if(inventario.nivel_mejora>0){datos_nivel_actual=azr.DameDatosNivelMejoraPorNivel(inventario.nivel_mejora);if(inventario.goles_marcados>=datos_nivel_actual.goles_necesarios){mejorarOn.SetActive(true);mejorarOff.SetActive(false);}
+else{mejorarOn.SetActive(false);mejorarOff.SetActive(true);if(bbl==1){mejorarOff.transform.Find("Goles").GetComponent<Text>().text="Goles "+inventario.goles_marcados.ToString()+"/"+datos_nivel_actual.goles_necesarios.ToString();}
+else{mejorarOff.transform.Find("Goles").GetComponent<Text>().text="Goals "+inventario.goles_marcados.ToString()+"/"+datos_nivel_actual.goles_necesarios.ToString();}}}
 else{mejorarOn.SetActive(false);mejorarOff.SetActive(false);}}
 /// <summary>
 /// The prefab is renamed to the kit id so path lookups can reach it. The tag lets every kit entry
@@ -186,16 +186,16 @@ GameObject barraTiempo=GameObject.Find(ruta+"/Skills/TiempoBarraPuntoSkills");fo
 GameObject barraPunteria=GameObject.Find(ruta+"/Skills/PunteriaBarraPuntoSkills");for(int i=1;i<=inventario.punteria;i++){barraPunteria.transform.Find("Punto_"+i.ToString()).GetComponent<Image>().enabled=true;}
 // The level data is fetched before the level check, unlike in ActualizarEquipacion. At level 0 it
 // is fetched but never read.
-bck=azr.DameDatosNivelMejoraPorNivel(inventario.nivel_mejora);GameObject mejorarOn=GameObject.Find(ruta+"/MejorarON");GameObject mejorarOff=GameObject.Find(ruta+"/MejorarOFF");if(inventario.nivel_mejora>0){if(inventario.goles_marcados>=bck.goles_necesarios){mejorarOn.SetActive(true);mejorarOff.SetActive(false);}
-else{mejorarOn.SetActive(false);mejorarOff.SetActive(true);if(bbl==1){mejorarOff.transform.Find("Goles").GetComponent<Text>().text="Goles "+inventario.goles_marcados.ToString()+"/"+bck.goles_necesarios.ToString();}
-else{mejorarOff.transform.Find("Goles").GetComponent<Text>().text="Goals "+inventario.goles_marcados.ToString()+"/"+bck.goles_necesarios.ToString();}}}
+datos_nivel_actual=azr.DameDatosNivelMejoraPorNivel(inventario.nivel_mejora);GameObject mejorarOn=GameObject.Find(ruta+"/MejorarON");GameObject mejorarOff=GameObject.Find(ruta+"/MejorarOFF");if(inventario.nivel_mejora>0){if(inventario.goles_marcados>=datos_nivel_actual.goles_necesarios){mejorarOn.SetActive(true);mejorarOff.SetActive(false);}
+else{mejorarOn.SetActive(false);mejorarOff.SetActive(true);if(bbl==1){mejorarOff.transform.Find("Goles").GetComponent<Text>().text="Goles "+inventario.goles_marcados.ToString()+"/"+datos_nivel_actual.goles_necesarios.ToString();}
+else{mejorarOff.transform.Find("Goles").GetComponent<Text>().text="Goals "+inventario.goles_marcados.ToString()+"/"+datos_nivel_actual.goles_necesarios.ToString();}}}
 else{mejorarOn.SetActive(false);mejorarOff.SetActive(false);}}
 /// <summary>
 /// Account type 1 opens a separate panel instead of the challenge menu. The friend list is only
 /// refreshed, behind a blocked background, when that flag is set.
 /// </summary>
-public void MenuRetar(){AnularTooltips();if(azu.tipo_cuenta==1){aze.GetComponent<Animator>().SetTrigger("abrir_panel");}
-else{azk.SetTrigger("activar_menu_retar");azk.ResetTrigger("activar_menu_principal");GameObject.Find("/MenuPrincipal/GUI/PanelCentral/PanelBrillosMenu").GetComponent<Animator>().ResetTrigger("activar_brillos_menu");if(baz){azp.BloquearFondo();azp.ActivarEfectoCargando();RefrescarListaAmigos();}}}
+public void MenuRetar(){AnularTooltips();if(datos_equipo.tipo_cuenta==1){aze.GetComponent<Animator>().SetTrigger("abrir_panel");}
+else{aPrincipal.SetTrigger("activar_menu_retar");aPrincipal.ResetTrigger("activar_menu_principal");GameObject.Find("/MenuPrincipal/GUI/PanelCentral/PanelBrillosMenu").GetComponent<Animator>().ResetTrigger("activar_brillos_menu");if(baz){azp.BloquearFondo();azp.ActivarEfectoCargando();RefrescarListaAmigos();}}}
 /// <summary>
 /// The training length cycles 2, 4, 6, 8, then back to 2. A starting 0 moves to 2. Any other value
 /// is left unchanged.
@@ -228,7 +228,7 @@ public void ErrorAds(){azf.transform.Find("Ventana/VerVideo/BotonVerVideo").GetC
 /// stored next-collection time, so the two stay in step. A skipped or failed video re-enables the
 /// button and hides the countdown without changing the stored time.
 /// </summary>
-public void FinAds(bool completado){if(completado){AudioFX(7);StartCoroutine(HabilitarBotonVerVideoPanelRegalos(10));azf.transform.Find("Ventana/VerVideo").GetComponent<GestorSistemaParticulas>().Play();AumentarMonedasEquipo(bcd.regalo_monedas_ver_video);azv.videos_vistos++;azv.proxima_recogida_ver_video=DateTime.UtcNow.AddMinutes(10).Ticks;azp.ActualizarEstadisticaEquipo(azv);}
+public void FinAds(bool completado){if(completado){AudioFX(7);StartCoroutine(HabilitarBotonVerVideoPanelRegalos(10));azf.transform.Find("Ventana/VerVideo").GetComponent<GestorSistemaParticulas>().Play();AumentarMonedasEquipo(datos_app.regalo_monedas_ver_video);azv.videos_vistos++;azv.proxima_recogida_ver_video=DateTime.UtcNow.AddMinutes(10).Ticks;azp.ActualizarEstadisticaEquipo(azv);}
 else{azf.transform.Find("Ventana/VerVideo/BotonVerVideo").GetComponent<Button>().interactable=true;azf.transform.Find("Ventana/VerVideo/RecogerEn").gameObject.SetActive(false);}
 azp.DesbloquearFondo();}
 /// <summary>
@@ -240,17 +240,17 @@ public void BotonVerVideoPanelRegalos(){azp.BloquearFondo();azf.transform.Find("
 /// minutes passed to the coroutine must match the 60 minutes written to the stored time, or the
 /// countdown and the real lock drift apart.
 /// </summary>
-public void BotonRecogerMonedasGratisPanelRegalos(){azp.BloquearFondo();azf.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable=false;AudioFX(7);StartCoroutine(HabilitarBotonRecogerMonedasGratisPanelRegalos(60));AumentarMonedasEquipo(bcd.regalo_monedas_gratis);azv.proxima_recogida_regalo_monedas=DateTime.UtcNow.AddMinutes(60).Ticks;azp.ActualizarEstadisticaEquipo(azv);azp.DesbloquearFondo();}
+public void BotonRecogerMonedasGratisPanelRegalos(){azp.BloquearFondo();azf.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable=false;AudioFX(7);StartCoroutine(HabilitarBotonRecogerMonedasGratisPanelRegalos(60));AumentarMonedasEquipo(datos_app.regalo_monedas_gratis);azv.proxima_recogida_regalo_monedas=DateTime.UtcNow.AddMinutes(60).Ticks;azp.ActualizarEstadisticaEquipo(azv);azp.DesbloquearFondo();}
 /// <summary>
 /// Closing this panel both pushes the next free energy back one day and grants the type-1 drink's
 /// energy as inventory type 5. Every close path through here therefore pays out.
 /// </summary>
-public void CerrarPanelEnergiaGratis(){azv.proxima_energia_gratuita=DateTime.UtcNow.AddDays(1).Ticks;azp.ActualizarEstadisticaEquipo(azv);DatosBebida bebida=azr.DameDatosBebidaPorTipo(1);DatosInventario inventario=new DatosInventario();inventario.id_equipo=azu.id_equipo;inventario.id_producto=bebida.id;inventario.tipo_producto=5;inventario.cantidad_producto=bebida.energia;AgregarEnInventario(inventario);baw=false;}
+public void CerrarPanelEnergiaGratis(){azv.proxima_energia_gratuita=DateTime.UtcNow.AddDays(1).Ticks;azp.ActualizarEstadisticaEquipo(azv);DatosBebida bebida=azr.DameDatosBebidaPorTipo(1);DatosInventario inventario=new DatosInventario();inventario.id_equipo=datos_equipo.id_equipo;inventario.id_producto=bebida.id;inventario.tipo_producto=5;inventario.cantidad_producto=bebida.energia;AgregarEnInventario(inventario);baw=false;}
 void CerrarPanelOferta(string nombrePanel){GameObject panel=GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelesDinamicos/"+nombrePanel);panel.GetComponent<Animator>().SetTrigger("cerrar_panel");}
 /// <summary>
 /// Offer purchases are stored as inventory type 8, quantity 1, with the offer id as the product id.
 /// </summary>
-void AgregarOfertaAInventario(DatosOferta oferta){DatosInventario inventario=new DatosInventario();inventario.id_equipo=azu.id_equipo;inventario.id_producto=oferta.id;inventario.tipo_producto=8;inventario.cantidad_producto=1;azr.AgregarDatosInventarioAsync(inventario);}
+void AgregarOfertaAInventario(DatosOferta oferta){DatosInventario inventario=new DatosInventario();inventario.id_equipo=datos_equipo.id_equipo;inventario.id_producto=oferta.id;inventario.tipo_producto=8;inventario.cantidad_producto=1;azr.AgregarDatosInventarioAsync(inventario);}
 /// <summary>
 /// The item is found by inventory id here, while the kit code above names items by product id.
 /// </summary>

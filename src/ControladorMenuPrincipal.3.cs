@@ -20,28 +20,28 @@ namespace Drasarel
                     {
                         // The kit is reloaded and reapplied only when a different kit is picked,
                         // so tapping the kit already worn does nothing.
-                        if(datosEquipacion.id != datosInventario.id_producto)
+                        if(datoEquipacion.id != datosInventario.id_producto)
                         {
-                            datosEquipacion = gestorFirebase.DameDatosEquipacionPorId(datosInventario.id_producto);
+                            datoEquipacion = azr.DameDatosEquipacionPorId(datosInventario.id_producto);
                             ModificarEquipacion();
                         }                            
                     }
                     break;
                 case (int)TipoProducto.FORMACION:
                     {
-                        // This flag is raised before the formation data is replaced, so whatever
-                        // watches it knows an image reload is pending for the new formation.
-                        cargandoImagen = true;
-                        datosFormacion = gestorFirebase.DameDatosFormacionPorId(datosInventario.id_producto);                        
+                        // The flag marks the new formation as pending: leaving the shop or kit panel
+                        // (BotonMenuVolverAtras) saves it with ModificarFormacion.
+                        bVerSimulacionSeleccionFormacion = true;
+                        datos_formacion = azr.DameDatosFormacionPorId(datosInventario.id_producto);                        
                     }
                     break;
                 case (int)TipoProducto.BEBIDA:
                     {
                         // A drink is used up only while team energy is below 18. At 18 or more
                         // nothing is taken from the inventory and the player only gets a message.
-                        if (equipoActual.energia < 18)
+                        if (datos_equipo.energia < 18)
                         {
-                            StartCoroutine(EliminarBebidaUsadaDeInventarios(datosInventario, controladorPrefabArticuloInventario));
+                            StartCoroutine(CerrarPanelCompraRealizadaBebida(datosInventario, controladorPrefabArticuloInventario));
                         }
                         else
                         {
@@ -55,7 +55,7 @@ namespace Drasarel
                             Button BotonUsar = ObjetoBotonUsar.GetComponent<Button>();
                             BotonUsar.interactable = true;
 
-                            if (idioma == 1)
+                            if (bbl == 1)
                             {
                                 MensajeAviso("Ya dispones de la máxima energía");
                             }
@@ -77,12 +77,12 @@ namespace Drasarel
         {
             string key = "bebida:" + pDatosInventario.id;
 
-            if(app.existeEnPlayerPrefs(key))
+            if(azp.existeEnPlayerPrefs(key))
             {
                 // The local key, the Firebase inventory entry at its list position and the
                 // on-screen item are removed together, so the three stay in step.
-                app.eliminarEnPlayerPrefs(key);
-                gestorFirebase.EliminarDatosInventarioPorPos(pDatosInventario.pos_lista);
+                azp.eliminarEnPlayerPrefs(key);
+                azr.EliminarDatosInventarioPorPos(pDatosInventario.pos_lista);
                 Destroy(pControladorPrefabArticuloInventario.gameObject);
                 yield return null;
             }            
@@ -97,24 +97,24 @@ namespace Drasarel
             AnularTooltips();
 
             //Datos de la competición de entrenamiento
-            datosCompeticionEntrenamiento = gestorFirebase.DameDatosCompeticionPorNombre("Entrenamiento");
-            app.ActivarEfectoCargando();
+            datosCompeticionEntrenamiento = azr.DameDatosCompeticionPorNombre("Entrenamiento");
+            azp.ActivarEfectoCargando();
 
             //Mostramos el precio del partido de entrenamiento amistoso
-            textoPrecioEntrenamiento.text = datosCompeticionEntrenamiento.monedas_entrada.ToString("# ### ### ");
+            bac.text = datosCompeticionEntrenamiento.monedas_entrada.ToString("# ### ### ");
 
             // Rebuilding is skipped unless the flag is set, and the flag is cleared right after.
             // Whoever changes the inventory must set it again, or the carousels keep showing the
             // old items.
-            if (actualizarCarruselesEntrenamiento)
+            if (bat)
             {
                 CargarCarruselesEntrenamiento();
-                actualizarCarruselesEntrenamiento = false;
+                bat = false;
             }
 
             // Set only after the fee and carousels are ready, so other code can wait on it.
-            pantallaEntrenarPreparada = true;
-            app.DesactivarEfectoCargando();
+            bas = true;
+            azp.DesactivarEfectoCargando();
         }
 
         /// <summary>
@@ -143,23 +143,23 @@ namespace Drasarel
             pCarruselEquipacionLocal.Resetear();
 
             //Establecemos la seleccion con la equipacion actual del equipo local
-            pCarruselEquipacionLocal.IdSeleccionado(datosEquipacion.id);
+            pCarruselEquipacionLocal.IdSeleccionado(datoEquipacion.id);
 
             // The selection is set before items are added and centred afterwards. With an empty
             // inventory the carousel holds only the two ghost entries.
-            int numElementos = gestorFirebase.DameNumElementosInventario();
+            int numElementos = azr.DameNumElementosInventario();
             pCarruselEquipacionLocal.AgregarFantasma(0.8f);
             for (int i = 0; i < numElementos; i++)
             {
-                DatosInventario datosInventario = gestorFirebase.DameDatosInventarioPorPos(i);
+                DatosInventario datosInventario = azr.DameDatosInventarioPorPos(i);
                 if(datosInventario.tipo_producto == (int)TipoProducto.EQUIPACION)
                 {
                     // This local shadows the field of the same name, which still holds the kit
                     // currently worn and used as the selection.
-                    DatosEquipacion datosEquipacion = gestorFirebase.DameDatosEquipacionPorId(datosInventario.id_producto);
+                    DatosEquipacion datosEquipacion = azr.DameDatosEquipacionPorId(datosInventario.id_producto);
                     // Kits use scale 0.8 and sprite group 1. The ghost entries use the same scale
                     // so every slot has the same size.
-                    pCarruselEquipacionLocal.Agregar(datosEquipacion.id, datosEquipacion.nombre, app.DameSprite(datosEquipacion.nombre_sprite, 1), 0.8f);
+                    pCarruselEquipacionLocal.Agregar(datosEquipacion.id, datosEquipacion.nombre, azp.DameSprite(datosEquipacion.nombre_sprite, 1), 0.8f);
                 }
             }
             pCarruselEquipacionLocal.AgregarFantasma(0.8f);
@@ -178,19 +178,19 @@ namespace Drasarel
             pCarruselFormacionLocal.Resetear();
 
             //Establecemos la seleccion con la formacion actual del equipo local           
-            pCarruselFormacionLocal.IdSeleccionado(datosFormacion.id);
+            pCarruselFormacionLocal.IdSeleccionado(datos_formacion.id);
 
-            int numElementos = gestorFirebase.DameNumElementosInventario();
+            int numElementos = azr.DameNumElementosInventario();
             pCarruselFormacionLocal.AgregarFantasma(0.6f);
             for (int i = 0; i < numElementos; i++)
             {
-                DatosInventario datosInventario = gestorFirebase.DameDatosInventarioPorPos(i);
+                DatosInventario datosInventario = azr.DameDatosInventarioPorPos(i);
                 if (datosInventario.tipo_producto == (int)TipoProducto.FORMACION)
                 {
                     // This local shadows the formation field. The field keeps the current
                     // formation used for the selection.
-                    DatosFormacion datosFormacion = gestorFirebase.DameDatosFormacionPorId(datosInventario.id_producto);
-                    pCarruselFormacionLocal.Agregar(datosFormacion.id, datosFormacion.nombre, app.DameSprite(datosFormacion.nombre_sprite, 2), 0.6f);
+                    DatosFormacion datosFormacion = azr.DameDatosFormacionPorId(datosInventario.id_producto);
+                    pCarruselFormacionLocal.Agregar(datosFormacion.id, datosFormacion.nombre, azp.DameSprite(datosFormacion.nombre_sprite, 2), 0.6f);
                 }
             }
             pCarruselFormacionLocal.AgregarFantasma(0.6f);
@@ -209,17 +209,17 @@ namespace Drasarel
             pCarruselEquipacionVisitante.Resetear();
 
             //Establecemos la seleccion con la equipacion actual del equipo visitante
-            pCarruselEquipacionVisitante.IdSeleccionado(datosEquipacion.id);
+            pCarruselEquipacionVisitante.IdSeleccionado(datoEquipacion.id);
 
-            int numElementos = gestorFirebase.DameNumElementosInventario();
+            int numElementos = azr.DameNumElementosInventario();
             pCarruselEquipacionVisitante.AgregarFantasma(0.8f);
             for (int i = 0; i < numElementos; i++)
             {
-                DatosInventario datosInventario = gestorFirebase.DameDatosInventarioPorPos(i);
+                DatosInventario datosInventario = azr.DameDatosInventarioPorPos(i);
                 if (datosInventario.tipo_producto == (int)TipoProducto.EQUIPACION)
                 {
-                    DatosEquipacion datosEquipacion = gestorFirebase.DameDatosEquipacionPorId(datosInventario.id_producto);
-                    pCarruselEquipacionVisitante.Agregar(datosEquipacion.id, datosEquipacion.nombre, app.DameSprite(datosEquipacion.nombre_sprite, 1), 0.8f);
+                    DatosEquipacion datosEquipacion = azr.DameDatosEquipacionPorId(datosInventario.id_producto);
+                    pCarruselEquipacionVisitante.Agregar(datosEquipacion.id, datosEquipacion.nombre, azp.DameSprite(datosEquipacion.nombre_sprite, 1), 0.8f);
                 }
             }
             pCarruselEquipacionVisitante.AgregarFantasma(0.8f);
@@ -237,17 +237,17 @@ namespace Drasarel
             pCarruselFormacionVisitante.Resetear();
 
             //Establecemos la seleccion con la formacion actual del equipo visitante           
-            pCarruselFormacionVisitante.IdSeleccionado(datosFormacion.id);
+            pCarruselFormacionVisitante.IdSeleccionado(datos_formacion.id);
 
-            int numElementos = gestorFirebase.DameNumElementosInventario();
+            int numElementos = azr.DameNumElementosInventario();
             pCarruselFormacionVisitante.AgregarFantasma(0.6f);
             for (int i = 0; i < numElementos; i++)
             {
-                DatosInventario datosInventario = gestorFirebase.DameDatosInventarioPorPos(i);
+                DatosInventario datosInventario = azr.DameDatosInventarioPorPos(i);
                 if (datosInventario.tipo_producto == (int)TipoProducto.FORMACION)
                 {
-                    DatosFormacion datosFormacion = gestorFirebase.DameDatosFormacionPorId(datosInventario.id_producto);
-                    pCarruselFormacionVisitante.Agregar(datosFormacion.id, datosFormacion.nombre, app.DameSprite(datosFormacion.nombre_sprite, 2), 0.6f);
+                    DatosFormacion datosFormacion = azr.DameDatosFormacionPorId(datosInventario.id_producto);
+                    pCarruselFormacionVisitante.Agregar(datosFormacion.id, datosFormacion.nombre, azp.DameSprite(datosFormacion.nombre_sprite, 2), 0.6f);
                 }
             }
             pCarruselFormacionVisitante.AgregarFantasma(0.6f);
@@ -285,8 +285,8 @@ namespace Drasarel
             // under this parent, it can return either one.
             Image ImagenHabilidad = GameObject.Find(rutaPadre + '/' + "Habilidad").GetComponent<Image>();
 
-            DatosHabilidad datosHabilidad = gestorFirebase.DameDatosHabilidadPorId(productoTienda.id_producto);
-            Sprite nuevoSprite = app.DameSprite(datosHabilidad.nombre_sprite, 10);
+            DatosHabilidad datosHabilidad = azr.DameDatosHabilidadPorId(productoTienda.id_producto);
+            Sprite nuevoSprite = azp.DameSprite(datosHabilidad.nombre_sprite, 10);
             // Both sprite and overrideSprite are set so the image shows the new sprite whichever
             // one the Image renders.
             ImagenHabilidad.overrideSprite = nuevoSprite;
@@ -297,7 +297,7 @@ namespace Drasarel
             Text textoBotonComprar = GameObject.Find(rutaPadre + '/' + "BotonComprar/Texto").GetComponent<Text>();
 
             // Language 1 shows the Spanish fields. Any other value shows the English fields.
-            if (idioma == 1)
+            if (bbl == 1)
             {
                 textoNombre.text = datosHabilidad.nombre;
                 textoDescripcion.text = datosHabilidad.descripcion;
@@ -325,7 +325,7 @@ namespace Drasarel
 
             // Products whose id is at or above productos_nuevos count as new. The card and its
             // group header get an alert only while offer decoration is enabled.
-            if (productoTienda.id >= datosApp.productos_nuevos && decorarZonaOfertaGeneral)
+            if (productoTienda.id >= datos_app.productos_nuevos && bax)
             {
                 GameObject ObjetoAlertaArticuloTienda = GameObject.Find(rutaPadre + '/' + "Alerta");
                 Image ImagenAlertaArticuloTienda = ObjetoAlertaArticuloTienda.GetComponent<Image>();
@@ -356,8 +356,8 @@ namespace Drasarel
 
             Image ImagenBebida = GameObject.Find(rutaPadre + '/' + "BebidaMascara/" + "Bebida").GetComponent<Image>();
 
-            DatosBebida datosBebida = gestorFirebase.DameDatosBebidaPorId(productoTienda.id_producto);
-            Sprite nuevoSprite = app.DameSprite(datosBebida.nombre_sprite, 5);
+            DatosBebida datosBebida = azr.DameDatosBebidaPorId(productoTienda.id_producto);
+            Sprite nuevoSprite = azp.DameSprite(datosBebida.nombre_sprite, 5);
             ImagenBebida.overrideSprite = nuevoSprite;
             ImagenBebida.sprite = nuevoSprite;
 
@@ -365,7 +365,7 @@ namespace Drasarel
             Text textoDescripcion = GameObject.Find(rutaPadre + '/' + "Descripcion").GetComponent<Text>();
             Text textoBotonComprar = GameObject.Find(rutaPadre + '/' + "BotonComprar/Texto").GetComponent<Text>();
 
-            if (idioma == 1)
+            if (bbl == 1)
             {
                 textoNombre.text = datosBebida.nombre;
                 textoDescripcion.text = datosBebida.descripcion;
@@ -385,7 +385,7 @@ namespace Drasarel
             controladorArticuloTienda.ProductoAsociado(productoTienda);
 
             // Marks a new drink and the drink group header, following the same rule as for skills.
-            if(productoTienda.id >= datosApp.productos_nuevos && decorarZonaOfertaGeneral)
+            if(productoTienda.id >= datos_app.productos_nuevos && bax)
             {
                 GameObject ObjetoAlertaArticuloTienda = GameObject.Find(rutaPadre + '/' + "Alerta");
                 Image ImagenAlertaArticuloTienda = ObjetoAlertaArticuloTienda.GetComponent<Image>();
@@ -416,9 +416,9 @@ namespace Drasarel
 
             Image ImagenDivisa = GameObject.Find(rutaPadre + '/' + "MascaraDivisa/" + "Divisa").GetComponent<Image>();
 
-            DatosDivisa datosDivisa = gestorFirebase.DameDatosDivisaPorId(productoTienda.id_producto);
+            DatosDivisa datosDivisa = azr.DameDatosDivisaPorId(productoTienda.id_producto);
 
-            Sprite nuevoSprite = app.DameSprite(datosDivisa.nombre_sprite, 9);
+            Sprite nuevoSprite = azp.DameSprite(datosDivisa.nombre_sprite, 9);
             ImagenDivisa.overrideSprite = nuevoSprite;
             ImagenDivisa.sprite = nuevoSprite;
 
@@ -439,7 +439,7 @@ namespace Drasarel
                 popUpDescuento.SetActive(true);
                 Text textoDescuento = GameObject.Find(rutaPadre + '/' + "Descuento/" + "Cantidad").GetComponent<Text>();
                 textoDescuento.text = productoTienda.ahorro.ToString() + '%';
-                if (idioma == 1)
+                if (bbl == 1)
                 {
                     GameObject.Find(rutaPadre + '/' + "Descuento/" + "Informacion").GetComponent<Text>().text = "AHORRO";
                 }
@@ -475,9 +475,9 @@ namespace Drasarel
 
             Image ImagenDivisa = GameObject.Find(rutaPadre + '/' + "MascaraDivisa/" + "Divisa").GetComponent<Image>();
 
-            DatosDivisa datosDivisa = gestorFirebase.DameDatosDivisaPorId(productoTienda.id_producto);
+            DatosDivisa datosDivisa = azr.DameDatosDivisaPorId(productoTienda.id_producto);
 
-            Sprite nuevoSprite = app.DameSprite(datosDivisa.nombre_sprite, 9);
+            Sprite nuevoSprite = azp.DameSprite(datosDivisa.nombre_sprite, 9);
             ImagenDivisa.overrideSprite = nuevoSprite;
             ImagenDivisa.sprite = nuevoSprite;
 
@@ -493,7 +493,7 @@ namespace Drasarel
             {
                 // The store price text is shown as returned by the store, without the local number
                 // format.
-                textoCantidadDivisa.text = storeAccess.DamePrecio(productoTienda.id_google_store);
+                textoCantidadDivisa.text = bbr.DamePrecio(productoTienda.id_google_store);
             }
             #endregion
 
@@ -503,7 +503,7 @@ namespace Drasarel
                 popUpDescuento.SetActive(true);
                 Text textoDescuento = GameObject.Find(rutaPadre + '/' + "Descuento/" + "Cantidad").GetComponent<Text>();
                 textoDescuento.text = productoTienda.ahorro.ToString() + '%';
-                if (idioma == 1)
+                if (bbl == 1)
                 {
                     GameObject.Find(rutaPadre + '/' + "Descuento/" + "Informacion").GetComponent<Text>().text = "AHORRO";
                 }
@@ -527,7 +527,7 @@ namespace Drasarel
         /// </summary>
         private void CargarJuego(int pTipoCategoria, DatosCompeticion pDatosCompeticion)
         {
-            if (pTipoCategoria == (int)TipoCategoria.ENTRENAMIENTO)
+            if (pTipoCategoria == (int)TipoPartido.ENTRENAMIENTO)
             {                
                 DatosPartidoEntrenamiento datosPartidoEntrenamiento = new DatosPartidoEntrenamiento();               
                 
@@ -539,21 +539,21 @@ namespace Drasarel
                 DatosInventario datosInventario;
                 // Strength, timing and aim come from the inventory entry of each selected kit. The
                 // formation does not affect these values.
-                datosInventario = gestorFirebase.DameDatosInventarioPorIdProducto(pCarruselEquipacionLocal.DameIdSeleccionado(), (int)TipoProducto.EQUIPACION);                
+                datosInventario = azr.DameDatosInventarioPorIdProducto(pCarruselEquipacionLocal.DameIdSeleccionado(), (int)TipoProducto.EQUIPACION);                
                 datosPartidoEntrenamiento.fuerza_local = datosInventario.fuerza;
                 datosPartidoEntrenamiento.tiempo_local = datosInventario.tiempo;
                 datosPartidoEntrenamiento.punteria_local = datosInventario.punteria;
 
-                datosInventario = gestorFirebase.DameDatosInventarioPorIdProducto(pCarruselEquipacionVisitante.DameIdSeleccionado(), (int)TipoProducto.EQUIPACION);                
+                datosInventario = azr.DameDatosInventarioPorIdProducto(pCarruselEquipacionVisitante.DameIdSeleccionado(), (int)TipoProducto.EQUIPACION);                
                 datosPartidoEntrenamiento.fuerza_visitante = datosInventario.fuerza;
                 datosPartidoEntrenamiento.tiempo_visitante = datosInventario.tiempo;
                 datosPartidoEntrenamiento.punteria_visitante = datosInventario.punteria;
 
-                app.CargarJuego(pTipoCategoria, pDatosCompeticion, datosPartidoEntrenamiento);
+                azp.CargarJuego(pTipoCategoria, pDatosCompeticion, datosPartidoEntrenamiento);
             }
             else
             {
-                app.CargarJuego(pTipoCategoria, pDatosCompeticion, null);
+                azp.CargarJuego(pTipoCategoria, pDatosCompeticion, null);
             }
         }
 
@@ -570,9 +570,9 @@ namespace Drasarel
             }
 
             // The old total is kept before the change because the animation counts up from it.
-            int monedasOriginales = equipoActual.monedas;
-            equipoActual.monedas += pIncremento;
-            app.ActualizarDatosEquipo(equipoActual);
+            int monedasOriginales = datos_equipo.monedas;
+            datos_equipo.monedas += pIncremento;
+            azp.ActualizarDatosEquipo(datos_equipo);
 
             StartCoroutine(AnimacionAumentarMonedasHUD(monedasOriginales, pIncremento));
         }
@@ -584,30 +584,30 @@ namespace Drasarel
         /// </summary>
         private void SimularActualizacionBilletesHUD(int cantidad)
         {
-            if (equipoActual.billetes > 0)
+            if (datos_equipo.billetes > 0)
             {
                 if (cantidad > 0)
                 {
-                    textoDivisaBilletes.text = (equipoActual.billetes - cantidad).ToString("# ### ### ");
+                    m_BilletesHUD.text = (datos_equipo.billetes - cantidad).ToString("# ### ### ");
                 }
                 else
                 {
-                    textoDivisaBilletes.text = (equipoActual.billetes + cantidad).ToString("# ### ### ");
+                    m_BilletesHUD.text = (datos_equipo.billetes + cantidad).ToString("# ### ### ");
                 }
             }
             else
             {
                 // With no banknotes stored, the counter is forced to "0" whatever the amount.
-                textoDivisaBilletes.text = "0";
+                m_BilletesHUD.text = "0";
             }
             // An amount of zero starts no animation.
             if (cantidad > 0)
             {
-                StartCoroutine(AnimacionAumentarBilletesHUD(equipoActual.billetes - cantidad, cantidad));
+                StartCoroutine(AnimacionAumentarBilletesHUD(datos_equipo.billetes - cantidad, cantidad));
             }
             else if (cantidad < 0)
             {
-                StartCoroutine(AnimacionDisminuirBilletesHUD(equipoActual.billetes + cantidad, cantidad));
+                StartCoroutine(AnimacionDisminuirBilletesHUD(datos_equipo.billetes + cantidad, cantidad));
             }   
         }
 
@@ -617,28 +617,28 @@ namespace Drasarel
         /// </summary>
         private void SimularActualizacionMonedasHUD(int cantidad)
         {
-            if (equipoActual.monedas > 0)
+            if (datos_equipo.monedas > 0)
             {
                 if (cantidad > 0)
                 {
-                    textoDivisaMonedas.text = (equipoActual.monedas - cantidad).ToString("# ### ### ");
+                    m_MonedasHUD.text = (datos_equipo.monedas - cantidad).ToString("# ### ### ");
                 }
                 else
                 {
-                    textoDivisaMonedas.text = (equipoActual.monedas + cantidad).ToString("# ### ### ");
+                    m_MonedasHUD.text = (datos_equipo.monedas + cantidad).ToString("# ### ### ");
                 }
             }
             else
             {
-                textoDivisaMonedas.text = "0";
+                m_MonedasHUD.text = "0";
             }
             if (cantidad > 0)
             {
-                StartCoroutine(AnimacionAumentarMonedasHUD(equipoActual.monedas - cantidad, cantidad));
+                StartCoroutine(AnimacionAumentarMonedasHUD(datos_equipo.monedas - cantidad, cantidad));
             }
             else if (cantidad < 0)
             {
-                StartCoroutine(AnimacionDisminuirMonedasHUD(equipoActual.monedas + cantidad, cantidad));
+                StartCoroutine(AnimacionDisminuirMonedasHUD(datos_equipo.monedas + cantidad, cantidad));
             }            
         }
 
@@ -652,10 +652,10 @@ namespace Drasarel
             animacionPanelResultado.SetBool("abrir_panel", true);
 
             Image escudoEquipo = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/Jugador/NombreEquipo/ImagenEscudoEquipo").GetComponent<Image>();
-            escudoEquipo.overrideSprite = app.DameSprite(datosEquipacion.nombre_sprite, 1);
+            escudoEquipo.overrideSprite = azp.DameSprite(datoEquipacion.nombre_sprite, 1);
 
             Text nombreEquipo = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/Jugador/NombreEquipo/TextoNombreEquipo").GetComponent<Text>();
-            nombreEquipo.text = equipoActual.nombre;
+            nombreEquipo.text = datos_equipo.nombre;
 
             Text puesto = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/Jugador/PuestoClasificacion/Puesto").GetComponent<Text>();
             // The rank shown is the temporary standing value. Closing the panel uses the same
@@ -665,13 +665,13 @@ namespace Drasarel
             Text puntuacion = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/Jugador/PuntosTotales/Puntos").GetComponent<Text>();
             puntuacion.text = datosClasificacionDrasarelMundial.puntuacion.ToString();
 
-            DatosCategoria datosCategoria = gestorFirebase.DameDatosCategoriaPorId(datosClasificacionDrasarelMundial.id_categoria);
+            DatosCategoria datosCategoria = azr.DameDatosCategoriaPorId(datosClasificacionDrasarelMundial.id_categoria);
 
             Text nombreCategoria = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/Categoria/Contenedor/TextoCategoria").GetComponent<Text>();
             nombreCategoria.text = datosCategoria.nombre;
 
             Text nivelCategoria = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/Categoria/Contenedor/TextoNivel").GetComponent<Text>();
-            if (idioma == 1)
+            if (bbl == 1)
             {
                 nivelCategoria.text = "Niveles del ";
             }
@@ -703,11 +703,11 @@ namespace Drasarel
             }
 
             Image trofeoCategoria = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/Categoria/Contenedor/Trofeo").GetComponent<Image>();
-            trofeoCategoria.overrideSprite = app.DameSprite(datosCategoria.sprite_trofeo, 8);
+            trofeoCategoria.overrideSprite = azp.DameSprite(datosCategoria.sprite_trofeo, 8);
 
             // Prizes are looked up by the player's category, so the amounts match that category's
             // podium.
-            DatosPremio datosPremio = gestorFirebase.DameDatosPremio(datosClasificacionDrasarelMundial.id_categoria);
+            DatosPremio datosPremio = azr.DameDatosPremio(datosClasificacionDrasarelMundial.id_categoria);
 
             Text premioPrimero = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/ClasificacionJornadaAnterior/Premio/Primero/Cantidad").GetComponent<Text>();
             premioPrimero.text = datosPremio.cantidad_divisa_premio_1.ToString();
@@ -720,14 +720,14 @@ namespace Drasarel
 
             // Each of the three podium rows shows "---" when the standings have fewer entries than
             // its position.
-            int numClasificaciones = gestorFirebase.DameNumElementosClasificaciones();
+            int numClasificaciones = azr.DameNumElementosClasificaciones();
 
             Text nombreEquipo1 = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/ClasificacionJornadaAnterior/Grid/Contenedor/RegistroPlayer01/TextoEquipo").GetComponent<Text>();
             Text puntosEquipo1 = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/ClasificacionJornadaAnterior/Grid/Contenedor/RegistroPlayer01/TextoPuntos").GetComponent<Text>();
 
             if (numClasificaciones > 0)
             {
-                DatosClasificacion datosEquipo = gestorFirebase.DameElementoClasificaciones(0);
+                DatosClasificacion datosEquipo = azr.DameElementoClasificaciones(0);
                 nombreEquipo1.text = datosEquipo.nombre_equipo;
                 puntosEquipo1.text = datosEquipo.puntuacion.ToString();
             }
@@ -742,7 +742,7 @@ namespace Drasarel
 
             if (numClasificaciones > 1)
             {
-                DatosClasificacion datosEquipo = gestorFirebase.DameElementoClasificaciones(1);
+                DatosClasificacion datosEquipo = azr.DameElementoClasificaciones(1);
                 nombreEquipo2.text = datosEquipo.nombre_equipo;
                 puntosEquipo2.text = datosEquipo.puntuacion.ToString();
             }
@@ -757,7 +757,7 @@ namespace Drasarel
 
             if (numClasificaciones > 2)
             {
-                DatosClasificacion datosEquipo = gestorFirebase.DameElementoClasificaciones(2);
+                DatosClasificacion datosEquipo = azr.DameElementoClasificaciones(2);
                 nombreEquipo3.text = datosEquipo.nombre_equipo;
                 puntosEquipo3.text = datosEquipo.puntuacion.ToString();
             }
@@ -784,23 +784,23 @@ namespace Drasarel
                 datosLogroEquipo.id_equipo = datosClasificacionDrasarelMundial.id_equipo;
                 datosLogroEquipo.id_jornada = datosClasificacionDrasarelMundial.id_jornada;
                 datosLogroEquipo.puesto = totalTempClasificacion;
-                datosLogroEquipo.nombre_equipo = equipoActual.nombre;
+                datosLogroEquipo.nombre_equipo = datos_equipo.nombre;
                 datosLogroEquipo.puntuacion = datosClasificacionDrasarelMundial.puntuacion;
-                datosLogroEquipo.nombre_jornada = app.DameDatosJornadaAnterior().nombre;
+                datosLogroEquipo.nombre_jornada = azp.DameDatosJornadaAnterior().nombre;
                 datosLogroEquipo.ano_jornada = datosClasificacionDrasarelMundial.ano_jornada;
 
-                DatosPremio datosPremioEquipo = gestorFirebase.DameDatosPremio(datosClasificacionDrasarelMundial.id_categoria);
+                DatosPremio datosPremioEquipo = azr.DameDatosPremio(datosClasificacionDrasarelMundial.id_categoria);
 
                 // Only the prize for the exact rank is paid. A currency type other than coin or
                 // banknote is recorded but adds nothing.
                 if (totalTempClasificacion == 1)
                 {
                     datosLogroEquipo.cantidad_divisa = datosPremioEquipo.cantidad_divisa_premio_1;
-                    if (datosPremioEquipo.tipo_divisa == (int)MedallaPremio.TipoValorRecompensa.MONEDA)
+                    if (datosPremioEquipo.tipo_divisa == (int)TipoDivisa.MONEDA)
                     {
                         AumentarMonedasEquipo(datosPremioEquipo.cantidad_divisa_premio_1);
                     }
-                    else if (datosPremioEquipo.tipo_divisa == (int)MedallaPremio.TipoValorRecompensa.BILLETE)
+                    else if (datosPremioEquipo.tipo_divisa == (int)TipoDivisa.BILLETE)
                     {
                         AumentarBilletesEquipo(datosPremioEquipo.cantidad_divisa_premio_1);
                     }
@@ -808,11 +808,11 @@ namespace Drasarel
                 if (totalTempClasificacion == 2)
                 {
                 datosLogroEquipo.cantidad_divisa = datosPremioEquipo.cantidad_divisa_premio_2;
-                    if (datosPremioEquipo.tipo_divisa == (int)MedallaPremio.TipoValorRecompensa.MONEDA)
+                    if (datosPremioEquipo.tipo_divisa == (int)TipoDivisa.MONEDA)
                     {
                         AumentarMonedasEquipo(datosPremioEquipo.cantidad_divisa_premio_2);
                     }
-                    else if (datosPremioEquipo.tipo_divisa == (int)MedallaPremio.TipoValorRecompensa.BILLETE)
+                    else if (datosPremioEquipo.tipo_divisa == (int)TipoDivisa.BILLETE)
                     {
                         AumentarBilletesEquipo(datosPremioEquipo.cantidad_divisa_premio_2);
                     }
@@ -820,11 +820,11 @@ namespace Drasarel
                 if (totalTempClasificacion == 3)
                 {
                     datosLogroEquipo.cantidad_divisa = datosPremioEquipo.cantidad_divisa_premio_3;
-                    if (datosPremioEquipo.tipo_divisa == (int)MedallaPremio.TipoValorRecompensa.MONEDA)
+                    if (datosPremioEquipo.tipo_divisa == (int)TipoDivisa.MONEDA)
                     {
                         AumentarMonedasEquipo(datosPremioEquipo.cantidad_divisa_premio_3);
                     }
-                    else if (datosPremioEquipo.tipo_divisa == (int)MedallaPremio.TipoValorRecompensa.BILLETE)
+                    else if (datosPremioEquipo.tipo_divisa == (int)TipoDivisa.BILLETE)
                     {
                         AumentarBilletesEquipo(datosPremioEquipo.cantidad_divisa_premio_3);
                     }
@@ -833,11 +833,11 @@ namespace Drasarel
                 // The achievement is saved after the prize is applied, with the currency type and
                 // amount for that rank.
                 datosLogroEquipo.tipo_divisa = datosPremioEquipo.tipo_divisa;
-                gestorFirebase.AgregarLogroEquipo(datosLogroEquipo);
+                azr.AgregarLogroEquipo(datosLogroEquipo);
             }
 
             // Set for every rank so the results panel is not shown again.
-            resultadoJornadaMostrado = true;
+            datos_jornada_anterior_preseentadas = true;
 
         }
 
@@ -848,15 +848,15 @@ namespace Drasarel
         /// </summary>
         public void AbrirPanelOfertaGeneral()
         {
-            if(oferta != null)
+            if(datos_oferta_billetes != null)
             {
                 AnularTooltips();
-                app.PantallaActualDeltaDNA("ofertas");
+                azp.PantallaActualDeltaDNA("ofertas");
                 Monetizacion(1);
             }
             else
             {
-                if(idioma == 1)
+                if(bbl == 1)
                 {
                     MensajeAviso("De momento no hay más ofertas");
                 }

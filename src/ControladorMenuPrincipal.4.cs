@@ -181,7 +181,7 @@ namespace Drasarel {
 		/// GetComponent throw here, or leaves the field null.
 		/// </summary>
 		private void Awake () {
-			azl = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAyuda").GetComponent <Animator> ();
+			tooltip = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAyuda").GetComponent <Animator> ();
 			azf = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelRegalos");
 			azg = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAvisoGenerico");
 			azh = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelEsperandoAmigo");
@@ -191,15 +191,15 @@ namespace Drasarel {
 			ayw = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelLogros/Grid/Contenedor/SinLogros");
 			azd = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Registrar");
 			aze = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelRegistro");
-			aza = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda");
-			azb = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/PanelInventarioPerfil");
+			mTienda = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda");
+			mEquipacion = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/PanelInventarioPerfil");
 			// The App children are looked up from this scene as well, so they must already exist
 			// when this scene wakes.
 			azp = GameObject.Find ("/App").GetComponent <GestorApp> ();
 			azr = GameObject.Find ("/App/Firebase").GetComponent <DatosFirebase> ();
-			azq = GameObject.Find ("/App/Photon").GetComponent <GestorMultiplayer> ();
-			azs = GameObject.Find ("/App/GestorAudio/AmbientePartido").GetComponent <GestorAmbientePartido> ();
-			azt = GameObject.Find ("/App/GestorAudio/EfectosSonidos").GetComponent <GestorEfectosSonidos> ();
+			servicio_photon = GameObject.Find ("/App/Photon").GetComponent <GestorMultiplayer> ();
+			gestorAmbientePartido = GameObject.Find ("/App/GestorAudio/AmbientePartido").GetComponent <GestorAmbientePartido> ();
+			gestor_efectos_sonido = GameObject.Find ("/App/GestorAudio/EfectosSonidos").GetComponent <GestorEfectosSonidos> ();
 			bbr = GameObject.Find ("/App/GoogleStore").GetComponent <GoogleStore> ();
 			bcc = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuCompetir/Grid/Contenedor").GetComponent <RectTransform> ();
 			azc = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuCompetir/Grid/Centro");
@@ -217,15 +217,21 @@ namespace Drasarel {
 			baa = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Monedas/CantidadAnimacion").GetComponent <Text> ();
 			bab = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Billetes/CantidadAnimacion").GetComponent <Text> ();
 			azz = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaEliminarAmigo/Ventana/EliminarAmigo").GetComponent <Text> ();
-			azw = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad").GetComponent <Text> ();
-			azx = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Billetes/Cantidad").GetComponent <Text> ();
-			azi = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Monedas/CantidadAnimacion").GetComponent <Animator> ();
-			azj = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Billetes/CantidadAnimacion").GetComponent <Animator> ();
+			m_MonedasHUD = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad").GetComponent <Text> ();
+			m_BilletesHUD = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Billetes/Cantidad").GetComponent <Text> ();
+			animatorTextoInfoMonedasFin = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Monedas/CantidadAnimacion").GetComponent <Animator> ();
+			animatorTextoInfoBilletesFin = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Billetes/CantidadAnimacion").GetComponent <Animator> ();
 			azy = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaNuevoAmigo/Ventana/MensajeAvisoError").GetComponent <Text> ();
 			bac = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuEntrenar/BotonJugar/Precio/Texto").GetComponent <Text> ();
 			bcl = GameObject.Find ("/App/DeltaDNA").GetComponent <GestorDeltaDNA> ();
-			azk = GameObject.Find ("/MenuPrincipal/GUI").GetComponent <Animator> ();
+			aPrincipal = GameObject.Find ("/MenuPrincipal/GUI").GetComponent <Animator> ();
 			bcm = GameObject.Find ("/App/PlayerIO").GetComponent <GestorMensajes> ();
+			bbl = PlayerPrefs.GetInt ("idioma") == 1 ? 1 : 2;
+			mLogrosEquipo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelLogrosEquipo");
+			mAmistadesEquipo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAmistadesEquipo");
+			bBotonMostrarLogrosEquipo = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuRetar/BotonMostrarLogrosEquipo").GetComponent <Button> ();
+			bBotonMostrarAmistadesEquipo = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuRetar/BotonMostrarAmistadesEquipo").GetComponent <Button> ();
+			aFormacion = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuPerfil").GetComponent <Animator> ();
 		}
 
 		private void ActualizarPrecioBotonRetar() {
@@ -262,15 +268,15 @@ namespace Drasarel {
 			bch = null;
 			// bbm is created here with 10 entries, and Start sets all the runtime state for each
 			// menu load.
-			bbm = new int[10];
-			bbj = -1;
+			iArbolMenu = new int[10];
+			iEquipoActivoIndice = -1;
 			bbd = 0;
 			bbk = 0;
 			bbe = 0;
 			azy.text = String.Empty;
-			azw.text = "0";
-			azx.text = "0";
-			bag = true;
+			m_MonedasHUD.text = "0";
+			m_BilletesHUD.text = "0";
+			m_ventana_anterior_cerrada = true;
 			baj = false;
 			bai = false;
 			bae = false;
@@ -294,14 +300,14 @@ namespace Drasarel {
 			baw = false;
 			baq = false;
 			bar = false;
-			bcg = null;
-			azu = null;
+			dOfertaTemporada = null;
+			datos_equipo = null;
 			bbw = null;
-			bbx = null;
-			bbs = null;
-			bbt = null;
+			datosClasificacionSiguiente = null;
+			datoEquipacion = null;
+			datos_formacion = null;
 			bbu = null;
-			bbv = null;
+			datoJornadaSiguiente = null;
 			bby = null;
 			bbz = new List <DatosCompeticion> ();
 			bca = new List <RectTransform> ();
@@ -310,10 +316,10 @@ namespace Drasarel {
 			bbh = 0;
 			bbi = 0;
 			bas = false;
-			bcv = null;
-			bcw = null;
-			bcx = null;
-			bcy = null;
+			pCarruselEquipacionLocal = null;
+			pCarruselFormacionLocal = null;
+			pCarruselEquipacionVisitante = null;
+			pCarruselFormacionVisitante = null;
 			// These store subpanels start hidden.
 			GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuTienda/PanelHabilidades").SetActive (false);
 			GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuTienda/PanelFormaciones").SetActive (false);
@@ -327,7 +333,7 @@ namespace Drasarel {
 		}
 
 		IEnumerator MostrarProductosTienda() {
-			yield break;
+			yield return StartCoroutine(CargarArticulosTienda());
 		}
 
 		/// <summary>

@@ -24,13 +24,13 @@ public partial class ControladorMenuPrincipal : MonoBehaviour
     {
         // The shared translator runs before the hard-coded labels. Anything it writes to these
         // same objects is overwritten by the assignments below.
-        Traductor.Idiomatiza(Locale);
+        azp.Idiomatiza(bbl);
 
         // Both branches must set the same labels. Text stays on a component until it is written
         // again, so a label set in only one branch keeps the other language after a switch. The
         // two branches list the labels in different orders, so match them by path, not by
         // position.
-        if (Locale == 1) //Español
+        if (bbl == 1) //Español
         {
             //Panel Campeones
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCampeones/Ventana/Titulo").GetComponent<Text>().text = "¡LOS CAMPEONES!";
@@ -54,7 +54,7 @@ public partial class ControladorMenuPrincipal : MonoBehaviour
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Clasificacion/Titulos/Puntos").GetComponent<Text>().text = "PUNTOS";
 
             //MenúPerfil
-            if (Usuario.tipo_cuenta == 3 || Usuario.tipo_cuenta == 2)
+            if (datos_equipo.tipo_cuenta == 3 || datos_equipo.tipo_cuenta == 2)
             {
                 // PanelID is switched on only so that Find can reach it and its children, because
                 // Find skips inactive objects. This block runs only for tipo_cuenta 2 or 3.
@@ -449,7 +449,7 @@ public partial class ControladorMenuPrincipal : MonoBehaviour
             GameObject.Find("/MenuPrincipal/GUI/PanelSuperior/Bebidas/TextoEnergia").GetComponent<Text>().text = "ENERGY";
 
             //MenúPerfil
-            if (Usuario.tipo_cuenta == 3 || Usuario.tipo_cuenta == 2)
+            if (datos_equipo.tipo_cuenta == 3 || datos_equipo.tipo_cuenta == 2)
             {
                 // Same activate, write, deactivate step as in the Spanish branch, because Find
                 // cannot reach PanelID while it is hidden.

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using Drasarel.DrasarelSecure;
 using UnityEngine.Purchasing;
 using System.Collections.Generic;
 using System;
@@ -16,22 +15,22 @@ namespace Drasarel {
         {
             // Zero and negative balances both show "0". The format puts group separators every
             // three digits.
-            if (azu.billetes > 0)
+            if (datos_equipo.billetes > 0)
             {
-                azx.text = azu.billetes.ToString("# ### ### ");
+                m_BilletesHUD.text = datos_equipo.billetes.ToString("# ### ### ");
             }
             else
             {
-                azx.text = "0";
+                m_BilletesHUD.text = "0";
             }
 
-            if (azu.monedas > 0)
+            if (datos_equipo.monedas > 0)
             {
-                azw.text = azu.monedas.ToString("# ### ### ");
+                m_MonedasHUD.text = datos_equipo.monedas.ToString("# ### ### ");
             }
             else
             {
-                azw.text = "0";
+                m_MonedasHUD.text = "0";
             }
         }
 
@@ -40,7 +39,7 @@ namespace Drasarel {
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Monedas").GetComponent<GestorSistemaParticulas>().Play();
             // Free accounts (1) get only the coin effect. Basic (2) and pro (3) accounts also get
             // the banknote effect. Other values get only the coin effect.
-            switch (azu.tipo_cuenta)
+            switch (datos_equipo.tipo_cuenta)
             {
                 case 1: //En caso de ser gratis
                     //Nada
@@ -63,19 +62,30 @@ namespace Drasarel {
 
         IEnumerator ComprobarSesionDuplicada()
         {
-            // The duplicate-session check runs once, 120 s after the menu starts, and only while
-            // activeStartFTUE is set. A session id different from the local one reveals the
-            // warning panel.
-            yield return new WaitForSeconds(120f);
-            if (activeStartFTUE && azu.session_id != azr.GetMySessionId())
-            {
-                ayx.SetActive(true);
-            }
+            // The duplicate-session check goes through the PlayerIO session channel (CMP.16).
+            yield return StartCoroutine(RetardoSesionDuplicada());
         }
 
         public IEnumerator IniciarMenu(int num_logued_phone, int veces_he_jugado_hoy, int nivel, int anterior_nivel, bool esta_separado_pestana)
         {
-            switch (azu.language)
+            datos_equipo = azp.DameDatosEquipo();
+            azv = azp.DameEstadisticaEquipo();
+            datos_app = azr.DameDatosApp();
+            bbu = azp.DameDatosJornadaActual();
+            bbw = azp.DameClasificacionEquipo();
+            datoEquipacion = azr.DameDatosEquipacionPorId(datos_equipo.id_equipacion);
+            datos_formacion = azr.DameDatosFormacionPorId(datos_equipo.id_formacion);
+            // Labels, HUD, profile, energy, crest and name (otherwise written only by CMP.17, which nothing calls).
+            Idiomatizar();
+            ActualizarHUD();
+            ActualizarPanelPerfil();
+            ActualizarPanelEnergia();
+            azp.MostrarEscudoEquipo(datos_equipo.id_equipacion);
+            azp.MostrarNombreEquipo();
+            datos_oferta_billetes = azr.DameDatosOferta((int)DatosApp.TipoOferta.BILLETES, datos_equipo.id_categoria) ?? azr.DameDatosOferta((int)DatosApp.TipoOferta.BILLETES, 0);
+            StartCoroutine(CargarInventario());
+            yield return StartCoroutine(CargarCompeticiones());
+            switch (bbl)
             {
                 case 1:
                     PlayerPrefs.SetString("language", "es");
@@ -94,28 +104,28 @@ namespace Drasarel {
             bbd = 0;
 
             //Inicializar el FTUE
-            ControladorPanelFTUE.ComprobarFTUE(azu);
+            ControladorPanelFTUE.ComprobarFTUE(datos_equipo);
 
             bcl.ImportarUsuario();
             bcl.BienvenidaInicio();
             StartCoroutine(ComprobarSesionDuplicada());
 
             //Comprobamos si hay que mostrar la ventana de fin de temporada
-            if (azu.mostrar_fin_clasificacion)
+            if (datos_equipo.mostrar_fin_clasificacion)
             {
-                switch (azu.language)
+                switch (bbl)
                 {
                     case 1://ESP
                         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion/Ventana/Texto").GetComponent<Text>().text = "CLASIFICACIÓN SEMANAL\n" +
-                            "Hola " + azu.usuario + " la clasificación de la semana ha terminado y puedes ver tu posición en la tabla de posiciones, la próxima jornada empieza mañana a las " +
-                            (24 - (azu.hora_gmt1 - DateTime.UtcNow.Hour)) + ":" +
-                            (60 - ((azu.minuto_gmt1 - DateTime.UtcNow.Minute) + 60));
+                            "Hola " + datos_equipo.nombre + " la clasificación de la semana ha terminado y puedes ver tu posición en la tabla de posiciones, la próxima jornada empieza mañana a las " +
+                            (24 - (datos_equipo.hora_gmt1 - DateTime.UtcNow.Hour)) + ":" +
+                            (60 - ((datos_equipo.minuto_gmt1 - DateTime.UtcNow.Minute) + 60));
                         break;
                     case 2://ENG
                         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion/Ventana/Texto").GetComponent<Text>().text = "WEEKLY CLASSIFICATION\n" +
-                           "Hi " + azu.usuario + " the classification of the week is over so you can see your position in the table, the next round starts tomorrow at " +
-                           (24 - (azu.hora_gmt1 - DateTime.UtcNow.Hour)) + ":" +
-                           (60 - ((azu.minuto_gmt1 - DateTime.UtcNow.Minute) + 60));
+                           "Hi " + datos_equipo.nombre + " the classification of the week is over so you can see your position in the table, the next round starts tomorrow at " +
+                           (24 - (datos_equipo.hora_gmt1 - DateTime.UtcNow.Hour)) + ":" +
+                           (60 - ((datos_equipo.minuto_gmt1 - DateTime.UtcNow.Minute) + 60));
                         break;
                 }
                 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion").GetComponent<Animator>().SetTrigger("abrir_panel");
@@ -125,15 +135,16 @@ namespace Drasarel {
             if (!string.IsNullOrEmpty(azp.GetRetoIdEquipoRetador()))
             {
                 //Rellenar datos del panelReto
-                DatosEquipo team_data2 = new DatosEquipo();
-                team_data2.GetTeamData((GameObject)Resources.Load("Prefabs/Datos_" + azp.GetRetoIdEquipoRetador() + "/Datos_" + azp.GetRetoIdEquipoRetador()));
+                azr.BuscarEquipoPorId(azp.GetRetoIdEquipoRetador());
+                while (!azr.OperacionCompleta()) yield return null;
+                DatosEquipo team_data2 = azr.DameDatosEquipo();
                 // The first field of the '#'-separated lineup is the formation shown to the
                 // player.
-                string[] formacion_retador = team_data2.alineacion.Split('#');
+                string[] formacion_retador = azr.DameDatosFormacionPorId(team_data2.id_formacion).nombre.Split('#');
                 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto/Ventana/TextoRetado1").GetComponent<Text>().text =
-                    azp.GetRetoNombreEquipoRetador() + " - Formation " + formacion_retador[0];
+                    azp.DameNombreEquipoQueReta() + " - Formation " + formacion_retador[0];
                 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto/Ventana/TextoRetado2").GetComponent<Text>().text =
-                    azp.GetRetoNombreEquipoRetador() +
+                    azp.DameNombreEquipoQueReta() +
                     " - FC: " + team_data2.fuerza_equipo + " Df: " + team_data2.defensa_equipo + " FC: " + team_data2.control_equipo + " Pa: " + team_data2.pases_equipo;
             }
 
@@ -142,7 +153,7 @@ namespace Drasarel {
             {
                 // Below FTUE step 18 the shop request is dropped rather than kept, so the shop
                 // opens only for players past that step.
-                if (azu.ftue < 18)
+                if (datos_equipo.ftue < 18)
                 {
                     azp.SetNeedShowShopView(false);
                     azp.NuleedShowShopView();
@@ -158,9 +169,9 @@ namespace Drasarel {
             yield return null;
             needEnergyPack = azp.GetNeedEnergyPackAtStart();
 
-            // The menu completes only for a non-zero negocio value when no energy pack is pending.
+            // The menu completes only for an account type (tipo_cuenta) when no energy pack is pending.
             // A pending pack opens the no-energy panel and hides the welcome panel.
-            if ((azu.negocio > 0) && (!needEnergyPack))
+            if ((datos_equipo.tipo_cuenta > 0) && (!needEnergyPack))
             {
                 FinalizarMenu();
             }
@@ -186,10 +197,10 @@ namespace Drasarel {
                 if (Input.GetMouseButton(0)) { pulsado = true; }
                 if (!pulsado)
                 {
-                    bcv.Animar();
-                    bcw.Animar();
-                    bcx.Animar();
-                    bcy.Animar();
+                    pCarruselEquipacionLocal.Animar();
+                    pCarruselFormacionLocal.Animar();
+                    pCarruselEquipacionVisitante.Animar();
+                    pCarruselFormacionVisitante.Animar();
                 }
             }
         }
@@ -276,7 +287,7 @@ namespace Drasarel {
                                 bbd += 1;
                                 // Setting the flag again keeps polling the reissued call on later
                                 // frames.
-                                azr.EliminarEquipoAmigo(azu.id_equipo, bbp);
+                                azr.EliminarEquipoAmigo(datos_equipo.id_equipo, bbp);
                                 bai = true;
                             }
                         }
@@ -311,7 +322,7 @@ namespace Drasarel {
                                 // budget, separate from the search's.
                                 bbd = 0;
                                 DatosAmigo datos_amigo = new DatosAmigo();
-                                datos_amigo.id_equipo = azu.id_equipo;
+                                datos_amigo.id_equipo = datos_equipo.id_equipo;
                                 datos_amigo.id_equipo_amigo = bbp;
                                 datos_amigo.nombre_equipo_amigo = azr.DameNombreEquipoBuscado();
                                 azr.RegistrarEquipoAmigo(datos_amigo);
@@ -370,7 +381,7 @@ namespace Drasarel {
                             {
                                 bbd += 1;
                                 DatosAmigo datos_amigo = new DatosAmigo();
-                                datos_amigo.id_equipo = azu.id_equipo;
+                                datos_amigo.id_equipo = datos_equipo.id_equipo;
                                 datos_amigo.id_equipo_amigo = bbp;
                                 datos_amigo.nombre_equipo_amigo = azr.DameNombreEquipoBuscado();
                                 azr.RegistrarEquipoAmigo(datos_amigo);
@@ -467,9 +478,9 @@ namespace Drasarel {
                 azp.ActivarEfectoCargando();
                 bbd = 0;
 
-                azr.CargarLogrosEquipoAsync(azu.id_equipo).ContinueWith(task =>
+                azr.CargarLogrosEquipoAsync(datos_equipo.id_equipo).ContinueWith(task =>
                 {
-                    Debug.Log("FINALIZADO CARGA RANKING EQUIPO ASYNC");
+                    FinCargarLogros(task);
                 });
             }
         }
@@ -584,7 +595,7 @@ namespace Drasarel {
             {
                 if (bbz[i].carrusel)
                 {
-                    if (azu.monedas > bbz[i].monedas_entrada)
+                    if (datos_equipo.monedas > bbz[i].monedas_entrada)
                     {
                         bbe = i;
                     }
@@ -602,9 +613,9 @@ namespace Drasarel {
         public void AMenuPrincipal()
         {
             // The return runs only when bbj is -1.
-            if (bbj == -1)
+            if (iEquipoActivoIndice == -1)
             {
-                bag = true;
+                m_ventana_anterior_cerrada = true;
                 azp.PantallaActualDeltaDNA("menu_principal");
             }
         }
@@ -633,7 +644,7 @@ namespace Drasarel {
             {
                 if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
                 {
-                    if (azu.energia > 0)
+                    if (datos_equipo.energia > 0)
                     {
                         azp.AceptarReto();
                         CargarJuego(2, bby);
@@ -677,7 +688,7 @@ namespace Drasarel {
                 {
                     azr.CargarTiendaAsync().ContinueWith(task =>
                     {
-                        Debug.Log("FINALIZADO CARGA TIENDA CDM_1111111111111111");
+                        FinCargarTienda(task);
                     });
                 }
                 else
@@ -708,23 +719,8 @@ namespace Drasarel {
 
         IEnumerator CargarTablaClasificacion()
         {
-            string response;
-            // The coroutine waits until the minigame state key exists and reaches FINISHED before
-            // it requests the table. If the state never appears, it waits forever.
-            while (!GestorGameServer.GestorAppController().DevolverEstadosConexion().ContainsKey(Estados.STATE_MINIGAME))
-            {
-                yield return null;
-            }
-            while (GestorGameServer.GestorAppController().DevolverEstadosConexion()[Estados.STATE_MINIGAME] != Estados.FINISHED)
-            {
-                yield return null;
-            }
-            response = GestorGameServer.MinigameGestionConexion().TraerTablaClasificacion(azu.id_equipo);
-            yield return null;
-            // The state is cleared after each fetch, so the next call waits for a fresh connection
-            // cycle.
-            GestorGameServer.GestorAppController().BorrarEstadoConexion(Estados.STATE_MINIGAME);
-            DesencriptarJSONClasificacion(response);
+            // The standings are read from the database (clasificacion/{jornada}/{categoria}).
+            yield return StartCoroutine(ActualizarClasificacionCompeticion());
         }
 
         /// <summary>
@@ -790,7 +786,7 @@ namespace Drasarel {
 
                 if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
                 {
-                    if (azu.energia > 0)
+                    if (datos_equipo.energia > 0)
                     {
                         // The carousel is stopped so the loading scene is not nudged by the snap.
                         bak = false;
@@ -828,7 +824,7 @@ namespace Drasarel {
             bby = azr.DameDatosCompeticionPorNombre("Reto");
             if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
             {
-                if (azu.energia > 0)
+                if (datos_equipo.energia > 0)
                 {
                     // The challenge is sent only when the friend list exists. It goes to the last
                     // selected friend bbp.
@@ -860,7 +856,7 @@ namespace Drasarel {
 
         IEnumerator EsperandoContestacionRetoEnviado()
         {
-            while (azp.SiEsperandoContestacionReto())
+            while (azp.SiRetoEnviado())
             {
                 yield return null;
             }
@@ -892,7 +888,7 @@ namespace Drasarel {
             {
                 // This stops the player from adding their own team. The comparison is ordinal and
                 // case-sensitive on the raw text.
-                if (bad.text.Equals(azu.id_equipo))
+                if (bad.text.Equals(datos_equipo.id_equipo))
                 {
                     if (bbl == 1)
                     {
@@ -947,7 +943,7 @@ namespace Drasarel {
             azp.ActivarEfectoCargando();
             // The same reset applies before the delete request that Update polls through bai.
             bbd = 0;
-            azr.EliminarEquipoAmigo(azu.id_equipo, bbp);
+            azr.EliminarEquipoAmigo(datos_equipo.id_equipo, bbp);
             bai = true;
         }
 
@@ -961,7 +957,7 @@ namespace Drasarel {
         {
             if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
             {
-                if (azu.energia > 0)
+                if (datos_equipo.energia > 0)
                 {
                     // bbk is in minutes, and the match duration is stored in seconds: 5 becomes
                     // 300. This method uses whatever competition bby currently holds.

@@ -2,11 +2,7 @@ using UnityEngine;
 using Firebase.Auth;
 using Firebase.Database;
 using Firebase;
-using Assets.Scripts.Contactos;
 using UnityEngine.UI;
-using Assets.Scripts.MiEquipo;
-using Security;
-using Stores;
 
 namespace Drasarel
 {
@@ -45,7 +41,7 @@ namespace Drasarel
                         // The check fails only when the balance is strictly below the price, so a
                         // balance equal to the price, for example 500 against 500, buys the item
                         // and leaves 0.
-                        if (azu.monedas < producto_tienda.cantidad_divisa)
+                        if (datos_equipo.monedas < producto_tienda.cantidad_divisa)
                         {
                             PanelSinMonedasSuficientes();
                             return;
@@ -58,7 +54,7 @@ namespace Drasarel
                         break;
 
                     case 2:
-                        if (azu.billetes < producto_tienda.cantidad_divisa)
+                        if (datos_equipo.billetes < producto_tienda.cantidad_divisa)
                         {
                             PanelSinBilletesSuficientes();
                             return;
@@ -141,7 +137,7 @@ namespace Drasarel
                     case 2:
                         DatosEquipacion datos_equipacion = azr.DameDatosEquipacionPorId(producto_tienda.id_producto);
 
-                        nuevo_producto_inventario.id_equipo = azu.id_equipo;
+                        nuevo_producto_inventario.id_equipo = datos_equipo.id_equipo;
                         nuevo_producto_inventario.id_producto = producto_tienda.id_producto;
                         nuevo_producto_inventario.tipo_producto = producto_tienda.tipo_producto;
                         nuevo_producto_inventario.cantidad_producto = 1;
@@ -203,7 +199,7 @@ namespace Drasarel
 
                     case 1:
 
-                        nuevo_producto_inventario.id_equipo = azu.id_equipo;
+                        nuevo_producto_inventario.id_equipo = datos_equipo.id_equipo;
                         nuevo_producto_inventario.id_producto = producto_tienda.id_producto;
                         nuevo_producto_inventario.tipo_producto = producto_tienda.tipo_producto;
                         nuevo_producto_inventario.cantidad_producto = 1;
@@ -237,7 +233,7 @@ namespace Drasarel
 
                     case 5:
 
-                        nuevo_producto_inventario.id_equipo = azu.id_equipo;
+                        nuevo_producto_inventario.id_equipo = datos_equipo.id_equipo;
                         nuevo_producto_inventario.id_producto = producto_tienda.id_producto;
                         nuevo_producto_inventario.tipo_producto = producto_tienda.tipo_producto;
                         // Drinks keep the bought quantity, while kits and formations are always
@@ -528,7 +524,7 @@ namespace Drasarel
 
             // An item counts as new when its shop id is at or above the productos_nuevos threshold
             // and bax is true. The item's own alert and its category tab alert are both turned on.
-            if (datos_producto_tienda.id >= bcd.productos_nuevos && bax)
+            if (datos_producto_tienda.id >= datos_app.productos_nuevos && bax)
             {
                 GameObject.Find(grid_destino + "/Alerta").GetComponent<Image>().enabled = true;
 
@@ -624,7 +620,7 @@ namespace Drasarel
             ControladorPrefabArticuloTienda script_producto = GameObject.Find(grid_destino).GetComponent<ControladorPrefabArticuloTienda>();
             script_producto.ProductoAsociado(datos_producto_tienda);
 
-            if (datos_producto_tienda.id >= bcd.productos_nuevos && bax)
+            if (datos_producto_tienda.id >= datos_app.productos_nuevos && bax)
             {
                 GameObject.Find(grid_destino + "/Alerta").GetComponent<Image>().enabled = true;
 

@@ -37,7 +37,7 @@ namespace Drasarel
             }
 
             botonAceptarMostrarFacebookPanelPerfilJugador.SetActive(true);
-            datos_firebase.CargarEquiposAmigosAsync(datos_equipo.id_equipo).ContinueWith(FinCargarAmigos);
+            azr.CargarEquiposAmigosAsync(datos_equipo.id_equipo).ContinueWith(FinCargarAmigos);
            
         }
 
@@ -69,7 +69,7 @@ namespace Drasarel
         {
             if (task.IsCompleted && task.Result == DatosFirebase.Estados.TIENDA_CARGADA)
             {
-                tienda_google.IniciarTienda();
+                bbr.IniciarTienda();
                 StartCoroutine(MostrarProductosTienda());
             }
         }
@@ -105,7 +105,7 @@ namespace Drasarel
                                 // The offer is marked unavailable and added to the inventory
                                 // before oferta_especial is cleared, so a one-per-user offer is
                                 // recorded even if later steps stop.
-                                datos_firebase.OfertaNoDisponible(oferta.id);
+                                azr.OfertaNoDisponible(oferta.id);
                                 AgregarOfertaAInventario(oferta);
                                 if (oferta.regla == 3) //una vez por usuario
                                 {
@@ -121,21 +121,21 @@ namespace Drasarel
                         {
 
                             item = PrepararCompraGoogleStore(oferta);
-                            tienda_google.ComprarProducto(item, oferta);
+                            bbr.ComprarProducto(item, oferta);
                         }
                         break;
                     case 5:
                         if (oferta.tipo_divisa == 9)
                         {
                             item = PrepararCompraGoogleStore(oferta);
-                            tienda_google.ComprarProducto(item, oferta);
+                            bbr.ComprarProducto(item, oferta);
                         }
                         break;
                     case 8:
                         if (oferta.tipo_divisa == 5)
                         {
                             item = PrepararCompraGoogleStore(oferta);
-                            tienda_google.ComprarProducto(item, oferta);
+                            bbr.ComprarProducto(item, oferta);
                         }
 
                         break;
@@ -146,13 +146,13 @@ namespace Drasarel
                             // refused.
                             if (datos_equipo.monedas > oferta.cantidad_divisa)
                             {
-                                datos_firebase.OfertaNoDisponible(oferta.id);
+                                azr.OfertaNoDisponible(oferta.id);
                                 AgregarOfertaAInventario(oferta);
                                 DisminuirMonedasEquipo(oferta.cantidad_divisa);
                                 CerrarPanelOferta(oferta.nombre);
                                 // The kit's stats come from the loaded data by product id and are
                                 // copied into the new inventory entry.
-                                DatosEquipacion equipacionAdd = datos_firebase.DameDatosEquipacionPorId(oferta.id_producto_1);
+                                DatosEquipacion equipacionAdd = azr.DameDatosEquipacionPorId(oferta.id_producto_1);
 
                                 datosAgregar.id_equipo = datos_equipo.id_equipo;
                                 datosAgregar.id_producto = oferta.id_producto_1;
@@ -208,12 +208,12 @@ namespace Drasarel
                             // goles_marcados starts at 1.
                             if (datos_equipo.billetes > oferta.cantidad_divisa)
                             {
-                                datos_firebase.OfertaNoDisponible(oferta.id);
+                                azr.OfertaNoDisponible(oferta.id);
                                 AgregarOfertaAInventario(oferta);
                                 DisminuirBilletesEquipo(oferta.cantidad_divisa);
                                 CerrarPanelOferta(oferta.nombre);
 
-                                DatosEquipacion equipacionAdd2 = datos_firebase.DameDatosEquipacionPorId(oferta.id_producto_1);
+                                DatosEquipacion equipacionAdd2 = azr.DameDatosEquipacionPorId(oferta.id_producto_1);
 
                                 
 
@@ -276,7 +276,7 @@ namespace Drasarel
                         {
                             if (datos_equipo.monedas > oferta.cantidad_divisa)
                             {
-                                datos_firebase.OfertaNoDisponible(oferta.id);
+                                azr.OfertaNoDisponible(oferta.id);
                                 AgregarOfertaAInventario(oferta);
                                 DisminuirMonedasEquipo(oferta.cantidad_divisa);
                                 CerrarPanelOferta(oferta.nombre);
@@ -284,7 +284,7 @@ namespace Drasarel
                                 // Formations carry no stats, so only the ids, the type and the
                                 // amount are filled in. The rest of datosAgregar stays at its
                                 // defaults.
-                                DatosFormacion formacionAdd = datos_firebase.DameDatosFormacionPorId(oferta.id_producto_1);
+                                DatosFormacion formacionAdd = azr.DameDatosFormacionPorId(oferta.id_producto_1);
 
                                 
                                 datosAgregar.id_equipo = datos_equipo.id_equipo;
@@ -313,12 +313,12 @@ namespace Drasarel
                         {
                             if (datos_equipo.billetes > oferta.cantidad_divisa)
                             {
-                                datos_firebase.OfertaNoDisponible(oferta.id);
+                                azr.OfertaNoDisponible(oferta.id);
                                 AgregarOfertaAInventario(oferta);
                                 DisminuirBilletesEquipo(oferta.cantidad_divisa);
                                 CerrarPanelOferta(oferta.nombre);
 
-                                DatosFormacion formacionAdd2 = datos_firebase.DameDatosFormacionPorId(oferta.id_producto_1);
+                                DatosFormacion formacionAdd2 = azr.DameDatosFormacionPorId(oferta.id_producto_1);
 
                                
                                 datosAgregar.id_equipo = datos_equipo.id_equipo;
@@ -409,7 +409,7 @@ namespace Drasarel
             {
                
                 AgregarOfertaAInventario(oferta);
-                datos_firebase.OfertaNoDisponible(oferta.id);
+                azr.OfertaNoDisponible(oferta.id);
                
                 if (oferta.regla == 2) 
                 {
@@ -501,7 +501,7 @@ namespace Drasarel
                 panelPopUp.GetComponent<GestorPanelCompraRealizada>().TipoProductoAsociado(compra.tipo_producto);
 
                 GameObject.Find("occur").GetComponent<Text>().text = compra.cantidad_producto.ToString();
-                DatosDivisa divisa = datos_firebase.DameDatosDivisaPorId(compra.id_producto);
+                DatosDivisa divisa = azr.DameDatosDivisaPorId(compra.id_producto);
                           
                 GameObject panel = GameObject.Find("consequences");
                 Animator animator_panel = panel.GetComponent<Animator>();
@@ -528,10 +528,10 @@ namespace Drasarel
 
                 // The sprite name with the suffix is tried first. The plain sprite name is used
                 // only when that lookup returns null.
-                imagenEquipo.sprite = gestor.DameSprite(divisa.nombre_sprite + "one", -85);
+                imagenEquipo.sprite = azp.DameSprite(divisa.nombre_sprite + "one", -85);
                 if (imagenEquipo.sprite == null)
                 {
-                    imagenEquipo.sprite = gestor.DameSprite(divisa.nombre_sprite, 10);
+                    imagenEquipo.sprite = azp.DameSprite(divisa.nombre_sprite, 10);
 
                 }
                 animator.SetTrigger("pursues");
@@ -553,7 +553,7 @@ namespace Drasarel
         /// </summary>
         private void AgregarFormacionEnPanelInventario(DatosInventario datos, string nombreContenedor)
         {
-            DatosFormacion datosFormacion = datos_firebase.DameDatosFormacionPorId(datos.id_producto);
+            DatosFormacion datosFormacion = azr.DameDatosFormacionPorId(datos.id_producto);
 
             GameObject contenedor = GameObject.Find(nombreContenedor);
             GameObject panelDatos = (GameObject)Instantiate(Resources.Load("Prefabs/FormacionInventario", typeof(GameObject)));
@@ -584,7 +584,7 @@ namespace Drasarel
             Toggle toggleEquipar = panelDatos.transform.Find("BotonEquipar").GetComponent<Toggle>();
             toggleEquipar.group = grupoToggles;
 
-            Sprite sprite_formacion = gestor.DameSprite(datosFormacion.nombre_sprite, 2);
+            Sprite sprite_formacion = azp.DameSprite(datosFormacion.nombre_sprite, 2);
 
             Image imagen_formacion = GameObject.Find(nombreContenedor + "/Formacion").GetComponent<Image>();
 
@@ -624,7 +624,7 @@ namespace Drasarel
            
             StartCoroutine(AnimacionDisminuirBilletesHUD(datos_equipo.billetes, diferenciaRestar));
             datos_equipo.billetes -= diferenciaRestar;
-            gestor.ActualizarDatosEquipo(datos_equipo);
+            azp.ActualizarDatosEquipo(datos_equipo);
         }
 
         private void DisminuirMonedasEquipo(int diferenciaRestar)
@@ -633,7 +633,7 @@ namespace Drasarel
             // time, 0.03 s per coin.
             StartCoroutine(AnimacionDisminuirMonedasHUD(datos_equipo.monedas, diferenciaRestar));
             datos_equipo.monedas -= diferenciaRestar;
-            gestor.ActualizarDatosEquipo(datos_equipo);
+            azp.ActualizarDatosEquipo(datos_equipo);
         }
 
         /// <summary>
@@ -648,7 +648,7 @@ namespace Drasarel
 
             int valorAntiguo = datos_equipo.billetes;
             datos_equipo.billetes += diferenciaSumar;
-            gestor.ActualizarDatosEquipo(datos_equipo);
+            azp.ActualizarDatosEquipo(datos_equipo);
             StartCoroutine(AnimacionAumentarBilletesHUD(valorAntiguo, diferenciaSumar));
 
         }
@@ -659,16 +659,16 @@ namespace Drasarel
         /// </summary>
         private void ModificarEquipacion()
         {
-            datos_equipo.id_equipacion = datos_equipacion.id;
-            gestor.ActualizarDatosEquipo(datos_equipo);
+            datos_equipo.id_equipacion = datoEquipacion.id;
+            azp.ActualizarDatosEquipo(datos_equipo);
 
-            datos_clasificacion_equipo.id_equipacion = datos_equipacion.id;
-            gestor.ActualizarDatosClasificacion(datos_clasificacion_equipo);
-
-
+            bbw.id_equipacion = datoEquipacion.id;
+            azp.ActualizarDatosClasificacion(bbw);
 
 
-            gestor.MostrarEscudoEquipo(datos_equipacion.id);
+
+
+            azp.MostrarEscudoEquipo(datoEquipacion.id);
 
      
 
@@ -684,7 +684,7 @@ namespace Drasarel
         private void ModificarFormacion()
         {
             datos_equipo.id_formacion = datos_formacion.id;
-            gestor.ActualizarDatosEquipo(datos_equipo);
+            azp.ActualizarDatosEquipo(datos_equipo);
             StartCoroutine(MarcarFormacion());
         }
 
@@ -692,9 +692,9 @@ namespace Drasarel
         /// Only kits 1, 13, 18, 28 and 33 have any effect. Each is shown as a different kit id, and
         /// kits 1 and 28 can also force a formation change. Any other kit id does nothing here.
         /// </summary>
-        IEnumerator MarcarEquipacion()
+        IEnumerator MarcarEquipacionAnterior()
         {
-            DatosEquipacion equipToUse=datos_equipacion;
+            DatosEquipacion equipToUse=datoEquipacion;
            
             bool cambiarFormacion = false;
             if (equipToUse.id == 1 || equipToUse.id == 13 || equipToUse.id == 18 || equipToUse.id == 28 || equipToUse.id == 33)
@@ -722,59 +722,59 @@ namespace Drasarel
                     panel.transform.Find("can").gameObject.SetActive(false);
 
                 }
-                gestor_efectos_sonido.EjecutarEfectoSonido("everything");
+                gestor_efectos_sonido.AudioFXBotonPrincipal();
 
 
-                int idFormacion = gestor.DameIdFormacionEquipo();
+                int idFormacion = azp.DameDatosEquipo().id_formacion;
                 DatosFormacion formacionUsar;
                 switch (equipToUse.id)
                 {
                     case 18:
-                        equipToUse = datos_firebase.DameDatosEquipacionPorId(17);
+                        equipToUse = azr.DameDatosEquipacionPorId(17);
                         break;
                     case 1:
                         // Kit 1 with formation 1 shows kit 15 and saves formation 4. With any
                         // other formation it shows kit 7.
                         if (idFormacion == 1)
                         {
-                            equipToUse = datos_firebase.DameDatosEquipacionPorId(15);
-                            formacionUsar = datos_firebase.DameDatosFormacionPorId(4);
+                            equipToUse = azr.DameDatosEquipacionPorId(15);
+                            formacionUsar = azr.DameDatosFormacionPorId(4);
                             datos_equipo.id_formacion = formacionUsar.id;
-                            gestor.ActualizarDatosEquipo(datos_equipo);
+                            azp.ActualizarDatosEquipo(datos_equipo);
 
                             cambiarFormacion = true;
                         }
                         else
                         {
-                            equipToUse = datos_firebase.DameDatosEquipacionPorId(7);
+                            equipToUse = azr.DameDatosEquipacionPorId(7);
 
                         }
                         break;
 
 
                     case 13:
-                        equipToUse = datos_firebase.DameDatosEquipacionPorId(6);
+                        equipToUse = azr.DameDatosEquipacionPorId(6);
                         break;
 
 
                     case 33:
-                        equipToUse = datos_firebase.DameDatosEquipacionPorId(31);
+                        equipToUse = azr.DameDatosEquipacionPorId(31);
                         break;
                     case 28:
                         // Kit 28 with formation 10 shows kit 21 and saves formation 13. With any
                         // other formation it shows kit 20.
                         if (idFormacion == 10)
                         {
-                            equipToUse = datos_firebase.DameDatosEquipacionPorId(21);
-                            formacionUsar = datos_firebase.DameDatosFormacionPorId(13);
+                            equipToUse = azr.DameDatosEquipacionPorId(21);
+                            formacionUsar = azr.DameDatosFormacionPorId(13);
                             datos_equipo.id_formacion = formacionUsar.id;
-                            gestor.ActualizarDatosEquipo(datos_equipo);
+                            azp.ActualizarDatosEquipo(datos_equipo);
 
                             cambiarFormacion = true;
                         }
                         else
                         {
-                            equipToUse = datos_firebase.DameDatosEquipacionPorId(20);
+                            equipToUse = azr.DameDatosEquipacionPorId(20);
                         }
                         break;
                     default:
@@ -782,14 +782,14 @@ namespace Drasarel
                 }
 
                
-                gestor.MostrarDatosEquipacion(equipToUse.id);
+                azp.MostrarEscudoEquipo(equipToUse.id);
                 // A realtime wait, so it still ends when Time.timeScale is 0. The team is
                 // re-customised only after the kit has been on show for that second.
                 yield return new WaitForSecondsRealtime(1f);
 
                 if (cambiarFormacion)
                 {
-                    gestor.PersonalizarEquipo();
+                    azp.PersonalizarEquipo();
                     cambiarFormacion = false;
                 }
                 
@@ -805,7 +805,7 @@ namespace Drasarel
         /// 13. Both are saved before they are shown, and the formation is shown one second after
         /// the kit. Other formation ids do nothing.
         /// </summary>
-        IEnumerator MarcarFormacion()
+        IEnumerator MarcarFormacionAnterior()
         {
             if (datos_formacion.id == 1)
             {
@@ -825,15 +825,15 @@ namespace Drasarel
 
 
 
-                gestor_efectos_sonido.EjecutarEfectoSonido("ג");
+                gestor_efectos_sonido.AudioFXBotonPrincipal();
 
-                gestor.ActualizarDatosEquipo(datos_equipo);
-                gestor.MostrarDatosEquipacion(datos_equipo.id_equipacion);
+                azp.ActualizarDatosEquipo(datos_equipo);
+                azp.MostrarEscudoEquipo(datos_equipo.id_equipacion);
 
                 
                 yield return new WaitForSecondsRealtime(1f);
 
-                gestor.MostrarDatosFormacion(datos_equipo.id_formacion);
+                azp.MostrarDatosFormacion(datos_equipo.id_formacion);
 
                 GameObject.Find("^_^").GetComponent<Animator>().SetTrigger("egg");
 
@@ -854,14 +854,14 @@ namespace Drasarel
                     panel = GameObject.Find("MenuPrincipal");
                 }
 
-                gestor_efectos_sonido.EjecutarEfectoSonido("ddd");
+                gestor_efectos_sonido.AudioFXBotonPrincipal();
 
-                gestor.ActualizarDatosEquipo(datos_equipo);
-                gestor.MostrarDatosEquipacion(datos_equipo.id_equipacion);
+                azp.ActualizarDatosEquipo(datos_equipo);
+                azp.MostrarEscudoEquipo(datos_equipo.id_equipacion);
                 
                 yield return new WaitForSecondsRealtime(1f);
 
-                gestor.MostrarDatosFormacion(datos_equipo.id_formacion);
+                azp.MostrarDatosFormacion(datos_equipo.id_formacion);
 
                 GameObject.Find("^_^").GetComponent<Animator>().SetTrigger("egg");
 
@@ -877,42 +877,42 @@ namespace Drasarel
         /// </summary>
         private void PersonalizarControlesSegunAjustes()
         {
-            OpcionesAjustes ajustes = gestor.DameAjustes();
-            botonAudioFX.isOn = ajustes.efectos_activo;
-            botonAudioMusica.isOn = ajustes.musica_activo;
-            botonAudioAmbientePartido.isOn = ajustes.ambiente_partido_activo;
-            sliderVolumenEfectos.value = ajustes.nivel_efectos;
-            sliderVolumenMusica.value = ajustes.nivel_musica;
-            sliderVolumenAmbientePartido.value = ajustes.nivel_ambiente_partido;
+            OpcionesAjustes ajustes = azp.DameAjustes();
+            ayp.isOn = ajustes.efectos_activo;
+            ayq.isOn = ajustes.musica_activo;
+            ayr.isOn = ajustes.ambiente_partido_activo;
+            ayt.value = ajustes.nivel_efectos;
+            ays.value = ajustes.nivel_musica;
+            ayu.value = ajustes.nivel_ambiente_partido;
             VolumenMusica();
             ActivarMusica();
             VolumenEfectosSonido();
             ActivarEfectosSonido();
             VolumenAmbientePartido();
-            gestor.ActivarAmbientePartido(false);
+            azp.ActivarAmbientePartido(false);
         }
 
         private void ActualizarAjustes()
         {
             OpcionesAjustes ajustes = new OpcionesAjustes();
-            ajustes.nivel_efectos = sliderVolumenEfectos.value;
-            ajustes.nivel_musica = sliderVolumenMusica.value;
-            ajustes.nivel_ambiente_partido = sliderVolumenAmbientePartido.value;
-            ajustes.efectos_activo = botonAudioFX.isOn;
-            ajustes.musica_activo = botonAudioMusica.isOn;
-            ajustes.ambiente_partido_activo = botonAudioAmbientePartido.isOn;
-            gestor.ActualizarAjustes(ajustes);
+            ajustes.nivel_efectos = ayt.value;
+            ajustes.nivel_musica = ays.value;
+            ajustes.nivel_ambiente_partido = ayu.value;
+            ajustes.efectos_activo = ayp.isOn;
+            ajustes.musica_activo = ayq.isOn;
+            ajustes.ambiente_partido_activo = ayr.isOn;
+            azp.ActualizarAjustes(ajustes);
         }
 
         /// <summary>
         /// Saves only when match ambience was switched on for preview by wset_playerName. It turns
         /// the ambience off again and clears the flag, so a second call saves nothing.
         /// </summary>
-        private void GuardarAjustes()
+        private void GuardarAjustesAmbiente()
         {
             if (activarAmbientePartido)
             {
-                gestor.ActivarAmbientePartido(false);
+                azp.ActivarAmbientePartido(false);
                 ActualizarAjustes();
                 activarAmbientePartido = false;
             }
@@ -1022,7 +1022,7 @@ namespace Drasarel
 
             // The slider range runs from 0 to the XP needed for the next level, and the text shows
             // the same pair. Example: "xp 120/300".
-            DatosNivel nivel = datos_firebase.DameDatosNivel(datos_equipo.nivel);
+            DatosNivel nivel = azr.DameDatosNivel(datos_equipo.nivel);
 
             Slider sliderXPactual = GameObject.Find("/MenuPrincipal/GUI/PanelSuperior/Perfil/XP/Slider").GetComponent<Slider>();
             sliderXPactual.minValue = 0;
@@ -1091,7 +1091,7 @@ namespace Drasarel
         IEnumerator ActualizarDuracionJornadaActiva()
         {
             Text textoHitoFin = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/PanelPartidoEquipo/PanelConfigPartido/PanelTiempo/Info/HitoFin").GetComponent<Text>();
-            textoHitoFin.text = CalcularFinHito( datos_competicion.hito_fin, false);
+            textoHitoFin.text = CalcularFinHito( bbu.dia_final, false);
 
 
           
@@ -1112,13 +1112,13 @@ namespace Drasarel
 
             // An oferta_general.regla of 1 or more counts as an active general offer, and its end
             // date is shown. Otherwise the competition end is shown, this time with minutes.
-            if (datos_firebase.oferta_general.regla >= ofertaActiva)
+            if (azr.oferta_general.regla >= ofertaActiva)
             {
-                textoHitoFin.text = CalcularFinHito(datos_firebase.oferta_general.hito_fin, true);
+                textoHitoFin.text = CalcularFinHito(azr.oferta_general.dia_fin, true);
             }
             else
             {
-                textoHitoFin.text = CalcularFinHito(datos_competicion.hito_fin, true);
+                textoHitoFin.text = CalcularFinHito(bbu.dia_final, true);
             }
 
             yield return new WaitForSecondsRealtime(1);
@@ -1150,7 +1150,7 @@ namespace Drasarel
             for (int i = 0; i < diferenciaSumar; i++)
             {
                 monedasAux = monedasAntiguas + (i + 1);
-                datos_firebase.ActualizarPanelPerfilHUD(monedasAux, datos_equipo.billetes);
+                azr.ActualizarPanelPerfilHUD(monedasAux, datos_equipo.billetes);
                 yield return new WaitForSecondsRealtime(0.03f);
             }
 
@@ -1165,7 +1165,7 @@ namespace Drasarel
             for (int i = 0; i < diferenciaSumar; i++)
             {
                 billetesAux = billetesAntiguos + (i + 1);
-                datos_firebase.ActualizarPanelPerfilHUD(datos_equipo.monedas, billetesAux);
+                azr.ActualizarPanelPerfilHUD(datos_equipo.monedas, billetesAux);
                 yield return new WaitForSecondsRealtime(0.15f);
             }
 
@@ -1182,7 +1182,7 @@ namespace Drasarel
             {
                 monedasAux = monedasAntiguas - (diferenciaRestar - i);
                
-                datos_firebase.ActualizarPanelPerfilHUD(monedasAux, datos_equipo.billetes);
+                azr.ActualizarPanelPerfilHUD(monedasAux, datos_equipo.billetes);
                 yield return new WaitForSecondsRealtime(0.03f);
             }
         }
@@ -1194,7 +1194,7 @@ namespace Drasarel
             for (int i = diferenciaRestar - 1; i >=0; i--)
             {
                 billetesAux = billetesAntiguos - (diferenciaRestar - i);
-                datos_firebase.ActualizarPanelPerfilHUD(datos_equipo.monedas, billetesAux);
+                azr.ActualizarPanelPerfilHUD(datos_equipo.monedas, billetesAux);
                 yield return new WaitForSecondsRealtime(0.15f);
             }
 
@@ -1208,7 +1208,7 @@ namespace Drasarel
         public void wset_playerName()
         {
             AnularTooltips();
-            gestor_ambiente_partido.Activar(gestor.DameAjustes().ambiente_partido_activo);
+            gestorAmbientePartido.Activar(azp.DameAjustes().ambiente_partido_activo);
             activarAmbientePartido = true;
 
         }
@@ -1227,10 +1227,10 @@ namespace Drasarel
                 AnularTooltips();
                 cargarAmigos = true;
 
-                animMenuPrincipal.SetTrigger("mill");
+                aPrincipal.SetTrigger("mill");
                 Animator aCompra = GameObject.Find("exercise").GetComponent<Animator>();
                 aCompra.ResetTrigger("annoying");
-                animMenuPrincipal.ResetTrigger("can");
+                aPrincipal.ResetTrigger("can");
                 ApilarEstadoMenu(3);
 
             }
@@ -1245,46 +1245,46 @@ namespace Drasarel
         public void Errhor(int opciones)
         {
             AnularTooltips();
-            if (opciones == 0 && indiceCuboHistoria >= 2)
+            if (opciones == 0 && iEquipoActivoIndice >= 2)
             {
               
-                if (historiaMenu[indiceCuboHistoria] == 4)
+                if (iArbolMenu[iEquipoActivoIndice] == 4)
                 {
                     BotonMenuVolverAtras();
                     cargarAmigos = true;
-                    animMenuPrincipal.SetTrigger("pleasure.");
+                    aPrincipal.SetTrigger("pleasure.");
                     ApilarEstadoMenu(1);
                     return;
                 }
-                else if(historiaMenu[indiceCuboHistoria]==0 || historiaMenu[indiceCuboHistoria] == 6)
+                else if(iArbolMenu[iEquipoActivoIndice]==0 || iArbolMenu[iEquipoActivoIndice] == 6)
                 {
-                    indiceCuboHistoria = indiceCuboHistoria - 3;
+                    iEquipoActivoIndice = iEquipoActivoIndice - 3;
                 }
                 else
                 {
                     BotonMenuVolverAtras();
                 }
             }
-            indiceCuboHistoria = indiceCuboHistoria + 6;
-            if (indiceCuboHistoria>95)
+            iEquipoActivoIndice = iEquipoActivoIndice + 6;
+            if (iEquipoActivoIndice>95)
             {
-                gestor.MensajeDebug("soap");
+                azp.MensajeDebug("soap");
                 return;
             }
 
-            historiaMenu[indiceCuboHistoria] = opciones;
+            iArbolMenu[iEquipoActivoIndice] = opciones;
         }
 
         private void JouinLobby()
         {
-            animMenuPrincipal.ResetTrigger("practical");
-            animMenuPrincipal.ResetTrigger("circumstances");
-            animMenuPrincipal.ResetTrigger("Philadelphia");
-            animMenuPrincipal.ResetTrigger("one");
-            animMenuPrincipal.ResetTrigger("pleasure");
-            animMenuPrincipal.ResetTrigger("pain");
-            animMenuPrincipal.ResetTrigger("take");
-            animMenuPrincipal.ResetTrigger("adult");
+            aPrincipal.ResetTrigger("practical");
+            aPrincipal.ResetTrigger("circumstances");
+            aPrincipal.ResetTrigger("Philadelphia");
+            aPrincipal.ResetTrigger("one");
+            aPrincipal.ResetTrigger("pleasure");
+            aPrincipal.ResetTrigger("pain");
+            aPrincipal.ResetTrigger("take");
+            aPrincipal.ResetTrigger("adult");
         }
 
        /// <summary>
@@ -1294,28 +1294,28 @@ namespace Drasarel
        public void get_UseAlternativeUdpPuorts()
         {
 
-            if (gestor.SiNuevoEquipoRegistrado())
+            if (azp.SiNuevoEquipoRegistrado())
             {
-                gestor.FinRegistro();
+                azp.FinRegistro();
             }
             registrarPnatalla = true;
             cambiarPantalla = true;
             mostrarChats = true;
-            if (indiceCuboHistoria < 0)
+            if (iEquipoActivoIndice < 0)
                 return;
             // Leftover triggers are reset first, so the exit animation for the current entry is
             // the only one pending.
             ResetearTriggersMenu();
 
-            switch (historiaMenu[indiceCuboHistoria])
+            switch (iArbolMenu[iEquipoActivoIndice])
             {
                 case 0:
-                    gestor.BloquearFondo();
+                    azp.BloquearFondo();
                     ocuparPanel = true;
                     cargarCompeticion = true;
                     cargarItems = true;
                     limpiarPantalla = true;
-                    animMenuPrincipal.SetTrigger("trivial");   
+                    aPrincipal.SetTrigger("trivial");   
                     GameObject.Find("him").GetComponent<Animator>().SetTrigger("plates");            
                     StartCoroutine(EsperarFinMenuPrincipal());
                     break;
@@ -1335,9 +1335,9 @@ namespace Drasarel
                     botonAceptarFacebookPanelOpcionesCuenta.GetComponent<Animator>().SetTrigger("to");
                     break;
                 case 3:
-                    gestor.BloquearFondo();
+                    azp.BloquearFondo();
                     ocuparPanel = true;
-                    animMenuPrincipal.SetTrigger("kids");
+                    aPrincipal.SetTrigger("kids");
                     GameObject.Find("neighborhood").GetComponent<Animator>().SetTrigger("a");
                     StartCoroutine(EsperarFinMenuPrincipal());
                     break;
@@ -1350,10 +1350,10 @@ namespace Drasarel
                     botonRemoveFacebook.GetComponent<Animator>().SetTrigger("cookies");
                     break;
                 case 5:
-                    gestor.BloquearFondo();
+                    azp.BloquearFondo();
                     ocuparPanel = true;
                     GuardarAjustes();
-                    animMenuPrincipal.SetTrigger("it?");
+                    aPrincipal.SetTrigger("it?");
                     GameObject.Find("anyone").GetComponent<Animator>().SetTrigger("laborious");
                     StartCoroutine(EsperarFinMenuPrincipal());
                     break;
@@ -1364,12 +1364,12 @@ namespace Drasarel
                         modificarFormacion = true;
                     }
                     botonAceptarFacebookPanelOpcionesCuenta.GetComponent<Animator>().SetTrigger("chose");
-                    indiceCuboHistoria = indiceCuboHistoria - 6;
+                    iEquipoActivoIndice = iEquipoActivoIndice - 6;
                     break;
 
             }
 
-            indiceCuboHistoria = indiceCuboHistoria - 7;
+            iEquipoActivoIndice = iEquipoActivoIndice - 7;
         }
 
         /// <summary>
@@ -1382,27 +1382,27 @@ namespace Drasarel
         {
             GameObject.Find("manufacturing").SetActive(true);
             ParticleSystem particulaAplicarBefore = null;
-            switch (nivel_mejora.tipo_divisa)
+            switch (datos_nivel_actual.tipo_divisa)
             {
                 case 1:
-                    if (datos_equipo.monedas < nivel_mejora.cantidad_divisa)
+                    if (datos_equipo.monedas < datos_nivel_actual.cantidad_divisa)
                     {
                         GameObject.Find("scared").GetComponent<Animator>().SetTrigger("trap");
                         PanelSinMonedasSuficientes();
                         return;
                     }
                     particulaAplicarBefore = GameObject.Find("grandmother").GetComponent<ParticleSystem>();
-                    DisminuirMonedasEquipo(nivel_mejora.cantidad_divisa);
+                    DisminuirMonedasEquipo(datos_nivel_actual.cantidad_divisa);
                     break;
                 case 9:
-                    if (datos_equipo.billetes < nivel_mejora.cantidad_divisa)
+                    if (datos_equipo.billetes < datos_nivel_actual.cantidad_divisa)
                     {
                         GameObject.Find("mission").GetComponent<Animator>().SetTrigger("who");
                         PanelSinBilletesSuficientes();
                         return;
                     }
                     particulaAplicarBefore = GameObject.Find("slight").GetComponent<ParticleSystem>();
-                    DisminuirBilletesEquipo(nivel_mejora.cantidad_divisa);
+                    DisminuirBilletesEquipo(datos_nivel_actual.cantidad_divisa);
                     break;
 
             }
@@ -1412,7 +1412,7 @@ namespace Drasarel
 
             }
           
-            if (nivel_mejora.tipo_mejora.Equals("trap"))
+            if (datos_nivel_actual.tipo_mejora.Equals("trap"))
             {
                 // Example: punteria 50 becomes 59. With fuerza 80, nivel_mejora becomes -40 + 80 =
                 // 40.
@@ -1434,7 +1434,7 @@ namespace Drasarel
                     producto_mejorar.nivel_mejora = 5;
                 }
             }
-            else if (nivel_mejora.tipo_mejora.Equals("because"))
+            else if (datos_nivel_actual.tipo_mejora.Equals("because"))
             {
                 producto_mejorar.tiempo = producto_mejorar.tiempo + 1;
                 if ( producto_mejorar.punteria <69)
@@ -1456,7 +1456,7 @@ namespace Drasarel
 
                 }
             }
-            else if (nivel_mejora.tipo_mejora.Equals("solar"))
+            else if (datos_nivel_actual.tipo_mejora.Equals("solar"))
             {
                 producto_mejorar.fuerza = producto_mejorar.fuerza + 3;
                 if ( producto_mejorar.tiempo <41)

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-using Stores;
 
 namespace Drasarel {
   public partial class ControladorMenuPrincipal : MonoBehaviour {
@@ -28,11 +27,11 @@ namespace Drasarel {
     // - Menú Tienda (ofertas)
     private const int NAVEGACION_MENU_TIENDA_OFERTAS = 6;
 
-    private Toggle aMusica;
-    private Toggle aEfectos;
+    private Toggle ayq;
+    private Toggle ayp;
     private Toggle aNotificaciones;
-    private Slider aVolumenMusica;
-    private Slider aVolumenEfectos;
+    private Slider ays;
+    private Slider ayt;
     private Slider aSensitividad;
     private GameObject mPrincipal;
     private GameObject mCompeticiones;
@@ -50,19 +49,19 @@ namespace Drasarel {
     private Animator aCompeticiones;
     private Animator aFormacion;
     private Animator aPrincipal;
-    private Animator aTooltip;
+    private Animator tooltip;
     private Button bBotonMostrarLogrosEquipo;
     private Button bBotonMostrarAmistadesEquipo;
-    private Button bVolver;
-    private GestorApp gestor;
-    private GestorMultiplayer gestorMulti;
-    private DatosFirebase datosFirebase;
+    private Button azo;
+    private GestorApp azp;
+    private GestorMultiplayer servicio_photon;
+    private DatosFirebase azr;
     private GestorAmbientePartido gestorAmbientePartido;
-    private GestorEfectosSonidos gestorEfectosSonidos;
-    private DatosEquipo datosEquipo;
-    private EstadisticaEquipo estadisticaEquipo;
-    private Text tTextoMonedas;
-    private Text tTextoBilletes;
+    private GestorEfectosSonidos gestor_efectos_sonido;
+    private DatosEquipo datos_equipo;
+    private EstadisticaEquipo azv;
+    private Text m_MonedasHUD;
+    private Text m_BilletesHUD;
     private Text tTextoRankingDeltaElo;
     private Text tTextoRankingDeltaDiv;
     private Text tTextoRankingTemporadaDeltaElo;
@@ -101,35 +100,35 @@ namespace Drasarel {
     private int iEstadoProcesoRefrescarAmigos;
     private int iEquipoActivoIndice;
     private int iEquipoGolesEncajados;
-    private int iEstadoIdioma;
+    private int bbl;
     private int[] iArbolMenu;
     private float fIncrementoInfoPosY;
     private float fReiniciarTiempoSesion;
     private string sFechaInicioSesion;
     private string sAdminTickets;
-    private GoogleStore gGoogleStore;
+    private GoogleStore bbr;
     private DatosEquipacion datoEquipacion;
-    private DatosFormacion datoFormacion;
-    private DatosJornada datoJornadaActual;
+    private DatosFormacion datos_formacion;
+    private DatosJornada bbu;
     private DatosJornada datoJornadaSiguiente;
-    private DatosClasificacion datosClasificacionActual;
+    private DatosClasificacion bbw;
     private DatosClasificacion datosClasificacionSiguiente;
-    private DatosCompeticion datoCompeticionActual;
+    private DatosCompeticion bby;
     private List<DatosCompeticion> listadoTemporadasAnteriores;
-    private List<RectTransform> listaTianguis;
-    private List<Button> listaBotonTianguis;
-    private RectTransform carruselCompeticiones;
-    private DatosApp datosApp;
+    private List<RectTransform> bca;
+    private List<Button> bcb;
+    private RectTransform bcc;
+    private DatosApp datos_app;
     private Image imagenFinTemporada;
     private DatosOferta dOferta;
     private DatosOferta dOfertaTemporada;
     private GameObject[] garbolFormacion;
-    private DatosNivel datosNivel;
+    private DatosNivel datos_nivel_equipo;
     private DatosInventario datosInventario;
-    private NivelMejora mejoraEquipacion;
+    private NivelMejora datos_nivel_actual;
 
-    private GestorDeltaDNA gestorDeltaDNA;
-    private GestorMensajes gestorMensajes;
+    private GestorDeltaDNA bcl;
+    private GestorMensajes bcm;
 
     private bool bBilleterMuestraPalotazo;
     private bool bEsperandoMensajeBilletes;
@@ -141,6 +140,51 @@ namespace Drasarel {
     private CarruselEntrenamiento carruselEntrenamientoImagenBronce;
     private CarruselEntrenamiento carruselEntrenamientoImagenPlata;
     private CarruselEntrenamiento carruselEntrenamientoImagenOro;
+
+    // Campos que asignan Awake y Start (ControladorMenuPrincipal.4) y que leen las demás partes
+    private GameObject azf, azg, azh, ayx, ayy, ayz, ayw, azd, aze, azc;
+    private Text azy, azz, baa, bab, bac;
+    private Image bce;
+    private InputField bad;
+    private Toggle ayr;
+    private Slider ayu;
+    private Button azm, azn;
+    private Animator animatorTextoInfoMonedasFin, animatorTextoInfoBilletesFin;
+    private bool bbc, bah, baj, bai, bae, baf, bak, bam, ban, bao, bap, bat, bba, bal, bbb, baz, bax, bay, bau, bav, baw, baq, bar, bas;
+    private int bbd, bbk, bbe, bbg, bbh, bbi;
+    private float bbn, bbo;
+    private string bbp, bbq;
+    private GameObject[] bch;
+    private DatosOferta bcf;
+    private List<DatosCompeticion> bbz;
+    private CarruselEntrenamiento pCarruselEquipacionLocal, pCarruselFormacionLocal, pCarruselEquipacionVisitante, pCarruselFormacionVisitante;
+
+    // Menú entrenar y resultados de la jornada anterior (ControladorMenuPrincipal.3)
+    private DatosCompeticion datosCompeticionEntrenamiento;
+    private DatosClasificacion datosClasificacionDrasarelMundial;
+    private int totalTempClasificacion;
+    private bool panelOfertaGeneralAbierto, cerrarPanelResultadoJornada;
+
+    // ControladorMenuPrincipal.8
+    private DatosInventario producto_mejorar;
+    private DatosOferta oferta_especial;
+    private int comienzo_language;
+    private bool modificarFormacion, activarAmbientePartido, cargarAmigos, ocuparPanel, pintarPantalla, mostarBienvenida, registrarPnatalla, cambiarPantalla, mostrarChats, cargarCompeticion, cargarItems, limpiarPantalla;
+    private GameObject botonAceptarFacebookPanelOpcionesCuenta, botonAceptarLoginFacebookPanelRegistro, botonAceptarMostrarFacebookPanelPerfilJugador, botonRemoveFacebook;
+    private Button botonLoginFacebook, botonRegistroFacebook;
+
+    // Campeones y mejoras (ControladorMenuPrincipal.15), consejos y regalos (ControladorMenuPrincipal.16)
+    private bool panel_campeones_abierto, carga_inicial_completa, menu_principal_activo, cargando_menu_principal;
+    private bool tooltipBloqueado;
+    private int objetivo_vestuario, cantidad_partidos;
+
+    // Carga del menú (ControladorMenuPrincipal.17) y HUD (ControladorMenuPrincipal.19)
+    private bool m_ventana_anterior_cerrada, datos_jornada_anterior_preseentadas, hay_mensajes_nuevos, hay_productos_nuevos, panelPromocionAnonimoRegistradoAbierto;
+    private int jugando_como_invitado, sesion_resuelta, mCicloFinAutomatico, mValorMonedasActual, mValorBilletesActual;
+    private GameObject ventana_actual, m_BotonAdmin, gameObjectPanelAdMobBienvenida;
+    private DatosOferta datos_oferta_billetes, cOfertaMenuPrincipal;
+    private DatosJornada datos_jornada_anterior;
+    private Text m_Ticker_Notificaciones, etiquetaIncrementoValores, txtMonedasJugador_FIN, txtBilletesJugador_FIN;
 
     private void RefrescarListaAmigos () {
       // Both team panels are disabled and closed before reloading. This keeps a panel from showing
@@ -165,7 +209,7 @@ namespace Drasarel {
       mAmistadesEquipo.SetActive(false);
 
       // obtiene la info de equipos aleatorios
-      datosFirebase.CargarEquiposAmigosAsync(datosEquipo.id_equipo).
+      azr.CargarEquiposAmigosAsync(datos_equipo.id_equipo).
           ContinueWith(task => {
         // task.Result is read before IsFaulted is checked. On a faulted task, Result rethrows, so
         // the faulted branch below is only reached if the task returned OK without faulting.
@@ -173,19 +217,20 @@ namespace Drasarel {
 
         // Both failure paths re-enable the two panel buttons and set state 6. Success leaves the
         // buttons disabled and sets state 1, so whatever consumes state 1 must enable them again.
-        if (estado == DatosFirebase.Estados.OK) {
+        if (estado == DatosFirebase.Estados.AMIGOS_CARGADOS) {
           if (task.IsFaulted) {
-            gestor.MensajeDebug("Faulted load equipos amigos");
+            azp.MensajeDebug("Faulted load equipos amigos");
             bBotonMostrarLogrosEquipo.interactable = true;
             bBotonMostrarAmistadesEquipo.interactable = true;
             iEstadoProcesoRefrescarAmigos = 6;    
           }
           else {    
             iEstadoProcesoRefrescarAmigos = 1;
+            StartCoroutine(MostrarRegistrosAmigos());
           }
         }
         else {
-          gestor.MensajeDebug("Error load lista equipos amigos");
+          azp.MensajeDebug("Error load lista equipos amigos");
           bBotonMostrarLogrosEquipo.interactable = true;
           bBotonMostrarAmistadesEquipo.interactable = true;
           iEstadoProcesoRefrescarAmigos = 6;        
@@ -194,24 +239,24 @@ namespace Drasarel {
       });
     }
     
-    IEnumerator MostrarRegistrosLogrosEquipo() {
+    IEnumerator MostrarRegistrosLogrosEquipoAmigo() {
       GestorAmigoPerfil scriptAmigoPerfilPadreLogros = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLogrosEquipo/Ventana/Registros/ViewportAmigosLogros/Content/Amigo").GetComponent<GestorAmigoPerfil>();
 
       // This indexes the team's own id in dicAmigosEquipos. If the friends load has not put the
       // own team in the dictionary, this throws KeyNotFoundException. The -1 position marks it as
       // the own team rather than a ranked friend.
       scriptAmigoPerfilPadreLogros.ActualizarPerfil("Logros",
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].nombre,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].sprite,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].pais,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].elo,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].div,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].nombre,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].sprite,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].pais,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].elo,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].div,
                                -1,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].descripcion_logro_1,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].descripcion_logro_2,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].descripcion_logro_3,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].descripcion_logro_4,
-                               datosFirebase.dicAmigosEquipos[datosEquipo.id_equipo].descripcion_logro_5,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].descripcion_logro_1,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].descripcion_logro_2,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].descripcion_logro_3,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].descripcion_logro_4,
+                               azr.dicAmigosEquipos[datos_equipo.id_equipo].descripcion_logro_5,
                                esAmigo: false);
       Animator aPanelLogrosEquipo = mLogrosEquipo.GetComponent<Animator>();
       aPanelLogrosEquipo.SetTrigger("abrir_panel");
@@ -220,17 +265,17 @@ namespace Drasarel {
       yield return null;
     }
     
-    IEnumerator MostrarRegistrosAmigos() {
+    IEnumerator MostrarRegistrosAmigosEquipo() {
       Animator aPanelAmistadesEquipo = mAmistadesEquipo.GetComponent<Animator>();
       aPanelAmistadesEquipo.SetTrigger("abrir_panel");
 
       // Values are copied into a new list so the filter and the sort never modify the shared
       // Firebase dictionary.
-      List<EquipoAmigoInfo> listaAleatoriosTemp = new List<EquipoAmigoInfo>(datosFirebase.dicAmigosEquipos.Values);
+      List<EquipoAmigoInfo> listaAleatoriosTemp = new List<EquipoAmigoInfo>(azr.dicAmigosEquipos.Values);
       List<EquipoAmigoInfo> listaAleatorios = new List<EquipoAmigoInfo>();
       // elimina el propio equipo
       for (int contador = 0; contador < listaAleatoriosTemp.Count; contador++) {
-        if (listaAleatoriosTemp[contador].id != datosEquipo.id_equipo) {
+        if (listaAleatoriosTemp[contador].id != datos_equipo.id_equipo) {
           listaAleatorios.Add(listaAleatoriosTemp[contador]);
         }
       }
@@ -280,25 +325,8 @@ namespace Drasarel {
     IEnumerator CargarCampeones() {
       // TEMPORADAS ANTERIORES
       // obtiene la información de las temporadas anteriores
-      List<DatosEquipo> listaCampeones = new List<DatosEquipo>();
-      Task<DatosFirebase.Estados> resultadoCampeones = datosFirebase.CargarCampeonesTemporadasAnterioresAsync(listaCampeones);
-      // The coroutine polls the Task every frame instead of awaiting it. This keeps
-      // MostrarCampeones on the main thread. A faulted task makes the Result read below throw.
-      yield return new WaitUntil(() => resultadoCampeones.IsCompleted == true);
-      DatosFirebase.Estados resultado = resultadoCampeones.Result;
-      if (resultado == DatosFirebase.Estados.OK) {
-        MostrarCampeones(listaCampeones);
-      }
-      else {
-        // On a failed load, whatever partial list came back is still shown, but with null sprites.
-        // An empty list is shown as empty.
-        foreach (DatosEquipo campeon in listaCampeones) {
-          campeon.sprite = null;
-        }
-        MostrarCampeones(listaCampeones);
-      }
-      
-      yield break;
+      // The champions of past rounds are read from the achievements (logros) by CMP.15.
+      yield return StartCoroutine(ObtenerLosMejoresEquiposDeCadaCampeonato());
     }
 
     public void AbrirVentanaCampeones() {
@@ -306,7 +334,7 @@ namespace Drasarel {
     }
     
     public void CopiarIDClipboard() {
-      UniClipboard.SetText(datosEquipo.id_equipo);
+      UniClipboard.SetText(datos_equipo.id_equipo);
     }
     
     /// <summary>
@@ -325,13 +353,13 @@ namespace Drasarel {
                 // The balance must be strictly greater than the price. For example, with 100 bills
                 // and a price of 100 the purchase is refused, while the upgrade purchase further
                 // down accepts an equal balance.
-                if (datosEquipo.billetes > datoOferta.cantidad_divisa) {  
+                if (datos_equipo.billetes > datoOferta.cantidad_divisa) {  
                   AumentarMonedasEquipo(datoOferta.cantidad_producto_1);
                   DisminuirBilletesEquipo(datoOferta.cantidad_divisa);
                   // The offer is marked unavailable and recorded in the inventory before the panel
                   // closes. A regla of 1 also clears dOfertaTemporada, so the season offer is not
                   // shown again.
-                  datosFirebase.OfertaNoDisponible(datoOferta.id);
+                  azr.OfertaNoDisponible(datoOferta.id);
                   AgregarOfertaAInventario(datoOferta);
                   if (datoOferta.regla == 1) {
                     dOfertaTemporada = null;
@@ -345,37 +373,37 @@ namespace Drasarel {
                 // Store purchases do not grant anything here. The grant happens in
                 // CompraFinalizadaGoogleStore once the store reports the purchase as completed.
                 oProductoGoogleStore = PrepararCompraGoogleStore(datoOferta);
-                gGoogleStore.ComprarProducto(oProductoGoogleStore, datoOferta);                
+                bbr.ComprarProducto(oProductoGoogleStore, datoOferta);                
               }
             break;
           
           case 4:
             if (datoOferta.tipo_divisa == 3) {
               oProductoGoogleStore = PrepararCompraGoogleStore(datoOferta);
-              gGoogleStore.ComprarProducto(oProductoGoogleStore, datoOferta);                
+              bbr.ComprarProducto(oProductoGoogleStore, datoOferta);                
             }
             break;
           
           case 7:
             if (datoOferta.tipo_divisa == 3) {
               oProductoGoogleStore = PrepararCompraGoogleStore(datoOferta);
-              gGoogleStore.ComprarProducto(oProductoGoogleStore, datoOferta);                
+              bbr.ComprarProducto(oProductoGoogleStore, datoOferta);                
             }
             break;
           
           case 2:
             if (datoOferta.tipo_divisa == 1) {
-              if (datosEquipo.monedas > datoOferta.cantidad_divisa) {
-                datosFirebase.OfertaNoDisponible(datoOferta.id);
+              if (datos_equipo.monedas > datoOferta.cantidad_divisa) {
+                azr.OfertaNoDisponible(datoOferta.id);
                 AgregarOfertaAInventario(datoOferta);
                 DisminuirMonedasEquipo(datoOferta.cantidad_divisa);                
                 CerrarPanelOferta(datoOferta.nombre);
                 // The kit's base stats come from the catalogue entry for id_producto_1. A missing
                 // entry makes the stat copy below throw after the currency has already been taken.
                 DatosEquipacion datosEquipacion =
-                    datosFirebase.DameDatosEquipacionPorId(
+                    azr.DameDatosEquipacionPorId(
                     datoOferta.id_producto_1);
-                datoInventario.id_equipo = datosEquipo.id_equipo;
+                datoInventario.id_equipo = datos_equipo.id_equipo;
                 datoInventario.id_producto = datoOferta.id_producto_1;
                 datoInventario.tipo_producto = datoOferta.tipo_producto_1;
                 datoInventario.cantidad_producto = 1;
@@ -415,15 +443,15 @@ namespace Drasarel {
               }
             }
             else if (datoOferta.tipo_divisa == 2) {
-              if (datosEquipo.billetes > datoOferta.cantidad_divisa) {
-                datosFirebase.OfertaNoDisponible(datoOferta.id);
+              if (datos_equipo.billetes > datoOferta.cantidad_divisa) {
+                azr.OfertaNoDisponible(datoOferta.id);
                 AgregarOfertaAInventario(datoOferta);
                 DisminuirBilletesEquipo(datoOferta.cantidad_divisa);                
                 CerrarPanelOferta(datoOferta.nombre);
                 DatosEquipacion datosEquipacion = 
-                    datosFirebase.DameDatosEquipacionPorId(
+                    azr.DameDatosEquipacionPorId(
                     datoOferta.id_producto_1);
-                datoInventario.id_equipo = datosEquipo.id_equipo;
+                datoInventario.id_equipo = datos_equipo.id_equipo;
                 datoInventario.id_producto = datoOferta.id_producto_1;
                 datoInventario.tipo_producto = datoOferta.tipo_producto_1;
                 datoInventario.cantidad_producto = 1;
@@ -460,15 +488,15 @@ namespace Drasarel {
           
           case 1:
             if (datoOferta.tipo_divisa == 1) {
-              if (datosEquipo.monedas > datoOferta.cantidad_divisa) {
-                datosFirebase.OfertaNoDisponible(datoOferta.id);
+              if (datos_equipo.monedas > datoOferta.cantidad_divisa) {
+                azr.OfertaNoDisponible(datoOferta.id);
                 AgregarOfertaAInventario(datoOferta);
                 DisminuirMonedasEquipo(datoOferta.cantidad_divisa);                    
                 CerrarPanelOferta(datoOferta.nombre);
                 DatosFormacion datosFormacion =
-                    datosFirebase.DameDatosFormacionPorId(
+                    azr.DameDatosFormacionPorId(
                     datoOferta.id_producto_1);
-                datoInventario.id_equipo = datosEquipo.id_equipo;
+                datoInventario.id_equipo = datos_equipo.id_equipo;
                 datoInventario.id_producto = datoOferta.id_producto_1;
                 datoInventario.tipo_producto = datoOferta.tipo_producto_1;
                 datoInventario.cantidad_producto = 1;
@@ -485,15 +513,15 @@ namespace Drasarel {
               }
             }
             else if (datoOferta.tipo_divisa == 2) {
-              if (datosEquipo.billetes > datoOferta.cantidad_divisa) {
-                datosFirebase.OfertaNoDisponible(datoOferta.id);
+              if (datos_equipo.billetes > datoOferta.cantidad_divisa) {
+                azr.OfertaNoDisponible(datoOferta.id);
                 AgregarOfertaAInventario(datoOferta);
                 DisminuirBilletesEquipo(datoOferta.cantidad_divisa);                
                 CerrarPanelOferta(datoOferta.nombre);
                 DatosFormacion datosFormacion =
-                    datosFirebase.DameDatosFormacionPorId(
+                    azr.DameDatosFormacionPorId(
                     datoOferta.id_producto_1);
-                datoInventario.id_equipo = datosEquipo.id_equipo;
+                datoInventario.id_equipo = datos_equipo.id_equipo;
                 datoInventario.id_producto = datoOferta.id_producto_1;
                 datoInventario.tipo_producto = datoOferta.tipo_producto_1;
                 datoInventario.cantidad_producto = 1;
@@ -530,7 +558,7 @@ namespace Drasarel {
     public void CompraFinalizadaGoogleStore(ProductoGoogleStore oProducto, DatosOferta datosOferta) {
       if (datosOferta != null) {        
         AgregarOfertaAInventario(datosOferta);
-        datosFirebase.OfertaNoDisponible(datosOferta.id);
+        azr.OfertaNoDisponible(datosOferta.id);
         if (datosOferta.regla == 1) {
           dOfertaTemporada = null;
         }
@@ -564,7 +592,7 @@ namespace Drasarel {
 
         GameObject cantidadBilletesComprados = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera4/CantidadBilletes");
         cantidadBilletesComprados.GetComponent<Text>().text = oProducto.cantidad_producto.ToString();
-        DatosDivisa datosBilletesComprados = datosFirebase.DameDatosDivisaPorId(oProducto.id_producto);
+        DatosDivisa datosBilletesComprados = azr.DameDatosDivisaPorId(oProducto.id_producto);
         GameObject panelMonedas = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelMonedas");
         panelMonedas.GetComponent<Animator>().SetTrigger("cerrar_panel");
         // The panel is activated before its button groups are toggled. Only Botonera4, the
@@ -576,7 +604,7 @@ namespace Drasarel {
         panelCompraRealizada.transform.Find("Ventana/Botonera4").gameObject.SetActive(true);
         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera4/BotonContinuar").GetComponent<Button>().interactable = true;
         // The value 1 selects the Spanish name. Every other language state shows the English name.
-        if (iEstadoIdioma == 1) {
+        if (bbl == 1) {
           panelCompraRealizadaTextoNombreBilletes.text = datosBilletesComprados.nombre;
         }
         else {
@@ -585,9 +613,9 @@ namespace Drasarel {
           
         // The "_mejorada" sprite is preferred, and the base sprite is used when no such variant
         // exists. The number 9 is passed through unchanged to DameSprite.
-        panelCompraRealizadaImagenBilletesComprados.sprite = gestor.DameSprite(datosBilletesComprados.nombre_sprite + "_mejorada", 9);
+        panelCompraRealizadaImagenBilletesComprados.sprite = azp.DameSprite(datosBilletesComprados.nombre_sprite + "_mejorada", 9);
         if (panelCompraRealizadaImagenBilletesComprados.sprite == null) {
-          panelCompraRealizadaImagenBilletesComprados.sprite = gestor.DameSprite(datosBilletesComprados.nombre_sprite, 9);
+          panelCompraRealizadaImagenBilletesComprados.sprite = azp.DameSprite(datosBilletesComprados.nombre_sprite, 9);
         }
         panelCompraRealizadaAnimator.SetTrigger("abrir_panel");
       }
@@ -622,7 +650,23 @@ namespace Drasarel {
         aFormacion.SetTrigger("cerrar_menu_equipacion");
         mEquipacion.SetActive(false);
       }
-      gestor.DesbloquearFondo();
+      azp.DesbloquearFondo();
+    }
+
+    // Vuelve a sonar la canción del menú (la de GestorMusica) al regresar al menú principal, si la
+    // música está activada en los ajustes.
+    void ReproducirCancionNormal() {
+      if (bReproducirCancion) {
+        bReproducirCancion = false;
+        ActivarMusica();
+      }
+    }
+
+    // Fin del inicio del menú: la carga inicial queda completa y EsperarInicioMenuPrincipal
+    // desbloquea el fondo que GestorApp bloqueó antes de IniciarMenu.
+    void FinalizarMenu() {
+      carga_inicial_completa = true;
+      StartCoroutine(EsperarInicioMenuPrincipal());
     }
 
     // Abrir Menú de Opciones
@@ -630,7 +674,7 @@ namespace Drasarel {
 
       AnularTooltips();
 
-      gestorAmbientePartido.Activar(gestor.DameAjustes().ambiente_partido_activo);
+      gestorAmbientePartido.Activar(azp.DameAjustes().ambiente_partido_activo);
       bAbrirOpciones = true;      
     }
 
@@ -679,7 +723,7 @@ namespace Drasarel {
       }
       iEquipoActivoIndice++;
       if (iEquipoActivoIndice > 9) {
-        gestor.MensajeDebug("ERROR: Superado ApilarEstadoMenu");
+        azp.MensajeDebug("ERROR: Superado ApilarEstadoMenu");
         return;
       }
       iArbolMenu[iEquipoActivoIndice] = iEstado;
@@ -699,8 +743,8 @@ namespace Drasarel {
     // Menús secundarios - Volver atrás
     public void BotonMenuVolverAtras() {
       
-      if (gestor.SiNuevoEquipoRegistrado()) {
-        gestor.FinRegistro();
+      if (azp.SiNuevoEquipoRegistrado()) {
+        azp.FinRegistro();
       }
       // These open flags are cleared even when the stack is empty and the method returns early.
       bAbrirClasificacion = false;
@@ -715,7 +759,7 @@ namespace Drasarel {
       // example, with a top index of 3, the result is 1.
       switch (iArbolMenu[iEquipoActivoIndice]) {
         case NAVEGACION_MENU_PRINCIPAL:
-          gestor.BloquearFondo();
+          azp.BloquearFondo();
           bFinAnimacion = false;
           bReproducirCancion = true;
           bVolviendoAtras = true;
@@ -745,7 +789,7 @@ namespace Drasarel {
           break;
 
         case NAVEGACION_MENU_PERFIL:
-          gestor.BloquearFondo();
+          azp.BloquearFondo();
           bFinAnimacion = false;
           aPrincipal.SetTrigger("activar_menu_principal");
           GameObject.Find("/MenuPrincipal/GUI/PanelCentral/PanelBrillosMenu").
@@ -762,7 +806,7 @@ namespace Drasarel {
           break;
           
         case NAVEGACION_MENU_AJUSTES:
-          gestor.BloquearFondo();
+          azp.BloquearFondo();
           bFinAnimacion = false;
           // Settings are saved when the settings screen is left by going back.
           GuardarAjustes();
@@ -784,7 +828,7 @@ namespace Drasarel {
     }
     
     private void AnularTooltips() {
-      aTooltip.SetTrigger("inicio");
+      tooltip.SetTrigger("inicio");
       bInfo = false;
     }
     
@@ -796,13 +840,13 @@ namespace Drasarel {
       GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON").SetActive(false);
       ParticleSystem particulasDivisas = null;
 
-      switch (mejoraEquipacion.tipo_divisa) {
+      switch (datos_nivel_actual.tipo_divisa) {
       case 1://MONEDAS
         // Here the balance may equal the price, unlike the offer purchases, which require strictly
         // more. With too little currency the panel closes and nothing changes.
-        if (datosEquipo.monedas >= mejoraEquipacion.cantidad_divisa) {
+        if (datos_equipo.monedas >= datos_nivel_actual.cantidad_divisa) {
           particulasDivisas = GameObject.Find("/MenuPrincipal/ParticulasDivisas/FuenteMonedas").GetComponent<ParticleSystem>();
-          DisminuirMonedasEquipo(mejoraEquipacion.cantidad_divisa);
+          DisminuirMonedasEquipo(datos_nivel_actual.cantidad_divisa);
         }
         else {
           GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion").GetComponent<Animator>().SetTrigger("cerrar_panel");
@@ -812,9 +856,9 @@ namespace Drasarel {
         break;
         
       case 2://BILLETES
-        if (datosEquipo.billetes >= mejoraEquipacion.cantidad_divisa) {
+        if (datos_equipo.billetes >= datos_nivel_actual.cantidad_divisa) {
           particulasDivisas = GameObject.Find("/MenuPrincipal/ParticulasDivisas/FuenteBilletes").GetComponent<ParticleSystem>();
-          DisminuirBilletesEquipo(mejoraEquipacion.cantidad_divisa);
+          DisminuirBilletesEquipo(datos_nivel_actual.cantidad_divisa);
         }
         else {
           GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion").GetComponent<Animator>().SetTrigger("cerrar_panel");
@@ -830,7 +874,7 @@ namespace Drasarel {
       // After one point is added, nivel_mejora is recomputed. The order of checks depends on which
       // stat was raised: punteria checks fuerza, tiempo, punteria; tiempo checks punteria, fuerza,
       // tiempo; fuerza checks tiempo, punteria, fuerza. The ranges are the same: 9+, 19+ and 29+.
-      if (mejoraEquipacion.tipo_mejora.Equals("punteria")) {
+      if (datos_nivel_actual.tipo_mejora.Equals("punteria")) {
         datosInventario.punteria++;
         if (datosInventario.fuerza < 10) {
           datosInventario.nivel_mejora =
@@ -848,7 +892,7 @@ namespace Drasarel {
           datosInventario.nivel_mejora = 0;
         } 
       }
-      else if (mejoraEquipacion.tipo_mejora.Equals("tiempo")) {
+      else if (datos_nivel_actual.tipo_mejora.Equals("tiempo")) {
         datosInventario.tiempo++;
         if (datosInventario.punteria < 10) {
           datosInventario.nivel_mejora =
@@ -866,7 +910,7 @@ namespace Drasarel {
           datosInventario.nivel_mejora = 0;
         }
       }
-      else if (mejoraEquipacion.tipo_mejora.Equals("fuerza")) {
+      else if (datos_nivel_actual.tipo_mejora.Equals("fuerza")) {
         datosInventario.fuerza++;
         if (datosInventario.tiempo < 10) {
           datosInventario.nivel_mejora =
@@ -901,7 +945,7 @@ namespace Drasarel {
       Image fotoPuntos5 = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelOfertaMejorasEquipacion/Ventana/BotoneraPuntos/Imagenes/Punto5/Punto_relleno").GetComponent<Image>();
       Image [] fotosPuntos = new Image[5] {fotoPuntos1, fotoPuntos2, fotoPuntos3, fotoPuntos4, fotoPuntos5};
       
-      datoEquipacion = datosFirebase.DameDatosEquipacionPorId(datosInventario.id_producto);
+      datoEquipacion = azr.DameDatosEquipacionPorId(datosInventario.id_producto);
       if (datoEquipacion == null) {
         Debug.Log("Falta info equipación: " + datosInventario.id_producto);
       }      

@@ -19,6 +19,8 @@ namespace Drasarel
 
 		public int monedas_bienvenida_anonimo;
 
+		public int dia_final;
+
 		public int monedas_bienvenida_registrado;
 
 		public int billetes_bienvenida_anonimo;
@@ -38,6 +40,11 @@ namespace Drasarel
 		public int regalo_monedas_gratis;
 
 		public int regalo_monedas_ver_video;
+
+		// Idiomas (los valores de GestorApp) y reglas de las ofertas que carga el inicio del menú (ReglaMonetizacion).
+		public enum Idiomas { ESPANOL = GestorApp.SPANISH, INGLES = GestorApp.ENGLISH }
+
+		public enum TipoOferta { BILLETES = ReglaMonetizacion.OFERTA_GENERAL, PANEL_COMPRA_AUTO = ReglaMonetizacion.OFERTA_GENERAL }
 
 		public object Clone()
 		{

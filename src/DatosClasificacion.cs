@@ -24,6 +24,11 @@ namespace Drasarel
 
 		public int goles_favor;
 
+		// Rating of the team and the name shown for its next match (set for the tutorial's opponent).
+		public int valoracion;
+
+		public string siguiente_partido;
+
 		public object Clone()
 		{
 			return MemberwiseClone();

@@ -40,5 +40,20 @@ namespace Drasarel
 			TIPO_COMPETICION_CONTRA_BOT = TipoPartido.CONTRA_BOT, TIPO_COMPETICION = TipoPartido.COMPETICION, TIPO_TUTORIAL = TipoPartido.FTUE;
 
 		public int goles_final;
+
+		// Day of the year the competition's current milestone ends (the menu's countdown).
+		public int hito_fin;
+
+		// Seconds the result screen's coin total takes to count down.
+		public float duracion_marcador_pp;
+
+		// The coins of a match: comision is the share of each stake the house keeps, in percent.
+		public MonedasPartida monedas_partida = new MonedasPartida();
+
+		[System.Serializable]
+		public class MonedasPartida
+		{
+			public int comision;
+		}
 	}
 }

@@ -36,6 +36,14 @@ namespace Drasarel
 
 		public string token_cuenta;
 
+		// Menú principal: aviso de fin de la clasificación semanal (hora GMT+1 del comienzo de la próxima jornada),
+		// paso del FTUE alcanzado y valores del equipo que muestra el panel de reto.
+		public bool mostrar_fin_clasificacion;
+
+		public int hora_gmt1, minuto_gmt1, ftue;
+
+		public int fuerza_equipo, defensa_equipo, control_equipo, pases_equipo;
+
 		public object Clone()
 		{
 			return MemberwiseClone();

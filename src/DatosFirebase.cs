@@ -134,6 +134,8 @@ namespace Drasarel
         private List<DatosDivisa> divisas;
         private List<DatosHabilidad> habilidades;
         private List<NivelMejora> mejoras;
+        private List<DatosNivelMejoraFee> mejoras_fee;
+        private List<DatosSubproductoFee> subproductos_fee;
         private DatabaseReference reference_equipos;
         private DatabaseReference reference_app;
         private DatabaseReference reference_clasificacion;
@@ -158,6 +160,8 @@ namespace Drasarel
         private const string REFERENCIA_DIVISAS = "divisas";
         private const string REFERENCIA_HABILIDADES = "habilidades";
         private const string REFERENCIA_MEJORAS = "mejoras";
+        private const string REFERENCIA_MEJORAS_FEE = "mejoras_fee";
+        private const string REFERENCIA_SUBPRODUCTOS_FEE = "subproductos_fee";
         private const string REFERENCIA_FOTOS = "fotos";
 
         void Start()
@@ -1222,10 +1226,42 @@ namespace Drasarel
                         mejoras.Add(mejora);
                         num_elementos_mejoras++;
                     }
-                    codigo_operacion = Estados.MEJORAS_CARGADAS;
+                    CargarMejorasFee();
+                    return;
+                }
+            });
+        }
+
+        /// <summary>
+        /// Lee los niveles de mejora de pago y sus subproductos; termina la carga de las mejoras.
+        /// </summary>
+        private void CargarMejorasFee()
+        {
+            databaseReference.Child(REFERENCIA_MEJORAS_FEE).GetValueAsync().ContinueWith(task => {
+                if (task.IsFaulted || task.IsCanceled)
+                {
                     operacion_completa = true;
                     return;
                 }
+                mejoras_fee = new List<DatosNivelMejoraFee>();
+                foreach (DataSnapshot child in task.Result.Children)
+                {
+                    mejoras_fee.Add(JsonUtility.FromJson<DatosNivelMejoraFee>(child.GetRawJsonValue()));
+                }
+                databaseReference.Child(REFERENCIA_SUBPRODUCTOS_FEE).GetValueAsync().ContinueWith(subtask => {
+                    if (subtask.IsFaulted || subtask.IsCanceled)
+                    {
+                        operacion_completa = true;
+                        return;
+                    }
+                    subproductos_fee = new List<DatosSubproductoFee>();
+                    foreach (DataSnapshot child in subtask.Result.Children)
+                    {
+                        subproductos_fee.Add(JsonUtility.FromJson<DatosSubproductoFee>(child.GetRawJsonValue()));
+                    }
+                    codigo_operacion = Estados.MEJORAS_CARGADAS;
+                    operacion_completa = true;
+                });
             });
         }
 
@@ -2258,6 +2294,16 @@ namespace Drasarel
                 }
             }
             return null;
+        }
+
+        public DatosNivelMejoraFee DameDatosNivelMejoraFeePorNivelYProducto(int nivel, Producto producto)
+        {
+            return mejoras_fee.Find(m => m.nivel == nivel && m.id_producto == producto.id && m.tipo_producto == producto.tipo_producto);
+        }
+
+        public DatosSubproductoFee DameDatosSubproductoFeePorId(int id)
+        {
+            return subproductos_fee.Find(s => s.id == id);
         }
 
         public NivelMejora DameDatosNivelMejoraPorNivel(int nivel)

@@ -17,6 +17,13 @@ namespace Drasarel
         public string nombre_sprite;
         public int tipo;
         public Vector3[] posiciones;//Codificación de posiciones: Posición1: x,y,z Posiciónn2: x,y,z Posición3: x,y,z ... 
+        // Three origin rows of 11 caps and their working copies, which the tutorial match copies over.
+        public int[] origen_chapa_n1 = new int[11];
+        public int[] origen_chapa_n2 = new int[11];
+        public int[] origen_chapa_n3 = new int[11];
+        public int[] origen_chapa_n1_parcial = new int[11];
+        public int[] origen_chapa_n2_parcial = new int[11];
+        public int[] origen_chapa_n3_parcial = new int[11];
 
         public DatosFormacion()
         {

@@ -24,6 +24,8 @@ namespace Drasarel
         public int goles_marcados;
         public int nivel_mejora;
         [System.NonSerialized] public int pos_lista; // posición en la lista cargada, no se guarda
+        // Mejora de equipación que dan los productos de una oferta (los valores de TipoMejora).
+        public const int TIPO_MEJORA_EQUIPACION_FUERZA = TipoMejora.FUERZA, TIPO_MEJORA_EQUIPACION_TIEMPO = TipoMejora.TIEMPO, TIPO_MEJORA_EQUIPACION_PUNTERIA = TipoMejora.PUNTERIA;
         public DatosInventario()
         {
         }

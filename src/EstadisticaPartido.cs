@@ -16,5 +16,20 @@ namespace Drasarel
         public EstadisticaPartido()
         {
         }
+
+        public void UpGolesLocales()
+        {
+            goles_favor++;
+        }
+
+        public void UpGolesVisitante()
+        {
+            goles_contra++;
+        }
+
+        public int DameGolesVisitantes()
+        {
+            return goles_contra;
+        }
     }
 }

@@ -166,6 +166,7 @@ namespace Drasarel
         
         private DatosFirebase bwr;
         private UsuariosFirebase bws;
+        public UsuariosFirebase usuario_firebase { get { return bws; } }
 
         private Texture2D bwt;  // contiene la foto de perfil del usuario (propio o contrario)
 
@@ -197,6 +198,8 @@ namespace Drasarel
 
         private Estados bxr;
         private Escena bxs;
+
+        private bool mostrar_tienda_al_iniciar_menu; // el menú principal abre la tienda al iniciarse
         
         public DatosJornada DameDatosJornadaActual()
         {
@@ -1688,6 +1691,32 @@ namespace Drasarel
             return bvy;
         }
 
+        public string GetRetoIdEquipoRetador()
+        {
+            return bvw;
+        }
+
+        public bool NeedShowShopView()
+        {
+            return mostrar_tienda_al_iniciar_menu;
+        }
+
+        public void SetNeedShowShopView(bool mostrar)
+        {
+            mostrar_tienda_al_iniciar_menu = mostrar;
+        }
+
+        public void NuleedShowShopView()
+        {
+            mostrar_tienda_al_iniciar_menu = false;
+        }
+
+        // El equipo empieza sin energía: el menú abre el panel sin energía.
+        public bool GetNeedEnergyPackAtStart()
+        {
+            return bub.energia <= 0;
+        }
+
         IEnumerator BuscarDatosEquipoQueMeReta()
         {
             buc = null;
@@ -2035,6 +2064,19 @@ namespace Drasarel
             
         }
 
+        // Vuelve a mostrar el escudo y el nombre del equipo guardado tras cambiar su personalización.
+        public void PersonalizarEquipo()
+        {
+            MostrarEscudoEquipo(bub.id_equipacion);
+            MostrarNombreEquipo();
+        }
+
+        public void MostrarDatosFormacion(int id_formacion)
+        {
+            DatosFormacion datos_formacion = bwr.DameDatosFormacionPorId(id_formacion);
+            buq.MensajeAviso(bxi == SPANISH ? datos_formacion.nombre : datos_formacion.nombre_ingles);
+        }
+
         public void MostrarNombreEquipo()
         {
             GameObject[] nombre_equipo = GameObject.FindGameObjectsWithTag("NE");
@@ -2129,6 +2171,7 @@ namespace Drasarel
             bwq = GameObject.Find("/App/DeltaDNA").GetComponent<GestorDeltaDNA>();
             bwr = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
             bws = GameObject.Find("/App/Firebase").GetComponent<UsuariosFirebase>();
+            bws.Iniciar();
             bug = GameObject.Find("/App/PlayerIO").GetComponent<GestorMensajes>();
             buo = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje");
 
@@ -2511,6 +2554,54 @@ namespace Drasarel
             return Application.internetReachability != NetworkReachability.NotReachable;
         }
 
+        // Con conexión, el aviso sin conexión se cierra y sus botones vuelven al estado inicial.
+        public IEnumerator RestablecerBotonesPantallaOffline()
+        {
+            yield return null;
+            DesactivarPanelSinConexion();
+        }
+
+        public void PlayFTUE()
+        {
+            PantallaActualDeltaDNA(TipoPantallaDeltaDNA.PANTALLA_PARTIDO);
+        }
+
+        // -1 sin bono, 1 bono de fin de semana (sábado), 2 bono domingo.
+        public int SolicitarBonoFinSemana()
+        {
+            switch (DateTime.UtcNow.DayOfWeek)
+            {
+                case DayOfWeek.Saturday:
+                    return 1;
+                case DayOfWeek.Sunday:
+                    return 2;
+                default:
+                    return -1;
+            }
+        }
+
+        // La base de datos no guarda bonos de instancia: el del partido queda inactivo.
+        public IEnumerator SolicitarDatosBonoeintancia()
+        {
+            yield break;
+        }
+
+        public void DameHistorialVisitante(DatosEquipo datos_equipo_visitante)
+        {
+            bud = datos_equipo_visitante;
+        }
+
+        public bool existeEnPlayerPrefs(string clave)
+        {
+            return PlayerPrefs.HasKey(clave);
+        }
+
+        public void eliminarEnPlayerPrefs(string clave)
+        {
+            PlayerPrefs.DeleteKey(clave);
+            PlayerPrefs.Save();
+        }
+
         public void NuevaSesion()
         {
             if (bxi == SPANISH)
@@ -2791,6 +2882,60 @@ namespace Drasarel
 
         public void EliminarCuenta()
         {
+            StartCoroutine(EliminandoCuenta());
+        }
+
+        /*************************************************************************
+        *   Borra los datos del equipo en la base de datos (clasificación de la jornada,
+        *   equipo, estadísticas, inventario, logros, amigos y foto), la cuenta de acceso
+        *   y los datos del dispositivo; después se crea un equipo invitado como en la
+        *   primera ejecución.
+        **************************************************************************/
+        IEnumerator EliminandoCuenta()
+        {
+            BloquearFondo();
+            ActivarEfectoCargando();
+            string id_equipo = bub.id_equipo;
+            if (bwk != null)
+            {
+                bwr.EliminarClasificacion(bwk);
+                while (!bwr.OperacionCompleta())
+                {
+                    yield return null;
+                }
+            }
+            bwr.EliminarDatosCuenta(id_equipo);
+            while (!bwr.OperacionCompleta())
+            {
+                yield return null;
+            }
+            bwr.EliminarDatosEquipo(id_equipo);
+            bws.EliminarCuenta();
+            while (!bws.OperacionCompleta())
+            {
+                yield return null;
+            }
+
+            PlayerPrefs.DeleteKey("user_id");
+            PlayerPrefs.DeleteKey("user_email");
+            PlayerPrefs.DeleteKey("user_password");
+            PlayerPrefs.DeleteKey("user_token");
+            PlayerPrefs.DeleteKey("user_type");
+            PlayerPrefs.DeleteKey("email_invitado");
+            PlayerPrefs.DeleteKey("password_invitado");
+            PlayerPrefs.Save();
+            if (File.Exists(Application.persistentDataPath + "/me_facebook.png"))
+            {
+                File.Delete(Application.persistentDataPath + "/me_facebook.png");
+            }
+            EliminarArchivoAjustes();
+            EliminarDatosEquipo();
+            bwt = null;
+            bxo = null;
+            DesactivarEfectoCargando();
+            DesbloquearFondo();
+            bvr = true;
+            NuevaSesion();
         }
 
         public void EliminarDatosEquipo()

@@ -475,7 +475,7 @@ namespace Drasarel {
                         break;
                     case 14:
                         if (df.OperacionCompleta()) {
-                            if (df.CodigoOperacion() == DatosFirebase.Estados.OK) {
+                            if (df.CodigoOperacion() == DatosFirebase.Estados.JORNADA_CARGADA) {
                                 if (IdiomaActual == 1) {
                                     ga.ActivarPantallaIntermediaPorcentaje("REGISTRANDO", 15, 15);
                                 } else {
@@ -851,7 +851,7 @@ namespace Drasarel {
                                     df.RegistrarInventario(di);
                                     cfase = 13;
                                 } else {
-                                    if (df.DameDatosInventarioPorIdProducto(2, cidequipacion) == null) {
+                                    if (df.DameDatosInventarioPorIdProducto(cidequipacion, 2) == null) {
                                         DatosEquipacion de = df.DameDatosEquipacionPorId(cde.id_equipacion);
                                         DatosInventario di_equipacion = new DatosInventario();
                                         di_equipacion.id = ci_inventario + 1;
@@ -1398,6 +1398,7 @@ namespace Drasarel {
                 if (FB.IsLoggedIn) {
                     var JsonObjeto = result.RawResult;
                     datos_email_facebook = JsonUtility.FromJson<DatosConsultaEmailFacebook>(JsonObjeto);
+                    email_fase_2 = datos_email_facebook.email;
                     Facebook.Unity.FB.API("/me/picture?type=large", HttpMethod.GET, FotoLoginFacebook);
                 } else {
                     ga.DesactivarEfectoCargando();

@@ -29,6 +29,11 @@ namespace Drasarel
         /// Must run before any sign-in call, since those use autorizacion directly;
         /// SiUsuariosFirebasePreparado reports whether it has run.
         /// </summary>
+        /// <summary>
+        /// Código del usuario que el partido tutorial consulta para dar el premio; nada lo asigna.
+        /// </summary>
+        public int user_code;
+
         public void Iniciar()
         {
             autorizacion = FirebaseAuth.DefaultInstance;

@@ -229,7 +229,11 @@ namespace UnityEngine
                 foreach (GameObject g in objects)
                     foreach (MonoBehaviour s in g.components.OfType<MonoBehaviour>().ToList())
                         if (s.awoken) s.Call("OnDestroy");
-                if (go.transform.parentTransform != null) go.transform.parentTransform.children.Remove(go.transform);
+                if (go.transform.parentTransform != null)
+                {
+                    go.transform.parentTransform.children.Remove(go.transform);
+                    go.transform.parentTransform.destroyedChildren.Add(go.name);
+                }
                 foreach (GameObject g in objects)
                 {
                     g.destroyed = true;

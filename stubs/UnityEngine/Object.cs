@@ -376,6 +376,8 @@ namespace UnityEngine
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
+        /// <summary>Names of children destroyed here: Find doesn't make them again.</summary>
+        internal readonly HashSet<string> destroyedChildren = new HashSet<string>();
         Vector3 localPos;
         Quaternion localRot = Quaternion.identity;
         Vector3 scale = Vector3.one;
@@ -401,7 +403,8 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentTransform) if (t == p) return true; return false; }
 
-        /// <summary>A child by relative path ("A/B"); children missing on the path are made blank.</summary>
+        /// <summary>A child by relative path ("A/B"); children missing on the path are made blank, but for one
+        /// that was destroyed.</summary>
         public Transform Find(string path) { return Resolve(this, path, true); }
 
         internal static Transform Resolve(Transform from, string path, bool create)
@@ -412,7 +415,7 @@ namespace UnityEngine
                 Transform next = t.children.FirstOrDefault(c => c.name == part && !c.destroyed);
                 if (next == null)
                 {
-                    if (!create) return null;
+                    if (!create || t.destroyedChildren.Contains(part)) return null;
                     bool asset = Resources.buildingAsset;
                     Resources.buildingAsset = t.gameObject.isAsset;
                     var go = new GameObject(part) { madeOnDemand = true, layer = t.gameObject.layer };

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace Drasarel
+{
+    /// <summary>
+    /// Panel FTUE del menú principal: a un equipo recién registrado que aún no ha empezado el tutorial ni jugado ningún partido le
+    /// abre la ventana de inicio (BotonComenzarPanelFTUE empieza entonces el partido tutorial).
+    /// </summary>
+    public static class ControladorPanelFTUE
+    {
+        public static void ComprobarFTUE(DatosEquipo datos_equipo)
+        {
+            GestorApp gestor_app = GameObject.Find("/App").GetComponent<GestorApp>();
+            EstadisticaEquipo estadistica = gestor_app.DameEstadisticaEquipo();
+            if (gestor_app.SiNuevoEquipoRegistrado() && datos_equipo.ftue == 0 && estadistica != null && estadistica.partidos_jugados == 0)
+            {
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaInicio").SetActive(true);
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFTUE").GetComponent<Animator>().SetTrigger("abrir_panel");
+            }
+        }
+    }
+}

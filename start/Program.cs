@@ -1,0 +1,239 @@
+// The start program: the engine's part and no more. It sets the data folder, loads the database file into the
+// Firebase replacement, builds /App and declares the scenes, prefabs and animation clips (Escenas.cs), then runs
+// the frame loop and hands the player's commands, read one a line from standard input, to the handlers.
+//
+//   dotnet run --project start [-- DATA_FOLDER [DATABASE_FILE]]
+//   DATA_FOLDER: the app's files and PlayerPrefs (default: $DRASAREL_DATA, else ./data); a new folder is a first run.
+//   DATABASE_FILE: the JSON tree the Firebase replacement starts from (default: database.json beside the program).
+//
+// Commands:
+//   PATH Component.Method [ARG]   a tap on a button wired to that handler (or an engine event), then a few frames
+//   touch X Y down|move|up        a finger on the screen (and the mouse), in pixels from the bottom left
+//   wait SECONDS                  runs the frames of that much simulated time
+//   show PATH                     prints the objects below PATH: active flags, texts, toggles, sliders, input fields
+//   quit                          (also at the end of the input): the app quits, PlayerPrefs are saved
+using System;
+using System.Collections;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using Firebase.Auth;
+using Firebase.Database;
+using Firebase.Storage;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Start
+{
+    public static class Program
+    {
+        /// <summary>The environment variable naming the data folder when no argument does.</summary>
+        public const string DataVariable = "DRASAREL_DATA";
+
+        /// <summary>Frames run after a tap or a touch, so that what it starts takes effect.</summary>
+        public static int FramesPerCommand = 10;
+
+        /// <summary>The database file shipped beside the program.</summary>
+        public static string DefaultDatabase { get { return Path.Combine(AppContext.BaseDirectory, "database.json"); } }
+
+        public static int Main(string[] args)
+        {
+            string data = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable(DataVariable);
+            if (string.IsNullOrEmpty(data)) data = "data";
+            BuildApp(Path.GetFullPath(data), args.Length > 1 ? args[1] : DefaultDatabase);
+            EngineLoop.Run(1f);
+            string line;
+            while (!Application.quitRequested && (line = Console.ReadLine()) != null)
+            {
+                if (line.Trim().Length == 0 || line.TrimStart().StartsWith("#")) continue;
+                Console.WriteLine("> " + line.Trim());
+                string answer;
+                try { answer = Execute(line); }
+                catch (Exception e) { answer = "error: " + e.Message; }
+                if (!string.IsNullOrEmpty(answer)) Console.WriteLine(answer);
+            }
+            if (!Application.quitRequested) Execute("quit");
+            return 0;
+        }
+
+        /// <summary>Clears the engine and the services, sets the data folder, loads the database file and builds /App
+        /// with the scenes, prefabs and clips declared; the first frame then runs GestorApp's Start. Tests call it as
+        /// the program does.</summary>
+        public static void BuildApp(string dataFolder, string databaseFile)
+        {
+            Application.SetDataPath(dataFolder);
+            EngineLoop.Reset();
+            FirebaseDatabase.LoadFile(databaseFile);
+            FirebaseAuth.Reset();
+            FirebaseStorage.Reset();
+            FirebaseStorage.Folder = Path.Combine(dataFolder, "storage");
+            PhotonNetwork.ResetServer();
+            PlayerIOClient.PlayerIO.ResetServer();
+            Escenas.Declarar();
+            EngineLoop.Call(() => Escenas.CrearApp());
+        }
+
+        /// <summary>Runs one command line (see the top of this file) and answers what it prints.</summary>
+        public static string Execute(string commandLine)
+        {
+            string[] parts = commandLine.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return "";
+            switch (parts[0])
+            {
+                case "quit":
+                    Application.Quit();
+                    EngineLoop.Frame();
+                    return "";
+                case "wait":
+                    EngineLoop.Run(Number(parts, 1));
+                    return "";
+                case "show":
+                    return Show(parts.Length > 1 ? parts[1] : "/");
+                case "touch":
+                    string[] t = commandLine.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    if (t.Length < 4) return "usage: touch X Y down|move|up";
+                    return Touch(Number(t, 1), Number(t, 2), t[3]);
+                default:
+                    if (parts.Length < 2) return "unknown command: " + parts[0];
+                    return Tap(parts[0], parts[1], parts.Length > 2 ? parts[2] : null);
+            }
+        }
+
+        static float Number(string[] parts, int i)
+        {
+            if (parts.Length <= i) throw new ArgumentException("a number is missing");
+            return float.Parse(parts[i], CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Calls the handler Component.Method of the active object at path, as a button wired to it would
+        /// (an exception is logged, as the engine does), then runs a few frames.</summary>
+        public static string Tap(string path, string componentMethod, string argument)
+        {
+            int dot = componentMethod.LastIndexOf('.');
+            if (dot <= 0) return "expected Component.Method, got " + componentMethod;
+            string componentName = componentMethod.Substring(0, dot), methodName = componentMethod.Substring(dot + 1);
+            Transform found = Resolve(path);
+            GameObject target = found == null ? null : found.gameObject;
+            if (target == null || !target.activeInHierarchy) return "no active object at " + path;
+            Component component = target.GetComponents<Component>().FirstOrDefault(c => c.GetType().Name == componentName);
+            if (component == null) return "no " + componentName + " on " + path;
+            MethodInfo method = null;
+            object[] values = null;
+            foreach (MethodInfo m in component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                if (m.Name != methodName || m.GetParameters().Length != (argument == null ? 0 : 1)) continue;
+                if (argument == null) { method = m; break; }
+                Type type = m.GetParameters()[0].ParameterType;
+                try { values = new[] { type.IsEnum ? Enum.Parse(type, argument) : Convert.ChangeType(argument, type, CultureInfo.InvariantCulture) }; }
+                catch (Exception) { continue; }
+                method = m;
+                break;
+            }
+            if (method == null) return "no " + methodName + (argument == null ? "()" : "(" + argument + ")") + " in " + componentName;
+            EngineLoop.Call(() =>
+            {
+                try
+                {
+                    var routine = method.Invoke(component, values) as IEnumerator;
+                    if (routine != null) ((MonoBehaviour)component).StartCoroutine(routine);
+                }
+                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
+            });
+            RunFrames(FramesPerCommand);
+            return "";
+        }
+
+        static Vector2 finger;
+
+        /// <summary>A finger (finger 0, and the left mouse button) goes down, moves or lifts at x, y; the touch is
+        /// reported in the next frame with its phase and then held (Stationary) until the next touch command.</summary>
+        public static string Touch(float x, float y, string phase)
+        {
+            var position = new Vector2(x, y);
+            var touch = new Touch(0, position, TouchPhase.Began);
+            switch (phase)
+            {
+                case "down":
+                    Input.SetMouse(new Vector3(x, y, 0f), 0, true);
+                    break;
+                case "move":
+                    touch.phase = TouchPhase.Moved;
+                    touch.deltaPosition = position - finger;
+                    Input.SetMousePosition(new Vector3(x, y, 0f));
+                    break;
+                case "up":
+                    touch.phase = TouchPhase.Ended;
+                    Input.SetMouse(new Vector3(x, y, 0f), 0, false);
+                    break;
+                default:
+                    return "usage: touch X Y down|move|up";
+            }
+            finger = position;
+            Input.SetTouches(touch);
+            EngineLoop.Frame();
+            if (phase == "up") Input.SetTouches();
+            else Input.SetTouches(new Touch(0, position, TouchPhase.Stationary));
+            RunFrames(FramesPerCommand - 1);
+            return "";
+        }
+
+        static void RunFrames(int frames)
+        {
+            for (int i = 0; i < frames && !Application.quitRequested; i++) EngineLoop.Frame();
+        }
+
+        /// <summary>The objects below path, one a line, indented: the name, "(inactive)" when not active itself, and
+        /// the state the scripts set: Text.text, InputField.text, Toggle.isOn, Slider.value.</summary>
+        public static string Show(string path)
+        {
+            var text = new StringBuilder();
+            string[] names = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            if (names.Length == 0)
+            {
+                foreach (GameObject root in Roots()) Write(root.transform, 0, text);
+                return text.ToString().TrimEnd();
+            }
+            Transform found = Resolve(path);
+            if (found == null) return "nothing at " + path;
+            Write(found, 0, text);
+            return text.ToString().TrimEnd();
+        }
+
+        /// <summary>The object at a path from a root, without making missing ones (as GameObject.Find would).</summary>
+        static Transform Resolve(string path)
+        {
+            string[] names = path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            if (names.Length == 0) return null;
+            Transform found = Roots().Where(r => r.name == names[0]).Select(r => r.transform).FirstOrDefault();
+            for (int i = 1; i < names.Length && found != null; i++)
+                found = found.Cast<Transform>().FirstOrDefault(c => c.name == names[i]);
+            return found;
+        }
+
+        static GameObject[] Roots()
+        {
+            GameObject app = GameObject.Find("/App");
+            GameObject[] scene = SceneManager.GetActiveScene().GetRootGameObjects();
+            return app == null ? scene : new[] { app }.Concat(scene.Where(g => g != app)).ToArray();
+        }
+
+        static void Write(Transform t, int depth, StringBuilder text)
+        {
+            GameObject go = t.gameObject;
+            text.Append(' ', depth * 2).Append(go.name);
+            if (!go.activeSelf) text.Append(" (inactive)");
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                if (c is Text) text.Append(" text=\"").Append(((Text)c).text.Replace("\n", "\\n")).Append('"');
+                else if (c is InputField) text.Append(" input=\"").Append(((InputField)c).text).Append('"');
+                else if (c is Toggle) text.Append(" isOn=").Append(((Toggle)c).isOn ? "true" : "false");
+                else if (c is Slider) text.Append(" value=").Append(((Slider)c).value.ToString(CultureInfo.InvariantCulture));
+            }
+            text.Append('\n');
+            foreach (Transform child in t) Write(child, depth + 1, text);
+        }
+    }
+}
