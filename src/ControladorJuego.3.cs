@@ -245,7 +245,7 @@ namespace Drasarel
             ast = false;
             esperandoPulsarBalon = false;
             asx = true;
-            ftue_espera = false;
+            paso_tutorial_finalizado = false;
             // Clears the references from any earlier match so that old objects are not reused.
             jugador_seleccionado = null;
             aph = null;

@@ -223,13 +223,13 @@ namespace Drasarel{
 		private bool indicador_13;
 		private bool indicador_14;
 		private bool atc;
-		private bool marcandoPasosTFUE;
+		private bool ftue_espera;
 		private bool iniciarCronometroPasoActual;
 		private bool siFlechas;
 		private bool indicador_15;
 		private bool indicador_16;
 		private bool indicador_17;
-		private bool ftue_espera;
+		private bool paso_tutorial_finalizado;
 		private string nombre_local;
 		private string nombre_visitante;
 		private string cadena_1;
@@ -528,7 +528,7 @@ namespace Drasarel{
 	 
 		// TFUE - Iniciar cronómetro pasos tutorial
 		public void SaltarPaso(){
-			marcandoPasosTFUE = true;
+			ftue_espera = true;
 			iniciarCronometroPasoActual = true;
 			esperandoPulsarBalon = false;
 		}
@@ -579,7 +579,7 @@ namespace Drasarel{
 		public void FinPasoTutorial(){
 			// This sets the state that SimulandoSeleccion is waiting on, which releases the rival
 			// selection.
-			ftue_espera = true;
+			paso_tutorial_finalizado = true;
 			atr = Estado.ESPERANDO_SELECCION_JUGADOR;
 		}
 
@@ -1655,7 +1655,7 @@ namespace Drasarel{
                 } // FTUE
 
         private void ControlPruebaFTUE(){
-            marcandoPasosTFUE = true;
+            ftue_espera = true;
             iniciarCronometroPasoActual = false;
             // The attempt counter increases on every call, even when no ball press is expected.
             // The value sent to analytics is that running total.
