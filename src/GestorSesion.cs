@@ -675,7 +675,7 @@ namespace Drasarel {
                         cde.nombre_unico = ga.CalcularNombreUnicoEquipo(cde.nombre);
                         cde.id_categoria = 1;
                         cde.token_cuenta = null;
-                        cde.tipo_cuenta = 2;
+                        cde.tipo_cuenta = login_facebook_fase_2 ? 3 : 2;
                         cde.id_equipacion = der.id;
                         cde.id_formacion = dfr.id;
                         if (importar_anonimo) {

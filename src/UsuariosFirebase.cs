@@ -26,14 +26,14 @@ namespace Drasarel
         bool operacion_completa;
 
         /// <summary>
-        /// Must run before any sign-in call, since those use autorizacion directly;
-        /// SiUsuariosFirebasePreparado reports whether it has run.
-        /// </summary>
-        /// <summary>
         /// Código del usuario que el partido tutorial consulta para dar el premio; nada lo asigna.
         /// </summary>
         public int user_code;
 
+        /// <summary>
+        /// Must run before any sign-in call, since those use autorizacion directly;
+        /// SiUsuariosFirebasePreparado reports whether it has run.
+        /// </summary>
         public void Iniciar()
         {
             autorizacion = FirebaseAuth.DefaultInstance;

@@ -4,14 +4,18 @@
 //
 //   dotnet run --project start [-- DATA_FOLDER [DATABASE_FILE]]
 //   DATA_FOLDER: the app's files and PlayerPrefs (default: $DRASAREL_DATA, else ./data); a new folder is a first run.
-//   DATABASE_FILE: the JSON tree the Firebase replacement starts from (default: database.json beside the program).
+//   DATABASE_FILE: the JSON tree the Firebase replacement starts from on a first run (default: database.json beside the
+//   program). On quit the tree and the sign-in accounts are saved in the data folder (database.json, accounts.json),
+//   and a later run on that folder starts from them.
 //
 // Commands:
 //   PATH Component.Method [ARG]   a tap on a button wired to that handler (or an engine event), then a few frames
 //   touch X Y down|move|up        a finger on the screen (and the mouse), in pixels from the bottom left
+//   type PATH TEXT                the text typed into the input field at PATH (TEXT may hold spaces)
+//   facebook ID EMAIL TOKEN NAME  the Facebook account signed in on the device, which the Facebook login answers for
 //   wait SECONDS                  runs the frames of that much simulated time
 //   show PATH                     prints the objects below PATH: active flags, texts, toggles, sliders, input fields
-//   quit                          (also at the end of the input): the app quits, PlayerPrefs are saved
+//   quit                          (also at the end of the input): the app quits; PlayerPrefs, the database and the accounts are saved
 using System;
 using System.Collections;
 using System.Globalization;
@@ -55,7 +59,7 @@ namespace Start
                 catch (Exception e) { answer = "error: " + e.Message; }
                 if (!string.IsNullOrEmpty(answer)) Console.WriteLine(answer);
             }
-            if (!Application.quitRequested) Execute("quit");
+            Execute("quit");
             return 0;
         }
 
@@ -66,8 +70,10 @@ namespace Start
         {
             Application.SetDataPath(dataFolder);
             EngineLoop.Reset();
-            FirebaseDatabase.LoadFile(databaseFile);
+            string savedDatabase = Path.Combine(dataFolder, "database.json"), savedAccounts = Path.Combine(dataFolder, "accounts.json");
+            FirebaseDatabase.LoadFile(File.Exists(savedDatabase) ? savedDatabase : databaseFile);
             FirebaseAuth.Reset();
+            if (File.Exists(savedAccounts)) FirebaseAuth.LoadFile(savedAccounts);
             FirebaseStorage.Reset();
             FirebaseStorage.Folder = Path.Combine(dataFolder, "storage");
             PhotonNetwork.ResetServer();
@@ -84,14 +90,25 @@ namespace Start
             switch (parts[0])
             {
                 case "quit":
-                    Application.Quit();
-                    EngineLoop.Frame();
+                    if (!Application.quitRequested) { Application.Quit(); EngineLoop.Frame(); }
+                    FirebaseDatabase.SaveFile(Path.Combine(Application.persistentDataPath, "database.json"));
+                    FirebaseAuth.SaveFile(Path.Combine(Application.persistentDataPath, "accounts.json"));
                     return "";
                 case "wait":
                     EngineLoop.Run(Number(parts, 1));
                     return "";
                 case "show":
                     return Show(parts.Length > 1 ? parts[1] : "/");
+                case "facebook":
+                    string[] f = commandLine.Trim().Split(new[] { ' ' }, 5, StringSplitOptions.RemoveEmptyEntries);
+                    if (f.Length < 4) return "usage: facebook ID EMAIL TOKEN NAME";
+                    Facebook.Unity.FB.SetAccount(f[1], f.Length > 4 ? f[4] : f[1], f[2], f[3]);
+                    return "";
+                case "type":
+                    Transform field = parts.Length > 1 ? Resolve(parts[1]) : null;
+                    if (field == null || field.GetComponent<InputField>() == null) return "no input field at " + (parts.Length > 1 ? parts[1] : "");
+                    field.GetComponent<InputField>().text = parts.Length > 2 ? parts[2] : "";
+                    return "";
                 case "touch":
                     string[] t = commandLine.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     if (t.Length < 4) return "usage: touch X Y down|move|up";

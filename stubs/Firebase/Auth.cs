@@ -1,7 +1,9 @@
-// Stand-in for Firebase Authentication (Firebase.Auth): a plain sign-in service with its accounts kept in memory.
+// Stand-in for Firebase Authentication (Firebase.Auth): a plain sign-in service with its accounts kept in memory (and in a file, by SaveFile and LoadFile).
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 
 namespace Firebase.Auth
@@ -19,6 +21,31 @@ namespace Firebase.Auth
         public static void Reset()
         {
             lock (Users) { Users.Clear(); lastId = 0; instance.current = null; }
+        }
+
+        /// <summary>Writes every account to the JSON file at path, which LoadFile reads back.</summary>
+        public static void SaveFile(string path)
+        {
+            lock (Users)
+            {
+                var users = new JsonArray();
+                foreach (FirebaseUser u in Users)
+                    users.Add(new JsonObject { ["id"] = u.UserId, ["email"] = u.Email, ["password"] = u.Password, ["facebook"] = u.FacebookToken, ["verified"] = u.IsEmailVerified });
+                File.WriteAllText(path, new JsonObject { ["last"] = lastId, ["users"] = users }.ToJsonString());
+            }
+        }
+
+        /// <summary>Replaces every account with those of the file that SaveFile wrote; nobody is signed in.</summary>
+        public static void LoadFile(string path)
+        {
+            JsonNode saved = JsonNode.Parse(File.ReadAllText(path));
+            Reset();
+            lock (Users)
+            {
+                lastId = (int)saved["last"];
+                foreach (JsonNode u in saved["users"].AsArray())
+                    Users.Add(new FirebaseUser((string)u["id"]) { Email = (string)u["email"], Password = (string)u["password"], FacebookToken = (string)u["facebook"], IsEmailVerified = (bool)u["verified"] });
+            }
         }
 
         internal static Exception Fail(string message) { return new InvalidOperationException(message); }
@@ -124,7 +151,7 @@ namespace Firebase.Auth
 
         public string UserId { get; private set; }
 
-        public bool IsEmailVerified { get; private set; }
+        public bool IsEmailVerified { get; internal set; }
 
         public Task ReloadAsync() { return Task.CompletedTask; }
 

@@ -1,4 +1,4 @@
-// Stand-in for Firebase Realtime Database (Firebase.Database): a working in-memory JSON tree, loaded from a file.
+// Stand-in for Firebase Realtime Database (Firebase.Database): a working in-memory JSON tree, loaded from a file and saved to one.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -28,6 +28,12 @@ namespace Firebase.Database
         public static void LoadFile(string path) { LoadJson(File.ReadAllText(path)); }
 
         public static void LoadJson(string json) { Write(new string[0], JsonNode.Parse(json)); }
+
+        /// <summary>Writes the whole tree to the JSON file at path, which LoadFile reads back.</summary>
+        public static void SaveFile(string path)
+        {
+            lock (Lock) File.WriteAllText(path, Raw(root) ?? "{}");
+        }
 
         /// <summary>Empties the tree and forgets every listener.</summary>
         public static void Reset()
