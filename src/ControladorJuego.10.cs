@@ -428,8 +428,8 @@ namespace Drasarel
             Idiomatizar ();
             this.gestor_app.PantallaActualDeltaDNA ("partido");
             // Both sides start with the same shot speed of 2.
-            this.velocidad_disparo_local = 2f;
-            this.velocidad_disparo_visitante = 2f;
+            this.fuerza_minima = 2f;
+            this.fuerza_minima_contrario = 2f;
             this.datos_partido_entrenamiento = datos_partido_entrenamiento;
             this.jornada_actual = jornada;
             this.juego = competicion;

@@ -472,6 +472,8 @@ namespace Drasarel
 
 			// Reiniciamos tiempo de turno
 			RestablecerCronometroTurno();
+			asn = true;
+			aso = true;
 
 			pitadoFuera = true;
 			pitadoGol = true;

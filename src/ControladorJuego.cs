@@ -444,8 +444,6 @@ namespace Drasarel{
 		private GameObject tutorial_2;
 		private GameObject tutorial_3;
 		private bool usuarioRegistroCorrecto;
-		private float velocidad_disparo_local;
-		private float velocidad_disparo_visitante;
 		private GameObject ventana_premio;
 		private int vrMcMonedasEntrada;
 		private const float INTERVALO_SPAM_EMOTICONOS = 5f;

@@ -93,10 +93,10 @@ else{punteriaOff.SetActive(true);}yield return null;}
 /// </summary>
 public void ActivarMejorasPanelComprarMejoraEquipacion(DatosInventario inventario){GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion").GetComponent<Animator>().SetTrigger("abrir_panel");
 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON").SetActive(true);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF").SetActive(false);
-GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOferta").SetActive(false);StartCoroutine(MarcarMejoraPanelComprarMejoraEquipacion(inventario));}
+GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOferta").SetActive(false);StartCoroutine(FondoOKAbrirPanelEquipacion(inventario));StartCoroutine(MarcarMejoraPanelComprarMejoraEquipacion(inventario));}
 public void MostrarMejorasPanelComprarMejoraEquipacion(DatosInventario inventario){GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion").GetComponent<Animator>().SetTrigger("abrir_panel");
 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarON").SetActive(false);GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF").SetActive(true);
-GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOferta").SetActive(false);StartCoroutine(MarcarMejoraPanelComprarMejoraEquipacion(inventario));}
+GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOferta").SetActive(false);StartCoroutine(FondoOKAbrirPanelEquipacion(inventario));StartCoroutine(MarcarMejoraPanelComprarMejoraEquipacion(inventario));}
 /// <summary>
 /// When the currency toggle is on, both the banknote and coin buttons route through the shop tab
 /// instead of the panel.

@@ -184,6 +184,7 @@ namespace Drasarel {
 			tooltip = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAyuda").GetComponent <Animator> ();
 			azf = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelRegalos");
 			azg = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAvisoGenerico");
+			gameObjectPanelAdMobBienvenida = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida");
 			azh = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelEsperandoAmigo");
 			ayx = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAvisoSesionAbierta");
 			ayy = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaNuevoAmigo");

@@ -51,7 +51,9 @@ namespace Drasarel {
                     GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Billetes").GetComponent<GestorSistemaParticulas>().Play();
                     break;
             }
-            StartCoroutine(CerrarPanelBienvenida());
+            // The pack's coins and bills count up in the HUD as the panel closes (CMP.19; CMP.8 CerrarPanelBienvenida
+            // looked for an object "Bienvenida" that no scene holds).
+            StartCoroutine(MostrarPanelBienvenidaTemporizado());
         }
 
         public void BotonComenzarPanelFTUE()
@@ -75,6 +77,9 @@ namespace Drasarel {
             bbw = azp.DameClasificacionEquipo();
             datoEquipacion = azr.DameDatosEquipacionPorId(datos_equipo.id_equipacion);
             datos_formacion = azr.DameDatosFormacionPorId(datos_equipo.id_formacion);
+            // The team's id in the profile, and its button for registered accounts (as CMP.17 does).
+            GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelID/TextoID").GetComponent<Text>().text = datos_equipo.id_equipo;
+            GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelPerfil/Contenedor/BotonID").SetActive(datos_equipo.tipo_cuenta == (int)Constantes.TipoCuenta.REGISTRO_FACEBOOK || datos_equipo.tipo_cuenta == (int)Constantes.TipoCuenta.REGISTRO_NORMAL);
             // Labels, HUD, profile, energy, crest and name (otherwise written only by CMP.17, which nothing calls).
             Idiomatizar();
             ActualizarHUD();
@@ -109,6 +114,11 @@ namespace Drasarel {
             bcl.ImportarUsuario();
             bcl.BienvenidaInicio();
             StartCoroutine(ComprobarSesionDuplicada());
+            // The start-up windows (CMP.19); GestorApp counts the menus of the session from 0.
+            StartCoroutine(VentanasInicioMenu(num_logued_phone == 0));
+            // The challenge channel opens and the team can receive challenges (as CMP.17 does).
+            bcm.ConectarCanalReto();
+            azp.PreparadoParaRecibirRetos();
 
             //Comprobamos si hay que mostrar la ventana de fin de temporada
             if (datos_equipo.mostrar_fin_clasificacion)
@@ -812,7 +822,8 @@ namespace Drasarel {
                     if (bbz[i].carrusel && bbz[i].nombre.Equals(nombre_competicion))
                     {
                         bap = true;
-                        StartCoroutine(AproximarBotonCompeticionAlCentro(i));
+                        // The carousel is moved (CMP.18); AproximarBotonCompeticionAlCentro waits for an exact float match that never comes.
+                        StartCoroutine(MoverCarrusel(i));
                         return;
                     }
                 }
@@ -911,6 +922,8 @@ namespace Drasarel {
                     azr.BuscarEquipoPorId(bad.text);
 
                     bae = true;
+                    // Update polls the friend requests only while the competitions carousel is off.
+                    bak = false;
                 }
             }
         }
@@ -945,6 +958,7 @@ namespace Drasarel {
             bbd = 0;
             azr.EliminarEquipoAmigo(datos_equipo.id_equipo, bbp);
             bai = true;
+            bak = false;
         }
 
         public void BotonCancelarEliminarAmigo()
@@ -989,6 +1003,8 @@ namespace Drasarel {
             // This guards against double taps while the 1.5 s closing animation plays.
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = false;
             StartCoroutine(CerrandoPanelLevelUp());
+            // The level's bills prize is credited as the panel closes (CMP.18).
+            StartCoroutine(EsperarLevelupTiempo());
         }
 
         IEnumerator CorrutinaCerrarPanelCompraMonedas()
@@ -1024,12 +1040,16 @@ namespace Drasarel {
             // coroutines.
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera2/BotonContinuar").GetComponent<Button>().interactable = false;
             StartCoroutine(CorrutinaCerrarPanelCompraMonedas());
+            // The bought amount shown on the panel is credited as it closes (CMP.18).
+            StartCoroutine(EsperarCerrarPanelInformacionCompraTiempo());
         }
 
         public void CerrarPanelCompraBilletes()
         {
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera2/BotonContinuar").GetComponent<Button>().interactable = false;
             StartCoroutine(CorrutinaCerrarPanelCompraBilletes());
+            // The bought amount shown on the panel is credited as it closes (CMP.18).
+            StartCoroutine(EsperarCerrarPanelInformacionComprarBilletesTiempo());
         }
 
     }

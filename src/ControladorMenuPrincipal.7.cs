@@ -663,9 +663,9 @@ namespace Drasarel
 
         private void AgregarEnInventario(DatosInventario producto)
         {
-            // The asynchronous save is not awaited, so the panels show the new item before the
-            // save has finished. A failed save is not reflected in the UI here.
-            azr.AgregarDatosInventarioAsync(producto);
+            // The item gets its inventory id before the panels name its card after it (the
+            // asynchronous twin set the id on another thread, after the card was named).
+            azr.AgregarDatosInventario(producto);
             AgregarInventarioEnPaneles(producto);
         }
 

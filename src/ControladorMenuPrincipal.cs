@@ -160,7 +160,6 @@ namespace Drasarel {
     private CarruselEntrenamiento pCarruselEquipacionLocal, pCarruselFormacionLocal, pCarruselEquipacionVisitante, pCarruselFormacionVisitante;
 
     // Menú entrenar y resultados de la jornada anterior (ControladorMenuPrincipal.3)
-    private DatosCompeticion datosCompeticionEntrenamiento;
     private DatosClasificacion datosClasificacionDrasarelMundial;
     private int totalTempClasificacion;
     private bool panelOfertaGeneralAbierto, cerrarPanelResultadoJornada;

@@ -2725,6 +2725,8 @@ namespace Drasarel
             bvo = primera_carga;
             bvk = false;
             bvj = false;
+            // CargarJuego closed the PlayerIO channels: back from a match, the team signs in again for the menu's channels.
+            if (bxs == Escena.ESCENA_JUEGO) GameObject.Find("/App/PlayerIO").GetComponent<GestorMensajes>().Iniciar(bub.id_equipo, bub.nombre);
             DesactivarPantallaBuscandoAdversario();
             if (bxi == SPANISH)
             {

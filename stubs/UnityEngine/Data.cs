@@ -39,14 +39,14 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         /// <summary>The asset registered at the path; else a prefab template, or a blank asset of the engine type asked
-        /// (named after the path). Untyped and unknown-type loads of nothing registered give null.</summary>
+        /// (named after the path). Untyped and unknown-type loads of nothing registered (nor declared) give null.</summary>
         public static Object Load(string path, Type type)
         {
             List<Object> list;
             Object found = assets.TryGetValue(path, out list) ? list.FirstOrDefault(type.IsInstanceOfType) : null;
             if (found != null) return found;
             string name = path.Substring(path.LastIndexOf('/') + 1);
-            if (type == typeof(GameObject))
+            if (type == typeof(GameObject) || (type == typeof(Object) && builders.ContainsKey(path)))
             {
                 Func<GameObject> build;
                 GameObject prefab = builders.TryGetValue(path, out build) ? Template(build) : BlankPrefab(name);

@@ -1,4 +1,5 @@
-// Stand-in for Unity's web requests (WWW; UnityEngine.Networking): a file:// address or a local path reads that file; any other address answers with an error (no network).
+// Stand-in for Unity's web requests (WWW; UnityEngine.Networking): a file:// address or a local path (relative to the program's
+// folder, where the start's data files are) reads that file; any other address answers with an error (no network).
 using System;
 using System.IO;
 
@@ -16,7 +17,7 @@ namespace UnityEngine
         {
             bytes = new byte[0];
             string path = url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath
-                : url != null && !url.Contains("://") ? url : null;
+                : url != null && !url.Contains("://") ? Path.Combine(AppContext.BaseDirectory, url) : null;
             if (path == null) error = "Cannot connect to destination host";
             else if (!File.Exists(path)) error = "Cannot find file " + path;
             else bytes = File.ReadAllBytes(path);
