@@ -1,0 +1,373 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Start;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Drasarel.Tests
+{
+    /// <summary>Match jobs 26-30 through the scene the start builds: the online match (the other player's part played
+    /// through the Photon stand-in), the rewards, the in-match menus and skills, the tutorial and the cameras.</summary>
+    public class PartidoOnlineTests
+    {
+        const string Menu = "/MenuPrincipal";
+        const string Gui = "/Juego/GUI/";
+        const string Rival = "T0002";
+
+        // ---- the player's and the other player's part ----
+
+        static ControladorJuego Juego() { GameObject j = GameObject.Find("/Juego"); return j == null ? null : j.GetComponent<ControladorJuego>(); }
+        static object Campo(object o, string nombre) { return o.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
+        static string Estado() { return Campo(Juego(), "atr").ToString(); }
+        static bool MiTurno() { ControladorJuego j = Juego(); return j != null && (int)Campo(j, "ary") == (int)Campo(j, "IDJugador") && Estado() == "ESPERANDO_SELECCION_JUGADOR"; }
+        static bool Activo(string ruta) { GameObject g = GameObject.Find(ruta); return g != null && g.activeInHierarchy; }
+        static int Enviados(string rpc) { return PhotonNetwork.SentRpcs.Count(r => r.methodName == rpc); }
+        static DatosEquipo Equipo() { return GameObject.Find("/App").GetComponent<GestorApp>().DameDatosEquipo(); }
+        static DatosFirebase BD() { return GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>(); }
+        static PhotonView Vista() { return GameObject.Find("/Juego").GetComponent<PhotonView>(); }
+        static void Tocar(string metodo, string argumento = null, float segundos = 1f) { Partida.Tocar("/Juego", "ControladorJuego." + metodo, argumento, segundos); }
+
+        /// <summary>The first competition of the menu's carousel.</summary>
+        static DatosCompeticion Liga()
+        {
+            DatosFirebase bd = BD();
+            for (int n = 0; n < bd.DameNumCompeticiones(); n++)
+                if (bd.DameDatosCompeticion(n).carrusel && bd.DameDatosCompeticion(n).tipo != 0) return bd.DameDatosCompeticion(n);
+            throw new InvalidOperationException("no competition in the carousel");
+        }
+
+        /// <summary>The player plays the carousel's first competition from the menu; with a rival, the other player joins
+        /// the room the search opened, and the match runs up to the player's first turn.</summary>
+        static PhotonPlayer Competir(bool conRival)
+        {
+            Partida.Tocar(Menu, "ControladorMenuPrincipal.BotonJugarCompeticion", Liga().nombre);
+            PhotonPlayer rival = null;
+            if (conRival)
+            {
+                Assert.True(EngineLoop.RunUntil(() => PhotonNetwork.inRoom, 20f));
+                rival = PhotonNetwork.RemoteJoin(Rival);
+            }
+            Assert.True(EngineLoop.RunUntil(MiTurno, 40f));
+            return rival;
+        }
+
+        /// <summary>Picks the own cap nearest the ball and pulls back from it, with the finger, as a player shoots.</summary>
+        static GameObject Disparar()
+        {
+            ControladorEquipos equipos = GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>();
+            Transform balon = GameObject.Find("/Juego/Balon").transform;
+            int equipo = (int)Campo(Juego(), "ary");
+            GameObject chapa = Enumerable.Range(0, (int)Campo(equipos, "chapasPorEquipo")).Select(i => equipos.DameJugador(equipo, i))
+                .OrderBy(c => Vector3.Distance(c.transform.position, balon.position)).First();
+            Vector3 atras = balon.position - chapa.transform.position;
+            atras.y = 0f;
+            Vector3 desde = Camera.main.WorldToScreenPoint(chapa.transform.position);
+            Vector3 hasta = Camera.main.WorldToScreenPoint(chapa.transform.position - atras.normalized * 1.8f);
+            Program.Touch(desde.x, desde.y, "down");
+            Program.Touch(hasta.x, hasta.y, "move");
+            Program.Touch(hasta.x, hasta.y, "up");
+            return chapa;
+        }
+
+        /// <summary>The ball enters the away goal (the engine reports the trigger to the ball).</summary>
+        static void GolVisitante()
+        {
+            Physics.ReportTrigger(GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/InteriorPorterias/InteriorPorteriaVisitante").GetComponent<Collider>(),
+                GameObject.Find("/Juego/Balon"));
+            EngineLoop.Run(0.1f);
+        }
+
+        /// <summary>The other player's turn over RPCs: it picks its cap 0, shoots, and sends the ball's final state.</summary>
+        static void TurnoDelRival()
+        {
+            PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_E", 0);
+            PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_I");
+            PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_M", GameObject.Find("/Juego/Balon").transform.position, Vector3.zero, 1000 + Enviados("PUNRPC_J"));
+            PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_D", 0f);
+        }
+
+        /// <summary>Runs the match until the condition: the player shoots on each of its turns (then alDisparar), and the
+        /// other player, when there is one, acknowledges the end of each play (PUNRPC_J) and plays its own turns.</summary>
+        static bool Jugar(Func<bool> hasta, float segundos, bool conRival, Action<int> alDisparar = null)
+        {
+            float fin = Time.time + segundos;
+            int disparos = 0, finales = Enviados("PUNRPC_D"), respuestas = Enviados("PUNRPC_J");
+            bool rivalJugando = false;
+            while (Time.time < fin)
+            {
+                EngineLoop.Run(0.25f);
+                if (hasta()) return true;
+                ControladorJuego juego = Juego();
+                if (juego == null || (bool)Campo(juego, "finPartido")) continue;
+                if (MiTurno())
+                {
+                    Disparar();
+                    if (alDisparar != null) alDisparar(++disparos);
+                }
+                if (!conRival) continue;
+                if (Enviados("PUNRPC_D") > finales) { finales = Enviados("PUNRPC_D"); PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_J"); }
+                if (Enviados("PUNRPC_J") > respuestas) { respuestas = Enviados("PUNRPC_J"); rivalJugando = false; }
+                if (!rivalJugando && (int)Campo(juego, "ary") != (int)Campo(juego, "IDJugador") && Estado() == "ESPERANDO")
+                {
+                    rivalJugando = true;
+                    TurnoDelRival();
+                }
+            }
+            return false;
+        }
+
+        // ---- job 26: online match over Photon ----
+
+        [Fact]
+        public void AnOnlineMatchPassesTheTurnsOverRpcs()
+        {
+            Partida.HastaElMenu();
+            Competir(true);
+            Assert.Equal("Real Chapa", Partida.Texto(Gui + "HUD/PanelJugadores/PanelVisitante/NombreVisitante"));
+
+            // The player's turn: the other player sees the pick, the shot and, once the play stops, its final state.
+            Disparar();
+            Assert.True(EngineLoop.RunUntil(() => Enviados("PUNRPC_D") == 1, 20f));
+            Assert.True(Enviados("PUNRPC_E") == 1 && Enviados("PUNRPC_I") == 1);
+            Assert.True(Activo(Gui + "HUD/PanelJugadores/PanelLocal/TurnoChapaLocal"));
+
+            // The other player has the final state: the turn passes to it, and it plays.
+            PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_J");
+            Assert.True(EngineLoop.RunUntil(() => Activo(Gui + "HUD/PanelJugadores/PanelVisitante/TurnoChapaVisitante"), 5f));
+            Assert.False(Activo(Gui + "HUD/PanelJugadores/PanelLocal/TurnoChapaLocal"));
+            TurnoDelRival();
+
+            // Its play over, the turn is the player's again and the other player is told.
+            Assert.True(EngineLoop.RunUntil(MiTurno, 20f));
+            Assert.Equal(1, Enviados("PUNRPC_J"));
+            Assert.True(Activo(Gui + "HUD/PanelJugadores/PanelLocal/TurnoChapaLocal"));
+        }
+
+        [Fact]
+        public void AnOpponentWhoLeavesAndDoesNotComeBackLosesByAbandonment()
+        {
+            Partida.HastaElMenu();
+            int monedas = Equipo().monedas;
+            PhotonPlayer rival = Competir(true);
+
+            // Back within 15 seconds: the match goes on, and the player, whose turn it is, resynchronises the other.
+            PhotonNetwork.RemoteLeave(rival);
+            EngineLoop.Run(2f);
+            Assert.True(Activo(Gui + "MensajesPartido/MensajesDurantePartido/Contenedor/OponenteReconectando"));
+            rival = PhotonNetwork.RemoteJoin(Rival);
+            EngineLoop.Run(3f);
+            Assert.False(Activo(Gui + "MensajesPartido/MensajesDurantePartido/Contenedor/OponenteReconectando"));
+            Assert.Equal(1, Enviados("PUNRPC_Q"));
+            Assert.False(Activo(Gui + "PantallaContrarioAbandona"));
+
+            // Gone for good: after 15 seconds the player wins by abandonment.
+            PhotonNetwork.RemoteLeave(rival);
+            Assert.False(EngineLoop.RunUntil(() => Activo(Gui + "PantallaContrarioAbandona"), 13f));
+            Assert.True(EngineLoop.RunUntil(() => Activo(Gui + "PantallaContrarioAbandona"), 5f));
+            EngineLoop.Run(1f);
+            Assert.Equal("GANAS EL PARTIDO POR\nABANDONO DEL CONTRARIO", Partida.Texto(Gui + "PantallaContrarioAbandona/Ventana/TextoExplicativo2"));
+            Assert.Equal("Real Chapa", Partida.Texto(Gui + "PantallaContrarioAbandona/Ventana/NombreEquipo"));
+            string id = Equipo().id_equipo;
+            Assert.Contains("\"partidos_ganados\":1", Partida.Nodo("estadisticas/" + id));
+            Assert.Contains("\"monedas\":" + (monedas - Liga().monedas_entrada + Liga().monedas_premio) + ",", Partida.Nodo("equipos/" + id));
+
+            Tocar("BotonContinuarPantallaResultadoPartido", null, 5f);
+            Assert.NotNull(GameObject.Find(Menu));
+            Assert.False(PhotonNetwork.inRoom);
+        }
+
+        // ---- job 27: rewards ----
+
+        [Fact]
+        public void ADrawAndAWinGiveTheirRewardsShownOnTheResultScreen()
+        {
+            Partida.HastaElMenu();
+            DatosCompeticion liga = Liga();
+            string id = Equipo().id_equipo, resultado = Gui + "PantallaResultadoPartido/";
+            int monedas = Equipo().monedas;
+
+            // A draw: the stake is lost, the draw's XP and points.
+            PhotonPlayer rival = Competir(true);
+            Assert.True(Jugar(() => Activo(Gui + "PantallaResultadoPartido"), liga.duracion_partido + 30, true));
+            PhotonNetwork.RemoteLeave(rival);
+            EngineLoop.Run(3f);
+            Assert.Equal("0", Partida.Texto(resultado + "PanelLocal/MarcadorLocal"));
+            Assert.False(Activo(resultado + "PanelLocal/CoronaLocal") || Activo(resultado + "PanelVisitante/CoronaVisitante"));
+            Assert.Equal(liga.monedas_premio.ToString(), Partida.Texto(resultado + "AnimacionMonedas/ApuestaTotal/Cantidad"));
+            Assert.Contains("\"partidos_jugados\":1,\"partidos_ganados\":0,\"partidos_empatados\":1", Partida.Nodo("estadisticas/" + id));
+            string equipo = Partida.Nodo("equipos/" + id);
+            Assert.Contains("\"monedas\":" + (monedas - liga.monedas_entrada) + ",", equipo);
+            Assert.Contains("\"xp\":" + liga.xp_empate + ",", equipo);
+            Assert.Matches("\"puntuacion\":" + liga.puntos_empate + ",", Partida.Nodo("clasificacion"));
+            Tocar("BotonContinuarPantallaResultadoPartido", null, 5f);
+            Assert.NotNull(GameObject.Find(Menu));
+
+            // A win (a goal on the player's second shot): the prize, the winner's XP and points, the crown.
+            Competir(true);
+            Assert.True(Jugar(() => Activo(Gui + "PantallaResultadoPartido"), liga.duracion_partido + 30, true, n => { if (n == 2) { EngineLoop.Run(0.3f); GolVisitante(); } }));
+            EngineLoop.Run(8f);
+            Assert.Equal("1", Partida.Texto(resultado + "PanelLocal/MarcadorLocal"));
+            Assert.True(Activo(resultado + "PanelLocal/CoronaLocal"));
+            Assert.Contains("\"partidos_jugados\":2,\"partidos_ganados\":1,\"partidos_empatados\":1,\"partidos_perdidos\":0,\"goles_favor\":1", Partida.Nodo("estadisticas/" + id));
+            equipo = Partida.Nodo("equipos/" + id);
+            Assert.Contains("\"monedas\":" + (monedas - 2 * liga.monedas_entrada + liga.monedas_premio) + ",", equipo);
+            Assert.Contains("\"xp\":" + (liga.xp_empate + liga.xp_ganador) + ",", equipo);
+            Assert.Matches("\"puntuacion\":" + (liga.puntos_empate + liga.puntos_ganador) + ",\"id_categoria\"", Partida.Nodo("clasificacion"));
+
+            // Back to the menu, which shows the new balance.
+            Tocar("BotonContinuarPantallaResultadoPartido", null, 5f);
+            Assert.Equal((monedas - 2 * liga.monedas_entrada + liga.monedas_premio).ToString("# ### ### "), Partida.Texto(Menu + "/GUI/PanelSuperior/Monedas/Cantidad"));
+        }
+
+        [Fact]
+        public void LeavingABotMatchIsALossAndTheBotLevelsUp()
+        {
+            Partida.HastaElMenu();
+            // The category's bot with the least XP has the XP of its next level.
+            Firebase.Database.FirebaseDatabase.DefaultInstance.GetReference("equipos_bot/B0001/xp").SetRawJsonValueAsync("100");
+            Firebase.Database.FirebaseDatabase.DefaultInstance.GetReference("equipos_bot/B0002/xp").SetRawJsonValueAsync("150");
+
+            // Nobody online: the bot plays, one level up.
+            Competir(false);
+            Assert.Equal("Rayo CF", Partida.Texto(Gui + "HUD/PanelJugadores/PanelVisitante/NombreVisitante"));
+            Assert.Contains("\"nivel\":2,\"xp\":0,", Partida.Nodo("equipos_bot/B0001"));
+
+            // The player leaves from the pause menu: a loss for the player, the win's points and one XP for the bot.
+            Tocar("BotonMenuPausaActivar");
+            Tocar("AbandonarJuego", null, 5f);
+            Assert.NotNull(GameObject.Find(Menu));
+            string id = Equipo().id_equipo;
+            Assert.Contains("\"partidos_jugados\":1,\"partidos_ganados\":0,\"partidos_empatados\":0,\"partidos_perdidos\":1", Partida.Nodo("estadisticas/" + id));
+            Assert.Contains("\"nivel\":2,\"xp\":1,", Partida.Nodo("equipos_bot/B0001"));
+            DatosJornada jornada = GameObject.Find("/App").GetComponent<GestorApp>().DameDatosJornadaActual();
+            Assert.Contains("\"puntuacion\":" + Liga().puntos_ganador + ",", Partida.Nodo("clasificacion/" + jornada.id + "/1/B0001"));
+        }
+
+        // ---- job 28: pause menu, formation, emoticons, the pump skill, audio ----
+
+        [Fact]
+        public void ThePauseMenuEmoticonsAndThePumpSkillInAMatch()
+        {
+            Partida.HastaElMenu();
+            string id = Equipo().id_equipo;
+            // The team owns a second formation.
+            BD().AgregarDatosInventario(new DatosInventario { id_equipo = id, tipo_producto = 1, id_producto = 2, cantidad_producto = 1 });
+            Competir(true);
+
+            // The pump: armed from the skills menu, spent when the shot cap hits the ball, and switched off.
+            GameObject.Find(Gui + "HUDBotones/BotonHabilidades").GetComponent<Toggle>().isOn = true;
+            Tocar("BotonMenuHabilidadesActivar");
+            string bombear = Gui + "Habilidades/Menu/Grid/Contenedor/Bombear";
+            Toggle habilidad = GameObject.Find(bombear).GetComponent<Toggle>();
+            habilidad.isOn = true;
+            Partida.Tocar(bombear, "ControladorHabilidad.Pulsado");
+            Assert.Equal("BOMBEAR BALÓN", Partida.Texto(Gui + "HUDBotones/TextoTipoHabilidad"));
+            GameObject chapa = Disparar();
+            Physics.ReportCollision(GameObject.Find("/Juego/Balon"), new Collision(chapa.GetComponent<Collider>(), null, Vector3.forward));
+            EngineLoop.Run(1f);
+            Assert.Equal("2", Partida.Texto(bombear + "/Disponibles"));
+            Assert.Contains("\"tipo_producto\":6,\"id_producto\":1,\"cantidad_producto\":2,", Partida.Nodo("inventario/" + id));
+            Assert.False(habilidad.isOn);
+
+            // Pause menu: music volume and off, formation 2; closing it saves the settings and tells the other player.
+            Tocar("BotonMenuPausaActivar");
+            Assert.True(GameObject.Find("/Juego/GUI").GetComponent<Animator>().GetBool("activar_menu_pausa"));
+            GameObject.Find(Gui + "Pausa/SubMenu/MenuAudio/Musica/Fondo/SliderMusica").GetComponent<Slider>().value = -20f;
+            Tocar("VolumenMusica");
+            GameObject.Find(Gui + "Pausa/SubMenu/MenuAudio/Musica/Fondo/ToggleMusica").GetComponent<Toggle>().isOn = false;
+            Tocar("ActivarMusica");
+            GameObject.Find(Gui + "Pausa/SubMenu/MenuFormacion/GridFormacion/Contenedor/2").GetComponent<Toggle>().isOn = true;
+            Tocar("CambioEnFormacion");
+            Tocar("BotonCerrarMenu");
+            float volumen;
+            Assert.True(((UnityEngine.Audio.AudioMixer)Campo(GameObject.Find("/App").GetComponent<GestorApp>(), "audio_mixer")).GetFloat("Musica", out volumen) && volumen == -20f);
+            Assert.True(PlayerPrefs.GetFloat("nivel_musica") == -20f && PlayerPrefs.GetInt("musica_activo") == 0);
+            Assert.Equal(2, Equipo().id_formacion);
+            Assert.Equal(2, PhotonNetwork.SentRpcs.Last(r => r.methodName == "PUNRPC_B").parameters[0]);
+
+            // Emoticons: the player's shows on its side and reaches the other player; the other's shows on the far side.
+            GameObject.Find(Gui + "HUDBotones/BotonEmoticonos").GetComponent<Toggle>().isOn = true;
+            Tocar("BotonMenuEmoticonosActivar");
+            Tocar("MostrarEmoticonoSeleccionado", "3");
+            Assert.Equal("Emoticono_3", GameObject.Find(Gui + "ChatLocal/EmoticonoSeleccionadoLocal").GetComponent<Image>().sprite.name);
+            Assert.Equal(3, PhotonNetwork.SentRpcs.Last(r => r.methodName == "PUNRPC_C").parameters[0]);
+            PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_C", 5);
+            EngineLoop.Run(6f);
+            Assert.Equal("Emoticono_5", GameObject.Find(Gui + "ChatVisitante/EmoticonoSeleccionadoVisitante").GetComponent<Image>().sprite.name);
+            Assert.False(GameObject.Find(Gui + "HUDBotones/BotonEmoticonos").GetComponent<Toggle>().isOn);
+        }
+
+        // ---- job 29: the first-match tutorial ----
+
+        [Fact]
+        public void TheTutorialRepeatsAMissAndPassesItsThreeLevelsOnGoals()
+        {
+            Partida.HastaElMenu();
+            Partida.Tocar(Menu, "ControladorMenuPrincipal.BotonComenzarPanelFTUE", null, 2f);
+            // Each level places the ball at its own spot (x) and waits for the player's shot.
+            Func<float, bool> nivel = x => EngineLoop.RunUntil(() => MiTurno() && Math.Abs(GameObject.Find("/Juego/Balon").transform.position.x - x) < 0.01f, 30f);
+
+            // Level 1; a shot that misses the goal shows the error and repeats the level.
+            Assert.True(nivel(-1.5f));
+            Disparar();
+            Assert.False(MiTurno());
+            Assert.True(nivel(-1.5f));
+
+            // A goal in the far goal passes each level; the third shows the pump skill.
+            foreach (float x in new[] { 3.3f, 0f })
+            {
+                Disparar();
+                EngineLoop.Run(0.3f);
+                GolVisitante();
+                Assert.True(nivel(x));
+            }
+            Assert.True(Activo(Gui + "HUDBotonesFTUE") && Activo(Gui + "Habilidades/Menu/Grid/Contenedor/Bombear"));
+            Disparar();
+            EngineLoop.Run(0.3f);
+            GolVisitante();
+
+            // After the third level the tutorial closes, and its last button goes back to the menu.
+            Assert.True(EngineLoop.RunUntil(() => !Activo(Gui + "PanelFTUE/Contenedor"), 30f));
+            Assert.False(Activo(Gui + "HUDBotonesFTUE") || Activo(Gui + "PanelFTUE/BotonSaltarPaso"));
+            Assert.Contains("tutorial_fin_01", GameObject.Find(Gui + "PanelFTUE").GetComponent<Animator>().triggers);
+            Tocar("BotonFinalizarTFUE", "True", 5f);
+            Assert.NotNull(GameObject.Find(Menu));
+
+            // The menu's tutorial pages: "next" stops at the sixth, "previous" goes back one.
+            string paginas = Menu + "/GUI/PanelCentral/SubMenuTutorial";
+            for (int i = 0; i < 6; i++) Partida.Tocar(paginas, "AnimacionTutoriales.SiguienteTutorial", null, 0.1f);
+            Assert.True(Activo(paginas + "/Contenedor/Tutorial6"));
+            Assert.False(GameObject.Find(paginas + "/Contenedor/BotonSiguiente").GetComponent<Button>().interactable);
+            Partida.Tocar(paginas, "AnimacionTutoriales.TutorialAnterior", null, 0.1f);
+            Assert.True(Activo(paginas + "/Contenedor/Tutorial5") && !Activo(paginas + "/Contenedor/Tutorial6"));
+            Assert.True(GameObject.Find(paginas + "/Contenedor/BotonSiguiente").GetComponent<Button>().interactable);
+        }
+
+        // ---- job 30: the cameras ----
+
+        [Fact]
+        public void TheCameraFliesInToTheKickOffAndTheButtonCyclesTheViews()
+        {
+            Partida.HastaElMenu();
+            Partida.Tocar(Menu, "ControladorMenuPrincipal.BotonJugarCompeticion", Liga().nombre);
+            Assert.True(EngineLoop.RunUntil(() => Camera.main != null && Camera.main.name == "CamaraInicial", 30f));
+            Assert.False(Activo(Gui + "MensajesPartido/ComienzaElPartido"));
+
+            // The fly-in ends on the centred view, and the kick-off message follows.
+            Assert.True(EngineLoop.RunUntil(() => Camera.main.name == "CamaraLibre", 20f));
+            Assert.Equal("CENTRADA", Partida.Texto(Gui + "HUDBotones/TextoTipoCamara"));
+            Assert.True(Activo(Gui + "MensajesPartido/ComienzaElPartido"));
+            Assert.True(EngineLoop.RunUntil(MiTurno, 10f));
+
+            // The view button cycles overhead, goal and centred views.
+            foreach (string[] vista in new[] { new[] { "CamaraCenital", "CENITAL" }, new[] { "CamaraPorteria", "PORTERÍA" }, new[] { "CamaraLibre", "CENTRADA" } })
+            {
+                Tocar("BotonCambiarCamara");
+                Assert.Equal(vista[0], Camera.main.name);
+                Assert.Equal(vista[1], Partida.Texto(Gui + "HUDBotones/TextoTipoCamara"));
+            }
+        }
+    }
+}
