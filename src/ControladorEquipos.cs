@@ -476,7 +476,7 @@ namespace Drasarel{
 			ChapasPorEquipo(1);
 		}
 
-		// Tutorial: whether any home cap has been moved from its start.
+		// Tutorial: whether any home cap is still in play (not yet stopped).
 		public bool FTUEComprobarQueHayAlgunPJJugadoABarean() {
 			if (controladoresJugadoresLocal == null)
 				return false;
@@ -487,7 +487,7 @@ namespace Drasarel{
 			return false;
 		}
 
-		// Rebuilds the visiting caps and dresses them in the given kit.
+		// Hides and shows the visiting caps again; their kit is put on by CargarEquipaciones, not here.
 		public void CrearEquiposRefCampoVisitante(DatosEquipacion equipacion) {
 			OcultarChapasEquipo(20);
 			MostrarChapasEquipo(20);

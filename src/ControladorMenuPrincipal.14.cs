@@ -526,7 +526,7 @@ namespace Drasarel
         //  Función que muestra la lista de amigos al terminar su carga.
         private void AmigosCargados(System.Threading.Tasks.Task<DatosFirebase.Estados> task)
         {
-            // The friend list is built only when the load reports the PlayerId state; other states
+            // The friend list is built only when the load reports the AMIGOS_CARGADOS state; other states
             // do nothing.
             if (task.IsCompleted && task.Result == DatosFirebase.Estados.AMIGOS_CARGADOS)
             {
@@ -538,7 +538,7 @@ namespace Drasarel
         //  Función que muestra los logros del equipo al terminar su carga.
         private void LogrosEquipoCargados(System.Threading.Tasks.Task<DatosFirebase.Estados> task)
         {
-            // Achievements are listed only for the ObtenerDatos state.
+            // Achievements are listed only for the LOGROS_CARGADOS state.
             if (task.IsCompleted && task.Result == DatosFirebase.Estados.LOGROS_CARGADOS)
             {
                 StartCoroutine(MostrarRegistrosLogrosEquipo());

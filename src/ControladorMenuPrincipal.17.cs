@@ -824,21 +824,7 @@ namespace Drasarel{
             
             // Mostramos el panel de subida de nivel si hay que mostrarlo
             if(falta_mostrar_xp){
-
-                // Activamos el panel de subida de nivel
-                baw = true;
-                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/Nivel/Cantidad").GetComponent<Text> ().text = datos_equipo.nivel.ToString();
-                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = true;
-                // The prize amount comes from the level read before the level went up, so it is
-                // the reward for the level just completed.
-                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger/Premio").GetComponent<Text> ().text = datos_nivel_equipo.cantidad_billetes_premio.ToString("# ### ### ");
-                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP").GetComponent<Animator> ().SetTrigger ("abrir_panel");
-                AudioFX(6);
-
-               // Esperamos a que se cierre la ventana
-             while(baw){
-                yield return null;
-               }
+                yield return StartCoroutine(MostrarPanelLevelUp());
             }
 
 
@@ -936,6 +922,28 @@ namespace Drasarel{
             if(azv.partidos_jugados < 3) {                                
                 // The guidance messages run only for teams with fewer than three matches played.
                 StartCoroutine(MensajesFTUE());
+            }
+        }
+
+        /// <summary>
+        /// The level-up window, also shown by VentanasInicioMenu (ControladorMenuPrincipal.19). It waits until
+        /// the window closes: CerrarPanelLevelUp starts EsperarLevelupTiempo, which credits the prize and clears baw.
+        /// </summary>
+        IEnumerator MostrarPanelLevelUp() {
+
+            // Activamos el panel de subida de nivel
+            baw = true;
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/Nivel/Cantidad").GetComponent<Text> ().text = datos_equipo.nivel.ToString();
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = true;
+            // The prize amount comes from the level read before the level went up, so it is
+            // the reward for the level just completed.
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger/Premio").GetComponent<Text> ().text = datos_nivel_equipo.cantidad_billetes_premio.ToString("# ### ### ");
+            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP").GetComponent<Animator> ().SetTrigger ("abrir_panel");
+            AudioFX(6);
+
+            // Esperamos a que se cierre la ventana
+            while(baw){
+                yield return null;
             }
         }
 

@@ -200,9 +200,10 @@ namespace Drasarel{
 		/// <summary>
 		/// The start-up windows of a team past its first session, one after the other (those of
 		/// CargarMenuPrincipal, CMP.17, which nothing starts: run whole it would load the inventory
-		/// and the competitions that IniciarMenu loads a second time). On the session's first menu,
-		/// the last round's results when a new round began; on every menu, the level-up once the XP
-		/// reaches the next level; on the session's first menu, the day's free energy.
+		/// and the competitions that IniciarMenu loads a second time; its level-up window,
+		/// MostrarPanelLevelUp, serves both). On the session's first menu, the last round's results
+		/// when a new round began; on every menu, the level-up once the XP reaches the next level;
+		/// on the session's first menu, the day's free energy.
 		/// </summary>
 		IEnumerator VentanasInicioMenu(bool primer_menu_sesion){
 			if(azp.SiNuevoEquipoRegistrado()){
@@ -236,16 +237,7 @@ namespace Drasarel{
 				bbw.nivel_equipo = datos_equipo.nivel;
 				azp.ActualizarDatosClasificacion(bbw);
 				ActualizarPanelPerfil();
-				// The prize is that of the level just completed; EsperarLevelupTiempo credits it and clears baw.
-				baw = true;
-				GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/Nivel/Cantidad").GetComponent<Text>().text = datos_equipo.nivel.ToString();
-				GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = true;
-				GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger/Premio").GetComponent<Text>().text = datos_nivel_equipo.cantidad_billetes_premio.ToString("# ### ### ");
-				GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP").GetComponent<Animator>().SetTrigger("abrir_panel");
-				AudioFX(6);
-				while(baw){
-					yield return null;
-				}
+				yield return StartCoroutine(MostrarPanelLevelUp());
 			}
 			// CerrarPanelEnergiaGratis gives the drink, moves the next free energy a day on and clears baw.
 			if(primer_menu_sesion && System.DateTime.UtcNow > new System.DateTime(azv.proxima_energia_gratuita)){

@@ -85,8 +85,7 @@ namespace Drasarel {
             ActualizarHUD();
             ActualizarPanelPerfil();
             ActualizarPanelEnergia();
-            azp.MostrarEscudoEquipo(datos_equipo.id_equipacion);
-            azp.MostrarNombreEquipo();
+            azp.PersonalizarEquipo();
             datos_oferta_billetes = azr.DameDatosOferta((int)DatosApp.TipoOferta.BILLETES, datos_equipo.id_categoria) ?? azr.DameDatosOferta((int)DatosApp.TipoOferta.BILLETES, 0);
             StartCoroutine(CargarInventario());
             yield return StartCoroutine(CargarCompeticiones());

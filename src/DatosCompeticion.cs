@@ -41,9 +41,6 @@ namespace Drasarel
 
 		public int goles_final;
 
-		// Day of the year the competition's current milestone ends (the menu's countdown).
-		public int hito_fin;
-
 		// Seconds the result screen's coin total takes to count down.
 		public float duracion_marcador_pp;
 

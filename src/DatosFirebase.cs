@@ -2530,14 +2530,6 @@ namespace Drasarel
         }
 
         /// <summary>
-        /// This device's session: the identifier that GestorMensajes announces for the team.
-        /// </summary>
-        public string GetMySessionId()
-        {
-            return SystemInfo.deviceUniqueIdentifier;
-        }
-
-        /// <summary>
         /// Shows the given coins and bills in the menu's top panel, as the HUD does.
         /// </summary>
         public void ActualizarPanelPerfilHUD(int monedas, int billetes)

@@ -2726,7 +2726,7 @@ namespace Drasarel
             bvk = false;
             bvj = false;
             // CargarJuego closed the PlayerIO channels: back from a match, the team signs in again for the menu's channels.
-            if (bxs == Escena.ESCENA_JUEGO) GameObject.Find("/App/PlayerIO").GetComponent<GestorMensajes>().Iniciar(bub.id_equipo, bub.nombre);
+            if (bxs == Escena.ESCENA_JUEGO) bug.Iniciar(bub.id_equipo, bub.nombre);
             DesactivarPantallaBuscandoAdversario();
             if (bxi == SPANISH)
             {

@@ -79,7 +79,7 @@ namespace Start
             PhotonNetwork.ResetServer();
             PlayerIOClient.PlayerIO.ResetServer();
             Escenas.Declarar();
-            EngineLoop.Call(() => Escenas.CrearApp());
+            EngineLoop.Call(Escenas.CrearApp);
         }
 
         /// <summary>Runs one command line (see the top of this file) and answers what it prints.</summary>

@@ -1,8 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Drasarel.Tests
 {
     public class CarruselTests

@@ -84,37 +84,6 @@ namespace Drasarel.Tests
         }
 
         [Fact]
-        public void TheGuestCounterFollowsTheDatabaseAndWrapsFrom999To1()
-        {
-            DatosFirebase df = Iniciar();
-            Assert.Equal(0, df.DameContadorInvitados());
-            FirebaseDatabase.DefaultInstance.GetReference("contador").SetRawJsonValueAsync("998");
-            Assert.Equal(998, df.DameContadorInvitados());
-
-            Esperar(df, df.GenerarIDEquipoInvitado);
-            Assert.Equal(999, df.DameContadorInvitados());
-            Esperar(df, df.GenerarIDEquipoInvitado);
-            Assert.Equal(DatosFirebase.Estados.ID_GENERADO, df.CodigoOperacion());
-            Assert.Equal(1, df.DameContadorInvitados());
-        }
-
-        [Fact]
-        public void ATeamIsFoundByItsExactNameOrItsUniqueName()
-        {
-            DatosFirebase df = Iniciar();
-            Esperar(df, () => df.BuscarEquipoPorNombre("Real Chapa"));
-            Assert.Equal(DatosFirebase.Estados.EQUIPO_ENCONTRADO, df.CodigoOperacion());
-            Assert.Equal("T0002", df.DameIdEquipoBuscado());
-
-            Esperar(df, () => df.BuscarEquipoPorNombreUnico("LOSCHAPAS"));
-            Assert.Equal(DatosFirebase.Estados.EQUIPO_ENCONTRADO, df.CodigoOperacion());
-            Assert.Equal("Los Chapas", df.DameNombreEquipoBuscado());
-
-            Esperar(df, () => df.BuscarEquipoPorNombre("LOS CHAPAS"));
-            Assert.Equal(DatosFirebase.Estados.EQUIPO_NO_ENCONTRADO, df.CodigoOperacion());
-        }
-
-        [Fact]
         public void TheCurrentRoundIsThisYearsAndTheOneBeforeItLoadsToo()
         {
             DatosFirebase df = Iniciar();

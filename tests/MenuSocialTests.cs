@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Text.RegularExpressions;
 using DeltaDNA;
 using Facebook.Unity;
-using Firebase.Database;
 using PlayerIOClient;
 using Start;
 using UnityEngine;
@@ -13,6 +12,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Drasarel.Tests.Partida;
 
 namespace Drasarel.Tests
 {
@@ -30,17 +30,6 @@ namespace Drasarel.Tests
         static void Tocar(string metodo, string argumento = null, float segundos = 1f)
         {
             Partida.Tocar(Menu, "ControladorMenuPrincipal." + metodo, argumento, segundos);
-        }
-
-        static GestorApp App() { return GameObject.Find("/App").GetComponent<GestorApp>(); }
-        static DatosEquipo Equipo() { return App().DameDatosEquipo(); }
-        static bool Abierto(string panel) { return GameObject.Find(Paneles + panel).GetComponent<Animator>().triggers.Contains("abrir_panel"); }
-        static void Escribir(string ruta, string json) { FirebaseDatabase.DefaultInstance.GetReference(ruta).SetRawJsonValueAsync(json).Wait(); }
-
-        static void EsperarMenu()
-        {
-            Assert.True(EngineLoop.RunUntil(() => GameObject.Find(Menu) != null, 60f), "no menu");
-            EngineLoop.Run(5f);
         }
 
         /// <summary>The guest at the menu registers with Facebook (friends and challenges need a registered team).</summary>
@@ -269,7 +258,7 @@ namespace Drasarel.Tests
         public void AMatchNeedsTheEntryFeeAndEnergy()
         {
             Partida.HastaElMenu();
-            Equipo().monedas = 20;
+            Equipo().monedas = 24; // one short of the entry fee, 25
             Tocar("BotonCompetir", null, 2f);
             Tocar("BotonJugarCompeticion", "Cardenal");
             Assert.True(Abierto("PanelSinMonedas"));
@@ -297,9 +286,7 @@ namespace Drasarel.Tests
             Escribir("estadisticas/" + id + "/partidos_jugados", "3");
             Escribir("estadisticas/" + id + "/partidos_ganados", "2");
             Escribir("logros/" + id + "/" + (jornada - 1), "{\"id_jornada\":" + (jornada - 1) + ",\"id_categoria\":1,\"puesto\":2,\"puntuacion\":6,\"id_equipo\":\"" + id + "\",\"cantidad_divisa\":500,\"tipo_divisa\":1,\"nombre_equipo\":\"Mi equipo\",\"nombre_jornada\":\"" + (jornada - 1) + "\"}");
-            Program.Execute("quit");
-            Program.BuildApp(Application.persistentDataPath, Program.DefaultDatabase);
-            EsperarMenu();
+            OtraSesion();
 
             Tocar("MenuClasificacion", null, 2f);
             string tabla = "/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelClasificacion/Grid/Contenedor/";

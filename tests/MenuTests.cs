@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
+using static Drasarel.Tests.Partida;
 
 namespace Drasarel.Tests
 {
@@ -32,9 +33,6 @@ namespace Drasarel.Tests
             Partida.Tocar(Menu, "ControladorMenuPrincipal." + metodo, argumento, segundos);
         }
 
-        static DatosEquipo Equipo() { return GameObject.Find("/App").GetComponent<GestorApp>().DameDatosEquipo(); }
-        static DatosFirebase Datos() { return GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>(); }
-
         static JsonElement Nodo(string ruta) { return JsonDocument.Parse(Partida.Nodo(ruta) ?? "null").RootElement; }
         static JsonElement EquipoGuardado() { return Nodo("equipos/" + Equipo().id_equipo); }
         static int Guardado(string campo) { return EquipoGuardado().GetProperty(campo).GetInt32(); }
@@ -44,19 +42,6 @@ namespace Drasarel.Tests
         {
             JsonElement inventario = Nodo("inventario/" + Equipo().id_equipo);
             return inventario.EnumerateObject().Select(p => p.Value).Where(a => a.GetProperty("tipo_producto").GetInt32() == tipo).ToList();
-        }
-
-        static bool Abierto(string panel) { return GameObject.Find(Paneles + panel).GetComponent<Animator>().triggers.Contains("abrir_panel"); }
-
-        static void Escribir(string ruta, string json) { FirebaseDatabase.DefaultInstance.GetReference(ruta).SetRawJsonValueAsync(json).Wait(); }
-
-        /// <summary>The app quits and starts again on the same data folder (a later session), up to the menu.</summary>
-        static void OtraSesion()
-        {
-            Program.Execute("quit");
-            Program.BuildApp(Application.persistentDataPath, Program.DefaultDatabase);
-            Assert.True(EngineLoop.RunUntil(() => GameObject.Find(Menu) != null, 60f), "no menu");
-            EngineLoop.Run(5f);
         }
 
         static void AbrirTienda()
@@ -89,7 +74,7 @@ namespace Drasarel.Tests
         public void ALaterSessionShowsTheLastRoundThenTheLevelUpThenTheFreeEnergy()
         {
             Partida.HastaElMenu();
-            GestorApp app = GameObject.Find("/App").GetComponent<GestorApp>();
+            GestorApp app = App();
             string id = Equipo().id_equipo;
             string actual = "clasificacion/" + app.DameDatosJornadaActual().id + "/1/" + id;
             string anterior = "clasificacion/" + app.DameDatosJornadaAnterior().id + "/1/" + id;

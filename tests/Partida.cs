@@ -3,6 +3,9 @@ using System.IO;
 using Firebase.Database;
 using Start;
 using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Drasarel.Tests
 {
@@ -28,8 +31,22 @@ namespace Drasarel.Tests
         {
             Arrancar();
             Program.Execute("/App GestorApp.BotonIdiomaSpanish");
-            if (!EngineLoop.RunUntil(() => GameObject.Find("/MenuPrincipal") != null, 60f)) throw new TimeoutException("no menu");
+            EsperarMenu();
+        }
+
+        /// <summary>Runs until the main menu is loaded, then five seconds more for it to open.</summary>
+        public static void EsperarMenu()
+        {
+            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("/MenuPrincipal") != null, 60f), "no menu");
             EngineLoop.Run(5f);
+        }
+
+        /// <summary>The app quits and starts again on the same data folder (a later session), up to the menu.</summary>
+        public static void OtraSesion()
+        {
+            Program.Execute("quit");
+            Program.BuildApp(Application.persistentDataPath, Program.DefaultDatabase);
+            EsperarMenu();
         }
 
         /// <summary>Taps the handler (see start/Program.cs), then runs the given seconds of frames.</summary>
@@ -40,11 +57,21 @@ namespace Drasarel.Tests
             EngineLoop.Run(segundos);
         }
 
+        public static GestorApp App() { return GameObject.Find("/App").GetComponent<GestorApp>(); }
+        public static DatosEquipo Equipo() { return App().DameDatosEquipo(); }
+        public static DatosFirebase Datos() { return GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>(); }
+
+        /// <summary>Whether the menu's panel was told to open.</summary>
+        public static bool Abierto(string panel) { return GameObject.Find("/MenuPrincipal/GUI/Paneles/" + panel).GetComponent<Animator>().triggers.Contains("abrir_panel"); }
+
         /// <summary>The database node at path as raw JSON (null when missing).</summary>
         public static string Nodo(string ruta)
         {
             return FirebaseDatabase.DefaultInstance.GetReference(ruta).GetValueAsync().Result.GetRawJsonValue();
         }
+
+        /// <summary>Writes the raw JSON at the database path.</summary>
+        public static void Escribir(string ruta, string json) { FirebaseDatabase.DefaultInstance.GetReference(ruta).SetRawJsonValueAsync(json).Wait(); }
 
         public static string Texto(string ruta)
         {

@@ -5,6 +5,7 @@ using Start;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Drasarel.Tests.Partida;
 
 namespace Drasarel.Tests
 {
@@ -24,15 +25,13 @@ namespace Drasarel.Tests
         static bool MiTurno() { ControladorJuego j = Juego(); return j != null && (int)Campo(j, "ary") == (int)Campo(j, "IDJugador") && Estado() == "ESPERANDO_SELECCION_JUGADOR"; }
         static bool Activo(string ruta) { GameObject g = GameObject.Find(ruta); return g != null && g.activeInHierarchy; }
         static int Enviados(string rpc) { return PhotonNetwork.SentRpcs.Count(r => r.methodName == rpc); }
-        static DatosEquipo Equipo() { return GameObject.Find("/App").GetComponent<GestorApp>().DameDatosEquipo(); }
-        static DatosFirebase BD() { return GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>(); }
         static PhotonView Vista() { return GameObject.Find("/Juego").GetComponent<PhotonView>(); }
         static void Tocar(string metodo, string argumento = null, float segundos = 1f) { Partida.Tocar("/Juego", "ControladorJuego." + metodo, argumento, segundos); }
 
         /// <summary>The first competition of the menu's carousel.</summary>
         static DatosCompeticion Liga()
         {
-            DatosFirebase bd = BD();
+            DatosFirebase bd = Datos();
             for (int n = 0; n < bd.DameNumCompeticiones(); n++)
                 if (bd.DameDatosCompeticion(n).carrusel && bd.DameDatosCompeticion(n).tipo != 0) return bd.DameDatosCompeticion(n);
             throw new InvalidOperationException("no competition in the carousel");
@@ -241,7 +240,7 @@ namespace Drasarel.Tests
             string id = Equipo().id_equipo;
             Assert.Contains("\"partidos_jugados\":1,\"partidos_ganados\":0,\"partidos_empatados\":0,\"partidos_perdidos\":1", Partida.Nodo("estadisticas/" + id));
             Assert.Contains("\"nivel\":2,\"xp\":1,", Partida.Nodo("equipos_bot/B0001"));
-            DatosJornada jornada = GameObject.Find("/App").GetComponent<GestorApp>().DameDatosJornadaActual();
+            DatosJornada jornada = App().DameDatosJornadaActual();
             Assert.Contains("\"puntuacion\":" + Liga().puntos_ganador + ",", Partida.Nodo("clasificacion/" + jornada.id + "/1/B0001"));
         }
 
@@ -253,7 +252,7 @@ namespace Drasarel.Tests
             Partida.HastaElMenu();
             string id = Equipo().id_equipo;
             // The team owns a second formation.
-            BD().AgregarDatosInventario(new DatosInventario { id_equipo = id, tipo_producto = 1, id_producto = 2, cantidad_producto = 1 });
+            Datos().AgregarDatosInventario(new DatosInventario { id_equipo = id, tipo_producto = 1, id_producto = 2, cantidad_producto = 1 });
             Competir(true);
 
             // The pump: armed from the skills menu, spent when the shot cap hits the ball, and switched off.
@@ -282,7 +281,7 @@ namespace Drasarel.Tests
             Tocar("CambioEnFormacion");
             Tocar("BotonCerrarMenu");
             float volumen;
-            Assert.True(((UnityEngine.Audio.AudioMixer)Campo(GameObject.Find("/App").GetComponent<GestorApp>(), "audio_mixer")).GetFloat("Musica", out volumen) && volumen == -20f);
+            Assert.True(((UnityEngine.Audio.AudioMixer)Campo(App(), "audio_mixer")).GetFloat("Musica", out volumen) && volumen == -20f);
             Assert.True(PlayerPrefs.GetFloat("nivel_musica") == -20f && PlayerPrefs.GetInt("musica_activo") == 0);
             Assert.Equal(2, Equipo().id_formacion);
             Assert.Equal(2, PhotonNetwork.SentRpcs.Last(r => r.methodName == "PUNRPC_B").parameters[0]);

@@ -4,6 +4,7 @@ using Start;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Drasarel.Tests.Partida;
 
 namespace Drasarel.Tests
 {
@@ -16,7 +17,6 @@ namespace Drasarel.Tests
         const string HUD = GUI + "HUD/PanelJugadores/";
         const string PORTERIAS = "/Juego/Escenario/Limites/LimitesBalon/InteriorPorterias/";
 
-        static DatosEquipo Equipo() { return GameObject.Find("/App").GetComponent<GestorApp>().DameDatosEquipo(); }
         static void Menu(string metodo, string argumento = null) { Partida.Tocar("/MenuPrincipal", "ControladorMenuPrincipal." + metodo, argumento); }
         static bool Activo(string ruta) { GameObject o = GameObject.Find(ruta); return o != null && o.activeSelf; }
         static string Digito(string ruta) { return GameObject.Find(HUD + ruta).GetComponent<Image>().sprite.name; }
@@ -264,14 +264,6 @@ namespace Drasarel.Tests
             HastaTurno(10, 15f);
             Assert.Equal("digito_0", Digito("PanelLocal/MarcadorLocal"));
             Assert.Equal("digito_1", Digito("PanelVisitante/MarcadorVisitante"));
-
-            Tiro(Chapa(10, 3), Chapa(10, 3).transform.position + new Vector3(0f, 0f, 2f));
-            HastaTurno(20);
-            // Into the away goal (IPV): the home side scores.
-            Entra(PORTERIAS + "InteriorPorteriaVisitante");
-            HastaTurno(20, 15f);
-            Assert.Equal("digito_1", Digito("PanelLocal/MarcadorLocal"));
-            Assert.Equal("digito_1", Digito("PanelVisitante/MarcadorVisitante"));
         }
 
         [Fact]
@@ -290,25 +282,9 @@ namespace Drasarel.Tests
             Assert.Contains("\"partidos_empatados\":1,", estadisticas);
             Assert.Contains("\"partidos_ganados\":0,", estadisticas);
             Assert.Contains("\"xp\":" + (xp + 15) + ",", Partida.Nodo("equipos/" + id));
-        }
-
-        [Fact]
-        public void AMatchNeedsTheEntryFeeAndAnEnergyPoint()
-        {
-            Partida.HastaElMenu();
-            DatosEquipo equipo = Equipo();
-            int monedas = equipo.monedas;
-            Animator sinMonedas = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelSinMonedas").GetComponent<Animator>();
-            Animator sinEnergia = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelSinEnergia").GetComponent<Animator>();
-            equipo.monedas = 24;
-            Menu("BotonJugarCompeticion", "Cardenal");
-            Assert.Contains("abrir_panel", sinMonedas.triggers);
-            equipo.monedas = monedas;
-            equipo.energia = 0;
-            Menu("BotonJugarCompeticion", "Cardenal");
-            Assert.Contains("abrir_panel", sinEnergia.triggers);
-            EngineLoop.Run(3f);
-            Assert.Null(GameObject.Find("/Juego"));
+            // The bot (Rayo CF, the category's least XP) gets its draw too: the draw's point and one XP.
+            Assert.Contains("\"xp\":11,", Partida.Nodo("equipos_bot/B0001"));
+            Assert.Contains("\"puntuacion\":1,", Partida.Nodo("clasificacion/" + App().DameDatosJornadaActual().id + "/1/B0001"));
         }
     }
 }

@@ -5,6 +5,7 @@ using Firebase.Database;
 using Start;
 using UnityEngine;
 using Xunit;
+using static Drasarel.Tests.Partida;
 
 namespace Drasarel.Tests
 {
@@ -19,12 +20,6 @@ namespace Drasarel.Tests
         static void Escribir(string ruta, string texto)
         {
             Assert.Equal("", Program.Execute("type " + VENTANA + ruta + " " + texto));
-        }
-
-        static void Menu()
-        {
-            Assert.True(EngineLoop.RunUntil(() => GameObject.Find("/MenuPrincipal") != null, 60f), "no menu");
-            EngineLoop.Run(5f);
         }
 
         static void Sesion(string boton)
@@ -52,7 +47,7 @@ namespace Drasarel.Tests
             Escribir("VentanaRegistroFase2/NombreEquipo", nombre);
             Partida.Tocar("/Sesion", "GestorSesion.BotonRegistroFase2", null, 3f);
             Partida.Tocar("/Sesion", importar ? "GestorSesion.BotonSiPanelImportarAnonimo" : "GestorSesion.BotonNoPanelImportarAnonimo");
-            Menu();
+            EsperarMenu();
         }
 
         [Fact]
@@ -60,10 +55,7 @@ namespace Drasarel.Tests
         {
             Partida.HastaElMenu();
             string usuario = PlayerPrefs.GetString("user_id");
-            Program.Execute("quit");
-
-            Program.BuildApp(Application.persistentDataPath, Program.DefaultDatabase);
-            Menu();
+            OtraSesion();
             Assert.Equal(usuario, PlayerPrefs.GetString("user_id"));
             Assert.False(GameObject.Find("/App/Paneles/PanelAvisoSinConexion").activeSelf);
             Assert.Equal("  500 ", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad"));
@@ -76,7 +68,7 @@ namespace Drasarel.Tests
             FirebaseDatabase.DefaultInstance.GetReference("app/link_app_google_play").SetRawJsonValueAsync("\"market://drasarel\"");
             FirebaseDatabase.DefaultInstance.GetReference("app/compilacion").SetRawJsonValueAsync("145");
             Program.Execute("/App GestorApp.BotonIdiomaSpanish");
-            EngineLoop.Run(30f);
+            EngineLoop.Run(10f);
             Assert.True(GameObject.Find("/App/Paneles/PanelAvisoActualizarVersion").activeSelf);
             Assert.Null(GameObject.Find("/MenuPrincipal"));
 
@@ -96,7 +88,7 @@ namespace Drasarel.Tests
             Assert.Null(GameObject.Find("/Sesion"));
 
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            Menu();
+            EsperarMenu();
             Assert.False(GameObject.Find("/App/Paneles/PanelAvisoSinConexion").activeSelf);
         }
 
@@ -108,7 +100,7 @@ namespace Drasarel.Tests
             FirebaseDatabase.DefaultInstance.GetReference("contador").SetRawJsonValueAsync("999");
             FirebaseDatabase.DefaultInstance.GetReference("equipos/T0009").SetRawJsonValueAsync("{\"id_equipo\":\"T0009\",\"nombre\":\"" + hoy + "001\"}");
             Program.Execute("/App GestorApp.BotonIdiomaSpanish");
-            Menu();
+            EsperarMenu();
             Assert.Contains("\"nombre\":\"" + hoy + "002\"", Partida.Nodo("equipos/" + PlayerPrefs.GetString("user_id")));
             Assert.Equal("2", Partida.Nodo("contador"));
         }
@@ -147,7 +139,7 @@ namespace Drasarel.Tests
             Escribir("VentanaLogin/EmailLogin", "Ana@Example.com");
             Escribir("VentanaLogin/PasswordLogin", "clave123");
             Partida.Tocar("/Sesion", "GestorSesion.BotonLogin");
-            Menu();
+            EsperarMenu();
             Assert.Equal(registrado, PlayerPrefs.GetString("user_id"));
             Assert.Equal(" 1 000 ", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad"));
         }
@@ -167,7 +159,7 @@ namespace Drasarel.Tests
 
             Sesion("CerrarSesion");
             Partida.Tocar("/Sesion", "GestorSesion.BotonLoginFacebook", null, 3f);
-            Menu();
+            EsperarMenu();
             Assert.Equal(equipo, PlayerPrefs.GetString("user_id"));
         }
 
@@ -191,7 +183,7 @@ namespace Drasarel.Tests
             Partida.HastaElMenu();
             string borrado = PlayerPrefs.GetString("user_id");
             Partida.Tocar("/MenuPrincipal", "ControladorMenuPrincipal.BotonConfirmarEliminarCuenta", null, 5f);
-            Menu();
+            EsperarMenu();
             Assert.NotEqual(borrado, PlayerPrefs.GetString("user_id"));
             Assert.Null(Partida.Nodo("equipos/" + borrado));
             Assert.Null(Partida.Nodo("inventario/" + borrado));
@@ -200,7 +192,7 @@ namespace Drasarel.Tests
             Program.Execute("quit");
             Assert.DoesNotContain(borrado, File.ReadAllText(Path.Combine(Application.persistentDataPath, "accounts.json")));
         }
-    
+
         [Fact]
         public void RegistrationRefusesABadEmailAWeakOrUnrepeatedPasswordAndAnEmailAlreadyRegistered()
         {
@@ -288,5 +280,5 @@ namespace Drasarel.Tests
             Assert.Equal(UsuariosFirebase.Estados.ERROR, uf.CodigoOperacion());
             Assert.Equal(usuario, uf.DameUserId());
         }
-}
+    }
 }
