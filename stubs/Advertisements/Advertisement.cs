@@ -1,6 +1,5 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): once initialised an ad is always ready and plays to its end; the result comes on the engine's frame loop.
 using System;
-using System.Threading;
 
 namespace UnityEngine.Advertisements
 {
@@ -24,14 +23,7 @@ namespace UnityEngine.Advertisements
         {
             ShowResult resultado = isInitialized ? ShowResult.Finished : ShowResult.Failed;
             if (showOptions == null || showOptions.resultCallback == null) return;
-            EngineLoop.Call(delegate
-            {
-                SynchronizationContext.Current.Post(_ =>
-                {
-                    try { showOptions.resultCallback(resultado); }
-                    catch (Exception e) { Debug.LogException(e); }
-                }, null);
-            });
+            EngineLoop.Post(delegate { showOptions.resultCallback(resultado); });
         }
     }
 }

@@ -11,7 +11,7 @@ namespace DeltaDNA
 
     public static class Logger
     {
-        public enum Level { DEBUG, INFO, WARNING, ERROR }
+        public enum Level { INFO }
     }
 
     public class DDNA : Singleton<DDNA>
@@ -20,9 +20,8 @@ namespace DeltaDNA
         public readonly List<GameEvent> RecordedEvents = new List<GameEvent>();
         public string ClientVersion { get; set; }
         public bool HasStarted { get; private set; }
-        public Logger.Level LoggingLevel { get; private set; }
 
-        public void SetLoggingLevel(Logger.Level level) { LoggingLevel = level; }
+        public void SetLoggingLevel(Logger.Level level) { }
 
         public void StartSDK() { HasStarted = true; }
 

@@ -1,9 +1,7 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity): sign-in answers for the one account the start or a test sets, and the Graph calls answer from that account; callbacks run on the engine's frame loop.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
-using System.Threading;
 using UnityEngine;
 
 namespace Facebook.Unity
@@ -12,19 +10,16 @@ namespace Facebook.Unity
     public delegate void HideUnityDelegate(bool isUnityShown);
     public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-    public enum HttpMethod { GET, POST, DELETE }
+    public enum HttpMethod { GET }
 
     public interface IResult
     {
         string Error { get; }
-        bool Cancelled { get; }
         string RawResult { get; }
-        IDictionary<string, object> ResultDictionary { get; }
     }
 
     public interface ILoginResult : IResult
     {
-        AccessToken AccessToken { get; }
     }
 
     public interface IGraphResult : IResult
@@ -36,17 +31,13 @@ namespace Facebook.Unity
     {
         public static AccessToken CurrentAccessToken { get; internal set; }
         public string TokenString { get; private set; }
-        public string UserId { get; private set; }
-        internal AccessToken(string tokenString, string userId) { TokenString = tokenString; UserId = userId; }
+        internal AccessToken(string tokenString) { TokenString = tokenString; }
     }
 
     class Resultado : ILoginResult, IGraphResult
     {
         public string Error { get; set; }
-        public bool Cancelled { get; set; }
         public string RawResult { get; set; }
-        public IDictionary<string, object> ResultDictionary { get; set; }
-        public AccessToken AccessToken { get; set; }
         public Texture2D Texture { get; set; }
     }
 
@@ -66,28 +57,21 @@ namespace Facebook.Unity
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)
         {
-            Post(delegate { IsInitialized = true; if (onInitComplete != null) onInitComplete(); });
+            EngineLoop.Post(delegate { IsInitialized = true; if (onInitComplete != null) onInitComplete(); });
         }
 
         public static void ActivateApp() { }
 
         public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
         {
-            Post(delegate
+            EngineLoop.Post(delegate
             {
                 var r = new Resultado();
-                if (cuentaId == null)
-                {
-                    r.Cancelled = true;
-                    r.RawResult = "{\"cancelled\":true}";
-                    r.ResultDictionary = new Dictionary<string, object> { { "cancelled", true } };
-                }
+                if (cuentaId == null) r.RawResult = "{\"cancelled\":true}";
                 else
                 {
-                    AccessToken.CurrentAccessToken = new AccessToken(cuentaToken, cuentaId);
-                    r.AccessToken = AccessToken.CurrentAccessToken;
-                    r.ResultDictionary = new Dictionary<string, object> { { "user_id", cuentaId }, { "access_token", cuentaToken } };
-                    r.RawResult = JsonSerializer.Serialize(r.ResultDictionary);
+                    AccessToken.CurrentAccessToken = new AccessToken(cuentaToken);
+                    r.RawResult = JsonSerializer.Serialize(new Dictionary<string, object> { { "user_id", cuentaId }, { "access_token", cuentaToken } });
                 }
                 if (callback != null) callback(r);
             });
@@ -98,7 +82,7 @@ namespace Facebook.Unity
         /// <summary>Answers "/me" (the fields asked for, with the id) and "/me/picture" (a blank picture) for the signed-in account.</summary>
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
         {
-            Post(delegate
+            EngineLoop.Post(delegate
             {
                 var r = new Resultado();
                 string ruta = query.Split('?')[0].TrimEnd('/');
@@ -109,13 +93,11 @@ namespace Facebook.Unity
                     foreach (string campo in Campos(query))
                         if (campo == "name") datos["name"] = cuentaNombre;
                         else if (campo == "email" && cuentaEmail != null) datos["email"] = cuentaEmail;
-                    r.ResultDictionary = datos;
                     r.RawResult = JsonSerializer.Serialize(datos);
                 }
                 else if (ruta == "/me/picture")
                 {
                     r.Texture = new Texture2D(200, 200);
-                    r.ResultDictionary = new Dictionary<string, object>();
                     r.RawResult = "";
                 }
                 else r.Error = "Unsupported Graph call: " + query;
@@ -130,19 +112,6 @@ namespace Facebook.Unity
             foreach (string par in query.Substring(q + 1).Split('&'))
                 if (par.StartsWith("fields=")) return par.Substring(7).Split(',').Select(c => c.Trim());
             return new[] { "name" };
-        }
-
-        /// <summary>Runs the callback on the engine's frame loop (after Update), logging its exception as the engine does.</summary>
-        static void Post(Action action)
-        {
-            EngineLoop.Call(delegate
-            {
-                SynchronizationContext.Current.Post(_ =>
-                {
-                    try { action(); }
-                    catch (Exception e) { Debug.LogException(e); }
-                }, null);
-            });
         }
     }
 }

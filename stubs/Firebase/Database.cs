@@ -25,9 +25,7 @@ namespace Firebase.Database
         public DatabaseReference GetReference(string path) { return new DatabaseReference(Split(path)); }
 
         /// <summary>Replaces the whole tree with the JSON file at path (the start and the tests call it).</summary>
-        public static void LoadFile(string path) { LoadJson(File.ReadAllText(path)); }
-
-        public static void LoadJson(string json) { Write(new string[0], JsonNode.Parse(json)); }
+        public static void LoadFile(string path) { Write(new string[0], JsonNode.Parse(File.ReadAllText(path))); }
 
         /// <summary>Writes the whole tree to the JSON file at path, which LoadFile reads back.</summary>
         public static void SaveFile(string path)

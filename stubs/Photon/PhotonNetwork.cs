@@ -4,16 +4,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using UnityEngine;
 
-public enum PhotonLogLevel { ErrorsOnly, Informational, Full }
+public enum PhotonLogLevel { ErrorsOnly }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered, AllViaServer, AllBufferedViaServer }
+public enum PhotonTargets { All, Others, MasterClient, AllBuffered, AllViaServer, AllBufferedViaServer }
 
-public enum DisconnectCause { ExceptionOnConnect, Exception, DisconnectByServerTimeout, DisconnectByClientTimeout, InternalReceiveException }
+/// <summary>Nothing here drops a connection: no cause is ever given.</summary>
+public enum DisconnectCause { }
 
-public enum LobbyType : byte { Default, SqlLobby, AsyncRandomLobby }
+public enum LobbyType : byte { Default, AsyncRandomLobby }
 
 public class TypedLobby
 {
@@ -32,10 +32,9 @@ public class RoomOptions
 public class PhotonPlayer
 {
     public string NickName;
-    public readonly bool IsLocal;
     public int ID { get; internal set; }
     public bool IsMasterClient { get { Room r = PhotonNetwork.RoomOf(this); return r != null && r.players.Count > 0 && r.players[0] == this; } }
-    public PhotonPlayer(bool isLocal, string nickName) { IsLocal = isLocal; NickName = nickName; }
+    public PhotonPlayer(string nickName) { NickName = nickName; }
     public override string ToString() { return "#" + ID + " '" + NickName + "'"; }
 }
 
@@ -44,7 +43,6 @@ public class Room
 {
     public string Name { get; private set; }
     public byte MaxPlayers { get; private set; }
-    public int PlayerCount { get { return players.Count; } }
     internal readonly TypedLobby lobby;
     internal readonly List<PhotonPlayer> players = new List<PhotonPlayer>();
     internal int lastActor;
@@ -56,9 +54,7 @@ public class Room
 /// <summary>An RPC the local client sent, as the other player receives it.</summary>
 public class PhotonRpc
 {
-    public int viewID;
     public string methodName;
-    public PhotonTargets target;
     public object[] parameters;
 }
 
@@ -80,7 +76,7 @@ public static class PhotonNetwork
     public static int QuickResends;
     public static bool isMessageQueueRunning = true;
     public static TypedLobby lobby = new TypedLobby();
-    public static readonly PhotonPlayer player = new PhotonPlayer(true, "");
+    public static readonly PhotonPlayer player = new PhotonPlayer("");
     /// <summary>Every RPC the local client sent while in a room (what the other player receives), oldest first.</summary>
     public static readonly List<PhotonRpc> SentRpcs = new List<PhotonRpc>();
 
@@ -235,7 +231,7 @@ public static class PhotonNetwork
             salas.Add(r);
         }
         if (r.Full) throw new InvalidOperationException("Room " + r.Name + " is full.");
-        var remoto = new PhotonPlayer(false, nickName);
+        var remoto = new PhotonPlayer(nickName);
         r.Add(remoto);
         if (inRoom && r == sala) Post(delegate { Send("OnPhotonPlayerConnected", remoto); });
         return remoto;
@@ -322,7 +318,7 @@ public static class PhotonNetwork
             Debug.LogError("PhotonView.RPC " + methodName + ": the client is not in a room.");
             return;
         }
-        SentRpcs.Add(new PhotonRpc { viewID = view.viewID, methodName = methodName, target = target, parameters = parameters });
+        SentRpcs.Add(new PhotonRpc { methodName = methodName, parameters = parameters });
         bool local = target == PhotonTargets.All || target == PhotonTargets.AllBuffered || target == PhotonTargets.AllViaServer
             || target == PhotonTargets.AllBufferedViaServer || (target == PhotonTargets.MasterClient && isMasterClient);
         if (local) Post(delegate { Ejecutar(view, methodName, parameters); });
@@ -360,7 +356,7 @@ public static class PhotonNetwork
     static void Post(Action action)
     {
         int g = generacion;
-        EngineLoop.Call(delegate { SynchronizationContext.Current.Post(_ => { if (g == generacion) action(); }, null); });
+        EngineLoop.Post(delegate { if (g == generacion) action(); });
     }
 }
 
@@ -409,9 +405,4 @@ namespace Photon
 namespace Photon.Pun { static class NamespaceHolder { } }
 namespace Photon.Realtime { static class NamespaceHolder { } }
 
-namespace ExitGames.Client.Photon
-{
-    public class Hashtable : Dictionary<object, object>
-    {
-    }
-}
+namespace ExitGames.Client.Photon { static class NamespaceHolder { } }

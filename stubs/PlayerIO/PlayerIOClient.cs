@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using UnityEngine;
 
 namespace PlayerIOClient
@@ -21,7 +20,7 @@ namespace PlayerIOClient
         static int generacion;
         internal static readonly Dictionary<string, List<Connection>> salas = new Dictionary<string, List<Connection>>();
 
-        /// <summary>Signs a user in to a game: the user is the "userId" argument.</summary>
+        /// <summary>Signs a user in to a game: the "userId" argument must name one.</summary>
         public static void Authenticate(string gameId, string connectionId, Dictionary<string, string> authenticationArguments,
             string[] playerInsightSegments, Callback<Client> successCallback, Callback<PlayerIOError> errorCallback)
         {
@@ -29,7 +28,7 @@ namespace PlayerIOClient
             if (string.IsNullOrEmpty(gameId) || authenticationArguments == null || !authenticationArguments.TryGetValue("userId", out usuario) || string.IsNullOrEmpty(usuario))
                 Post(delegate { if (errorCallback != null) errorCallback(new PlayerIOError("Authenticate needs a game id and a userId.")); });
             else
-                Post(delegate { if (successCallback != null) successCallback(new Client(gameId, usuario)); });
+                Post(delegate { if (successCallback != null) successCallback(new Client()); });
         }
 
         /// <summary>Closes every room and connection, and drops the callbacks not yet delivered.</summary>
@@ -39,36 +38,21 @@ namespace PlayerIOClient
             salas.Clear();
         }
 
-        /// <summary>Runs the callback on the engine's frame loop (after Update), logging its exception as the engine does.</summary>
+        /// <summary>Runs the callback on the engine's frame loop (after Update), unless the server is reset first.</summary>
         internal static void Post(Action action)
         {
             int g = generacion;
-            EngineLoop.Call(delegate
-            {
-                SynchronizationContext.Current.Post(_ =>
-                {
-                    if (g != generacion) return;
-                    try { action(); }
-                    catch (Exception e) { Debug.LogException(e); }
-                }, null);
-            });
+            EngineLoop.Post(delegate { if (g == generacion) action(); });
         }
     }
 
     public class Client
     {
-        public string GameId { get; private set; }
-        public string ConnectUserId { get; private set; }
         public Multiplayer Multiplayer { get; private set; }
 
         internal bool conectado = true;
 
-        internal Client(string gameId, string userId)
-        {
-            GameId = gameId;
-            ConnectUserId = userId;
-            Multiplayer = new Multiplayer(this);
-        }
+        internal Client() { Multiplayer = new Multiplayer(this); }
 
         public void Logout() { conectado = false; }
     }
@@ -91,7 +75,7 @@ namespace PlayerIOClient
                 }
                 List<Connection> sala;
                 if (!PlayerIO.salas.TryGetValue(roomId, out sala)) PlayerIO.salas[roomId] = sala = new List<Connection>();
-                var conexion = new Connection(roomId, client.ConnectUserId);
+                var conexion = new Connection(roomId);
                 sala.Add(conexion);
                 if (successCallback != null) successCallback(conexion);
             });
@@ -101,13 +85,12 @@ namespace PlayerIOClient
     public class Connection
     {
         readonly string sala;
-        public string ConnectUserId { get; private set; }
         public bool Connected { get; private set; }
 
         public event MessageReceivedEventHandler OnMessage;
         public event DisconnectEventHandler OnDisconnect;
 
-        internal Connection(string sala, string userId) { this.sala = sala; ConnectUserId = userId; Connected = true; }
+        internal Connection(string sala) { this.sala = sala; Connected = true; }
 
         public void Send(string type, params object[] parameters) { Send(Message.Create(type, parameters)); }
 
@@ -136,7 +119,6 @@ namespace PlayerIOClient
     {
         readonly List<object> valores = new List<object>();
         public string Type { get; private set; }
-        public uint Count { get { return (uint)valores.Count; } }
 
         public Message(string type, params object[] parameters) { Type = type; Add(parameters); }
         public static Message Create(string type, params object[] parameters) { return new Message(type, parameters); }
@@ -144,7 +126,6 @@ namespace PlayerIOClient
         public void Add(params object[] parameters) { if (parameters != null) valores.AddRange(parameters); }
 
         public string GetString(uint index) { return (string)valores[(int)index]; }
-        public int GetInt(uint index) { return (int)valores[(int)index]; }
         public bool GetBoolean(uint index) { return (bool)valores[(int)index]; }
     }
 }

@@ -3,44 +3,38 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading;
 using UnityEngine.Purchasing.Extension;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
+    public enum ProductType { Consumable }
     public enum PurchaseProcessingResult { Complete, Pending }
-    public enum PurchaseFailureReason { PurchasingUnavailable, ProductUnavailable, UserCancelled, PaymentDeclined, Unknown }
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum PurchaseFailureReason { PaymentDeclined }
+    public enum InitializationFailureReason { NoProductsAvailable }
 
     public static class GooglePlay
     {
         public const string Name = "GooglePlay";
     }
 
-    /// <summary>Store ids of a product, by store name.</summary>
-    public class IDs : IEnumerable<KeyValuePair<string, string>>
+    /// <summary>Store ids of a product, by store name: the store here sells by product id, so they are not kept.</summary>
+    public class IDs : IEnumerable
     {
-        readonly Dictionary<string, string> ids = new Dictionary<string, string>();
-        public void Add(string id, params string[] stores) { foreach (string s in stores) ids[s ?? ""] = id; }
-        public IEnumerator<KeyValuePair<string, string>> GetEnumerator() { return ids.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+        public void Add(string id, params string[] stores) { }
+        IEnumerator IEnumerable.GetEnumerator() { yield break; }
     }
 
     public class ProductDefinition
     {
         public string id { get; private set; }
-        public string storeSpecificId { get; private set; }
-        public ProductType type { get; private set; }
-        internal ProductDefinition(string id, string storeSpecificId, ProductType type) { this.id = id; this.storeSpecificId = storeSpecificId; this.type = type; }
+        internal ProductDefinition(string id) { this.id = id; }
     }
 
     public class ProductMetadata
     {
         public string localizedPriceString { get; private set; }
-        public string localizedTitle { get; private set; }
         public string localizedDescription { get; private set; }
-        internal ProductMetadata(string price, string title, string description) { localizedPriceString = price; localizedTitle = title; localizedDescription = description; }
+        internal ProductMetadata(string price, string description) { localizedPriceString = price; localizedDescription = description; }
     }
 
     public class Product
@@ -49,7 +43,6 @@ namespace UnityEngine.Purchasing
         public ProductMetadata metadata { get; private set; }
         public bool availableToPurchase { get; private set; }
         public string receipt { get; internal set; }
-        public string transactionID { get; internal set; }
         internal Product(ProductDefinition definition, ProductMetadata metadata) { this.definition = definition; this.metadata = metadata; availableToPurchase = true; }
     }
 
@@ -57,7 +50,6 @@ namespace UnityEngine.Purchasing
     {
         readonly List<Product> products;
         internal ProductCollection(List<Product> products) { this.products = products; }
-        public Product[] all { get { return products.ToArray(); } }
         public Product WithID(string id) { return products.FirstOrDefault(p => p.definition.id == id); }
     }
 
@@ -95,9 +87,8 @@ namespace UnityEngine.Purchasing
 
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            string especifico = storeIDs == null ? id : storeIDs.Where(p => p.Key == GooglePlay.Name).Select(p => p.Value).FirstOrDefault() ?? id;
             products.RemoveAll(p => p.id == id);
-            products.Add(new ProductDefinition(id, especifico, type));
+            products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -116,8 +107,8 @@ namespace UnityEngine.Purchasing
         /// OnInitializeFailed when none was configured.</summary>
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            var productos = builder.products.Select(d => new Product(d, new ProductMetadata(Precio(d.id), d.id, ""))).ToList();
-            Post(delegate
+            var productos = builder.products.Select(d => new Product(d, new ProductMetadata(Precio(d.id), ""))).ToList();
+            EngineLoop.Post(delegate
             {
                 if (productos.Count == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
                 else listener.OnInitialized(new Controlador(listener, new ProductCollection(productos)), new Extensiones());
@@ -128,18 +119,6 @@ namespace UnityEngine.Purchasing
         {
             string precio;
             return Prices.TryGetValue(id, out precio) ? precio : DefaultPrice;
-        }
-
-        internal static void Post(Action action)
-        {
-            EngineLoop.Call(delegate
-            {
-                SynchronizationContext.Current.Post(_ =>
-                {
-                    try { action(); }
-                    catch (Exception e) { Debug.LogException(e); }
-                }, null);
-            });
         }
 
         sealed class Extensiones : IExtensionProvider { }
@@ -153,15 +132,14 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(Product product)
             {
-                Post(delegate
+                EngineLoop.Post(delegate
                 {
                     if (!PaidByTest)
                     {
                         listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
                         return;
                     }
-                    product.transactionID = "test." + (++compras);
-                    product.receipt = "{\"Store\":\"" + GooglePlay.Name + "\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"\"}";
+                    product.receipt = "{\"Store\":\"" + GooglePlay.Name + "\",\"TransactionID\":\"test." + (++compras) + "\",\"Payload\":\"\"}";
                     listener.ProcessPurchase(new PurchaseEventArgs(product));
                 });
             }

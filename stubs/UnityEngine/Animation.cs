@@ -55,10 +55,9 @@ namespace UnityEngine
         public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
-    /// <summary>The legacy animation component: Play records that it played.</summary>
+    /// <summary>The legacy animation component: no clip runs, Play answers that it started.</summary>
     public class Animation : Behaviour
     {
-        public bool isPlaying;
-        public bool Play() { isPlaying = true; return true; }
+        public bool Play() { return true; }
     }
 }

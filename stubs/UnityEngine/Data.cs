@@ -22,9 +22,8 @@ namespace UnityEngine
 
         /// <summary>Declares the prefab at a path: Load gives a template of it, and each Instantiate builds a new one.</summary>
         public static void Register(string path, Func<GameObject> build) { builders[path] = build; assets.Remove(path); }
-        /// <summary>Declares an asset at a path (several make a sheet that LoadAll returns).</summary>
-        public static void Register(string path, Object asset) { Assets(path).Add(asset); }
-        /// <summary>Declares blank assets of an engine type with the given names at a path (e.g. the slices of a sprite sheet).</summary>
+        /// <summary>Declares blank assets of an engine type with the given names at a path (e.g. the slices of a sprite sheet,
+        /// which LoadAll returns).</summary>
         public static void RegisterBlank(string path, Type type, params string[] names) { foreach (string n in names) Assets(path).Add(Blank(type, n)); }
 
         static List<Object> Assets(string path)
@@ -65,9 +64,6 @@ namespace UnityEngine
             string folder = path.TrimEnd('/') + "/";
             return assets.Where(a => a.Key == path || a.Key.StartsWith(folder)).SelectMany(a => a.Value).Where(type.IsInstanceOfType).ToArray();
         }
-
-        public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
-        public static void UnloadAsset(Object asset) { }
 
         internal static Object Blank(Type type, string name)
         {
@@ -163,10 +159,6 @@ namespace UnityEngine
             go.transform.localPosition = source.transform.localPosition;
             go.transform.localRotation = source.transform.localRotation;
             go.transform.localScale = source.transform.localScale;
-            var sourceRect = (RectTransform)source.transform;
-            var rect = (RectTransform)go.transform;
-            rect.sizeDelta = sourceRect.sizeDelta; rect.anchorMin = sourceRect.anchorMin; rect.anchorMax = sourceRect.anchorMax;
-            rect.pivot = sourceRect.pivot; rect.offsetMin = sourceRect.offsetMin; rect.offsetMax = sourceRect.offsetMax;
             foreach (Component c in source.components)
             {
                 if (c is Transform) continue;
@@ -274,52 +266,41 @@ namespace UnityEngine
         static T Get<T>(string key, T defaultValue) { object v; return values.TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 
         public static int GetInt(string key) { return Get(key, 0); }
-        public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
         public static float GetFloat(string key) { return Get(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
         public static string GetString(string key) { return Get(key, ""); }
-        public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static void SetInt(string key, int value) { values[key] = value; }
         public static void SetFloat(string key, float value) { values[key] = value; }
         public static void SetString(string key, string value) { values[key] = value ?? ""; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteKey(string key) { values.Remove(key); }
-        public static void DeleteAll() { values.Clear(); }
     }
 
     public static class JsonUtility
     {
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
+        public static string ToJson(object obj)
         {
             if (obj == null) return "";
             using (var stream = new MemoryStream())
             {
-                using (var w = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = prettyPrint, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
+                using (var w = new Utf8JsonWriter(stream, new JsonWriterOptions { Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
                     Json.WriteObject(w, obj, 0);
                 return Encoding.UTF8.GetString(stream.ToArray());
             }
         }
 
-        public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
-        public static object FromJson(string json, Type type)
+        public static T FromJson<T>(string json)
         {
-            if (string.IsNullOrWhiteSpace(json)) return type.IsValueType ? Activator.CreateInstance(type) : null;
-            object obj = Json.New(type);
-            FromJsonOverwrite(json, obj);
-            return obj;
-        }
-        public static void FromJsonOverwrite(string json, object objectToOverwrite)
-        {
-            if (string.IsNullOrWhiteSpace(json)) return;
+            if (string.IsNullOrWhiteSpace(json)) return default(T);
+            object obj = Json.New(typeof(T));
             JsonDocument doc;
             try { doc = JsonDocument.Parse(json); }
             catch (JsonException e) { throw new ArgumentException("JSON parse error: " + e.Message, e); }
             using (doc)
             {
                 if (doc.RootElement.ValueKind != JsonValueKind.Object) throw new ArgumentException("JSON must represent an object type.");
-                Json.ReadObject(objectToOverwrite, doc.RootElement);
+                Json.ReadObject(obj, doc.RootElement);
             }
+            return (T)obj;
         }
     }
 

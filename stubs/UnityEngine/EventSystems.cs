@@ -1,22 +1,17 @@
 // Stand-in for Unity's event system (UnityEngine.EventSystems): the drag handler interfaces and the pointer data; the start hands the events.
 namespace UnityEngine.EventSystems
 {
-    public class UIBehaviour : MonoBehaviour
-    {
-    }
-
     /// <summary>The scene's event system: the last one made is current; one is made if none was.</summary>
-    public class EventSystem : UIBehaviour
+    public class EventSystem : MonoBehaviour
     {
         static EventSystem instance;
-        public static EventSystem current { get { return instance ?? (instance = new EventSystem()); } set { instance = value; } }
+        public static EventSystem current { get { return instance ?? (instance = new EventSystem()); } }
         public int pixelDragThreshold = 10;
         public EventSystem() { instance = this; }
     }
 
     public class PointerEventData
     {
-        public Vector2 position;
     }
 
     public interface IBeginDragHandler { void OnBeginDrag(PointerEventData eventData); }

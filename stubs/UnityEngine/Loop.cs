@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's player loop, Time and coroutines (Coroutine, YieldInstruction, WaitForSeconds,
-// WaitForSecondsRealtime, WaitUntil, WaitWhile, WaitForEndOfFrame, WaitForFixedUpdate, CustomYieldInstruction).
+// Stand-in for the Unity engine's player loop, Time and coroutines (Coroutine, WaitForSeconds, WaitForSecondsRealtime,
+// WaitUntil, CustomYieldInstruction, AsyncOperation).
 // EngineLoop is the public driver the start and the tests call; time is simulated, one fixed step a frame.
 // Each frame runs inside a task on a single-thread TaskScheduler (with a SynchronizationContext), so Task
 // continuations the scripts start run on the loop's thread, in frame order, right after Update.
@@ -17,12 +17,12 @@ namespace UnityEngine
 {
     /// <summary>The frame loop, on the caller's thread (tests that use it must not run in parallel). Frame order: scene
     /// loads, Start, FixedUpdate (with the Rigidbody step, as many as the fixed time asks), Update, queued Task
-    /// continuations, coroutines, Invoke timers, LateUpdate, end-of-frame coroutines, Destroy (and, after
-    /// Application.Quit, OnApplicationQuit).</summary>
+    /// continuations and service callbacks, coroutines, LateUpdate, Destroy (and, after Application.Quit,
+    /// OnApplicationQuit).</summary>
     public static class EngineLoop
     {
-        /// <summary>Simulated seconds a frame lasts (before Time.timeScale).</summary>
-        public static float frameSeconds = 0.02f;
+        /// <summary>Simulated seconds a frame lasts.</summary>
+        const float frameSeconds = 0.02f;
 
         static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
         static readonly List<Coroutine> routines = new List<Coroutine>();
@@ -37,20 +37,20 @@ namespace UnityEngine
         /// <summary>Runs one frame.</summary>
         public static void Frame() { Call(FrameBody); }
 
-        /// <summary>Runs frames for the given simulated (unscaled) seconds, or until Application.Quit.</summary>
+        /// <summary>Runs frames for the given simulated seconds, or until Application.Quit.</summary>
         public static void Run(float seconds)
         {
-            float end = Time.realtimeSinceStartup + seconds;
-            while (Time.realtimeSinceStartup < end - 1e-4f && !Application.quitRequested) Frame();
+            float end = Time.time + seconds;
+            while (Time.time < end - 1e-4f && !Application.quitRequested) Frame();
         }
 
         /// <summary>Runs frames until the condition holds (true) or maxSeconds of simulated time pass (false).</summary>
         public static bool RunUntil(Func<bool> condition, float maxSeconds)
         {
-            float end = Time.realtimeSinceStartup + maxSeconds;
+            float end = Time.time + maxSeconds;
             while (!condition())
             {
-                if (Time.realtimeSinceStartup >= end - 1e-4f || Application.quitRequested) return false;
+                if (Time.time >= end - 1e-4f || Application.quitRequested) return false;
                 Frame();
             }
             return true;
@@ -93,7 +93,6 @@ namespace UnityEngine
             Input.Reset();
             SceneManagement.SceneManager.Reset();
             Resources.Reset();
-            Physics.Reset();
             Application.Reset();
             PlayerPrefs.Load();
             Random.InitState(0);
@@ -109,21 +108,17 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixedStep = true;
-                Time.fixedTime += Time.fixedDeltaTime;
                 try
                 {
                     ForEachScript("FixedUpdate");
                     Physics.Step(Time.fixedDeltaTime);
-                    Resume(Phase.Fixed);
                 }
                 finally { Time.inFixedStep = false; }
             }
             ForEachScript("Update");
             Drain();
-            Resume(Phase.Normal);
-            RunInvokes();
+            Resume();
             ForEachScript("LateUpdate");
-            Resume(Phase.EndOfFrame);
             RunDestroys();
             if (Application.quitRequested && !quitSent)
             {
@@ -140,6 +135,10 @@ namespace UnityEngine
             Action work;
             for (int n = 0; n < 100000 && scheduler.work.TryDequeue(out work); n++) work();
         }
+
+        /// <summary>Queues a service's callback (a server's answer) to run on the loop after Update, logging its
+        /// exception as the engine does.</summary>
+        internal static void Post(Action action) { scheduler.work.Enqueue(() => Guard(() => { action(); return null; })); }
 
         static bool Live(MonoBehaviour s) { return !s.destroyed && s.owner != null && s.awoken && s.enabled && s.owner.activeInHierarchy; }
 
@@ -158,18 +157,6 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour s in scripts.ToArray())
                 if (s.started && Live(s)) s.Call(message);
-        }
-
-        static void RunInvokes()
-        {
-            foreach (MonoBehaviour s in scripts.Where(x => x.invokes.Count > 0).ToArray())
-                foreach (InvokeTimer timer in s.invokes.ToArray())
-                {
-                    if (s.destroyed || timer.due > Time.time + 1e-5f || !s.invokes.Contains(timer)) continue;
-                    if (timer.repeat < 0f) s.invokes.Remove(timer);
-                    else timer.due += Math.Max(timer.repeat, frameSeconds);
-                    s.Call(timer.method);
-                }
         }
 
         // ---- scripts and objects (called by GameObject, Object, Instantiate, SceneManager) ----
@@ -237,7 +224,7 @@ namespace UnityEngine
                 foreach (GameObject g in objects)
                 {
                     g.destroyed = true;
-                    foreach (Component c in g.components) { c.destroyed = true; var s = c as MonoBehaviour; if (s != null) { scripts.Remove(s); s.invokes.Clear(); } }
+                    foreach (Component c in g.components) { c.destroyed = true; var s = c as MonoBehaviour; if (s != null) scripts.Remove(s); }
                     GameObject.Forget(g);
                 }
                 return;
@@ -249,7 +236,6 @@ namespace UnityEngine
                 if (script.awoken && script.enabled && script.owner.activeInHierarchy) script.Call("OnDisable");
                 if (script.awoken) script.Call("OnDestroy");
                 scripts.Remove(script);
-                script.invokes.Clear();
             }
             var component = obj as Component;
             if (component is Transform) return;
@@ -268,27 +254,23 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal enum Phase { Normal, Fixed, EndOfFrame }
-
         internal static void StartRoutine(Coroutine c)
         {
             routines.Add(c);
             Call(() => Step(c));
         }
 
-        static void Resume(Phase phase)
+        static void Resume()
         {
             foreach (Coroutine c in routines.ToArray())
-                if (!c.done && Ready(c, phase)) Step(c);
+                if (!c.done && Ready(c)) Step(c);
             routines.RemoveAll(c => c.done);
         }
 
-        static bool Ready(Coroutine c, Phase phase)
+        static bool Ready(Coroutine c)
         {
             object w = c.waitFor;
-            if (w is WaitForEndOfFrame) return phase == Phase.EndOfFrame;
-            if (w is WaitForFixedUpdate) return phase == Phase.Fixed;
-            if (phase != Phase.Normal || Time.frameCount <= c.yieldFrame) return false;
+            if (Time.frameCount <= c.yieldFrame) return false;
             if (w is WaitForSeconds) return Time.time >= c.resumeAt - 1e-5f;
             if (w is Coroutine) return ((Coroutine)w).done;
             if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
@@ -339,46 +321,33 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-        public static float fixedTime { get; internal set; }
         public static int frameCount { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        /// <summary>The frame's scaled step; inside FixedUpdate, the fixed step.</summary>
+        /// <summary>The frame's step; inside FixedUpdate, the fixed step.</summary>
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
         public static float fixedDeltaTime { get; set; }
-        public static float timeScale { get; set; }
         internal static bool inFixedStep;
-        internal static float levelLoadTime;
         static float frameDelta;
 
         static Time() { Reset(); }
 
         internal static void Reset()
         {
-            time = unscaledTime = realtimeSinceStartup = fixedTime = levelLoadTime = frameDelta = unscaledDeltaTime = 0f;
+            time = frameDelta = 0f;
             frameCount = 0;
             fixedDeltaTime = 0.02f;
-            timeScale = 1f;
             inFixedStep = false;
         }
 
         internal static void BeginFrame(float step)
         {
             frameCount++;
-            unscaledDeltaTime = step;
-            frameDelta = step * timeScale;
-            unscaledTime += step;
-            realtimeSinceStartup += step;
+            frameDelta = step;
             time += frameDelta;
         }
     }
 
-    public class YieldInstruction { }
-
     /// <summary>A running coroutine: a stack of enumerators (nested ones run inside it) and what it waits for.</summary>
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
@@ -387,22 +356,18 @@ namespace UnityEngine
         internal int yieldFrame;
         internal float resumeAt;
         internal bool done;
-        internal string methodName;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; this.routine = routine; stack.Push(routine); }
         internal bool Runs(IEnumerator r) { return routine == r; }
         internal void Stop() { done = true; owner.coroutines.Remove(this); }
     }
 
-    /// <summary>Waits the given seconds of scaled game time.</summary>
-    public sealed class WaitForSeconds : YieldInstruction
+    /// <summary>Waits the given seconds of game time.</summary>
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -412,7 +377,7 @@ namespace UnityEngine
         public virtual void Reset() { }
     }
 
-    /// <summary>Waits the given seconds of unscaled (simulated real) time.</summary>
+    /// <summary>Waits the given seconds of simulated time (there is no time scale here).</summary>
     public class WaitForSecondsRealtime : CustomYieldInstruction
     {
         public float waitTime { get; set; }
@@ -422,8 +387,8 @@ namespace UnityEngine
         {
             get
             {
-                if (until < 0f) until = Time.realtimeSinceStartup + waitTime;
-                if (Time.realtimeSinceStartup < until - 1e-5f) return true;
+                if (until < 0f) until = Time.time + waitTime;
+                if (Time.time < until - 1e-5f) return true;
                 until = -1f;
                 return false;
             }
@@ -437,27 +402,9 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !predicate(); } }
     }
 
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-
-    /// <summary>An operation that completes in a later frame (a scene load, a download).</summary>
-    public class AsyncOperation : YieldInstruction
+    /// <summary>An operation that completes in a later frame (a scene load).</summary>
+    public class AsyncOperation
     {
         public bool isDone { get; internal set; }
-        public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; }
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        public AsyncOperation() { allowSceneActivation = true; }
-        internal void Complete()
-        {
-            isDone = true;
-            progress = 1f;
-            if (completed != null) completed(this);
-        }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's web requests (WWW; UnityEngine.Networking): a file:// address or a local path (relative to the program's
-// folder, where the start's data files are) reads that file; any other address answers with an error (no network).
+// folder, where the start's data files are) reads that file; any other address, or a missing file, gives no bytes (no network).
 using System;
 using System.IO;
 
@@ -10,17 +10,13 @@ namespace UnityEngine
     {
         public override bool keepWaiting { get { return false; } }
         public byte[] bytes { get; private set; }
-        public string error { get; private set; }
         public int bytesDownloaded { get { return bytes.Length; } }
 
         public WWW(string url)
         {
-            bytes = new byte[0];
             string path = url != null && url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath
                 : url != null && !url.Contains("://") ? Path.Combine(AppContext.BaseDirectory, url) : null;
-            if (path == null) error = "Cannot connect to destination host";
-            else if (!File.Exists(path)) error = "Cannot find file " + path;
-            else bytes = File.ReadAllBytes(path);
+            bytes = path != null && File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
         }
 
         /// <summary>The bytes as an image; an unreadable image gives a small blank texture, as the engine does.</summary>

@@ -10,7 +10,7 @@ namespace UnityEngine
         public bool enabled = true;
         Material instance;
         /// <summary>The renderer's own material instance, made blank on first use.</summary>
-        public Material material { get { return instance ?? (instance = new Material()); } set { instance = value; } }
+        public Material material { get { return instance ?? (instance = new Material()); } }
     }
 
     public class MeshRenderer : Renderer
@@ -119,12 +119,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-        {
-            return new Sprite { texture = texture };
-        }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite(); }
     }
 
     public static class RenderSettings
@@ -157,5 +152,5 @@ namespace UnityEngine
 namespace UnityEngine.Rendering
 {
     /// <summary>The scripts import this namespace and use nothing from it.</summary>
-    public enum ShadowCastingMode { Off, On }
+    static class NamespaceHolder { }
 }

@@ -1,32 +1,27 @@
 // Stand-in for Unity's UI (UnityEngine.UI): blank components that keep the state the scripts set and read back; no layout, no drawing.
 using System.Collections.Generic;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Graphic : UIBehaviour
+    public class Graphic : MonoBehaviour
     {
         public Color color = new Color(1f, 1f, 1f, 1f);
     }
 
-    public class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
         public Sprite overrideSprite;
         public float fillAmount = 1f;
     }
 
-    public class Selectable : UIBehaviour
+    public class Selectable : MonoBehaviour
     {
         public bool interactable = true;
     }
@@ -77,7 +72,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ToggleGroup : UIBehaviour
+    public class ToggleGroup : MonoBehaviour
     {
         public bool allowSwitchOff;
         internal readonly List<Toggle> toggles = new List<Toggle>();
@@ -101,7 +96,7 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class CanvasScaler : UIBehaviour
+    public class CanvasScaler : MonoBehaviour
     {
         public float matchWidthOrHeight;
     }
