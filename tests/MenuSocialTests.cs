@@ -315,7 +315,7 @@ namespace Drasarel.Tests
             Tocar("ApilarEstadoMenu", "5");
             GameObject.Find(audio + "Musica/Fondo/ToggleMusica").GetComponent<Toggle>().isOn = false;
             Tocar("ActivarMusica");
-            GameObject.Find(audio + "EfectosDeSonido/Fondo/SliderEfectosSonido").GetComponent<Slider>().value = -20f;
+            Partida.Tocar(audio + "EfectosDeSonido/Fondo/SliderEfectosSonido", "Slider.set_value", "-20");
             Tocar("VolumenEfectosSonido");
             Tocar("BotonMenuVolverAtras", null, 3f);
             Assert.Equal(0, PlayerPrefs.GetInt("musica_activo"));

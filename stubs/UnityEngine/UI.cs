@@ -88,7 +88,9 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public float minValue, maxValue = 1f, value;
+        public float minValue, maxValue = 1f;
+        /// <summary>A property, as in Unity, so that the start can set it (Slider.set_value).</summary>
+        public float value { get; set; }
     }
 
     public class InputField : Selectable
