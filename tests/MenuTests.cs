@@ -283,10 +283,15 @@ namespace Drasarel.Tests
         public void CoinsBoughtWithBillsAreCreditedWhenThePanelCloses()
         {
             AbrirTienda();
-            Partida.Tocar(Monedas500, Comprar, null, 2f);
-            Assert.Equal(5, Guardado("billetes"));
-            Tocar("CerrarPanelCompraMonedas", null, 3f);
-            Assert.Equal(1000, Guardado("monedas"));
+            // Twice in one visit: each close plays the coins effect and the panel closes when its burst is gone.
+            foreach (int monedas in new[] { 1000, 1500 })
+            {
+                Partida.Tocar(Monedas500, Comprar, null, 2f);
+                Tocar("CerrarPanelCompraMonedas", null, 3f);
+                Assert.False(GameObject.Find(Paneles + "PanelCompraRealizada").activeSelf);
+                Assert.Equal(monedas, Guardado("monedas"));
+            }
+            Assert.Equal(0, Guardado("billetes"));
         }
 
         [Fact]
@@ -381,9 +386,12 @@ namespace Drasarel.Tests
             Assert.Equal(0, kitGuardado.GetProperty("goles_marcados").GetInt32());
             Assert.Equal(400, Guardado("monedas"));
 
-            // The next level's preview reads the paid levels (mejoras_fee, subproductos_fee): fuerza 2 + 1.
+            // The kit's two power points, and the next level's preview, which reads the paid levels (mejoras_fee,
+            // subproductos_fee): fuerza 2 + 1.
             Partida.Tocar(kit, "ControladorPrefabArticuloInventario.MostrarMejoras");
-            Assert.True(GameObject.Find(Paneles + "PanelComprarMejoraEquipacion/Ventana/MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_3").GetComponent<Image>().enabled);
+            Func<string, bool> punto = ruta => GameObject.Find(Paneles + "PanelComprarMejoraEquipacion/Ventana/" + ruta).GetComponent<Image>().enabled;
+            Assert.True(punto("MejorarOFF/Skills/MejoraFuerzaSkills/Punto_2") && !punto("MejorarOFF/Skills/MejoraFuerzaSkills/Punto_3"));
+            Assert.True(punto("MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_3") && !punto("MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_2"));
             Assert.Equal("Goles 0/5", Partida.Texto(Paneles + "PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Goles"));
         }
 

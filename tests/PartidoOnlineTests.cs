@@ -273,7 +273,7 @@ namespace Drasarel.Tests
             // Pause menu: music volume and off, formation 2; closing it saves the settings and tells the other player.
             Tocar("BotonMenuPausaActivar");
             Assert.True(GameObject.Find("/Juego/GUI").GetComponent<Animator>().GetBool("activar_menu_pausa"));
-            GameObject.Find(Gui + "Pausa/SubMenu/MenuAudio/Musica/Fondo/SliderMusica").GetComponent<Slider>().value = -20f;
+            Partida.Tocar(Gui + "Pausa/SubMenu/MenuAudio/Musica/Fondo/SliderMusica", "Slider.set_value", "-20");
             Tocar("VolumenMusica");
             GameObject.Find(Gui + "Pausa/SubMenu/MenuAudio/Musica/Fondo/ToggleMusica").GetComponent<Toggle>().isOn = false;
             Tocar("ActivarMusica");
@@ -308,8 +308,9 @@ namespace Drasarel.Tests
             // Each level places the ball at its own spot (x) and waits for the player's shot.
             Func<float, bool> nivel = x => EngineLoop.RunUntil(() => MiTurno() && Math.Abs(GameObject.Find("/Juego/Balon").transform.position.x - x) < 0.01f, 30f);
 
-            // Level 1; a shot that misses the goal shows the error and repeats the level.
+            // Level 1, in the top view; a shot that misses the goal shows the error and repeats the level.
             Assert.True(nivel(-1.5f));
+            Assert.Equal("CamaraCenital", Camera.main.name);
             Disparar();
             Assert.False(MiTurno());
             Assert.True(nivel(-1.5f));
@@ -323,6 +324,7 @@ namespace Drasarel.Tests
                 Assert.True(nivel(x));
             }
             Assert.True(Activo(Gui + "HUDBotonesFTUE") && Activo(Gui + "Habilidades/Menu/Grid/Contenedor/Bombear"));
+            Assert.Equal("CamaraLibre", Camera.main.name);
             Disparar();
             EngineLoop.Run(0.3f);
             GolVisitante();
