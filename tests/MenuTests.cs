@@ -373,6 +373,7 @@ namespace Drasarel.Tests
             Partida.HastaElMenu();
             // Five goals scored in competition with the white kit (level 10 asks for 5).
             Datos().DameDatosInventarioPorIdProducto(1, 2).goles_marcados = 5;
+            Datos().DameDatosInventarioPorIdProducto(1, 2).fuerza = 2;
             string kit = Inventario + "GridEquipaciones/Contenedor/1";
             Partida.Tocar(kit, "ControladorPrefabArticuloInventario.ActivarMejoras");
             Assert.True(Abierto("PanelComprarMejoraEquipacion"));
@@ -380,18 +381,18 @@ namespace Drasarel.Tests
             Tocar("BotonMejorarONPanelComprarMejoraEquipacion", null, 5f);
 
             JsonElement kitGuardado = Articulos(2).Single();
-            Assert.Equal(2, kitGuardado.GetProperty("fuerza").GetInt32());
+            Assert.Equal(3, kitGuardado.GetProperty("fuerza").GetInt32());
             // A power upgrade moves the kit on to its time levels (19 + tiempo).
             Assert.Equal(20, kitGuardado.GetProperty("nivel_mejora").GetInt32());
             Assert.Equal(0, kitGuardado.GetProperty("goles_marcados").GetInt32());
             Assert.Equal(400, Guardado("monedas"));
 
-            // The kit's two power points, and the next level's preview, which reads the paid levels (mejoras_fee,
-            // subproductos_fee): fuerza 2 + 1.
+            // The kit's three power points, and the next level's preview, which reads the paid levels (mejoras_fee,
+            // subproductos_fee): fuerza 3 + 1.
             Partida.Tocar(kit, "ControladorPrefabArticuloInventario.MostrarMejoras");
             Func<string, bool> punto = ruta => GameObject.Find(Paneles + "PanelComprarMejoraEquipacion/Ventana/" + ruta).GetComponent<Image>().enabled;
-            Assert.True(punto("MejorarOFF/Skills/MejoraFuerzaSkills/Punto_2") && !punto("MejorarOFF/Skills/MejoraFuerzaSkills/Punto_3"));
-            Assert.True(punto("MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_3") && !punto("MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_2"));
+            Assert.True(punto("MejorarOFF/Skills/MejoraFuerzaSkills/Punto_3") && !punto("MejorarOFF/Skills/MejoraFuerzaSkills/Punto_4"));
+            Assert.True(punto("MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_4") && !punto("MejorarON/Skills/MejoraFuerzaSkills/Nivel_1/Punto_3"));
             Assert.Equal("Goles 0/5", Partida.Texto(Paneles + "PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Goles"));
         }
 
