@@ -5,7 +5,7 @@
 //   dotnet run --project start [-- DATA_FOLDER [DATABASE_FILE]]
 //   DATA_FOLDER: the app's files and PlayerPrefs (default: $DRASAREL_DATA, else ./data); a new folder is a first run.
 //   DATABASE_FILE: the JSON tree the Firebase replacement starts from on a first run (default: database.json beside the
-//   program). On quit the tree and the sign-in accounts are saved in the data folder (database.json, accounts.json),
+//   program). The store's prices are the price list precios.json beside the program (product id: localized price). On quit the tree and the sign-in accounts are saved in the data folder (database.json, accounts.json),
 //   and a later run on that folder starts from them.
 //
 // Commands:
@@ -15,18 +15,30 @@
 //   facebook ID EMAIL TOKEN NAME  the Facebook account signed in on the device, which the Facebook login answers for
 //   wait SECONDS                  runs the frames of that much simulated time
 //   show PATH                     prints the objects below PATH: active flags, texts, toggles, sliders, input fields
+//   clipboard                     prints the text on the device's clipboard
+//   rival join NAME               the other online player joins the Photon room the game is in (or waits in)
+//   rival rpc METHOD [ARGS...]    it sends that RPC to the match's PhotonView; each argument an int (1), a float (0.5),
+//                                 a bool (true) or a vector (x,y,z or x,y). The RPCs the game sends are in the log.
+//   rival leave                   it leaves the room
+//   friend TEAM_ID                the device of that team signs in to PlayerIO and joins the challenges' room; each
+//                                 message it receives is printed
+//   friend send TYPE [ARGS...]    it sends that message; each argument a string ("in quotes" with spaces) or a bool
 //   quit                          (also at the end of the input): the app quits; PlayerPrefs, the database and the accounts are saved
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using Firebase.Auth;
 using Firebase.Database;
 using Firebase.Storage;
+using PlayerIOClient;
 using UnityEngine;
+using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -76,8 +88,11 @@ namespace Start
             if (File.Exists(savedAccounts)) FirebaseAuth.LoadFile(savedAccounts);
             FirebaseStorage.Reset();
             FirebaseStorage.Folder = Path.Combine(dataFolder, "storage");
+            UnityPurchasing.LoadPrices(Path.Combine(AppContext.BaseDirectory, "precios.json"));
             PhotonNetwork.ResetServer();
-            PlayerIOClient.PlayerIO.ResetServer();
+            PlayerIO.ResetServer();
+            rival = null;
+            amigo = null;
             Escenas.Declarar();
             EngineLoop.Call(Escenas.CrearApp);
         }
@@ -109,6 +124,14 @@ namespace Start
                     if (field == null || field.GetComponent<InputField>() == null) return "no input field at " + (parts.Length > 1 ? parts[1] : "");
                     field.GetComponent<InputField>().text = parts.Length > 2 ? parts[2] : "";
                     return "";
+                case "clipboard":
+                    AndroidJavaObject clip = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity")
+                        .Call<AndroidJavaObject>("getSystemService", "clipboard").Call<AndroidJavaObject>("getPrimaryClip");
+                    return "clipboard: " + (clip == null ? "" : clip.Call<AndroidJavaObject>("getItemAt", 0).Call<string>("getText"));
+                case "rival":
+                    return Rival(commandLine.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+                case "friend":
+                    return Friend(Regex.Matches(commandLine, "\"[^\"]*\"|\\S+").Cast<Match>().Select(m => m.Value.Trim('"')).ToArray());
                 case "touch":
                     string[] t = commandLine.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                     if (t.Length < 4) return "usage: touch X Y down|move|up";
@@ -117,6 +140,78 @@ namespace Start
                     if (parts.Length < 2) return "unknown command: " + parts[0];
                     return Tap(parts[0], parts[1], parts.Length > 2 ? parts[2] : null);
             }
+        }
+
+        static PhotonPlayer rival;
+        static Connection amigo;
+
+        /// <summary>The other online player (see the top of this file): it joins the local player's room, sends an RPC
+        /// to the match's PhotonView, or leaves; then a few frames run.</summary>
+        static string Rival(string[] w)
+        {
+            switch (w.Length > 1 ? w[1] : "")
+            {
+                case "join":
+                    if (w.Length < 3) return "usage: rival join NAME";
+                    rival = PhotonNetwork.RemoteJoin(w[2]);
+                    break;
+                case "rpc":
+                    Transform juego = Resolve("/Juego");
+                    if (w.Length < 3 || juego == null || juego.GetComponent<PhotonView>() == null) return w.Length < 3 ? "usage: rival rpc METHOD [ARGS...]" : "no match";
+                    PhotonNetwork.RemoteRpc(juego.GetComponent<PhotonView>(), w[2], w.Skip(3).Select(Argument).ToArray());
+                    break;
+                case "leave":
+                    if (rival == null) return "no rival in the room";
+                    PhotonNetwork.RemoteLeave(rival);
+                    rival = null;
+                    break;
+                default:
+                    return "usage: rival join NAME | rival rpc METHOD [ARGS...] | rival leave";
+            }
+            RunFrames(FramesPerCommand);
+            return "";
+        }
+
+        /// <summary>An RPC argument: an int, a float, a bool, or a vector x,y,z (or x,y).</summary>
+        static object Argument(string text)
+        {
+            int i;
+            float f;
+            bool b;
+            if (int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out i)) return i;
+            if (float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out f)) return f;
+            if (bool.TryParse(text, out b)) return b;
+            float[] v = text.Split(',').Select(c => float.Parse(c, CultureInfo.InvariantCulture)).ToArray();
+            if (v.Length == 2) return new Vector2(v[0], v[1]);
+            if (v.Length == 3) return new Vector3(v[0], v[1], v[2]);
+            throw new ArgumentException("not an int, float, bool or vector: " + text);
+        }
+
+        /// <summary>A friend's device (see the top of this file): the team's device signs in to PlayerIO and joins the
+        /// room the game's challenges use, printing each message it receives; or it sends a message. Then a few
+        /// frames run.</summary>
+        static string Friend(string[] w)
+        {
+            if (w.Length < 2 || (w[1] == "send" && w.Length < 3)) return "usage: friend TEAM_ID | friend send TYPE [ARGS...]";
+            if (w[1] == "send")
+            {
+                if (amigo == null) return "no friend's device: friend TEAM_ID first";
+                amigo.Send(w[2], w.Skip(3).Select(a => a == "true" || a == "false" ? (object)(a == "true") : a).ToArray());
+            }
+            else
+            {
+                string equipo = w[1];
+                Callback<PlayerIOError> error = e => Console.WriteLine("friend " + equipo + ": " + e.Message);
+                PlayerIO.Authenticate(GameObject.Find("/App").GetComponent<Drasarel.GestorApp>().DameGameId(), "public",
+                    new Dictionary<string, string> { { "userId", equipo } }, null,
+                    cliente => cliente.Multiplayer.CreateJoinRoom("mensajes", "bounce", true, null, null, c =>
+                    {
+                        amigo = c;
+                        c.OnMessage += (s, m) => Console.WriteLine("friend " + equipo + " received: " + m);
+                    }, error), error);
+            }
+            RunFrames(FramesPerCommand);
+            return "";
         }
 
         static float Number(string[] parts, int i)

@@ -8,7 +8,6 @@ using Facebook.Unity;
 using PlayerIOClient;
 using Start;
 using UnityEngine;
-using UnityEngine.Purchasing;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -348,15 +347,11 @@ namespace Drasarel.Tests
         [Fact]
         public void TheShopShowsTheStoresPriceOfAProductSoldForMoney()
         {
-            UnityPurchasing.Prices["billetes_10"] = "1,99 €";
-            try
-            {
-                Partida.HastaElMenu();
-                Tocar("MenuTienda", null, 5f);
-                Assert.True(GameObject.Find("/App/GoogleStore").GetComponent<GoogleStore>().TiendaIniciada());
-                Assert.Equal("1,99 €", Partida.Texto("/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda/ContenedorDivisas/GridDivisasBilletes/Contenedor/2/CantidadDivisa/Cantidad"));
-            }
-            finally { UnityPurchasing.Prices.Remove("billetes_10"); }
+            // The price the start's price list gives the product.
+            Partida.HastaElMenu();
+            Tocar("MenuTienda", null, 5f);
+            Assert.True(GameObject.Find("/App/GoogleStore").GetComponent<GoogleStore>().TiendaIniciada());
+            Assert.Equal("1,99 €", Partida.Texto("/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda/ContenedorDivisas/GridDivisasBilletes/Contenedor/2/CantidadDivisa/Cantidad"));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
-// Stand-in for the DeltaDNA analytics SDK (DeltaDNA): events are kept in memory, in the order recorded, for tests to read.
+// Stand-in for the DeltaDNA analytics SDK (DeltaDNA): events are kept in memory, in the order recorded, for tests to read, and each is written to the log (name and parameters), as the service would show it.
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 
 namespace DeltaDNA
 {
@@ -25,7 +27,20 @@ namespace DeltaDNA
 
         public void StartSDK() { HasStarted = true; }
 
-        public void RecordEvent(GameEvent gameEvent) { RecordedEvents.Add(gameEvent); }
+        public void RecordEvent(GameEvent gameEvent)
+        {
+            RecordedEvents.Add(gameEvent);
+            UnityEngine.Debug.Log("DeltaDNA event " + gameEvent.Name + " {" + string.Join(", ", gameEvent.Parameters.Select(p => p.Key + "=" + Texto(p.Value))) + "}");
+        }
+
+        static string Texto(object valor)
+        {
+            var producto = valor as Product;
+            if (producto == null) return System.Convert.ToString(valor, CultureInfo.InvariantCulture);
+            var partes = producto.Items.Concat(producto.VirtualCurrencies).Select(d => string.Join(" ", d.Values)).ToList();
+            if (producto.RealCurrencyType != null) partes.Add(producto.RealCurrencyAmount + " " + producto.RealCurrencyType);
+            return "[" + string.Join(", ", partes) + "]";
+        }
     }
 
     public class GameEvent

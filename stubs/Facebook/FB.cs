@@ -44,6 +44,8 @@ namespace Facebook.Unity
     public static class FB
     {
         static string cuentaId, cuentaNombre, cuentaEmail, cuentaToken;
+        /// <summary>The account id of each token issued: a token stays valid when a newer one is issued.</summary>
+        static readonly Dictionary<string, string> cuentasPorToken = new Dictionary<string, string>();
 
         public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get { return AccessToken.CurrentAccessToken != null; } }
@@ -53,6 +55,15 @@ namespace Facebook.Unity
         {
             cuentaId = id; cuentaNombre = name; cuentaEmail = email; cuentaToken = token;
             AccessToken.CurrentAccessToken = null;
+            if (id != null && token != null) cuentasPorToken[token] = id;
+        }
+
+        /// <summary>The id of the Facebook account a token was issued to (null: not a token issued here), as a
+        /// service that checks a token with Facebook learns it.</summary>
+        internal static string UserIdOfToken(string token)
+        {
+            string id;
+            return token != null && cuentasPorToken.TryGetValue(token, out id) ? id : null;
         }
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity)

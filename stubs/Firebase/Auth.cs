@@ -30,7 +30,7 @@ namespace Firebase.Auth
             {
                 var users = new JsonArray();
                 foreach (FirebaseUser u in Users)
-                    users.Add(new JsonObject { ["id"] = u.UserId, ["email"] = u.Email, ["password"] = u.Password, ["facebook"] = u.FacebookToken, ["verified"] = u.IsEmailVerified });
+                    users.Add(new JsonObject { ["id"] = u.UserId, ["email"] = u.Email, ["password"] = u.Password, ["facebook"] = u.FacebookId, ["token"] = u.FacebookToken, ["verified"] = u.IsEmailVerified });
                 File.WriteAllText(path, new JsonObject { ["last"] = lastId, ["users"] = users }.ToJsonString());
             }
         }
@@ -44,7 +44,7 @@ namespace Firebase.Auth
             {
                 lastId = (int)saved["last"];
                 foreach (JsonNode u in saved["users"].AsArray())
-                    Users.Add(new FirebaseUser((string)u["id"]) { Email = (string)u["email"], Password = (string)u["password"], FacebookToken = (string)u["facebook"], IsEmailVerified = (bool)u["verified"] });
+                    Users.Add(new FirebaseUser((string)u["id"]) { Email = (string)u["email"], Password = (string)u["password"], FacebookId = (string)u["facebook"], FacebookToken = (string)u["token"], IsEmailVerified = (bool)u["verified"] });
             }
         }
 
@@ -53,6 +53,16 @@ namespace Firebase.Auth
         internal static FirebaseUser ByEmail(string email)
         {
             return Users.FirstOrDefault(u => u.Email != null && string.Equals(u.Email, email, StringComparison.OrdinalIgnoreCase));
+        }
+
+        /// <summary>The Facebook account a token belongs to, as the service learns it from Facebook; a token it
+        /// checked in an earlier run (which the Facebook stand-in doesn't keep) is known by the account that used it.</summary>
+        internal static string FacebookIdOf(string token)
+        {
+            string id = Facebook.Unity.FB.UserIdOfToken(token);
+            if (id != null) return id;
+            FirebaseUser user = Users.FirstOrDefault(u => u.FacebookToken == token);
+            return user == null ? null : user.FacebookId;
         }
 
         internal static Exception CheckNewEmail(string email, string password, FirebaseUser owner)
@@ -106,15 +116,19 @@ namespace Firebase.Auth
             }
         }
 
-        /// <summary>A Facebook credential signs in the account linked to its token, made on first use.</summary>
+        /// <summary>A Facebook credential signs in the account linked to the Facebook account its token belongs to,
+        /// made on first use.</summary>
         public Task<FirebaseUser> SignInWithCredentialAsync(Credential credential)
         {
             lock (Users)
             {
                 if (credential.Token != null)
                 {
-                    FirebaseUser user = Users.FirstOrDefault(u => u.FacebookToken == credential.Token);
-                    if (user == null) { user = NewUser(); user.FacebookToken = credential.Token; }
+                    string facebookId = FacebookIdOf(credential.Token);
+                    if (facebookId == null) return Task.FromException<FirebaseUser>(Fail("The supplied auth credential is malformed or has expired."));
+                    FirebaseUser user = Users.FirstOrDefault(u => u.FacebookId == facebookId);
+                    if (user == null) { user = NewUser(); user.FacebookId = facebookId; }
+                    user.FacebookToken = credential.Token;
                     return SignIn(user);
                 }
                 return SignInWithEmailAndPasswordAsync(credential.Email, credential.Password);
@@ -145,6 +159,7 @@ namespace Firebase.Auth
     {
         internal string Email;
         internal string Password;
+        internal string FacebookId;
         internal string FacebookToken;
 
         internal FirebaseUser(string id) { UserId = id; }
@@ -191,15 +206,19 @@ namespace Firebase.Auth
             return Task.CompletedTask;
         }
 
-        /// <summary>An e-mail credential gives this account that address and password; a Facebook one links the token.</summary>
+        /// <summary>An e-mail credential gives this account that address and password; a Facebook one links the
+        /// Facebook account its token belongs to.</summary>
         public Task<FirebaseUser> LinkWithCredentialAsync(Credential credential)
         {
             lock (FirebaseAuth.Users)
             {
                 if (credential.Token != null)
                 {
-                    if (FirebaseAuth.Users.Any(u => u != this && u.FacebookToken == credential.Token))
+                    string facebookId = FirebaseAuth.FacebookIdOf(credential.Token);
+                    if (facebookId == null) return Task.FromException<FirebaseUser>(FirebaseAuth.Fail("The supplied auth credential is malformed or has expired."));
+                    if (FirebaseAuth.Users.Any(u => u != this && u.FacebookId == facebookId))
                         return Task.FromException<FirebaseUser>(FirebaseAuth.Fail("This credential is already associated with a different user account."));
+                    FacebookId = facebookId;
                     FacebookToken = credential.Token;
                     return Task.FromResult(this);
                 }

@@ -1,7 +1,8 @@
-// Stand-in for Photon PUN 1 (PhotonNetwork and its server): one process, rooms kept in memory; callbacks and RPCs reach the scripts on the engine's frame loop.
+// Stand-in for Photon PUN 1 (PhotonNetwork and its server): one process, rooms kept in memory; callbacks and RPCs reach the scripts on the engine's frame loop; each RPC the local client sends is written to the log, for whoever plays the other player.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -217,7 +218,7 @@ public static class PhotonNetwork
         return true;
     }
 
-    // ---- the other player's part, for tests ----
+    // ---- the other player's part, for the start and tests ----
 
     /// <summary>A remote player joins a room: the local player's room when roomName is null, else the named room,
     /// which is opened (in the given lobby, or the current one) when it doesn't exist.</summary>
@@ -319,9 +320,19 @@ public static class PhotonNetwork
             return;
         }
         SentRpcs.Add(new PhotonRpc { methodName = methodName, parameters = parameters });
+        Debug.Log(("Photon RPC sent to " + target + ": " + methodName + " " + string.Join(" ", parameters.Select(Texto))).TrimEnd());
         bool local = target == PhotonTargets.All || target == PhotonTargets.AllBuffered || target == PhotonTargets.AllViaServer
             || target == PhotonTargets.AllBufferedViaServer || (target == PhotonTargets.MasterClient && isMasterClient);
         if (local) Post(delegate { Ejecutar(view, methodName, parameters); });
+    }
+
+    /// <summary>An RPC argument as the log shows it: vectors as x,y,z, floats always with a decimal point.</summary>
+    static string Texto(object valor)
+    {
+        if (valor is float) return ((float)valor).ToString("0.0#####", CultureInfo.InvariantCulture);
+        if (valor is Vector3) { var v = (Vector3)valor; return Texto(v.x) + "," + Texto(v.y) + "," + Texto(v.z); }
+        if (valor is Vector2) { var v = (Vector2)valor; return Texto(v.x) + "," + Texto(v.y); }
+        return valor is bool ? ((bool)valor ? "true" : "false") : Convert.ToString(valor, CultureInfo.InvariantCulture);
     }
 
     /// <summary>Calls the [PunRPC] methods of that name on the scripts of the view's object.</summary>

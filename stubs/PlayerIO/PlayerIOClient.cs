@@ -126,6 +126,7 @@ namespace PlayerIOClient
         public void Add(params object[] parameters) { if (parameters != null) valores.AddRange(parameters); }
 
         public string GetString(uint index) { return (string)valores[(int)index]; }
+        public override string ToString() { return Type + string.Concat(valores.Select(v => " " + (v is bool ? ((bool)v ? "true" : "false") : v))); }
         public bool GetBoolean(uint index) { return (bool)valores[(int)index]; }
     }
 }

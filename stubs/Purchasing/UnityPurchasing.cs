@@ -1,8 +1,10 @@
-// Stand-in for Unity IAP (UnityEngine.Purchasing, .Extension, .Security) and the store behind it: billing answers unpaid (a purchase fails) unless a test's own call sets it paid; the receipt validator refuses every receipt; the store key classes hold no key.
+// Stand-in for Unity IAP (UnityEngine.Purchasing, .Extension, .Security) and the store behind it: prices come from a price list (LoadPrices; a product not listed is unavailable and has no price); billing answers unpaid (a purchase fails) unless a test's own call sets it paid; the receipt validator refuses every receipt; the store key classes hold no key.
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using UnityEngine.Purchasing.Extension;
 
 namespace UnityEngine.Purchasing
@@ -43,7 +45,7 @@ namespace UnityEngine.Purchasing
         public ProductMetadata metadata { get; private set; }
         public bool availableToPurchase { get; private set; }
         public string receipt { get; internal set; }
-        internal Product(ProductDefinition definition, ProductMetadata metadata) { this.definition = definition; this.metadata = metadata; availableToPurchase = true; }
+        internal Product(ProductDefinition definition, ProductMetadata metadata, bool available) { this.definition = definition; this.metadata = metadata; availableToPurchase = available; }
     }
 
     public class ProductCollection
@@ -95,30 +97,31 @@ namespace UnityEngine.Purchasing
 
     public static class UnityPurchasing
     {
-        /// <summary>The store's prices by product id; a product not listed costs DefaultPrice.</summary>
-        public static readonly Dictionary<string, string> Prices = new Dictionary<string, string>();
-        public const string DefaultPrice = "0,99 €";
+        /// <summary>The store's localized prices by product id: the products it sells.</summary>
+        static readonly Dictionary<string, string> precios = new Dictionary<string, string>();
 
         /// <summary>False: every purchase is declined (unpaid). Only a test's own call sets it; the receipt it then gets
         /// is still refused by CrossPlatformValidator.</summary>
         public static bool PaidByTest;
 
-        /// <summary>Answers on the engine's frame loop: OnInitialized with the configured products, or
-        /// OnInitializeFailed when none was configured.</summary>
-        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
+        /// <summary>Replaces the store's price list with the JSON file's (an object: product id to localized price).</summary>
+        public static void LoadPrices(string path)
         {
-            var productos = builder.products.Select(d => new Product(d, new ProductMetadata(Precio(d.id), ""))).ToList();
-            EngineLoop.Post(delegate
-            {
-                if (productos.Count == 0) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
-                else listener.OnInitialized(new Controlador(listener, new ProductCollection(productos)), new Extensiones());
-            });
+            precios.Clear();
+            foreach (KeyValuePair<string, string> p in JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(path))) precios[p.Key] = p.Value;
         }
 
-        static string Precio(string id)
+        /// <summary>Answers on the engine's frame loop: OnInitialized with the configured products (those the price
+        /// list holds available, with their price; the others unavailable, with no price), or OnInitializeFailed
+        /// when none is available.</summary>
+        public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            string precio;
-            return Prices.TryGetValue(id, out precio) ? precio : DefaultPrice;
+            var productos = builder.products.Select(d => new Product(d, new ProductMetadata(precios.ContainsKey(d.id) ? precios[d.id] : "", ""), precios.ContainsKey(d.id))).ToList();
+            EngineLoop.Post(delegate
+            {
+                if (!productos.Any(p => p.availableToPurchase)) listener.OnInitializeFailed(InitializationFailureReason.NoProductsAvailable);
+                else listener.OnInitialized(new Controlador(listener, new ProductCollection(productos)), new Extensiones());
+            });
         }
 
         sealed class Extensiones : IExtensionProvider { }
