@@ -5,8 +5,9 @@
 //   dotnet run --project start [-- DATA_FOLDER [DATABASE_FILE]]
 //   DATA_FOLDER: the app's files and PlayerPrefs (default: $DRASAREL_DATA, else ./data); a new folder is a first run.
 //   DATABASE_FILE: the JSON tree the Firebase replacement starts from on a first run (default: database.json beside the
-//   program). The store's prices are the price list precios.json beside the program (product id: localized price). On quit the tree and the sign-in accounts are saved in the data folder (database.json, accounts.json),
-//   and a later run on that folder starts from them.
+//   program). On quit the tree and the sign-in accounts are saved in the data folder (database.json, accounts.json),
+//   and a later run on that folder starts from them. The store's prices are the price list precios.json beside the
+//   program (product id: localized price).
 //
 // Commands:
 //   PATH Component.Method [ARG]   a tap on a button wired to that handler (or an engine event), then a few frames
@@ -16,7 +17,8 @@
 //   wait SECONDS                  runs the frames of that much simulated time
 //   show PATH                     prints the objects below PATH: active flags, texts, toggles, sliders, input fields
 //   clipboard                     prints the text on the device's clipboard
-//   rival join NAME               the other online player joins the Photon room the game is in (or waits in)
+//   rival join TEAM_ID            the other online player (named by its team id) joins the Photon room the game is in
+//                                 (or waits in)
 //   rival rpc METHOD [ARGS...]    it sends that RPC to the match's PhotonView; each argument an int (1), a float (0.5),
 //                                 a bool (true) or a vector (x,y,z or x,y). The RPCs the game sends are in the log.
 //   rival leave                   it leaves the room
@@ -152,7 +154,7 @@ namespace Start
             switch (w.Length > 1 ? w[1] : "")
             {
                 case "join":
-                    if (w.Length < 3) return "usage: rival join NAME";
+                    if (w.Length < 3) return "usage: rival join TEAM_ID";
                     rival = PhotonNetwork.RemoteJoin(w[2]);
                     break;
                 case "rpc":
@@ -166,7 +168,7 @@ namespace Start
                     rival = null;
                     break;
                 default:
-                    return "usage: rival join NAME | rival rpc METHOD [ARGS...] | rival leave";
+                    return "usage: rival join TEAM_ID | rival rpc METHOD [ARGS...] | rival leave";
             }
             RunFrames(FramesPerCommand);
             return "";
