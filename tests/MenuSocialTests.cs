@@ -351,7 +351,7 @@ namespace Drasarel.Tests
             Partida.HastaElMenu();
             Tocar("MenuTienda", null, 5f);
             Assert.True(GameObject.Find("/App/GoogleStore").GetComponent<GoogleStore>().TiendaIniciada());
-            Assert.Equal("1,99 €", Partida.Texto("/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda/ContenedorDivisas/GridDivisasBilletes/Contenedor/2/CantidadDivisa/Cantidad"));
+            Assert.Equal("0,99 €", Partida.Texto("/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda/ContenedorDivisas/GridDivisasBilletes/Contenedor/2/CantidadDivisa/Cantidad"));
         }
 
         [Fact]
