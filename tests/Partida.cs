@@ -73,6 +73,40 @@ namespace Drasarel.Tests
         /// <summary>Writes the raw JSON at the database path.</summary>
         public static void Escribir(string ruta, string json) { FirebaseDatabase.DefaultInstance.GetReference(ruta).SetRawJsonValueAsync(json).Wait(); }
 
+        /// <summary>A finger (finger 0) on a point of the world, through the start's touch command.</summary>
+        public static void Dedo(Vector3 mundo, string fase)
+        {
+            Vector3 p = Camera.main.WorldToScreenPoint(mundo);
+            Assert.Equal("", Program.Touch(p.x, p.y, fase));
+        }
+
+        public static Vector3 Plano(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
+
+        /// <summary>Picks the cap, drags to the point of the pitch and lifts the finger there.</summary>
+        public static void Tiro(GameObject chapa, Vector3 suelo)
+        {
+            Dedo(chapa.transform.position, "down");
+            Dedo(Plano(suelo), "move");
+            Dedo(Plano(suelo), "up");
+        }
+
+        /// <summary>A slow shot of the cap that stops it two units behind the ball, on the line from the point through
+        /// the ball (the shot is ten times the drag less half a unit, and the cap travels 0.98 of it).</summary>
+        public static void Colocar(GameObject chapa, Vector3 destino)
+        {
+            Vector3 balon = GameObject.Find("/Juego/Balon").transform.position;
+            Vector3 camino = Plano(balon - Plano(destino - balon).normalized * 2f - chapa.transform.position);
+            Tiro(chapa, chapa.transform.position - camino.normalized * (camino.magnitude / 9.8f + 0.5f));
+        }
+
+        /// <summary>Shoots the cap at full power into the ball, so that the ball leaves toward the point.</summary>
+        public static void Remate(GameObject chapa, Vector3 destino)
+        {
+            Vector3 balon = GameObject.Find("/Juego/Balon").transform.position;
+            Vector3 camino = Plano(balon - Plano(destino - balon).normalized * 0.65f - chapa.transform.position);
+            Tiro(chapa, chapa.transform.position - camino.normalized * 2f);
+        }
+
         public static string Texto(string ruta)
         {
             return GameObject.Find(ruta).GetComponent<UnityEngine.UI.Text>().text;

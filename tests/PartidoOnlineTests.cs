@@ -70,13 +70,11 @@ namespace Drasarel.Tests
             return chapa;
         }
 
-        /// <summary>The ball enters the away goal (the engine reports the trigger to the ball).</summary>
-        static void GolVisitante()
-        {
-            Physics.ReportTrigger(GameObject.Find("/Juego/Escenario/Limites/LimitesBalon/InteriorPorterias/InteriorPorteriaVisitante").GetComponent<Collider>(),
-                GameObject.Find("/Juego/Balon"));
-            EngineLoop.Run(0.1f);
-        }
+        /// <summary>A point in the away goal, beside its middle.</summary>
+        static readonly Vector3 Porteria = new Vector3(1.5f, 0f, -12.5f);
+
+        /// <summary>The keeper of the side whose turn it is.</summary>
+        static GameObject Portero() { return GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>().DameJugador((int)Campo(Juego(), "ary"), 0); }
 
         /// <summary>The other player's turn over RPCs: it picks its cap 0, shoots, and sends the ball's final state.</summary>
         static void TurnoDelRival()
@@ -87,9 +85,10 @@ namespace Drasarel.Tests
             PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_D", 0f);
         }
 
-        /// <summary>Runs the match until the condition: the player shoots on each of its turns (then alDisparar), and the
+        /// <summary>Runs the match until the condition: the player shoots on each of its turns (the shot given, else
+        /// Disparar), and the
         /// other player, when there is one, acknowledges the end of each play (PUNRPC_J) and plays its own turns.</summary>
-        static bool Jugar(Func<bool> hasta, float segundos, bool conRival, Action<int> alDisparar = null)
+        static bool Jugar(Func<bool> hasta, float segundos, bool conRival, Action<int> disparo = null)
         {
             float fin = Time.time + segundos;
             int disparos = 0, finales = Enviados("PUNRPC_D"), respuestas = Enviados("PUNRPC_J");
@@ -102,8 +101,8 @@ namespace Drasarel.Tests
                 if (juego == null || (bool)Campo(juego, "finPartido")) continue;
                 if (MiTurno())
                 {
-                    Disparar();
-                    if (alDisparar != null) alDisparar(++disparos);
+                    if (disparo != null) disparo(++disparos);
+                    else Disparar();
                 }
                 if (!conRival) continue;
                 if (Enviados("PUNRPC_D") > finales) { finales = Enviados("PUNRPC_D"); PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_J"); }
@@ -203,9 +202,11 @@ namespace Drasarel.Tests
             Tocar("BotonContinuarPantallaResultadoPartido", null, 5f);
             Assert.NotNull(GameObject.Find(Menu));
 
-            // A win (a goal on the player's second shot): the prize, the winner's XP and points, the crown.
+            // A win (the other player in the first formation; the keeper goes up behind the ball, then shoots it past the
+            // other keeper into the away goal; later turns pass): the prize, the winner's XP and points, the crown.
+            Escribir("equipos/" + Rival + "/id_formacion", "1");
             Competir(true);
-            Assert.True(Jugar(() => Activo(Gui + "PantallaResultadoPartido"), liga.duracion_partido + 30, true, n => { if (n == 2) { EngineLoop.Run(0.3f); GolVisitante(); } }));
+            Assert.True(Jugar(() => Activo(Gui + "PantallaResultadoPartido"), liga.duracion_partido + 30, true, n => { if (n == 1) Colocar(Portero(), Porteria); else if (n == 2) Remate(Portero(), Porteria); }));
             EngineLoop.Run(8f);
             Assert.Equal("1", Partida.Texto(resultado + "PanelLocal/MarcadorLocal"));
             Assert.True(Activo(resultado + "PanelLocal/CoronaLocal"));
@@ -263,8 +264,7 @@ namespace Drasarel.Tests
             habilidad.isOn = true;
             Partida.Tocar(bombear, "ControladorHabilidad.Pulsado");
             Assert.Equal("BOMBEAR BALÓN", Partida.Texto(Gui + "HUDBotones/TextoTipoHabilidad"));
-            GameObject chapa = Disparar();
-            Physics.ReportCollision(GameObject.Find("/Juego/Balon"), new Collision(chapa.GetComponent<Collider>(), null, Vector3.forward));
+            Disparar();
             EngineLoop.Run(1f);
             Assert.Equal("2", Partida.Texto(bombear + "/Disponibles"));
             Assert.Contains("\"tipo_producto\":6,\"id_producto\":1,\"cantidad_producto\":2,", Partida.Nodo("inventario/" + id));
@@ -308,24 +308,25 @@ namespace Drasarel.Tests
             // Each level places the ball at its own spot (x) and waits for the player's shot.
             Func<float, bool> nivel = x => EngineLoop.RunUntil(() => MiTurno() && Math.Abs(GameObject.Find("/Juego/Balon").transform.position.x - x) < 0.01f, 30f);
 
-            // Level 1; a shot that misses the goal shows the error and repeats the level.
+            // Level 1; a shot away from the ball misses the goal: the error, and the level again.
             Assert.True(nivel(-1.5f));
-            Disparar();
+            GameObject chapa = Portero();
+            Tiro(chapa, chapa.transform.position - (chapa.transform.position - GameObject.Find("/Juego/Balon").transform.position));
             Assert.False(MiTurno());
             Assert.True(nivel(-1.5f));
 
             // A goal in the far goal passes each level; the third shows the pump skill.
             foreach (float x in new[] { 3.3f, 0f })
             {
-                Disparar();
-                EngineLoop.Run(0.3f);
-                GolVisitante();
+                Remate(Portero(), new Vector3(0f, 0f, -12.5f));
                 Assert.True(nivel(x));
             }
-            Assert.True(Activo(Gui + "HUDBotonesFTUE") && Activo(Gui + "Habilidades/Menu/Grid/Contenedor/Bombear"));
-            Disparar();
-            EngineLoop.Run(0.3f);
-            GolVisitante();
+            // The third puts a wall of caps before the goal: the pump lifts over it a ball hit off its middle.
+            string bombear = Gui + "Habilidades/Menu/Grid/Contenedor/Bombear";
+            Assert.True(Activo(Gui + "HUDBotonesFTUE") && Activo(bombear));
+            GameObject.Find(bombear).GetComponent<Toggle>().isOn = true;
+            Partida.Tocar(bombear, "ControladorHabilidad.Pulsado");
+            Remate(Portero(), new Vector3(1.85f, 0f, -12.5f));
 
             // After the third level the tutorial closes, and its last button goes back to the menu.
             Assert.True(EngineLoop.RunUntil(() => !Activo(Gui + "PanelFTUE/Contenedor"), 30f));

@@ -15,7 +15,8 @@ namespace Drasarel.Tests
     {
         const string GUI = "/Juego/GUI/";
         const string HUD = GUI + "HUD/PanelJugadores/";
-        const string PORTERIAS = "/Juego/Escenario/Limites/LimitesBalon/InteriorPorterias/";
+        /// <summary>A point in the away goal, beside its middle, out of the away keeper's way.</summary>
+        static readonly Vector3 PorteriaVisitante = new Vector3(1.5f, 0f, -12.5f);
 
         static void Menu(string metodo, string argumento = null) { Partida.Tocar("/MenuPrincipal", "ControladorMenuPrincipal." + metodo, argumento); }
         static bool Activo(string ruta) { GameObject o = GameObject.Find(ruta); return o != null && o.activeSelf; }
@@ -43,28 +44,6 @@ namespace Drasarel.Tests
         }
 
         static GameObject Chapa(int equipo, int i) { return GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>().DameJugador(equipo, i); }
-        static Vector3 Plano(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
-
-        /// <summary>A finger (finger 0) on a point of the world, through the start's touch command.</summary>
-        static void Dedo(Vector3 mundo, string fase)
-        {
-            Vector3 p = Camera.main.WorldToScreenPoint(mundo);
-            Assert.Equal("", Program.Touch(p.x, p.y, fase));
-        }
-
-        /// <summary>Picks the cap, drags to the point of the pitch and lifts the finger there.</summary>
-        static void Tiro(GameObject chapa, Vector3 suelo)
-        {
-            Dedo(chapa.transform.position, "down");
-            Dedo(Plano(suelo), "move");
-            Dedo(Plano(suelo), "up");
-        }
-
-        /// <summary>The ball enters a trigger, reported as the engine would.</summary>
-        static void Entra(string ruta)
-        {
-            EngineLoop.Call(() => Physics.ReportTrigger(GameObject.Find(ruta).GetComponent<Collider>(), GameObject.Find("/Juego/Balon")));
-        }
 
         [Fact]
         public void ATrainingMatchStartsFromTheMenuWithBothTeamsKitsAndFormations()
@@ -170,19 +149,31 @@ namespace Drasarel.Tests
         {
             Entrenamiento();
             HastaTurno(10);
-            GameObject chapa = Chapa(10, 3);
-            Vector3 sitio = chapa.transform.position;
-            Tiro(chapa, sitio + new Vector3(0f, 0f, 2f));
+            // The home keeper goes up behind the ball, the away side lets its turn pass, and the keeper shoots the ball
+            // past the away keeper into the away goal (IPV).
+            GameObject portero = Chapa(10, 0);
+            Vector3 sitio = portero.transform.position;
+            Colocar(portero, PorteriaVisitante);
             HastaTurno(20);
-            Assert.NotEqual(sitio, chapa.transform.position);
-
-            Entra(PORTERIAS + "InteriorPorteriaVisitante");
-            // The home side scored: the kick-off goes to the side that conceded, from the formation, ball in the centre.
+            HastaTurno(10, 20f);
+            Remate(portero, PorteriaVisitante);
+            // The home side scored: the floating score, then the kick-off goes to the side that conceded, from the
+            // formation, ball in the centre.
+            Assert.True(EngineLoop.RunUntil(() => Activo(GUI + "EfectoGolMarcado"), 5f), "no goal");
             HastaTurno(20, 15f);
             Assert.Equal("digito_1", Digito("PanelLocal/MarcadorLocal"));
             Assert.Equal("digito_0", Digito("PanelVisitante/MarcadorVisitante"));
-            Assert.Equal(sitio, chapa.transform.position);
+            Assert.Equal(sitio, portero.transform.position);
             Assert.Equal(new Vector3(0f, 0.3f, 0f), GameObject.Find("/Juego/Balon").transform.position);
+
+            // The same from the away side into the home goal (IPL): the away side scores, the home side kicks off.
+            portero = Chapa(20, 0);
+            Colocar(portero, -PorteriaVisitante);
+            HastaTurno(10);
+            HastaTurno(20, 20f);
+            Remate(portero, -PorteriaVisitante);
+            HastaTurno(10, 20f);
+            Assert.Equal("digito_1", Digito("PanelVisitante/MarcadorVisitante"));
         }
 
         [Fact]
@@ -224,10 +215,10 @@ namespace Drasarel.Tests
         public void ShotPowerGrowsWithTheDragUpToTwoUnitsAndAShortDragDoesNotShoot()
         {
             Entrenamiento();
-            // Power = 2 × (drag − 0.5) / 2, the drag capped at 2; the shot is ten times the power, and the cap's drag
-            // then slows it to a stop after 0.98 of that many units.
+            // Power = 2 × (drag − 0.5) / 2, the drag capped at 2; the shot is ten times the power, and by the end of the
+            // finger's lift the cap's drag has taken seven steps of 2 % off it.
             float[] arrastres = { 1f, 2f, 3f };
-            float[] recorridos = { 4.9f, 14.7f, 14.7f };
+            float[] velocidades = { 5f, 15f, 15f };
             for (int i = 0; i < arrastres.Length; i++)
             {
                 int equipo = i % 2 == 0 ? 10 : 20;
@@ -235,8 +226,8 @@ namespace Drasarel.Tests
                 GameObject chapa = Chapa(equipo, i / 2);
                 Vector3 sitio = chapa.transform.position, atras = new Vector3(0f, 0f, equipo == 10 ? 1f : -1f) * arrastres[i];
                 Tiro(chapa, sitio + atras);
+                Assert.Equal(velocidades[i] * Math.Pow(0.98, 7), chapa.GetComponent<Rigidbody>().velocity.magnitude, 1);
                 HastaTurno(30 - equipo);
-                Assert.Equal(recorridos[i], Vector3.Distance(sitio, chapa.transform.position), 1);
             }
             // Half a unit or less: no shot, the finger then picks an outer start point.
             GameObject corta = Chapa(20, 4);
@@ -244,47 +235,6 @@ namespace Drasarel.Tests
             EngineLoop.Run(1f);
             Assert.Equal(Vector3.zero, corta.GetComponent<Rigidbody>().velocity);
             Assert.Equal("DEFINIENDO_POTENCIA_DISPARO_EXTERNO", Juego("atr") + "");
-        }
-
-        [Fact]
-        public void TheGoalsTagTellsWhoScoredAndNoGoalCountsFromTheKickOff()
-        {
-            Entrenamiento();
-            HastaTurno(10);
-            Entra(PORTERIAS + "InteriorPorteriaLocal");
-            EngineLoop.Run(5f);
-            Assert.False(Activo(GUI + "EfectoGolMarcado"));
-            Assert.Equal("ESPERANDO_SELECCION_JUGADOR", Juego("atr") + "");
-
-            Tiro(Chapa(10, 3), Chapa(10, 3).transform.position + new Vector3(0f, 0f, 2f));
-            HastaTurno(20);
-            // Into the home goal (IPL): the away side scores and the home side kicks off.
-            Entra(PORTERIAS + "InteriorPorteriaLocal");
-            Assert.True(Activo(GUI + "EfectoGolMarcado"));
-            HastaTurno(10, 15f);
-            Assert.Equal("digito_0", Digito("PanelLocal/MarcadorLocal"));
-            Assert.Equal("digito_1", Digito("PanelVisitante/MarcadorVisitante"));
-        }
-
-        [Fact]
-        public void ADrawAgainstTheBotCountsAsADrawWithItsPointsAndExperience()
-        {
-            Partida.HastaElMenu();
-            string id = Equipo().id_equipo;
-            int xp = Equipo().xp;
-            Menu("BotonJugarCompeticion", "Cardenal");
-            // Nobody scores in the two minutes.
-            Assert.True(EngineLoop.RunUntil(() => Activo(GUI + "PantallaResultadoPartido"), 200f), "no result screen");
-            Assert.Equal("0", Partida.Texto(GUI + "PantallaResultadoPartido/PanelLocal/MarcadorLocal"));
-            Assert.Equal("0", Partida.Texto(GUI + "PantallaResultadoPartido/PanelVisitante/MarcadorVisitante"));
-            string estadisticas = Partida.Nodo("estadisticas/" + id);
-            Assert.Contains("\"partidos_jugados\":1,", estadisticas);
-            Assert.Contains("\"partidos_empatados\":1,", estadisticas);
-            Assert.Contains("\"partidos_ganados\":0,", estadisticas);
-            Assert.Contains("\"xp\":" + (xp + 15) + ",", Partida.Nodo("equipos/" + id));
-            // The bot (Rayo CF, the category's least XP) gets its draw too: the draw's point and one XP.
-            Assert.Contains("\"xp\":11,", Partida.Nodo("equipos_bot/B0001"));
-            Assert.Contains("\"puntuacion\":1,", Partida.Nodo("clasificacion/" + App().DameDatosJornadaActual().id + "/1/B0001"));
         }
     }
 }

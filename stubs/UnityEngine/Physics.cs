@@ -1,8 +1,13 @@
 // Stand-in for the Unity engine's physics and cameras (Rigidbody, Collider and its shapes, Physics, Ray, RaycastHit,
 // Collision, ContactPoint, Camera): plain, not a solver. A non-kinematic Rigidbody moves by its velocity each fixed
 // step, with drag (and gravity down to the height it rested at: the pitch holds it). Raycasts hit colliders, triggers
-// too, by simple bounds (a sphere for SphereCollider, an axis-aligned box around the transform for the others). Contacts
-// and triggers are not simulated: the start or a test reports them with Physics.ReportTrigger / ReportCollision.
+// too, by simple bounds (a sphere for SphereCollider, an axis-aligned box around the transform for the others). After
+// moving the bodies, each fixed step finds the colliders that touch, in the plane of the pitch (a circle for a sphere,
+// the box's rectangle for the others; a collider whose centre is above the other's top, as a body over the ground, does
+// not touch it), where one of the two has a Rigidbody: a trigger sends OnTriggerEnter/OnTriggerExit to both objects'
+// scripts as the touch begins and ends; two solid colliders, one of them on a non-kinematic body, send OnCollisionEnter
+// and OnCollisionExit, and are pushed apart: two bodies exchange their velocities along the line of their centres
+// (equal masses), a body against anything else has its velocity along the normal reflected.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,6 +70,8 @@ namespace UnityEngine
         internal virtual Vector3 Size { get { return transform.lossyScale; } }
 
         internal virtual bool Hit(Ray ray, out float distance) { return bounds.IntersectRay(ray, out distance); }
+        /// <summary>The rigidbody of the collider's object, if it has one.</summary>
+        internal Rigidbody Body { get { return gameObject.components.OfType<Rigidbody>().FirstOrDefault(); } }
     }
 
     public class BoxCollider : Collider
@@ -79,7 +86,7 @@ namespace UnityEngine
     {
         public float radius { get; set; }
         public SphereCollider() { radius = 0.5f; }
-        float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
+        internal float WorldRadius { get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); } }
         internal override Vector3 Size { get { return Vector3.one * (2f * WorldRadius); } }
         internal override bool Hit(Ray ray, out float distance)
         {
@@ -115,16 +122,17 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point { get; }
+        internal ContactPoint(Vector3 point) { this.point = point; }
     }
 
-    /// <summary>A contact as the scripts receive it; the start or a test makes it and hands it to Physics.ReportCollision.</summary>
+    /// <summary>A contact as a script receives it: the other collider, where they touch, and their relative velocity.</summary>
     public class Collision
     {
         public Collider collider { get; private set; }
         public ContactPoint[] contacts { get; private set; }
         public Vector3 relativeVelocity { get; private set; }
         public GameObject gameObject { get { return collider == null ? null : collider.gameObject; } }
-        public Collision(Collider collider, ContactPoint[] contacts, Vector3 relativeVelocity)
+        internal Collision(Collider collider, ContactPoint[] contacts, Vector3 relativeVelocity)
         {
             this.collider = collider; this.contacts = contacts ?? new ContactPoint[0]; this.relativeVelocity = relativeVelocity;
         }
@@ -134,14 +142,133 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = ~4;
 
+        /// <summary>The pairs of colliders that touched at the last fixed step.</summary>
+        static HashSet<Tuple<Collider, Collider>> touching = new HashSet<Tuple<Collider, Collider>>();
+
         internal static void Step(float dt)
         {
+            var colliders = new List<Collider>();
             foreach (GameObject go in GameObject.SceneObjects())
                 if (go.activeInHierarchy)
+                {
                     foreach (Rigidbody rb in go.components.OfType<Rigidbody>().ToList()) rb.Step(dt);
+                    colliders.AddRange(go.components.OfType<Collider>());
+                }
+            Rigidbody[] bodies = colliders.Select(c => c.Body).ToArray();
+            var now = new HashSet<Tuple<Collider, Collider>>();
+            var messages = new List<Action>();
+            for (int i = 0; i < colliders.Count; i++)
+                for (int j = i + 1; j < colliders.Count; j++)
+                {
+                    Collider a = colliders[i], b = colliders[j];
+                    Rigidbody ra = bodies[i], rb = bodies[j];
+                    bool trigger = a.isTrigger || b.isTrigger;
+                    if (a.gameObject == b.gameObject || (ra == null && rb == null)) continue;
+                    if (!trigger && !Moves(ra) && !Moves(rb)) continue;
+                    Vector3 normal, point;
+                    float depth;
+                    if (!Touch(a, b, out normal, out depth, out point)) continue;
+                    var pair = Tuple.Create(a, b);
+                    now.Add(pair);
+                    if (!trigger) Respond(ra, rb, normal, depth);
+                    if (!touching.Contains(pair)) messages.Add(Message(a, b, trigger, "Enter", point));
+                }
+            foreach (Tuple<Collider, Collider> pair in touching)
+                if (!now.Contains(pair) && pair.Item1 && pair.Item2)
+                    messages.Add(Message(pair.Item1, pair.Item2, pair.Item1.isTrigger || pair.Item2.isTrigger, "Exit", pair.Item1.bounds.center));
+            touching = now;
+            foreach (Action message in messages) message();
         }
 
-        /// <summary>Contacts are not simulated: there is nothing to ignore.</summary>
+        static bool Moves(Rigidbody body) { return body != null && !body.isKinematic; }
+
+        /// <summary>The message of a touch that begins or ends (OnTriggerEnter, OnCollisionExit, ...), to both objects' scripts.</summary>
+        static Action Message(Collider a, Collider b, bool trigger, string phase, Vector3 point)
+        {
+            if (trigger) return () => { Send(a.gameObject, "OnTrigger" + phase, b); Send(b.gameObject, "OnTrigger" + phase, a); };
+            Vector3 va = a.Body == null ? Vector3.zero : a.Body.velocity, vb = b.Body == null ? Vector3.zero : b.Body.velocity;
+            var contacts = new[] { new ContactPoint(point) };
+            return () =>
+            {
+                Send(a.gameObject, "OnCollision" + phase, new Collision(b, contacts, va - vb));
+                Send(b.gameObject, "OnCollision" + phase, new Collision(a, contacts, vb - va));
+            };
+        }
+
+        /// <summary>Pushes the non-kinematic bodies apart along the normal (from a to b), and changes their velocities
+        /// along it where they close: exchanged between two bodies, reflected off anything else.</summary>
+        static void Respond(Rigidbody ra, Rigidbody rb, Vector3 normal, float depth)
+        {
+            bool ma = Moves(ra), mb = Moves(rb);
+            float share = ma && mb ? depth / 2f : depth;
+            if (ma) ra.transform.position -= normal * share;
+            if (mb) rb.transform.position += normal * share;
+            float ua = ma ? Vector3.Dot(ra.velocity, normal) : 0f, ub = mb ? Vector3.Dot(rb.velocity, normal) : 0f;
+            if (ua - ub <= 0f) return;
+            if (ma && mb) { ra.velocity += normal * (ub - ua); rb.velocity += normal * (ua - ub); }
+            else if (ma) ra.velocity -= normal * (2f * ua);
+            else rb.velocity -= normal * (2f * ub);
+        }
+
+        /// <summary>Whether two colliders touch in the plane of the pitch: the normal from a to b, how deep they overlap,
+        /// and a point of the touch.</summary>
+        static bool Touch(Collider a, Collider b, out Vector3 normal, out float depth, out Vector3 point)
+        {
+            normal = point = Vector3.zero;
+            depth = 0f;
+            Bounds ba = a.bounds, bb = b.bounds;
+            if (ba.center.y >= bb.max.y || bb.center.y >= ba.max.y) return false;
+            var sa = a as SphereCollider;
+            var sb = b as SphereCollider;
+            if (sa != null && sb != null)
+            {
+                Vector3 d = Flat(bb.center - ba.center);
+                float r = sa.WorldRadius + sb.WorldRadius, m = d.magnitude;
+                if (m >= r) return false;
+                normal = m > 1e-6f ? d / m : Vector3.forward;
+                depth = r - m;
+                point = ba.center + normal * sa.WorldRadius;
+                return true;
+            }
+            if (sa != null || sb != null)
+            {
+                bool aRound = sa != null;
+                if (!CircleInBox(aRound ? ba.center : bb.center, aRound ? sa.WorldRadius : sb.WorldRadius, aRound ? bb : ba, out normal, out depth, out point)) return false;
+                if (aRound) normal = -normal;
+                return true;
+            }
+            float ox = Math.Min(ba.max.x, bb.max.x) - Math.Max(ba.min.x, bb.min.x), oz = Math.Min(ba.max.z, bb.max.z) - Math.Max(ba.min.z, bb.min.z);
+            if (ox <= 0f || oz <= 0f) return false;
+            if (ox < oz) { normal = new Vector3(bb.center.x >= ba.center.x ? 1f : -1f, 0f, 0f); depth = ox; }
+            else { normal = new Vector3(0f, 0f, bb.center.z >= ba.center.z ? 1f : -1f); depth = oz; }
+            point = new Vector3((Math.Max(ba.min.x, bb.min.x) + Math.Min(ba.max.x, bb.max.x)) / 2f, ba.center.y,
+                (Math.Max(ba.min.z, bb.min.z) + Math.Min(ba.max.z, bb.max.z)) / 2f);
+            return true;
+        }
+
+        /// <summary>A circle against a box's rectangle: the normal from the box to the circle, the overlap, the box's
+        /// point nearest the centre.</summary>
+        static bool CircleInBox(Vector3 c, float r, Bounds box, out Vector3 normal, out float depth, out Vector3 point)
+        {
+            point = new Vector3(Mathf.Clamp(c.x, box.min.x, box.max.x), c.y, Mathf.Clamp(c.z, box.min.z, box.max.z));
+            Vector3 d = Flat(c - point);
+            float m = d.magnitude;
+            normal = Vector3.zero;
+            depth = 0f;
+            if (m >= r) return false;
+            if (m > 1e-6f) { normal = d / m; depth = r - m; return true; }
+            // The centre inside the rectangle: out through the nearest side.
+            float[] sides = { c.x - box.min.x, box.max.x - c.x, c.z - box.min.z, box.max.z - c.z };
+            int k = Array.IndexOf(sides, sides.Min());
+            normal = k == 0 ? new Vector3(-1f, 0f, 0f) : k == 1 ? Vector3.right : k == 2 ? new Vector3(0f, 0f, -1f) : Vector3.forward;
+            depth = sides[k] + r;
+            point = c - normal * sides[k];
+            return true;
+        }
+
+        static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
+
+        /// <summary>Every layer collides with every other; the code only turns ignoring off (ActivaCollidersPlayerLocal).</summary>
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
 
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) { return Raycast(ray, out hit, maxDistance, DefaultRaycastLayers, QueryTriggerInteraction.UseGlobal); }
@@ -176,19 +303,11 @@ namespace UnityEngine
             return hits.OrderBy(h => h.distance).ToArray();
         }
 
-        /// <summary>Reports that 'other' entered a trigger of 'target': its scripts get OnTriggerEnter(other).</summary>
-        public static void ReportTrigger(Collider other, GameObject target) { Send(target, "OnTriggerEnter", other); }
-        /// <summary>Reports a contact to 'target': its scripts get OnCollisionEnter (or the message named: OnCollisionStay, OnCollisionExit).</summary>
-        public static void ReportCollision(GameObject target, Collision collision, string message = "OnCollisionEnter") { Send(target, message, collision); }
-
         static void Send(GameObject target, string message, object argument)
         {
             if (!target || !target.activeInHierarchy) return;
-            EngineLoop.Call(() =>
-            {
-                foreach (MonoBehaviour s in target.components.OfType<MonoBehaviour>().ToList())
-                    if (s.awoken && !s.destroyed) s.Call(message, argument);
-            });
+            foreach (MonoBehaviour s in target.components.OfType<MonoBehaviour>().ToList())
+                if (s.awoken && !s.destroyed) s.Call(message, argument);
         }
     }
 
