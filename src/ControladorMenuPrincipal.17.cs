@@ -29,10 +29,6 @@ namespace Drasarel{
             // Cargamos los datos del equipo
             datos_equipo = azp.DameDatosEquipo ();
 
-            // Comprobamos la seguridad de que no haya dos sesiones activas con el mismo usuario
-            StartCoroutine (ComprobarSesionDuplicada ());
-
-
             // Establecemos si se han recibido ofertas especiales 
             bcm.ConectarCanalReto();
 
@@ -386,18 +382,17 @@ namespace Drasarel{
             if (azp.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_ENTRENAMIENTO) {
 
                 // Cargo la ofertas de la ciudad del jugador
-                datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
+                dOfertaTemporada = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
                 // If the player's own category has no bill offer, the offer of category 0 is used
                 // instead.
-                if(datos_oferta_billetes == null){
-                    datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
+                if(dOfertaTemporada == null){
+                    dOfertaTemporada = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
                 }
 
                 // These timers are started here because this branch never reaches the point
                 // further down where they are normally started.
                 StartCoroutine(ActualizarDuracionOfertaGeneral());
                 StartCoroutine(ActualizarDuracionJornadaActiva());
-                StartCoroutine(CargarCompeticiones());
                 StartCoroutine(MarcarFormacion());
 
                 // ESPERA hasta que se cierre UNA ventana
@@ -461,17 +456,16 @@ namespace Drasarel{
             if (azp.SiNuevoEquipoRegistrado()&& tipo_imagen_principal == (int)Constantes.ImagenPrincipal.TUTORIAL_COMPETICION) {
 
                 // Cargo la ofertas de la ciudad del jugador
-                datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
+                dOfertaTemporada = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
                 // Same fallback as above: category 0 is used when the player's category has no
                 // bill offer.
-                if(datos_oferta_billetes == null){
-                    datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
+                if(dOfertaTemporada == null){
+                    dOfertaTemporada = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
                 }
 
                 // This branch also never returns, so the timers have to be started here.
                 StartCoroutine(ActualizarDuracionOfertaGeneral());
                 StartCoroutine(ActualizarDuracionJornadaActiva());
-                StartCoroutine(CargarCompeticiones());
                 StartCoroutine(MarcarFormacion());
 
                 // ESPERA hasta que se cierre UNA ventana
@@ -824,7 +818,21 @@ namespace Drasarel{
             
             // Mostramos el panel de subida de nivel si hay que mostrarlo
             if(falta_mostrar_xp){
-                yield return StartCoroutine(MostrarPanelLevelUp());
+
+                // Activamos el panel de subida de nivel
+                baw = true;
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/Nivel/Cantidad").GetComponent<Text> ().text = datos_equipo.nivel.ToString();
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = true;
+                // The prize amount comes from the level read before the level went up, so it is
+                // the reward for the level just completed.
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger/Premio").GetComponent<Text> ().text = datos_nivel_equipo.cantidad_billetes_premio.ToString("# ### ### ");
+                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP").GetComponent<Animator> ().SetTrigger ("abrir_panel");
+                AudioFX(6);
+
+               // Esperamos a que se cierre la ventana
+             while(baw){
+                yield return null;
+               }
             }
 
 
@@ -868,9 +876,9 @@ namespace Drasarel{
             }else{
                 // When the purchase panel is not opened, the bill offer is loaded here, with the
                 // same fallback to category 0.
-                datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
-                if(datos_oferta_billetes == null){
-                    datos_oferta_billetes = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
+                dOfertaTemporada = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, datos_equipo.id_categoria);
+                if(dOfertaTemporada == null){
+                    dOfertaTemporada = azr.DameDatosOferta((int)DatosAplicacion.TipoOferta.BILLETES, 0);
                 }
             }
 
@@ -908,9 +916,6 @@ namespace Drasarel{
             // Actualizamos la duración de la jornada actual
             StartCoroutine(ActualizarDuracionJornadaActiva());
 
-            // Cargamos los datos de competiciones
-            StartCoroutine(CargarCompeticiones());
-
             // Marcamos el boton de equipaciones si hay nuevos productos
             StartCoroutine(MarcarFormacion());
 
@@ -922,28 +927,6 @@ namespace Drasarel{
             if(azv.partidos_jugados < 3) {                                
                 // The guidance messages run only for teams with fewer than three matches played.
                 StartCoroutine(MensajesFTUE());
-            }
-        }
-
-        /// <summary>
-        /// The level-up window, also shown by VentanasInicioMenu (ControladorMenuPrincipal.19). It waits until
-        /// the window closes: CerrarPanelLevelUp starts EsperarLevelupTiempo, which credits the prize and clears baw.
-        /// </summary>
-        IEnumerator MostrarPanelLevelUp() {
-
-            // Activamos el panel de subida de nivel
-            baw = true;
-            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/Nivel/Cantidad").GetComponent<Text> ().text = datos_equipo.nivel.ToString();
-            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = true;
-            // The prize amount comes from the level read before the level went up, so it is
-            // the reward for the level just completed.
-            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger/Premio").GetComponent<Text> ().text = datos_nivel_equipo.cantidad_billetes_premio.ToString("# ### ### ");
-            GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP").GetComponent<Animator> ().SetTrigger ("abrir_panel");
-            AudioFX(6);
-
-            // Esperamos a que se cierre la ventana
-            while(baw){
-                yield return null;
             }
         }
 

@@ -55,6 +55,8 @@ namespace Drasarel{
 			animator = gameObjectPanelAdMobBienvenida.GetComponent<Animator>();
 			animator.SetTrigger("cerrar_panel");	
 			panelPromocionAnonimoRegistradoAbierto = false;
+			// The start-up waits on baw while the welcome window is open.
+			baw = false;
 
 			// Account type 1 gets the anonymous welcome amounts; every other type gets the
 			// registered amounts.
@@ -195,58 +197,6 @@ namespace Drasarel{
 			}
 
 			ActualizarHUD();
-		}
-
-		/// <summary>
-		/// The start-up windows of a team past its first session, one after the other (those of
-		/// CargarMenuPrincipal, CMP.17, which nothing starts: run whole it would load the inventory
-		/// and the competitions that IniciarMenu loads a second time; its level-up window,
-		/// MostrarPanelLevelUp, serves both). On the session's first menu, the last round's results
-		/// when a new round began; on every menu, the level-up once the XP reaches the next level;
-		/// on the session's first menu, the day's free energy.
-		/// </summary>
-		IEnumerator VentanasInicioMenu(bool primer_menu_sesion){
-			if(azp.SiNuevoEquipoRegistrado()){
-				yield break;
-			}
-			if(primer_menu_sesion && azp.SiNuevaJornada()){
-				datos_jornada_anterior = azp.DameDatosJornadaAnterior();
-				azr.CargarClasificacionEquipo(datos_jornada_anterior.id, datos_equipo.id_categoria, datos_equipo.id_equipo);
-				while(!azr.OperacionCompleta()){
-					yield return null;
-				}
-				if(azr.CodigoOperacion() == DatosFirebase.Estados.CLASIFICACION_CARGADA){
-					datosClasificacionDrasarelMundial = azr.DameDatosClasificacionEquipo();
-					azr.CargarClasificaciones(datos_equipo.id_equipo, datos_jornada_anterior.id, datosClasificacionDrasarelMundial.id_categoria, datosClasificacionDrasarelMundial.puntuacion);
-					while(!azr.OperacionCompleta()){
-						yield return null;
-					}
-					totalTempClasificacion = azr.DamePosicionEquipoEnClasificacion();
-					datos_jornada_anterior_preseentadas = false;
-					PresentarDatosJornadaAnterior();
-					while(!datos_jornada_anterior_preseentadas){
-						yield return null;
-					}
-				}
-			}
-			datos_nivel_equipo = azr.DameDatosNivel(datos_equipo.nivel);
-			if(datos_equipo.xp >= datos_nivel_equipo.xp_siguiente_nivel){
-				datos_equipo.nivel++;
-				datos_equipo.xp = 0;
-				azp.ActualizarDatosEquipo(datos_equipo);
-				bbw.nivel_equipo = datos_equipo.nivel;
-				azp.ActualizarDatosClasificacion(bbw);
-				ActualizarPanelPerfil();
-				yield return StartCoroutine(MostrarPanelLevelUp());
-			}
-			// CerrarPanelEnergiaGratis gives the drink, moves the next free energy a day on and clears baw.
-			if(primer_menu_sesion && System.DateTime.UtcNow > new System.DateTime(azv.proxima_energia_gratuita)){
-				baw = true;
-				GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelEnergiaGratis").GetComponent<Animator>().SetTrigger("abrir_panel");
-				while(baw){
-					yield return null;
-				}
-			}
 		}
 	}
 }

@@ -848,7 +848,7 @@ namespace Drasarel
         /// </summary>
         public void AbrirPanelOfertaGeneral()
         {
-            if(datos_oferta_billetes != null)
+            if(dOfertaTemporada != null)
             {
                 AnularTooltips();
                 azp.PantallaActualDeltaDNA("ofertas");

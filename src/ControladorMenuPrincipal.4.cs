@@ -191,6 +191,8 @@ namespace Drasarel {
 			ayz = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaEliminarAmigo");
 			ayw = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelLogros/Grid/Contenedor/SinLogros");
 			azd = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Registrar");
+			m_BotonAdmin = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/BotonAdmin");
+			m_Ticker_Notificaciones = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/BarraNotificacion/Texto").GetComponent <Text> ();
 			aze = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelRegistro");
 			mTienda = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda");
 			mEquipacion = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/PanelInventarioPerfil");

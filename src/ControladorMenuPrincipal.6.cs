@@ -70,25 +70,15 @@ namespace Drasarel {
 
         public IEnumerator IniciarMenu(int num_logued_phone, int veces_he_jugado_hoy, int nivel, int anterior_nivel, bool esta_separado_pestana)
         {
-            datos_equipo = azp.DameDatosEquipo();
-            azv = azp.DameEstadisticaEquipo();
-            datos_app = azr.DameDatosApp();
-            bbu = azp.DameDatosJornadaActual();
-            bbw = azp.DameClasificacionEquipo();
-            datoEquipacion = azr.DameDatosEquipacionPorId(datos_equipo.id_equipacion);
-            datos_formacion = azr.DameDatosFormacionPorId(datos_equipo.id_formacion);
-            // The team's id in the profile, and its button for registered accounts (as CMP.17 does).
-            GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelID/TextoID").GetComponent<Text>().text = datos_equipo.id_equipo;
-            GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelPerfil/Contenedor/BotonID").SetActive(datos_equipo.tipo_cuenta == (int)Constantes.TipoCuenta.REGISTRO_FACEBOOK || datos_equipo.tipo_cuenta == (int)Constantes.TipoCuenta.REGISTRO_NORMAL);
-            // Labels, HUD, profile, energy, crest and name (otherwise written only by CMP.17, which nothing calls).
-            Idiomatizar();
-            ActualizarHUD();
-            ActualizarPanelPerfil();
-            ActualizarPanelEnergia();
-            azp.PersonalizarEquipo();
-            datos_oferta_billetes = azr.DameDatosOferta((int)DatosApp.TipoOferta.BILLETES, datos_equipo.id_categoria) ?? azr.DameDatosOferta((int)DatosApp.TipoOferta.BILLETES, 0);
-            StartCoroutine(CargarInventario());
+            // The carousel below needs the competitions, so they are loaded before it is switched on.
             yield return StartCoroutine(CargarCompeticiones());
+            // The menu's loader shows its windows one after the other. Its arguments: a guest account, the
+            // coins won in the last match (also its result: none when 0), the window of the session's menu
+            // (the first is the normal menu, or a new team's tutorial start, then its next tutorial windows)
+            // and whether the menu was loaded again after a challenge that was called off.
+            StartCoroutine(CargarMenuPrincipal(azp.DameDatosEquipo().tipo_cuenta == (int)Constantes.TipoCuenta.ANONIMO ? 1 : 0, veces_he_jugado_hoy,
+                num_logued_phone + (azp.SiNuevoEquipoRegistrado() ? (int)Constantes.ImagenPrincipal.TUTORIAL_INICIO : (int)Constantes.ImagenPrincipal.INICIO),
+                veces_he_jugado_hoy, !esta_separado_pestana));
             switch (bbl)
             {
                 case 1:
@@ -113,11 +103,6 @@ namespace Drasarel {
             bcl.ImportarUsuario();
             bcl.BienvenidaInicio();
             StartCoroutine(ComprobarSesionDuplicada());
-            // The start-up windows (CMP.19); GestorApp counts the menus of the session from 0.
-            StartCoroutine(VentanasInicioMenu(num_logued_phone == 0));
-            // The challenge channel opens and the team can receive challenges (as CMP.17 does).
-            bcm.ConectarCanalReto();
-            azp.PreparadoParaRecibirRetos();
 
             //Comprobamos si hay que mostrar la ventana de fin de temporada
             if (datos_equipo.mostrar_fin_clasificacion)

@@ -181,7 +181,7 @@ namespace Drasarel {
     private bool m_ventana_anterior_cerrada, datos_jornada_anterior_preseentadas, hay_mensajes_nuevos, hay_productos_nuevos, panelPromocionAnonimoRegistradoAbierto;
     private int jugando_como_invitado, sesion_resuelta, mCicloFinAutomatico, mValorMonedasActual, mValorBilletesActual;
     private GameObject ventana_actual, m_BotonAdmin, gameObjectPanelAdMobBienvenida;
-    private DatosOferta datos_oferta_billetes, cOfertaMenuPrincipal;
+    private DatosOferta cOfertaMenuPrincipal;
     private DatosJornada datos_jornada_anterior;
     private Text m_Ticker_Notificaciones, etiquetaIncrementoValores, txtMonedasJugador_FIN, txtBilletesJugador_FIN;
 

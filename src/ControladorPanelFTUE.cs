@@ -4,7 +4,7 @@ namespace Drasarel
 {
     /// <summary>
     /// Panel FTUE del menú principal: a un equipo recién registrado que aún no ha empezado el tutorial ni jugado ningún partido le
-    /// abre la ventana de inicio (BotonComenzarPanelFTUE empieza entonces el partido tutorial).
+    /// prepara la ventana de inicio, que abre la carga del menú (BotonComenzarPanelFTUE empieza entonces el partido tutorial).
     /// </summary>
     public static class ControladorPanelFTUE
     {
@@ -15,7 +15,6 @@ namespace Drasarel
             if (gestor_app.SiNuevoEquipoRegistrado() && datos_equipo.ftue == 0 && estadistica != null && estadistica.partidos_jugados == 0)
             {
                 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaInicio").SetActive(true);
-                GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFTUE").GetComponent<Animator>().SetTrigger("abrir_panel");
             }
         }
     }

@@ -79,6 +79,9 @@ namespace Drasarel.Tests
         {
             Partida.HastaElMenu();
             Registrarse();
+            // Past its first session, the team can be challenged once the menu's start-up (the category's offer) ends.
+            OtraSesion();
+            Partida.Tocar(Paneles + "PanelesDinamicos/oferta_equipacion", "GestorPanelOferta.CerrarOferta");
             Tocar("MenuRetar", null, 3f);
             NuevoAmigo("T0002");
             MarcarAmigo("1");
@@ -341,7 +344,7 @@ namespace Drasarel.Tests
             List<GameEvent> eventos = DDNA.Instance.RecordedEvents.Skip(antes).ToList();
             Assert.True(DDNA.Instance.HasStarted);
             Assert.Equal(new[] { "ftueLandmark", "ImportarUsuario", "BienvenidaInicio" }, eventos.Select(e => e.Name).Distinct());
-            Assert.Equal(Enumerable.Range(1, 6).Cast<object>(), eventos.Where(e => e.Name == "ftueLandmark").Select(e => e.Parameters["ftueStepNumber"]));
+            Assert.Equal(Enumerable.Range(1, 7).Cast<object>(), eventos.Where(e => e.Name == "ftueLandmark").Select(e => e.Parameters["ftueStepNumber"]));
             Assert.All(eventos, e => Assert.Equal("1.5.6", e.Parameters["clientVersion"]));
         }
 

@@ -56,10 +56,11 @@ namespace Drasarel.Tests
         public void TheFirstMenuShowsTheBalanceTheTutorialAndTheWelcomePack()
         {
             Partida.HastaElMenu();
-            Assert.Equal("  500 ", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad"));
-            Assert.Equal("  10 ", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Billetes/Cantidad"));
+            // A new guest's balance is the welcome pack's, which counts up when it is collected.
+            Assert.Equal("0", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad"));
             Assert.Equal("6/18", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Bebidas/CantidadEnergia"));
             Assert.True(Abierto("PanelFTUE") && GameObject.Find(Paneles + "PanelFTUE/VentanaInicio").activeSelf);
+            Assert.Equal("¡Bienvenid@ a la liga!", Partida.Texto(Paneles + "PanelFTUE/VentanaInicio/TextoExplicativo1"));
             Assert.False(GameObject.Find("/App/Paneles/FondoBloqueo").activeSelf);
             Assert.False(Abierto("PanelAvisoSesionAbierta"));
 
@@ -68,6 +69,7 @@ namespace Drasarel.Tests
             Tocar("RecogerPackBienvenida", null, 25f);
             Assert.Contains("cerrar_panel", GameObject.Find(Paneles + "PanelBienvenida").GetComponent<Animator>().triggers);
             Assert.Equal("  500 ", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad"));
+            Assert.Equal("  10 ", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Billetes/Cantidad"));
         }
 
         [Fact]
@@ -181,12 +183,18 @@ namespace Drasarel.Tests
 
         const string OfertaKit = Paneles + "PanelesDinamicos/oferta_equipacion";
 
+        /// <summary>A team past its first session: its menu opens on the offer of its category.</summary>
+        static Animator MenuConOferta()
+        {
+            Partida.HastaElMenu();
+            OtraSesion();
+            return GameObject.Find(OfertaKit).GetComponent<Animator>();
+        }
+
         [Fact]
         public void TheOfferOfTheTeamsCategoryIsShownAndBoughtWithCoins()
         {
-            Partida.HastaElMenu();
-            Tocar("AbrirPanelOfertaGeneral", null, 2f);
-            Assert.Contains("abrir_panel", GameObject.Find(OfertaKit).GetComponent<Animator>().triggers);
+            Assert.Contains("abrir_panel", MenuConOferta().triggers);
             Assert.Equal("  200 ", Partida.Texto(OfertaKit + "/Ventana/BotonComprar/Precio"));
 
             Partida.Tocar(OfertaKit, "GestorPanelOferta.BotonComprarOferta", null, 8f);
@@ -199,10 +207,12 @@ namespace Drasarel.Tests
         [Fact]
         public void AnOfferOwnedIsNotOfferedAgain()
         {
-            Partida.HastaElMenu();
+            Animator panel = MenuConOferta();
+            Partida.Tocar(OfertaKit, "GestorPanelOferta.CerrarOferta");
+            panel.ResetTrigger("abrir_panel");
             Tocar("AbrirPanelOfertaGeneral", null, 2f);
+            Assert.Contains("abrir_panel", panel.triggers);
             Partida.Tocar(OfertaKit, "GestorPanelOferta.BotonComprarOferta", null, 8f);
-            Animator panel = GameObject.Find(OfertaKit).GetComponent<Animator>();
             panel.ResetTrigger("abrir_panel");
             Tocar("AbrirPanelOfertaGeneral", null, 2f);
             Assert.DoesNotContain("abrir_panel", panel.triggers);
@@ -216,20 +226,24 @@ namespace Drasarel.Tests
         [Fact]
         public void AnOfferNeedsMoreCoinsThanItsPriceAndAMoneyOfferIsNotGrantedUnpaid()
         {
-            Partida.HastaElMenu();
+            MenuConOferta();
             Equipo().monedas = 200;
-            Tocar("AbrirPanelOfertaGeneral", null, 2f);
             Partida.Tocar(OfertaKit, "GestorPanelOferta.BotonComprarOferta", null, 3f);
             Assert.True(Abierto("PanelSinMonedas"));
             Assert.Empty(Articulos(8));
             Assert.Single(Articulos(2));
 
-            // The bills offer is paid with money: declined, and refused with a receipt the validator can't check.
-            GestorPanelOferta gestor = GameObject.Find(OfertaKit).GetComponent<GestorPanelOferta>();
-            gestor.DatosOferta(Datos().DameDatosOferta(5, 1));
-            Partida.Tocar(OfertaKit, "GestorPanelOferta.BotonComprarOferta", null, 3f);
+            // Three matches lost in a row: back on the menu, the monetisation rules offer the bills, paid with money:
+            // declined, and refused with a receipt the validator can't check.
+            Escribir("estadisticas/" + Equipo().id_equipo + "/partidos_perdidos_seguidos", "3");
+            App().DameEstadisticaEquipo().partidos_perdidos_seguidos = 3;
+            Tocar("BotonIdiomaEnglish");
+            EsperarMenu();
+            const string OfertaBilletes = Paneles + "PanelesDinamicos/oferta_billetes";
+            Assert.Contains("abrir_panel", GameObject.Find(OfertaBilletes).GetComponent<Animator>().triggers);
+            Partida.Tocar(OfertaBilletes, "GestorPanelOferta.BotonComprarOferta", null, 3f);
             UnityPurchasing.PaidByTest = true;
-            try { Partida.Tocar(OfertaKit, "GestorPanelOferta.BotonComprarOferta", null, 3f); }
+            try { Partida.Tocar(OfertaBilletes, "GestorPanelOferta.BotonComprarOferta", null, 3f); }
             finally { UnityPurchasing.PaidByTest = false; }
             Assert.Equal(10, Guardado("billetes"));
             Assert.Empty(Articulos(8));

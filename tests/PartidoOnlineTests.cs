@@ -182,7 +182,10 @@ namespace Drasarel.Tests
         [Fact]
         public void ADrawAndAWinGiveTheirRewardsShownOnTheResultScreen()
         {
+            // A team past its first session (its menu opens on its category's offer).
             Partida.HastaElMenu();
+            OtraSesion();
+            Partida.Tocar(Menu + "/GUI/Paneles/PanelesDinamicos/oferta_equipacion", "GestorPanelOferta.CerrarOferta");
             DatosCompeticion liga = Liga();
             string id = Equipo().id_equipo, resultado = Gui + "PantallaResultadoPartido/";
             int monedas = Equipo().monedas;
@@ -215,8 +218,11 @@ namespace Drasarel.Tests
             Assert.Contains("\"xp\":" + (liga.xp_empate + liga.xp_ganador) + ",", equipo);
             Assert.Matches("\"puntuacion\":" + (liga.puntos_empate + liga.puntos_ganador) + ",\"id_categoria\"", Partida.Nodo("clasificacion"));
 
-            // Back to the menu, which shows the new balance.
+            // Back to the menu: the XP window, then the coins won count up to the new balance.
             Tocar("BotonContinuarPantallaResultadoPartido", null, 5f);
+            Assert.Equal((monedas - 2 * liga.monedas_entrada).ToString("# ### ### "), Partida.Texto(Menu + "/GUI/PanelSuperior/Monedas/Cantidad"));
+            Assert.True(Abierto("PanelXP"));
+            Partida.Tocar(Menu, "ControladorMenuPrincipal.BotonCerrarPanelMonetizacion", null, 10f);
             Assert.Equal((monedas - 2 * liga.monedas_entrada + liga.monedas_premio).ToString("# ### ### "), Partida.Texto(Menu + "/GUI/PanelSuperior/Monedas/Cantidad"));
         }
 

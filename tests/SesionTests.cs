@@ -120,6 +120,9 @@ namespace Drasarel.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("user_type"));
             Assert.Contains("\"nombre\":\"Los Leones\"", equipo);
             Assert.Contains("\"email\":\"ana@example.com\"", equipo);
+            // The guest's coins; the registered welcome pack's count up when it is collected.
+            Assert.Equal("  500 ", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad"));
+            Partida.Tocar("/MenuPrincipal", "ControladorMenuPrincipal.RecogerPackBienvenida", null, 60f);
             Assert.Equal(" 1 500 ", Partida.Texto("/MenuPrincipal/GUI/PanelSuperior/Monedas/Cantidad"));
             Assert.DoesNotContain(invitado, Partida.Nodo("clasificacion") ?? "");
         }
