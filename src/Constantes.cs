@@ -1,7 +1,7 @@
 namespace Drasarel
 {
     /// <summary>
-    /// Constantes del inicio del menú principal (ControladorMenuPrincipal.17): tipos de cuenta (los valores de
+    /// Constantes del inicio del menú principal (CargarMenuPrincipal): tipos de cuenta (los valores de
     /// TipoCuenta) y la ventana con la que se abre el menú.
     /// </summary>
     public static class Constantes

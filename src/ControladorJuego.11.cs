@@ -75,7 +75,7 @@ namespace Drasarel
 			GameObject.Find("/Juego/GUI/PanelFTUE/BotonSaltarPaso").SetActive(true);
 
 			// Each tutorial step places cap 0 of team 10 and the player at fixed spots and turns
-			// on the arrows and camera for that lesson; other values of numero_ftue change no
+			// on the arrows and camera for that lesson; other values of ftue_nivel_actual change no
 			// layout.
 			switch (ftue_nivel_actual) {
 			case 1:
@@ -468,7 +468,7 @@ namespace Drasarel
 			// overshoot it.
 			distancia_puntero = tiempo_carga;
 			// Maps the charge to force: 0.5 gives 0 (then raised to the 0.1 floor), 1.5 gives half
-			// of fuerza_disparo_maxima, 2 gives three quarters; the charge never exceeds 2, so
+			// of fuerza_minima_contrario, 2 gives three quarters; the charge never exceeds 2, so
 			// full force is never reached.
 			tiempoActualPulsacionMarcadorFlotante = fuerza_minima_contrario * (1f - (2f - (tiempo_carga - 0.5f)) / 2f);
 			if (tiempoActualPulsacionMarcadorFlotante < 0.1f) {

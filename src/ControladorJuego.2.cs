@@ -111,7 +111,7 @@ namespace Drasarel
                 if(SiEsMiTurno())
                 {
 
-                    // Values of arb at or below 0.5 count as no drag, so the markers are hidden
+                    // Values of distancia_puntero at or below 0.5 count as no drag, so the markers are hidden
                     // rather than drawn for a tiny pull.
                     if (distancia_puntero > 0.5f)
                     {
@@ -163,7 +163,7 @@ namespace Drasarel
             aod.x *= 0.5f;
             aod.z *= 0.5f;
             aqv.Disparar(aod);
-            // The curve vector is reduced to length arf * 0.7 in the ground plane. With arf = 10,
+            // The curve vector is reduced to length tiempoActualPulsacionMarcadorFlotante * 0.7 in the ground plane. With 10,
             // its x/z length is 7. y is set to 0.01 after scaling, so the final vector is slightly
             // longer than that.
             aoc.Normalize();

@@ -187,7 +187,7 @@ namespace Drasarel
 
         /// <summary>
         /// Puts the match state back to its starting values when the scene starts, so nothing is
-        /// carried over from an earlier match. The last step tells aqw that loading is done, so
+        /// carried over from an earlier match. The last step tells gestor_app that loading is done, so
         /// every reset has to come before that call.
         /// </summary>
         private void Start()
@@ -222,7 +222,7 @@ namespace Drasarel
             atb = false;
             asw = true;
             atg = false;
-            // ary and aru both start at 10.
+            // ary and IDJugador both start at 10.
             ary = 10;
             IDJugador = 10;
             // Sets the anf fill to full (range 0 to 1).
@@ -262,7 +262,7 @@ namespace Drasarel
             atr = Estado.ESPERANDO;
             asv = true;
             art = 0.01f;
-            // Called last, after every reset above, so aqw is only told once the state is ready.
+            // Called last, after every reset above, so gestor_app is only told once the state is ready.
             gestor_app.JuegoCargado();
         }
 
@@ -280,7 +280,7 @@ namespace Drasarel
                 // one energy point less.
                 datos_equipo_local.monedas -= juego.monedas_entrada;
                 datos_equipo_local.energia -= 1;
-                // The same changed team data is sent to two places, aqw first and then ara. The
+                // The same changed team data is sent to two places, gestor_app first and then BD. The
                 // async call is not awaited, so this method returns before that save has finished,
                 // and any failure of the save is not seen here.
                 gestor_app.ActualizarDatosEquipo(datos_equipo_local);

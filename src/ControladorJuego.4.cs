@@ -365,7 +365,7 @@ namespace Drasarel
                                 if (Physics.Raycast(anq, out atp, 30.0f, arv, QueryTriggerInteraction.Collide)) // Si hay impacto
                                 {                 
                                     // Tutorial landmarks fire only in campaign with a newly
-                                    // registered team. asi chooses which tutorial step gets
+                                    // registered team. ftue_nivel_actual chooses which tutorial step gets
                                     // logged.
                                     if (gestor_app.SiNuevoEquipoRegistrado() && atc) // Comprobamos si disponemos de Tutorial digital (Nuevo Equipo Registrado) y si estamos en Campaï¿½a (atc == true)
                                     {
@@ -614,7 +614,7 @@ namespace Drasarel
                                         alt.transform.position = new Vector3(anu.x, 0.01f, anu.y);
                                         alt.SetActive(true);
 
-                                        // atf marks that the shot starts from an external point,
+                                        // siFlechas marks that the shot starts from an external point,
                                         // not from the disc itself.
                                         siFlechas = true;
 
@@ -844,7 +844,7 @@ namespace Drasarel
                         }
                     }
                     break;
-                // Markers are hidden before the shot. aqt.Continuar resumes the camera cycle that
+                // Markers are hidden before the shot. habilidadGolEnPropiaPuertaGuente.Continuar resumes the camera cycle that
                 // was stopped on selection. The state then idles until shot movement or a goal
                 // moves it on.
                 case Estado.EJECUTAR_DISPARO:
@@ -860,7 +860,7 @@ namespace Drasarel
                         objBalon.DisparoChapa();
                         habilidadGolEnPropiaPuertaGuente.Continuar();
 
-                        // The power arf and the value ans are applied after DisparoChapa. Changing
+                        // The power tiempoActualPulsacionMarcadorFlotante and the value vectorDireccionPunteria are applied after DisparoChapa. Changing
                         // this order changes which values the shot sees.
                         ModificarFuerzaDisparo(vectorDireccionPunteria,  tiempoActualPulsacionMarcadorFlotante);
 
@@ -869,13 +869,13 @@ namespace Drasarel
                         atr = Estado.ESPERANDO;
                     } 
                     break;
-                // A goal validated from outside sets the kick-off side ary from asb before the
+                // A goal validated from outside sets the kick-off side ary from IDEquipoGol before the
                 // turn marks are shown, so the marks appear for the new side.
                 case Estado.GOL:
                     {
                         controlador_equipos.OcultarMarcasTurno(ary); // Ocultamos mis flechas y mi circunferencia
 
-                        // asp stays true until NUEVA_JUGADA clears it. Goal detection is suspended
+                        // finTraining stays true until NUEVA_JUGADA clears it. Goal detection is suspended
                         // while play restarts.
                         finTraining = true; // Flag que a la vuelta de animaciï¿½n de gol reinicia el partido.
                         esperandoPulsarBalon = false; // El gol ha sido validado desde fuera, por lo tanto no hay que actualizar el marcador.
@@ -993,7 +993,7 @@ namespace Drasarel
                         CambioTurno(); // Actualiza a la localizaciï¿½n de las chapas a los nuevos cuadrados designados
                         controlador_equipos.MostrarMarcasTurno(ary);
 
-                        // Clearing asp re-enables goal checking. It must happen only after
+                        // Clearing finTraining re-enables goal checking. It must happen only after
                         // CambioTurno has placed the discs on their new squares.
                         finTraining = false; // Se finaliza proceso de reinicio. Comprobaciï¿½n de goles.
                         RestablecerCronometroTurno();
@@ -1272,8 +1272,8 @@ namespace Drasarel
         private void CargarCampo()
         {
             Material ptrm = GameObject.Find("/Juego/Escenario/CampoFutbol/CapaSuperior").GetComponent<MeshRenderer>().material;
-            // The texture named in aqn is applied to the top layer's material instance, using the
-            // value 7 passed to aqw.DameTextura.
+            // The texture named in juego is applied to the top layer's material instance, using the
+            // value 7 passed to gestor_app.DameTextura.
             ptrm.mainTexture = gestor_app.DameTextura(juego.nombre_textura_campo, 7);
         }
 
@@ -1344,7 +1344,7 @@ namespace Drasarel
                 ptref7.transform.Find("PanelVisitante/Contenedor/Contenedor/FotoPerfil").GetComponent<Image>().sprite = apg;
             }
 
-            // The winner is decided by the score fields arw and arx. Winning plays one of two sets
+            // The winner is decided by the score fields golesLocal and golesVisitante. Winning plays one of two sets
             // of three sources and starts the coin animation for that side. A draw shows no
             // crowns, zero stakes and the full prize unchanged.
             if (golesLocal > golesVisitante)

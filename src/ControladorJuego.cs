@@ -566,9 +566,9 @@ namespace Drasarel{
 		}
 
 		IEnumerator SimulandoSeleccion(){
-			// This blocks until some other code puts the match into ESPERANDO_SELECCION_JUGADOR,
-			// for example FinPasoTutorial. The state is switched away at once so the rival's piece
-			// is selected only once per wait.
+			// In the tutorial this blocks until some other code puts the match into
+			// ESPERANDO_SELECCION_JUGADOR, for example FinPasoTutorial; outside it the rival goes on at
+			// once. The state is switched away at once so the rival's piece is selected only once per wait.
 			yield return new WaitUntil (() => !atc || atr==Estado.ESPERANDO_SELECCION_JUGADOR);
 			atr = Estado.INICIALIZANDO_PARTIDO;
 			StartCoroutine (SimularJugadaContrario ());
@@ -635,7 +635,7 @@ namespace Drasarel{
 			animacion_portero_contrario.SetBool ("mensajes_extras", false);
 			mensaje_esperando_contrario.gameObject.SetActive (false);
 
-			// turno_actual holds 10 for the home side's turn and 20 for the away side's. Only the
+			// ary holds 10 for the home side's turn and 20 for the away side's. Only the
 			// device whose turn it is restarts the sync, so exactly one side sends PUNRPC_Q.
 			if (ary == 10 && SiSoyEquipoLocal ()) {
 				Sincronizar ();
@@ -1125,7 +1125,7 @@ namespace Drasarel{
         {
             anguloGrado = 0;
             // radio is chosen so the arc length always equals distancia_puntero ×
-            // PASO_FUERZA_DISPARO, whatever ANGULO_DISPARO is. The arc is radio × ANGULO_DISPARO ×
+            // PASO_FUERZA_DISPARO, whatever art is. The arc is radio × art ×
             // π/180.
             anglerad = distancia_puntero * PASO_FUERZA_DISPARO;
             radio = anglerad *  180 / (Mathf.PI * art);
@@ -1155,7 +1155,7 @@ namespace Drasarel{
                     lineaPunteria.SetPosition(i, posicionLinea);
                 }
 
-                // The step is ANGULO_DISPARO / 100, so the full sweep covers ANGULO_DISPARO
+                // The step is art / 100, so the full sweep covers art
                 // degrees.
                 anguloGrado += art / 100;
             }

@@ -237,7 +237,7 @@ namespace Drasarel
         private void DisminuirBilletes(int cantidad)
         {
             // The animation receives the balance before the subtraction, so it must start before
-            // azu.billetes changes. Unlike AumentarBilletes, a zero amount is not skipped and
+            // datos_equipo.billetes changes. Unlike AumentarBilletes, a zero amount is not skipped and
             // still saves and animates.
             StartCoroutine(AnimacionDisminuirBilletesHUD(datos_equipo.billetes, cantidad));
             datos_equipo.billetes = datos_equipo.billetes - cantidad;

@@ -141,7 +141,7 @@ namespace Drasarel
 
 		IEnumerator FondoOKAbrirPanelComprarMejoraEquipacion( DatosInventario equipacion, DatosOferta oferta)
 		{
-			// The copy in datos_equipacion_actual is a clone, so later changes to the caller's
+			// The copy in datosInventario is a clone, so later changes to the caller's
 			// object do not change it.
 			datosInventario = (DatosInventario)equipacion.Clone ();
 

@@ -127,8 +127,8 @@ namespace Drasarel{
 			tooltipBloqueado = false;
 		}
 
-		// Ofertas al volver al menú (ControladorMenuPrincipal.17): ComprobarObjetivosExtraordinarios elige una y
-		// Monetizacion marca baw mientras se ve; el inicio del menú no espera a esa elección.
+		// Ofertas al volver al menú: ComprobarObjetivosExtraordinarios elige una y Monetizacion marca baw
+		// mientras se ve; el inicio del menú no espera a esa elección.
 		IEnumerator ComprobarMonetizacion(int tipo_imagen_principal, bool falta_mostrar_xp, bool no_es_primera_vez){
 			baw = false;
 			yield return StartCoroutine(ComprobarObjetivosExtraordinarios());

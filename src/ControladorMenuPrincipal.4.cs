@@ -269,7 +269,7 @@ namespace Drasarel {
 			bah = false;
 			ayw.SetActive (false);
 			bch = null;
-			// bbm is created here with 10 entries, and Start sets all the runtime state for each
+			// iArbolMenu is created here with 10 entries, and Start sets all the runtime state for each
 			// menu load.
 			iArbolMenu = new int[10];
 			iEquipoActivoIndice = -1;

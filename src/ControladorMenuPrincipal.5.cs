@@ -14,7 +14,7 @@ public partial class ControladorMenuPrincipal : MonoBehaviour
     #region Idiomatizar 
 
     /// <summary>
-    /// Writes every menu, shop, profile and pop-up label for the current Locale. A Locale of 1
+    /// Writes every menu, shop, profile and pop-up label for the current language bbl. A bbl of 1
     /// gives Spanish, and any other value, including 0 or an unknown code, falls to the English
     /// branch. Each label is found by its absolute scene path with GameObject.Find, which returns
     /// only active objects. If a path is renamed, moved or inactive, Find returns null and the next

@@ -51,8 +51,7 @@ namespace Drasarel {
                     GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Billetes").GetComponent<GestorSistemaParticulas>().Play();
                     break;
             }
-            // The pack's coins and bills count up in the HUD as the panel closes (CMP.19; CMP.8 CerrarPanelBienvenida
-            // looked for an object "Bienvenida" that no scene holds).
+            // The pack's coins and bills count up in the HUD as the panel closes.
             StartCoroutine(MostrarPanelBienvenidaTemporizado());
         }
 
@@ -64,7 +63,7 @@ namespace Drasarel {
 
         IEnumerator ComprobarSesionDuplicada()
         {
-            // The duplicate-session check goes through the PlayerIO session channel (CMP.16).
+            // The duplicate-session check goes through the PlayerIO session channel.
             yield return StartCoroutine(RetardoSesionDuplicada());
         }
 
@@ -606,7 +605,7 @@ namespace Drasarel {
 
         public void AMenuPrincipal()
         {
-            // The return runs only when bbj is -1.
+            // The return runs only when iEquipoActivoIndice is -1.
             if (iEquipoActivoIndice == -1)
             {
                 m_ventana_anterior_cerrada = true;
@@ -806,7 +805,7 @@ namespace Drasarel {
                     if (bbz[i].carrusel && bbz[i].nombre.Equals(nombre_competicion))
                     {
                         bap = true;
-                        // The carousel is moved (CMP.18); AproximarBotonCompeticionAlCentro waits for an exact float match that never comes.
+                        // The carousel eases the competition's button to the centre.
                         StartCoroutine(MoverCarrusel(i));
                         return;
                     }
@@ -987,7 +986,7 @@ namespace Drasarel {
             // This guards against double taps while the 1.5 s closing animation plays.
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelLevelUP/Ventana/BotonRecoger").GetComponent<Button>().interactable = false;
             StartCoroutine(CerrandoPanelLevelUp());
-            // The level's bills prize is credited as the panel closes (CMP.18).
+            // The level's bills prize is credited as the panel closes.
             StartCoroutine(EsperarLevelupTiempo());
         }
 
@@ -1024,7 +1023,7 @@ namespace Drasarel {
             // coroutines.
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera2/BotonContinuar").GetComponent<Button>().interactable = false;
             StartCoroutine(CorrutinaCerrarPanelCompraMonedas());
-            // The bought amount shown on the panel is credited as it closes (CMP.18).
+            // The bought amount shown on the panel is credited as it closes.
             StartCoroutine(EsperarCerrarPanelInformacionCompraTiempo());
         }
 
@@ -1032,7 +1031,7 @@ namespace Drasarel {
         {
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera2/BotonContinuar").GetComponent<Button>().interactable = false;
             StartCoroutine(CorrutinaCerrarPanelCompraBilletes());
-            // The bought amount shown on the panel is credited as it closes (CMP.18).
+            // The bought amount shown on the panel is credited as it closes.
             StartCoroutine(EsperarCerrarPanelInformacionComprarBilletesTiempo());
         }
 

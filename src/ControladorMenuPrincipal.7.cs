@@ -663,8 +663,7 @@ namespace Drasarel
 
         private void AgregarEnInventario(DatosInventario producto)
         {
-            // The item gets its inventory id before the panels name its card after it (the
-            // asynchronous twin set the id on another thread, after the card was named).
+            // The item gets its inventory id before the panels name its card after it.
             azr.AgregarDatosInventario(producto);
             AgregarInventarioEnPaneles(producto);
         }

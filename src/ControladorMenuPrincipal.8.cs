@@ -515,7 +515,7 @@ namespace Drasarel
                 GameObject.Find("to").GetComponent<Button>().interactable = true;
                 // Language 3 shows the local name. Every other language value shows the English
                 // name.
-                if(comienzo_language==3)
+                if(bbl==3)
                 {
                     textTitulo.text = divisa.nombre;
                 }
@@ -598,7 +598,7 @@ namespace Drasarel
 
             // Language 1 shows the local texts. Every other value shows English, including the
             // equip button label.
-            if(comienzo_language==1)
+            if(bbl==1)
             {
                 campo_texto_nombre.text = datosFormacion.nombre;
                 campo_texto_descripcion.text = datosFormacion.descripcion;
@@ -1239,7 +1239,7 @@ namespace Drasarel
         }
 
         /// <summary>
-        /// Records the chosen menu option in historiaMenu. Option 0 first steps back depending on
+        /// Records the chosen menu option in iArbolMenu. Option 0 first steps back depending on
         /// the current entry. An index past 95 logs a message and stores nothing.
         /// </summary>
         public void Errhor(int opciones)

@@ -141,7 +141,7 @@ namespace Drasarel {
     private CarruselEntrenamiento carruselEntrenamientoImagenPlata;
     private CarruselEntrenamiento carruselEntrenamientoImagenOro;
 
-    // Campos que asignan Awake y Start (ControladorMenuPrincipal.4) y que leen las demás partes
+    // Referencias de la escena y estado del menú que asignan Awake y Start
     private GameObject azf, azg, azh, ayx, ayy, ayz, ayw, azd, aze, azc;
     private Text azy, azz, baa, bab, bac;
     private Image bce;
@@ -159,25 +159,24 @@ namespace Drasarel {
     private List<DatosCompeticion> bbz;
     private CarruselEntrenamiento pCarruselEquipacionLocal, pCarruselFormacionLocal, pCarruselEquipacionVisitante, pCarruselFormacionVisitante;
 
-    // Menú entrenar y resultados de la jornada anterior (ControladorMenuPrincipal.3)
+    // Menú entrenar y resultados de la jornada anterior
     private DatosClasificacion datosClasificacionDrasarelMundial;
     private int totalTempClasificacion;
     private bool panelOfertaGeneralAbierto, cerrarPanelResultadoJornada;
 
-    // ControladorMenuPrincipal.8
+    // Inventario, ofertas especiales, paneles de la cuenta y de Facebook
     private DatosInventario producto_mejorar;
     private DatosOferta oferta_especial;
-    private int comienzo_language;
     private bool modificarFormacion, activarAmbientePartido, cargarAmigos, ocuparPanel, pintarPantalla, mostarBienvenida, registrarPnatalla, cambiarPantalla, mostrarChats, cargarCompeticion, cargarItems, limpiarPantalla;
     private GameObject botonAceptarFacebookPanelOpcionesCuenta, botonAceptarLoginFacebookPanelRegistro, botonAceptarMostrarFacebookPanelPerfilJugador, botonRemoveFacebook;
     private Button botonLoginFacebook, botonRegistroFacebook;
 
-    // Campeones y mejoras (ControladorMenuPrincipal.15), consejos y regalos (ControladorMenuPrincipal.16)
+    // Campeones y mejoras, consejos y regalos
     private bool panel_campeones_abierto, carga_inicial_completa, menu_principal_activo, cargando_menu_principal;
     private bool tooltipBloqueado;
     private int objetivo_vestuario, cantidad_partidos;
 
-    // Carga del menú (ControladorMenuPrincipal.17) y HUD (ControladorMenuPrincipal.19)
+    // Carga del menú y HUD
     private bool m_ventana_anterior_cerrada, datos_jornada_anterior_preseentadas, hay_mensajes_nuevos, hay_productos_nuevos, panelPromocionAnonimoRegistradoAbierto;
     private int jugando_como_invitado, sesion_resuelta, mCicloFinAutomatico, mValorMonedasActual, mValorBilletesActual;
     private GameObject ventana_actual, m_BotonAdmin, gameObjectPanelAdMobBienvenida;
@@ -324,7 +323,7 @@ namespace Drasarel {
     IEnumerator CargarCampeones() {
       // TEMPORADAS ANTERIORES
       // obtiene la información de las temporadas anteriores
-      // The champions of past rounds are read from the achievements (logros) by CMP.15.
+      // The champions of past rounds are read from the achievements (logros).
       yield return StartCoroutine(ObtenerLosMejoresEquiposDeCadaCampeonato());
     }
 
@@ -749,6 +748,7 @@ namespace Drasarel {
       bAbrirClasificacion = false;
       bAbrirTienda = false;
       bAbrirFormacion = false;
+      bAbrirPerfil = false;
       if (iEquipoActivoIndice < 0)
         return;
       

@@ -26,7 +26,7 @@ namespace Drasarel
         bool operacion_completa;
 
         /// <summary>
-        /// Código del usuario que el partido tutorial consulta para dar el premio; nada lo asigna.
+        /// Código del usuario que el partido tutorial consulta para dar el premio.
         /// </summary>
         public int user_code;
 

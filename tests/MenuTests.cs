@@ -161,6 +161,11 @@ namespace Drasarel.Tests
             brillos.currentState = null;
             Tocar("BotonMenuVolverAtras", null, 3f);
             Assert.Null(brillos.currentState);
+
+            // The profile opens again.
+            Gui().ResetTrigger("activar_menu_perfil");
+            Tocar("MenuPerfil");
+            Assert.Contains("activar_menu_perfil", Gui().triggers);
         }
 
         [Fact]
@@ -258,6 +263,7 @@ namespace Drasarel.Tests
             // The cards of each kind not owned: kits, formations, skills, drinks, coins and bills.
             Assert.Equal("Roja", Partida.Texto(KitRojo + "/Nombre"));
             Assert.Equal("1-2-1", Partida.Texto(Formacion121 + "/Nombre"));
+            Assert.Equal("Formación 1-2-2", Partida.Texto(Tienda + "ContenedorFormaciones/GridFormacionesInventario/Contenedor/1/Descripcion"));
             Assert.Equal("Bombear", Partida.Texto(Bombear + "/Nombre"));
             Assert.Equal("Lata", Partida.Texto(Lata + "/Nombre"));
             Assert.Equal("  500 ", Partida.Texto(Monedas500 + "/CantidadProducto/Cantidad"));
@@ -347,6 +353,7 @@ namespace Drasarel.Tests
 
             // The formation is saved when the inventory closes.
             string formacion = Inventario + "GridFormaciones/Contenedor/2";
+            Assert.Equal("EQUIPAR", Partida.Texto(formacion + "/BotonEquipar/Texto"));
             GameObject.Find(formacion + "/BotonEquipar").GetComponent<Toggle>().isOn = true;
             Partida.Tocar(formacion, "ControladorPrefabArticuloInventario.ArticuloSeleccionado");
             Tocar("BotonMenuVolverAtras");
