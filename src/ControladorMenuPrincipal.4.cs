@@ -191,6 +191,8 @@ namespace Drasarel {
 			ayz = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaEliminarAmigo");
 			ayw = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelLogros/Grid/Contenedor/SinLogros");
 			azd = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Registrar");
+			m_BotonAdmin = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/BotonAdmin");
+			m_Ticker_Notificaciones = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/BarraNotificacion/Texto").GetComponent <Text> ();
 			aze = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelRegistro");
 			mTienda = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/PanelArticulosTienda");
 			mEquipacion = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/PanelInventarioPerfil");
@@ -267,7 +269,7 @@ namespace Drasarel {
 			bah = false;
 			ayw.SetActive (false);
 			bch = null;
-			// bbm is created here with 10 entries, and Start sets all the runtime state for each
+			// iArbolMenu is created here with 10 entries, and Start sets all the runtime state for each
 			// menu load.
 			iArbolMenu = new int[10];
 			iEquipoActivoIndice = -1;
