@@ -69,7 +69,7 @@ namespace UnityEngine
         public Bounds bounds { get { return new Bounds(transform.position, Size); } }
         internal virtual Vector3 Size { get { return transform.lossyScale; } }
 
-        internal virtual bool Hit(Ray ray, out float distance) { return bounds.IntersectRay(ray, out distance); }
+        internal virtual bool Hit(Ray ray, out float distance) { return bounds.IntersectRay(ray, out distance) && distance > 0f; }
         /// <summary>The rigidbody of the collider's object, if it has one.</summary>
         internal Rigidbody Body { get { return gameObject.components.OfType<Rigidbody>().FirstOrDefault(); } }
     }
@@ -98,8 +98,8 @@ namespace UnityEngine
             float s = (float)Math.Sqrt(disc), t = -b - s;
             if (t < 0f) t = -b + s;
             if (t < 0f) return false;
-            distance = c <= 0f ? 0f : t;
-            return true;
+            distance = t;
+            return c > 0f;
         }
     }
 
@@ -286,7 +286,7 @@ namespace UnityEngine
             return RaycastAll(new Ray(origin, direction), maxDistance, layerMask, QueryTriggerInteraction.UseGlobal);
         }
         /// <summary>Every collider (triggers too, as the engine's default) of an active object in the mask that the ray
-        /// meets within maxDistance, nearest first.</summary>
+        /// meets within maxDistance, nearest first; as in the engine, not one that the ray starts inside.</summary>
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask, QueryTriggerInteraction triggers)
         {
             var hits = new List<RaycastHit>();
