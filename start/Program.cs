@@ -18,7 +18,8 @@
 //   show PATH                     prints the objects below PATH: active flags, texts, toggles, sliders, input fields
 //   clipboard                     prints the text on the device's clipboard
 //   rival join TEAM_ID            the other online player (named by its team id) joins the Photon room the game is in
-//                                 (or waits in)
+//                                 (or waits in); with the game in no room, it opens the room named by its team id in
+//                                 the game's lobby and waits there, as a challenger's device does
 //   rival rpc METHOD [ARGS...]    it sends that RPC to the match's PhotonView; each argument an int (1), a float (0.5),
 //                                 a bool (true) or a vector (x,y,z or x,y). The RPCs the game sends are in the log.
 //   rival leave                   it leaves the room
@@ -155,7 +156,7 @@ namespace Start
             {
                 case "join":
                     if (w.Length < 3) return "usage: rival join TEAM_ID";
-                    rival = PhotonNetwork.RemoteJoin(w[2]);
+                    rival = PhotonNetwork.inRoom ? PhotonNetwork.RemoteJoin(w[2]) : PhotonNetwork.RemoteJoin(w[2], w[2]);
                     break;
                 case "rpc":
                     Transform juego = Resolve("/Juego");

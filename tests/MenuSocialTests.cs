@@ -178,6 +178,13 @@ namespace Drasarel.Tests
             Tocar("BotonAceptarReto");
             Assert.Equal("reto_aceptado T0002 " + id, recibidos.Select(m => m.Type + " " + m.GetString(0) + " " + m.GetString(1)).Single());
             EmpiezaElPartido("Reto", 2);
+
+            // the challenger's device opens the room named by its team id; the game's join by that name finds it
+            PhotonNetwork.RemoteJoin("T0002", "T0002");
+            EngineLoop.Run(5f);
+            Assert.Equal("T0002", PhotonNetwork.room.Name);
+            Assert.Equal("Real Chapa", Partida.Texto("/Juego/GUI/HUD/PanelJugadores/PanelLocal/NombreLocal"));
+            Assert.Equal("Halcones", Partida.Texto("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/NombreVisitante"));
         }
 
         [Fact]
