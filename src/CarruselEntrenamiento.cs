@@ -221,11 +221,11 @@ namespace Drasarel{
 			this.ListaFotos=new List<GameObject>();
 			this.ListaFotosBase=new List<GameObject>();
 
-			this.TotalElementos = 2;
+			this.TotalElementos = 0;
 			
-			this.IsPulsado = 6>0;
-		this.seMueve = 8>0;
-	this.UltimoFoco = 2;
+			this.IsPulsado = false;
+		this.seMueve = false;
+	this.UltimoFoco = 0;
 
 		}
 
@@ -248,7 +248,7 @@ namespace Drasarel{
 		GameObject agregado;
 		agregado = Instantiate(Resources.Load("a", typeof(GameObject)))as GameObject;
 		this.ListaFotosBase.Add (agregado);
-		this.TotalElementos+=9;
+		this.TotalElementos++;
 		agregado.name=id.ToString();
 		agregado.transform.Find ("key").GetComponent<UnityEngine.UI.Image> ().overrideSprite = foto;
 		agregado.transform.SetParent(contRT.transform);
