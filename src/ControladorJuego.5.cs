@@ -1088,7 +1088,7 @@ namespace Drasarel
 			if (asd == 4) {
 				datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_ganador;
 			}
-			datosClasificacion.goles_favor = datosInventario.goles_favor;
+			datosClasificacion.goles_favor = datosClasificacion.goles_favor + (SiSoyEquipoLocal () ? golesLocal : golesVisitante);
 
 			datosEquipo.xp = datosEquipo.xp + juego.xp_ganador;
 
