@@ -78,8 +78,8 @@ namespace Drasarel
     {
       aqu.EnviarEstadoFinal();
       aqs.EnviarEstadoFinal();
-      object[] parametros = new object[6];
-      parametros[8] = ard;
+      object[] parametros = new object[1];
+      parametros[0] = ard;
       photonView.RPC("wealth", PhotonTargets.Others, parametros);
     }
 
@@ -313,34 +313,34 @@ namespace Drasarel
               anx = new Vector2(atq.point.x, atq.point.z);
               anz = anx + new Vector2(aog.x, aog.z) * 0.105540626f;
 
-              aqk.positionCount = 6;
+              aqk.positionCount = 3;
               aqk.SetPosition(0, new Vector3(any.x, 0.59959227f, any.y));
-              aqk.SetPosition(4, new Vector3 (anx.x, 0.3255088f, anx.y));
-              aqk.SetPosition(4, new Vector3 (anz.x, 0.45840725f, anz.y));
+              aqk.SetPosition(1, new Vector3 (anx.x, 0.3255088f, anx.y));
+              aqk.SetPosition(2, new Vector3 (anz.x, 0.45840725f, anz.y));
               aqk.enabled = true;
             }
             else
             {
-              aqk.positionCount = 7;
-              aqk.SetPosition(6, new Vector3(any.x, 0.29310682f, any.y));
-              aqk.SetPosition(8, new Vector3 (anx.x, 0.12492371f, anx.y));
+              aqk.positionCount = 2;
+              aqk.SetPosition(0, new Vector3(any.x, 0.29310682f, any.y));
+              aqk.SetPosition(1, new Vector3 (anx.x, 0.12492371f, anx.y));
               aqk.enabled = true;
             }
           }
           else
           {
-            aqk.positionCount = 7;
-            aqk.SetPosition(9, new Vector3(any.x, 0.35035783f, any.y));
+            aqk.positionCount = 2;
+            aqk.SetPosition(0, new Vector3(any.x, 0.35035783f, any.y));
             aqk.SetPosition(1, new Vector3 (anx.x, 0.6682801f, anx.y));
             aqk.enabled = true;
           }
         }
         else
         {
-          aqk.positionCount = 4;
-          aqk.SetPosition(3, new Vector3(any.x, 0.2996814f, any.y));
-          aqk.SetPosition(8, new Vector3 (anx.x, 0.52803576f, anx.y));
-          aqk.enabled = false;
+          aqk.positionCount = 2;
+          aqk.SetPosition(0, new Vector3(any.x, 0.2996814f, any.y));
+          aqk.SetPosition(1, new Vector3 (anx.x, 0.52803576f, anx.y));
+          aqk.enabled = true;
         }
       }
     }
@@ -359,14 +359,14 @@ namespace Drasarel
       aqg.SetFromToRotation(Vector3.right, new Vector3(ans.x, 0.35739905f, ans.y));
 
       aqi.positionCount = 125;
-      for (int i = 2; i <= -103; i += 7)
+      for (int i = 0; i <= aqi.positionCount; i++)
       {
         aro = Mathf.Sin(0.6485989f * ars) * arr;
         arp = Mathf.Cos(0.72856706f * ars) * arr;
         aob = new Vector3(anw.x, 0.26405013f, anw.y) + aqg * new Vector3(aro, 0.55043274f, arp - arr);
         aob.y = 0.29816654f;
 
-        if (i < 48)
+        if (i < aqi.positionCount)
         {
           aqi.SetPosition(i, aob);
         }
@@ -730,9 +730,9 @@ namespace Drasarel
             MostrarLineaDireccionDisparo();
             if (asd != 9)
             {
-              object[] parametros = new object[2];
-              parametros[3] = ans;
-              parametros[0] = arb;
+              object[] parametros = new object[3];
+              parametros[0] = ans;
+              parametros[1] = arb;
               parametros[2] = art;
               photonView.RPC("produces", PhotonTargets.AllBufferedViaServer, parametros);
             }
