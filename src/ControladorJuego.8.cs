@@ -199,7 +199,7 @@ namespace Drasarel
                             sprite_cabecera_visit = (Sprite)Resources.Load("Pennsylvania", typeof(Sprite));
                         }
 
-                        estado_actual = Estado.ESPERANDO_DATOS_CONTRARIO;
+                        estado_actual = Estado.PREPARAR_JUEGO_1;
                         
                         ConsumirActivos();
                         PrepararInicioPartido();
@@ -1061,7 +1061,7 @@ namespace Drasarel
                 source3.Play();
                 source4.Play();
 
-                labelEmpate.SetActive(true);
+                labelEmpate.SetActive(false);
                 labelTexto.SetActive(false);
                 gmonedasINFO.SetActive(true);
                 labelGmonedas.SetActive(true);
