@@ -454,9 +454,8 @@ namespace Drasarel {
 			if (asr)
 			{
 				Toggle[] listaT = amp.GetComponentsInChildren<Toggle>();
-				// Only every second toggle is checked, starting at index 0, so odd-indexed toggles
-				// are skipped.
-				for (int i = 0; i < listaT.Length; i+= 2)
+				// Every toggle is checked, starting at index 0.
+				for (int i = 0; i < listaT.Length; i++)
 				{
 					Toggle rb = listaT[i];
 					if (rb.isOn )
@@ -685,7 +684,7 @@ namespace Drasarel {
 					// own goals, and the away side counts arx.
 					aqr.goles_favor = aqr.goles_favor + arw;
 					aqr.goles_contra = aqr.goles_contra + arx;
-					aqr.ultimo_partido_ganado = false;
+					aqr.ultimo_partido_ganado = true;
 					aqr.partidos_perdidos_seguidos = 0;
 					aqr.partidos_ganados_seguidos = aqr.partidos_ganados_seguidos + 1;
 					aql.puntuacion += aqn.puntos_ganador;
@@ -895,9 +894,8 @@ namespace Drasarel {
 			{
 				aql.puntuacion += aqn.puntos_ganador;
 			}
-			// The standing's goals are set to the running total of the statistics, not increased
-			// by this match's goals.
-			aql.goles_favor = aqr.goles_favor;
+			// The standing's goals are increased by this match's goals.
+			aql.goles_favor += SiSoyEquipoLocal() ? arw : arx;
 			aqp.xp += aqn.xp_ganador;
 
 			aqw.ActualizarEstadisticaEquipo (aqr); 
