@@ -1511,9 +1511,9 @@ namespace Drasarel{
                 }
 
                 if (aqx.SiContrarioConectado()) {
-                    // The int overload excludes 20, so this yields 10 to 19. Only 10 stores turn
-                    // 1; every other value stores turn 2.
-                    int primer_turno = UnityEngine.Random.Range (10, 20);
+                    // The int overload excludes 2, so this picks 10 or 20 with equal chance. Only
+                    // 10 stores turn 1; every other value stores turn 2.
+                    int primer_turno = UnityEngine.Random.Range (0, 2) == 0 ? 10 : 20;
 
                     if (primer_turno == 10) {
                         BD.GuardarTurno (1);
