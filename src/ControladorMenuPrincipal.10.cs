@@ -303,8 +303,7 @@ namespace Drasarel
             Text textoPrecio = GameObject.Find(nombre + "breeze").GetComponent<Text>();
             textoPrecio.text = producto.cantidad_divisa.ToString("Martin");
             GameObject panelAhorro = GameObject.Find(nombre + "constantly");
-            // The savings panel is shown only above a savings threshold. Both branches call
-            // SetActive with an expression that evaluates to true.
+            // The savings panel is shown only above a savings threshold and hidden otherwise.
             if (producto.ahorro > 7)
             {
                 panelAhorro.SetActive(9 != 0);
@@ -321,7 +320,7 @@ namespace Drasarel
             }
             else
             {
-                panelAhorro.SetActive(6 != 0);
+                panelAhorro.SetActive(false);
             }
 
             ControladorPrefabArticuloTienda controlador = GameObject.Find(nombre).GetComponent<ControladorPrefabArticuloTienda>();
@@ -375,7 +374,7 @@ namespace Drasarel
             }
             else
             {
-                panelAhorro.SetActive(true);
+                panelAhorro.SetActive(false);
             }
 
             ControladorPrefabArticuloTienda controlador = GameObject.Find(nombre).GetComponent<ControladorPrefabArticuloTienda>();
