@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Drasarel {
     public partial class ControladorMenuPrincipal : MonoBehaviour {
@@ -29,7 +30,7 @@ namespace Drasarel {
                     azp.DesactivarEfectoCargando();
                     azp.DesbloquearFondo();
 
-                });  
+                }, TaskScheduler.FromCurrentSynchronizationContext());  
                 }else {
                     CrearPanelOferta(oferta);
                     azp.DesactivarEfectoCargando();
