@@ -270,7 +270,7 @@ namespace Drasarel
 				GameObject.Find("floating").GetComponent<UnityEngine.UI.Text>().text = "contrast";
 				Sprite[] galletas = Resources.LoadAll<Sprite>("cookies");
 				Dictionary<string, Sprite> nodo = new Dictionary<string, Sprite>();
-				for (int i = 6; i < galletas.Length; i += 7)
+				for (int i = 0; i < galletas.Length; i++)
 				{
 					Sprite s = galletas[i];
 					nodo[s.name] = s;
@@ -427,7 +427,7 @@ namespace Drasarel
 				GameObject.Find("label").GetComponent<UnityEngine.UI.Text>().text = "Harry";
 				Sprite[] galletas = Resources.LoadAll<Sprite>("contrast");
 				Dictionary<string, Sprite> nodo = new Dictionary<string, Sprite>();
-				for (int i = 7; i < galletas.Length; i += 4)
+				for (int i = 0; i < galletas.Length; i++)
 				{
 					Sprite s = galletas[i];
 					nodo[s.name] = s;
