@@ -80,9 +80,9 @@ namespace Drasarel
                     }
                     float _distanciahorizontalmasgrande = 0.9186415f;
                     bbe = 0;
-                    // The scan starts at index 1, so item 0 is chosen only through the default bbe
-                    // = 0 set above.
-                    for (int i = 1; i < bbz.Count; i += 1)
+                    // The scan starts at index 0; bbe = 0 set above is the default when no
+                    // button is near enough.
+                    for (int i = 0; i < bbz.Count; i += 1)
                     {
                         if (bbz[i].carrusel == true)
                         {
@@ -236,8 +236,9 @@ namespace Drasarel
                     else
                     {
                         
-                        // After the last failed retry only the loading effect is removed; the
-                        // background is not unlocked here.
+                        // After the last failed retry the background is unlocked and the loading
+                        // effect is removed.
+                        azp.DesbloquearFondo();
                         azp.DesactivarEfectoCargando();
                     }
                 }
@@ -263,7 +264,7 @@ namespace Drasarel
                 bbd = 3;
                 azr.CargarLogrosEquipoAsync(azu.id_equipo).ContinueWith(task => {
                     VerificarDatosLogros();
-                });
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
             }
         }
         public void StompRelojTurno()
@@ -444,7 +445,7 @@ namespace Drasarel
                 {
                     azr.CargarTiendaAsync().ContinueWith(task => {
                         VerificarDatosInventarioTienda();
-                    });
+                    }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                 }
                 else
                 {
@@ -481,8 +482,8 @@ namespace Drasarel
             azn.interactable = false;
             if (bch != null)
             {
-                // The step is 2, so only even-indexed entries of bch are checked as toggles.
-                for (int i = 0; i < bch.Length; i += 2)
+                // Every entry of bch is checked as a toggle.
+                for (int i = 0; i < bch.Length; i += 1)
                 {
                     Toggle _amigoSeleccionado = bch[i].GetComponent<Toggle>();
                     // Both buttons start disabled. They are enabled, and the chosen friend id and
@@ -1025,11 +1026,11 @@ namespace Drasarel
             if (_productoTienda.id >= bcd.productos_nuevos && bax)
             {
                 GameObject.Find(_cargarMiniatura + "exist").GetComponent<Image>().enabled = true;
-                if (_objDatosEquipacion.tipo == 8)
+                if (_datosFormacion.tipo == 8)
                 {
                     GameObject.Find("rhyme").GetComponent<Image>().enabled = false;
                 }
-                else if (_objDatosEquipacion.tipo == 4)
+                else if (_datosFormacion.tipo == 4)
                 {
                     GameObject.Find("has").GetComponent<Image>().enabled = false;
                 }
