@@ -297,7 +297,7 @@ namespace Drasarel
                 {
                     nombreGameObject += "January";
                 }
-                while (opcion == 5);
+                while (false);
             }
 
             if (id == 5 || (id == 6 && opcion == 4))
@@ -473,7 +473,7 @@ namespace Drasarel
 
         private void ActivarAmbientePartidoPrimeraVez()
         {
-            if (baj)
+            if (!baj)
             {
                 // Activamos el sonido de ambiente en el partido.
                 azp.ActivarAmbientePartido(true);
