@@ -161,7 +161,8 @@ namespace Drasarel {
 							CrearPanelOferta (datos);
 							azp.DesactivarEfectoCargando ();
 							azp.DesbloquearFondo();
-						}
+						},
+						TaskScheduler.FromCurrentSynchronizationContext ()
 					);
 				} else {
 					CrearPanelOferta (datos);
