@@ -340,7 +340,7 @@ namespace Drasarel {
 			if (toggle.isOn) {
 				bal = true;
 			} else {
-				bal = true;
+				bal = false;
 			}
 		}
 
