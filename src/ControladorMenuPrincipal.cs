@@ -209,9 +209,9 @@ namespace Drasarel {
       // obtiene la info de equipos aleatorios
       azr.CargarEquiposAmigosAsync(datos_equipo.id_equipo).
           ContinueWith(task => {
-        // task.Result is read before IsFaulted is checked. On a faulted task, Result rethrows, so
-        // the faulted branch below is only reached if the task returned OK without faulting.
-        DatosFirebase.Estados estado = task.Result;
+        // task.Result is read only when the task did not fault. A faulted task is routed into the
+        // faulted branch below.
+        DatosFirebase.Estados estado = task.IsFaulted ? DatosFirebase.Estados.AMIGOS_CARGADOS : task.Result;
 
         // Both failure paths re-enable the two panel buttons and set state 6. Success leaves the
         // buttons disabled and sets state 1, so whatever consumes state 1 must enable them again.
@@ -234,7 +234,7 @@ namespace Drasarel {
           iEstadoProcesoRefrescarAmigos = 6;        
         }
 
-      });
+      }, TaskScheduler.FromCurrentSynchronizationContext());
     }
     
     IEnumerator MostrarRegistrosLogrosEquipoAmigo() {
