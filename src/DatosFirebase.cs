@@ -572,7 +572,7 @@ namespace Drasarel
 
         private TransactionResult buscarIDContadorBotTransaccion(MutableData mutableData)
         {
-            int value = int.Parse(mutableData.Value.ToString());
+            int value = mutableData.Value == null ? 0 : int.Parse(mutableData.Value.ToString());
             value++;
             mutableData.Value = value;
             return TransactionResult.Success(mutableData);
@@ -605,7 +605,7 @@ namespace Drasarel
 
         TransactionResult buscarIDEquipoInvitadoTransaccion(MutableData mutableData)
         {
-            int value = int.Parse(mutableData.Value.ToString());
+            int value = mutableData.Value == null ? 0 : int.Parse(mutableData.Value.ToString());
             value++;
             if (value >= 1000)
             {
@@ -617,7 +617,7 @@ namespace Drasarel
 
         private void NuevoValorContadorInvitados(object sender, ValueChangedEventArgs e)
         {
-            if (e.DatabaseError == null)
+            if (e.DatabaseError == null && e.Snapshot.Exists)
             {
                 contador_invitados = int.Parse(e.Snapshot.GetRawJsonValue());
             }
@@ -701,7 +701,7 @@ namespace Drasarel
                         return;
                     }
                 }
-            });
+            }, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         private void TerminarRegistrarFotoFacebook(StorageReference imageRef, string id_equipo, byte[] bytes)
@@ -1545,6 +1545,11 @@ namespace Drasarel
                 if (task.IsCompleted)
                 {
                     DataSnapshot snapshot = task.Result;
+                    if (!snapshot.Exists)
+                    {
+                        operacion_completa = true;
+                        return;
+                    }
                     string value = snapshot.GetRawJsonValue();
                     datos_equipo = JsonUtility.FromJson<DatosEquipo>(value);
                     codigo_operacion = Estados.EQUIPO_CARGADO;
