@@ -83,6 +83,10 @@ namespace Drasarel
             }
             else
             {
+                if (controlador_menu == null)
+                {
+                    controlador_menu = GameObject.Find("instant").GetComponent<ControladorMenuPrincipal>();
+                }
                 controlador_menu.ErrorAds();
             }
 
