@@ -431,7 +431,7 @@ namespace Drasarel
                         {
                             StartCoroutine(CrearBOT(id_formacion, id_equipacion, id_categoria));
                         }
-                    });
+                    }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
 
                 }
 
