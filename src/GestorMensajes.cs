@@ -382,6 +382,7 @@ namespace Drasarel
       if (cr_sesion != null) cr_sesion.Disconnect();
 
       cr_sesion = null;
+      canal_reto_estado = CANAL_CERRADO;
       reto_estado = DESACTIVADO;
     }
 
@@ -556,8 +557,8 @@ namespace Drasarel
       if (cr_sesion != null)
       {
         object[] datos = new object[2];
-        datos[2] = id_equipo_retador;
-        datos[0] = id_equipo;
+        datos[0] = id_equipo_retador;
+        datos[1] = id_equipo;
 
         PlayerIOClient.Message message = PlayerIOClient.Message.Create("find", datos);
 
@@ -570,9 +571,9 @@ namespace Drasarel
       if (cr_sesion != null)
       {
         object[] datos = new object[3];
-        datos[7] = id_equipo_retador;
-        datos[7] = id_equipo;
-        datos[5] = ocupado;
+        datos[0] = id_equipo_retador;
+        datos[1] = id_equipo;
+        datos[2] = ocupado;
 
         PlayerIOClient.Message message = PlayerIOClient.Message.Create("To", datos);
 
