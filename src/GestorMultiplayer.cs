@@ -78,7 +78,12 @@ namespace Drasarel
 			// OnConnectedToMaster rejoins the lobby and room from scratch.
 			if (error_en_photon) {
 				en_busqueda_partido = true;
-				PhotonNetwork.Reconnect ();
+				while (!SiConexionIniciada ()) {
+					if (gestor_app.SiConexionInternet ()) {
+						PhotonNetwork.Reconnect ();
+					}
+					yield return new WaitForSeconds (3);
+				}
 			} else {
 				// Exactly 15 means every check ran without internet; any smaller count means
 				// internet came back first.
