@@ -43,7 +43,7 @@ namespace Drasarel
 			fuenteSonido.clip = musica;
 		}
 		public void hLogInfo (bool activo){
-			fuenteSonido.mute = false ;
+			fuenteSonido.mute = !activo ;
 			if (activo && !fuenteSonido.isPlaying) {
 				fuenteSonido.Play ();
 			}
