@@ -221,7 +221,7 @@ namespace Drasarel
                 {
                     user_actual = task.Result;
 
-                    user_actual.ReloadAsync();
+                    user_actual.ReloadAsync().ContinueWith(reload => {
                     // A correct password with an unverified address still signs the user in and
                     // sets user_actual, but reports ERROR and leaves user_id unchanged.
                     if (user_actual.IsEmailVerified)
@@ -232,6 +232,7 @@ namespace Drasarel
                         operacion_completa = true;
                     }else
                             operacion_completa = true;
+                    });
                 }
                 else
                     operacion_completa = true;
