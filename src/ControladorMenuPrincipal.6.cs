@@ -363,11 +363,11 @@ namespace Drasarel {
                         }
                         else
                         {
-                            // Once all registration retries fail, only the loading effect is
-                            // removed. No message is shown, and the background is not unlocked
-                            // here.
+                            // Once all registration retries fail, the background is unlocked and
+                            // the loading effect is removed. No message is shown.
                             if (bbd > 3)
                             {
+                                azp.DesbloquearFondo();
                                 azp.DesactivarEfectoCargando();
                             }
                             else
@@ -474,7 +474,7 @@ namespace Drasarel {
                 azr.CargarLogrosEquipoAsync(datos_equipo.id_equipo).ContinueWith(task =>
                 {
                     FinCargarLogros(task);
-                });
+                }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
             }
         }
 
@@ -682,7 +682,7 @@ namespace Drasarel {
                     azr.CargarTiendaAsync().ContinueWith(task =>
                     {
                         FinCargarTienda(task);
-                    });
+                    }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                 }
                 else
                 {
