@@ -37,7 +37,7 @@ namespace Drasarel
             }
 
             botonAceptarMostrarFacebookPanelPerfilJugador.SetActive(true);
-            azr.CargarEquiposAmigosAsync(datos_equipo.id_equipo).ContinueWith(FinCargarAmigos);
+            azr.CargarEquiposAmigosAsync(datos_equipo.id_equipo).ContinueWith(FinCargarAmigos, TaskScheduler.FromCurrentSynchronizationContext());
            
         }
 
