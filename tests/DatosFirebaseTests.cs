@@ -107,6 +107,24 @@ namespace Drasarel.Tests
             Esperar(df, () => df.CargarJornada(1));
             Assert.Equal(DatosFirebase.Estados.ERROR, df.CodigoOperacion());
             Assert.Null(df.DameDatosJornada());
+
+            Esperar(df, () => df.CargarDatosEquipo("T9999"));
+            Assert.Equal(DatosFirebase.Estados.ERROR, df.CodigoOperacion());
+        }
+
+        [Fact]
+        public void AGuestIdIsGeneratedWhenTheCounterIsNotStoredYet()
+        {
+            EngineLoop.Reset();
+            FirebaseDatabase.Reset();
+            FirebaseDatabase.LoadFile(BaseDeDatos());
+            FirebaseDatabase.DefaultInstance.GetReference("contador").RemoveValueAsync();
+            DatosFirebase df = new GameObject("Firebase").AddComponent<DatosFirebase>();
+            EngineLoop.Frame();
+            EngineLoop.Call(df.Iniciar);
+            Esperar(df, df.GenerarIDEquipoInvitado);
+            Assert.Equal(DatosFirebase.Estados.ID_GENERADO, df.CodigoOperacion());
+            Assert.Equal(1, df.DameContadorInvitados());
         }
     }
 }

@@ -148,6 +148,7 @@ namespace Drasarel.Tests
         {
             Partida.HastaElMenu();
             int monedas = Equipo().monedas;
+            App().DameEstadisticaEquipo().goles_favor = 4;
             PhotonPlayer rival = Competir(true);
 
             // Back within 15 seconds: the match goes on, and the player, whose turn it is, resynchronises the other.
@@ -170,6 +171,8 @@ namespace Drasarel.Tests
             string id = Equipo().id_equipo;
             Assert.Contains("\"partidos_ganados\":1", Partida.Nodo("estadisticas/" + id));
             Assert.Contains("\"monedas\":" + (monedas - Liga().monedas_entrada + Liga().monedas_premio) + ",", Partida.Nodo("equipos/" + id));
+            // The standing gains this match's goals, not the team's goals of all its matches.
+            Assert.Contains("\"goles_favor\":0", Partida.Nodo("clasificacion/" + App().DameDatosJornadaActual().id + "/" + Equipo().id_categoria + "/" + id));
 
             Tocar("BotonContinuarPantallaResultadoPartido", null, 5f);
             Assert.NotNull(GameObject.Find(Menu));
