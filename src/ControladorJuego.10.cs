@@ -365,7 +365,7 @@ namespace Drasarel
         IEnumerator EsperarContrarioReto() {
 
             yield return new WaitForSeconds (10f);
-            if (atr == Estado.ESPERAR_CONTRARIO) {
+            if (estado_partido == Estado.ESPERAR_CONTRARIO) {
                 inactividad = true;
                 gestor_app.RetoCanceladoPorAmigo ();
             } else if (this.aqx.SiContrarioConectado () == false) {
@@ -476,7 +476,7 @@ namespace Drasarel
                 // alongside it while the state waits for an opponent.
                 this.aqx.UnirRandomRoomJuego (this.juego.nombre, this.datosEquipo.nombre, this.datosEquipo.id_equipo, this.datosEquipo.id_categoria);
                 StartCoroutine (EsperarContrarioOBot ());
-                this.atr = Estado.ESPERAR_CONTRARIO;
+                this.estado_partido = Estado.ESPERAR_CONTRARIO;
                 break;
             case 2:
                 this.controlador_equipos.ChapasPorEquipo (5);
@@ -494,7 +494,7 @@ namespace Drasarel
                     this.habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = this.datos_equipo_retante.id_equipacion;
                     this.aqx.UnirRoomJuego (this.datos_equipo_retante.id_equipo, "RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
                 }
-                this.atr = Estado.ESPERAR_CONTRARIO;
+                this.estado_partido = Estado.ESPERAR_CONTRARIO;
                 // The challenge stays in the waiting state until EsperarContrarioReto or the network
                 // moves it on.
                 StartCoroutine (EsperarContrarioReto ());
@@ -503,7 +503,7 @@ namespace Drasarel
                 this.controlador_equipos.ChapasPorEquipo (5);
                 // In offline mode the formation option in the pause menu is locked.
                 GameObject.Find ("/Juego/GUI/Pausa/Menu/Grid/BotonFormacion").GetComponent<Toggle> ().interactable = false;
-                this.atr = Estado.PREPARAR_JUEGO_1;
+                this.estado_partido = Estado.PREPARAR_JUEGO_1;
                 break;
             case 5:
                 if (this.gestor_app.SiNuevoEquipoRegistrado ()) {

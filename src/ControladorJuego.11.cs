@@ -53,9 +53,9 @@ namespace Drasarel
 			// Tutorial matches start waiting for the player to pick a cap; other matches start in
 			// the plain waiting state.
 			if (atc) {
-				atr = Estado.ESPERANDO_SELECCION_JUGADOR;
+				estado_partido = Estado.ESPERANDO_SELECCION_JUGADOR;
 			} else {
-				atr = Estado.ESPERANDO;
+				estado_partido = Estado.ESPERANDO;
 			}
 
 			controlador_equipos.LimpiarEquiposFTUE();
@@ -250,7 +250,7 @@ namespace Drasarel
 			// updated; the later writes all test datosClasificacionBot for null first.
 			datosClasificacionBot = null;
 
-			if (!aqx.SiContrarioConectado() && atr == Estado.ESPERAR_CONTRARIO)
+			if (!aqx.SiContrarioConectado() && estado_partido == Estado.ESPERAR_CONTRARIO)
 			{ 
 				gestor_app.DesactivarBotonCancelarPantallaBuscandoAdversario();
 				aqx.AbandonarRoom();
@@ -475,7 +475,7 @@ namespace Drasarel
 				tiempoActualPulsacionMarcadorFlotante = 0.1f;
 			}
 			ModificarFuerzaDisparo (vectorDireccionPunteria, tiempoActualPulsacionMarcadorFlotante);
-			atr = Estado.EJECUTAR_DISPARO;
+			estado_partido = Estado.EJECUTAR_DISPARO;
 		}
 
 		IEnumerator BloquearBotonTemporalmente() {
@@ -516,7 +516,7 @@ namespace Drasarel
 				amo.SetActive (false);
 				// GOL is set only after the whistle and a one second pause, so play does not
 				// restart while the goal menu is showing.
-				atr = Estado.GOL;
+				estado_partido = Estado.GOL;
 			}
 		}
 

@@ -83,7 +83,7 @@ namespace Drasarel
                             objBalon.EnviarEstadoFinal();
                             controlador_equipos.EnviarEstadoFinal();
                             photonView.RPC("PUNRPC_D", PhotonTargets.Others, new object[] { ard });
-                            atr = Estado.ESPERANDO;
+                            estado_partido = Estado.ESPERANDO;
                         }
                         else if (atc)
                         {
@@ -91,7 +91,7 @@ namespace Drasarel
                         }
                         else
                         {
-                            atr = Estado.NUEVA_JUGADA;
+                            estado_partido = Estado.NUEVA_JUGADA;
                         }
                         // This reset runs on every branch, so the state machine always returns to
                         // idle once a play is closed out.

@@ -259,7 +259,7 @@ namespace Drasarel
             // The match starts in the waiting action and the waiting state, and stays there until
             // later logic moves it on.
             anr = Acciones.ACCION_ESPERANDO;
-            atr = Estado.ESPERANDO;
+            estado_partido = Estado.ESPERANDO;
             asv = true;
             art = 0.01f;
             // Called last, after every reset above, so gestor_app is only told once the state is ready.

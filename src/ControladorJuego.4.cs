@@ -24,9 +24,9 @@ namespace Drasarel
             if (pausado)
                 return;
 
-            // atr holds the single current state. Each case either moves atr forward or leaves it
+            // estado_partido holds the single current state. Each case either moves estado_partido forward or leaves it
             // alone so the same case runs again next frame.
-            switch (atr)
+            switch (estado_partido)
             {
                 case Estado.ESPERANDO: // A la espera de que se cumpla una acciï¿½n o evento que cambie el comportamiento del estado del juego (pasar a otro estado.
                     {
@@ -48,7 +48,7 @@ namespace Drasarel
                                     if (aqx.SiPreparadoParaJugar() && aqx.SiContrarioConectado())
                                     {
                                         gestor_app.DesactivarBotonCancelarPantallaBuscandoAdversario();
-                                        atr = Estado.PREPARAR_JUEGO_1; // Cuando el contrario nos ha acompaï¿½ado a una sala.
+                                        estado_partido = Estado.PREPARAR_JUEGO_1; // Cuando el contrario nos ha acompaï¿½ado a una sala.
                                     }
                                 }
                                 break;
@@ -56,7 +56,7 @@ namespace Drasarel
                                 {
                                     // In Photon mode the match starts at once, with no readiness
                                     // or rival check.
-                                    atr = Estado.PREPARAR_JUEGO_1;
+                                    estado_partido = Estado.PREPARAR_JUEGO_1;
                                 }
                                 break;
                             case 2: // IOPLAY
@@ -69,14 +69,14 @@ namespace Drasarel
                                     {
                                         if (aqx.SiPreparadoParaJugar() && aqx.SiContrarioConectado())
                                         {
-                                            atr = Estado.PREPARAR_JUEGO_1; // Para comenzar una partida de equipo necesitamos los datos del equipo contrario y estos vendrï¿½n en el mensaje 41
+                                            estado_partido = Estado.PREPARAR_JUEGO_1; // Para comenzar una partida de equipo necesitamos los datos del equipo contrario y estos vendrï¿½n en el mensaje 41
                                         }
                                     }
                                     else
                                     {
                                         if (aqx.SiPreparadoParaJugar() && aqx.SiContrarioConectado() && !string.IsNullOrEmpty(aqx.DameIdEquipoContrario()))
                                         {
-                                            atr = Estado.PREPARAR_JUEGO_1;
+                                            estado_partido = Estado.PREPARAR_JUEGO_1;
                                         }
                                     }
 
@@ -96,7 +96,7 @@ namespace Drasarel
 
                         ToggleGroup tg = amu.GetComponent<ToggleGroup>();
                         habilidad_bombear = CargarPrefab("RegistroHabilidad", "Bombear", amu, tg, "habilidad_bombear", 10).GetComponent<ControladorHabilidad>();
-                        atr = Estado.PREPARAR_JUEGO_2;
+                        estado_partido = Estado.PREPARAR_JUEGO_2;
                     } 
                     break;
                 case Estado.PREPARAR_JUEGO_2:
@@ -107,9 +107,9 @@ namespace Drasarel
                         if (!controlador_equipos.ControladorEquiposPreparado())
                             break; // Si el equipo de los jugadores no ha finalizado no accedemos
 
-                        // atr is set to ESPERANDO before the mode switch below. Any branch that
+                        // estado_partido is set to ESPERANDO before the mode switch below. Any branch that
                         // does not set its own state therefore leaves the machine idle.
-                        atr = Estado.ESPERANDO;
+                        estado_partido = Estado.ESPERANDO;
 
                         //////////////////////////
                         /// INICIALIZACION HUD ///
@@ -158,7 +158,7 @@ namespace Drasarel
                                     BD.CargarDatosEquipoContrarioPorId(aqx.DameIdEquipoContrario());
 
                                     
-                                    atr = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
+                                    estado_partido = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
                                 } 
                                 break;
 
@@ -180,7 +180,7 @@ namespace Drasarel
                                     BD.CargarDatosEquipoContrarioPorId(id_equipo_elegido);
 
 
-                                    atr = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
+                                    estado_partido = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
                                 } 
                                 break;
 
@@ -253,13 +253,13 @@ namespace Drasarel
                                 {
                                     asc = 0; // Inicializamos los reintentos
                                     BD.CargarFotoFacebook(datos_equipo_visitante.id_equipo);
-                                    atr = Estado.CARGANDO_FOTO_FACEBOOK; // El equipo contrario tiene cuenta de facebook, vamos a buscar su perfil
+                                    estado_partido = Estado.CARGANDO_FOTO_FACEBOOK; // El equipo contrario tiene cuenta de facebook, vamos a buscar su perfil
                                 }
                                 else
                                 {
                                     aph = (Sprite)Resources.Load("SinFotoFacebook", typeof(Sprite));
 
-                                    atr = Estado.ESPERANDO;
+                                    estado_partido = Estado.ESPERANDO;
                                     ConsumirActivos();
                                 
                                     PrepararInicioPartido();
@@ -280,7 +280,7 @@ namespace Drasarel
                                 {
                                     asc = asc + 1;
                                     BD.CargarDatosEquipoContrarioPorId(aqx.DameIdEquipoContrario());
-                                    atr = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
+                                    estado_partido = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
                                 }
 
                             }
@@ -302,7 +302,7 @@ namespace Drasarel
                                 aph = (Sprite)Resources.Load("SinFotoFacebook", typeof(Sprite));
                             }
 
-                            atr = Estado.ESPERANDO;
+                            estado_partido = Estado.ESPERANDO;
                             ConsumirActivos();
                                 
                             PrepararInicioPartido();
@@ -322,7 +322,7 @@ namespace Drasarel
                         // not every frame.
                         if (asd == 3 && !SiEsMiTurno()) // En caso de que estemos jugando contra la consola. La consola decide su jugada
                         {
-                            atr = Estado.ESPERANDO;
+                            estado_partido = Estado.ESPERANDO;
                             
                             StartCoroutine(SimulandoSeleccion());
                         }
@@ -431,7 +431,7 @@ namespace Drasarel
                                     }
                                     
                                     siFlechas = false; // Inicio chapa, la flecha de inicio de disparo se pinta.
-                                    atr = Estado.DEFINIENDO_POTENCIA_DISPARO; //Cambio estado
+                                    estado_partido = Estado.DEFINIENDO_POTENCIA_DISPARO; //Cambio estado
                                 }
                             }
                             break;
@@ -457,7 +457,7 @@ namespace Drasarel
                                     if (distancia_puntero > 0.5f) // En el caso de haber cogido toda la fuerza posible, disparamos
                                     {
                                         asn = false;
-                                        atr = Estado.EJECUTAR_DISPARO;
+                                        estado_partido = Estado.EJECUTAR_DISPARO;
                                     }
                                     else // En el caso de no haberla cogido, reiniciamos_
                                     {
@@ -481,7 +481,7 @@ namespace Drasarel
                                             // ant is reset to the disc position before entering
                                             // external mode, so the arrow base starts from the
                                             // disc again.
-                                            atr = Estado.DEFINIENDO_POTENCIA_DISPARO_EXTERNO;
+                                            estado_partido = Estado.DEFINIENDO_POTENCIA_DISPARO_EXTERNO;
                                         }
                                                
                                     }
@@ -517,7 +517,7 @@ namespace Drasarel
                                 if (distancia_puntero > 0.5f)
                                 {
                                     asn = false;
-                                    atr = Estado.EJECUTAR_DISPARO;
+                                    estado_partido = Estado.EJECUTAR_DISPARO;
                                 }
                                 else
                                 {
@@ -532,7 +532,7 @@ namespace Drasarel
                                     else
                                     {
                                         ant = new Vector2(jugador_seleccionado.transform.position.x , jugador_seleccionado.transform.position.z);
-                                        atr = Estado.DEFINIENDO_POTENCIA_DISPARO_EXTERNO;
+                                        estado_partido = Estado.DEFINIENDO_POTENCIA_DISPARO_EXTERNO;
                                     }
                                 }
                                 
@@ -624,12 +624,12 @@ namespace Drasarel
                                         // mode.
                                         if (Application.isMobilePlatform) // MOVIL
                                         {
-                                            atr = Estado.DEFINIENDO_POTENCIA_DISPARO_MOBILE;
+                                            estado_partido = Estado.DEFINIENDO_POTENCIA_DISPARO_MOBILE;
                                         }
                                         else
                                         {
                                             asy = true;
-                                            atr = Estado.DEFINIENDO_POTENCIA_DISPARO;
+                                            estado_partido = Estado.DEFINIENDO_POTENCIA_DISPARO;
                                         }
                                     }
                                 }
@@ -688,12 +688,12 @@ namespace Drasarel
 
                                         if (Application.isMobilePlatform) // MOVIL
                                         {
-                                            atr = Estado.DEFINIENDO_POTENCIA_DISPARO_MOBILE;
+                                            estado_partido = Estado.DEFINIENDO_POTENCIA_DISPARO_MOBILE;
                                         }
                                         else
                                         {
                                             asy = true;
-                                            atr = Estado.DEFINIENDO_POTENCIA_DISPARO;
+                                            estado_partido = Estado.DEFINIENDO_POTENCIA_DISPARO;
                                         }
                                     }
                                 }
@@ -713,7 +713,7 @@ namespace Drasarel
                             if (distancia_puntero > 0.5f) // En el caso de haber cogido toda la fuerza posible, disparamos
                             {
                                 asn = false;
-                                atr = Estado.EJECUTAR_DISPARO;
+                                estado_partido = Estado.EJECUTAR_DISPARO;
                             }
                             else // En el caso de no haberla cogido, reiniciamos_
                             {
@@ -734,7 +734,7 @@ namespace Drasarel
                                 else
                                 {
                                     ant = new Vector2(jugador_seleccionado.transform.position.x , jugador_seleccionado.transform.position.z);
-                                    atr = Estado.DEFINIENDO_POTENCIA_DISPARO_EXTERNO;
+                                    estado_partido = Estado.DEFINIENDO_POTENCIA_DISPARO_EXTERNO;
                                 }
                             }                            
                         }
@@ -866,7 +866,7 @@ namespace Drasarel
 
 
                         anr = Acciones.ACCION_DISPARAR;
-                        atr = Estado.ESPERANDO;
+                        estado_partido = Estado.ESPERANDO;
                     } 
                     break;
                 // A goal validated from outside sets the kick-off side ary from IDEquipoGol before the
@@ -916,7 +916,7 @@ namespace Drasarel
                             }
                             else
                             {
-                                atr = Estado.ESPERANDO;
+                                estado_partido = Estado.ESPERANDO;
                             }
                         }
                         else // OTROS MODOS NO BASADOS EN TURNOS
@@ -962,7 +962,7 @@ namespace Drasarel
                             if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
                             { // Es el turno del contrario
 
-                                atr = Estado.ESPERANDO;
+                                estado_partido = Estado.ESPERANDO;
                             }
                             else if (asd == 1) // ENTRENAMIENTO
                             {
@@ -1032,7 +1032,7 @@ namespace Drasarel
                             if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
                             { // Es el turno del contrario
 
-                                atr = Estado.ESPERANDO;
+                                estado_partido = Estado.ESPERANDO;
                             }
                             else if (asd == 1) // ENTRENAMIENTO
                             {
@@ -1057,7 +1057,7 @@ namespace Drasarel
                             if (objBalon.SiBalonParado() && controlador_equipos.SiChapasParadas())
                             {
                                 photonView.RPC("PUNRPC_J", PhotonTargets.Others);
-                                atr = Estado.NUEVA_JUGADA;
+                                estado_partido = Estado.NUEVA_JUGADA;
                             }
                         }
                     }
@@ -1077,7 +1077,7 @@ namespace Drasarel
             float vrTiempoToTape = 0.5f;
             float vrTiempoToWhite = 0.5f;
 
-            while ((atr == Estado.ESPERANDO_SELECCION_JUGADOR || atr == Estado.ESPERANDO || atr == Estado.GOL || atr == Estado.CAMBIO_TURNO) && !aso)
+            while ((estado_partido == Estado.ESPERANDO_SELECCION_JUGADOR || estado_partido == Estado.ESPERANDO || estado_partido == Estado.GOL || estado_partido == Estado.CAMBIO_TURNO) && !aso)
             {
                 if (boNegro)
                 {

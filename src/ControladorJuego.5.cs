@@ -123,7 +123,7 @@ namespace Drasarel
 			habilidadGolEnPropiaPuertaGuente.Continuar();
 
 			// Siguiente estado la espera a que el jugador seleccione chapa
-			atr = Estado.ESPERANDO_SELECCION_JUGADOR;
+			estado_partido = Estado.ESPERANDO_SELECCION_JUGADOR;
 		}
 
 
@@ -255,7 +255,7 @@ namespace Drasarel
 
 
 			anr = Acciones.ACCION_ESPERANDO;
-			atr = Estado.ESPERANDO;
+			estado_partido = Estado.ESPERANDO;
 			pitadoGol = false;
 			pitadoFuera = false;
 
@@ -378,7 +378,7 @@ namespace Drasarel
 		{
 			controladorAudio.Activar (false);
 			anr = Acciones.ACCION_ESPERANDO;
-			atr = Estado.ESPERANDO;
+			estado_partido = Estado.ESPERANDO;
 
 			// Si es partido ya comenzado
 			if (!simulacionPartido && !partidoControlIA && (asd != 1)) {
@@ -503,7 +503,7 @@ namespace Drasarel
 			// Evaluamos estado a llamar
 			if (habilidadGolEnPropiaPuertaAplicada) {
 				habilidadGolEnPropiaPuertaAplicada = false;
-				atr = Estado.GOL;
+				estado_partido = Estado.GOL;
 			} else {
 				amo.SetActive (true);
 				marcadorL.text = golesLocal.ToString ();
@@ -1011,7 +1011,7 @@ namespace Drasarel
 		 */
 		private void TurnoFinalizado()
 		{
-			atr = Estado.CAMBIO_TURNO;
+			estado_partido = Estado.CAMBIO_TURNO;
 		}
 
 
@@ -1065,7 +1065,7 @@ namespace Drasarel
 			aqx.AbandonarRoom ();
 				
 			anr = Acciones.ACCION_ESPERANDO;
-			atr = Estado.ESPERANDO;
+			estado_partido = Estado.ESPERANDO;
 
 			// Apuntamos victoria
 			PantallaContrarioAbandona ();
@@ -1183,7 +1183,7 @@ namespace Drasarel
 		[PunRPC]
 		public void PUNRPC_J()
 		{
-			atr = Estado.NUEVA_JUGADA;
+			estado_partido = Estado.NUEVA_JUGADA;
 		}
 
 		[PunRPC]
@@ -1196,7 +1196,7 @@ namespace Drasarel
 			habilidadGolEnPropiaPuertaGuente.Continuar();
 			pitadoFuera = false;
 			anr = Acciones.ACCION_ESPERANDO;
-			atr = Estado.ESPERANDO;
+			estado_partido = Estado.ESPERANDO;
 			objBalon.InicioJugada ();
 			controlador_equipos.InicioJugada ();
 			aqv.DisparoRealizado ();
@@ -1252,7 +1252,7 @@ namespace Drasarel
 				controlador_equipos.ForzarEstadoModificado(10);
 			}
 			objBalon.ForzarEstadoModificado ();
-			atr = Estado.ESPERANDO_FIN_JUGADA;
+			estado_partido = Estado.ESPERANDO_FIN_JUGADA;
 		}
 
 		[PunRPC]

@@ -92,7 +92,7 @@ namespace Drasarel
       // Action, state and turn timer are reset together, and ass is set so the action loop stays
       // idle until the new preparation phase releases it.
       anr = Acciones.ACCION_ESPERANDO_JUEGO_PARADO;
-      atr = Estado.PREPARAR_JUEGO_2;
+      estado_partido = Estado.PREPARAR_JUEGO_2;
       RestablecerCronometroTurno();
       ass = true;
     }
@@ -101,7 +101,7 @@ namespace Drasarel
     {
       photonView.RPC("border", PhotonTargets.Others, new object[5]);
       anr = Acciones.ACCION_CARGANDO_INVENTARIO;
-      atr = Estado.PREPARAR_JUEGO_1;
+      estado_partido = Estado.PREPARAR_JUEGO_1;
       RestablecerCronometroTurno();
       ass = true;
     }
@@ -574,7 +574,7 @@ namespace Drasarel
         }
         else
         {
-          atr = Estado.ESPERANDO_DATOS_CONTRARIO;
+          estado_partido = Estado.ESPERANDO_DATOS_CONTRARIO;
         }
       }
       else
@@ -699,7 +699,7 @@ namespace Drasarel
               aqu.EnviarEstadoFinal();
               aqs.EnviarEstadoFinal();
               photonView.RPC("loves", PhotonTargets.All, new object[] { ard, null, null });
-              atr = Estado.CARGANDO_FOTO_FACEBOOK;
+              estado_partido = Estado.CARGANDO_FOTO_FACEBOOK;
             }
             else if (atc)
             {
@@ -707,7 +707,7 @@ namespace Drasarel
             }
             else
             {
-              atr = Estado.CAMBIO_TURNO;
+              estado_partido = Estado.CAMBIO_TURNO;
             }
 
             anr = Acciones.ACCION_ESPERANDO;

@@ -375,9 +375,9 @@ namespace Drasarel
 
             anr = Acciones.NINGUNA;
 
-            // The state is switched only after all fields are reset, so anything that reads atr
+            // The state is switched only after all fields are reset, so anything that reads estado_partido
             // sees fully reset values.
-            atr = Estado.PREPARAR_JUEGO_2;
+            estado_partido = Estado.PREPARAR_JUEGO_2;
 
             asv = true;
 

@@ -60,7 +60,7 @@ namespace Drasarel {
 			// estado de ejecuación disparo
 			asy = true;
 			aqt.Continuar();
-			atr = Estado.ESPERANDO_DATOS_CONTRARIO;
+			estado_partido = Estado.ESPERANDO_DATOS_CONTRARIO;
 		}
 
 
@@ -176,7 +176,7 @@ namespace Drasarel {
 
 
 			anr = Acciones.ACCION_DISPARAR;
-			atr = Estado.ESPERANDO;
+			estado_partido = Estado.ESPERANDO;
 			aso = false;
 			asn = true;
 			// asb records which type was passed in, and the goal branches below choose the crest
@@ -319,7 +319,7 @@ namespace Drasarel {
 		{
 			aqz.Activar(true);
 			anr = (Acciones)4;
-			atr = Estado.EJECUTAR_DISPARO;
+			estado_partido = Estado.EJECUTAR_DISPARO;
 			if (ass) {
 
 			}
@@ -410,7 +410,7 @@ namespace Drasarel {
 			if (asq)
 			{
 				asq = true;
-				atr = (Estado)70;
+				estado_partido = (Estado)70;
 			}
 			else {
 				amo.SetActive(true);
@@ -870,7 +870,7 @@ namespace Drasarel {
 			// se ha abandonado la sala
 			aqx.AbandonarRoom();
 			anr = (Acciones)4;
-			atr = Estado.CARGANDO_FOTO_FACEBOOK;
+			estado_partido = Estado.CARGANDO_FOTO_FACEBOOK;
 			// Leaves the room first, then records the result for the player who stayed.
 			PantallaContrarioAbandona();
 			aqr.partidos_jugados += 3;
@@ -986,7 +986,7 @@ namespace Drasarel {
 			aqt.Continuar();
 			asn = true;
 			anr = (Acciones)6;
-			atr = Estado.ESPERANDO;
+			estado_partido = Estado.ESPERANDO;
 			aqu.InicioJugada();
 			aqs.InicioJugada();		
 			aqv.DisparoRealizado();
@@ -1047,7 +1047,7 @@ namespace Drasarel {
 				aqs.ForzarEstadoModificado(-107);
 			}
 			aqu.ForzarEstadoModificado();
-			atr = Estado.EJECUTAR_DISPARO;
+			estado_partido = Estado.EJECUTAR_DISPARO;
 		}
 
 

@@ -238,7 +238,7 @@ namespace Drasarel{
 		private DatosInventario ato;
 		private RaycastHit atp;
 		private RaycastHit infoImpactoLinea;
-		private Estado atr;
+		private Estado estado_partido;
 		private DatosEquipacion datos_equipacion_local;
 		private DatosFormacion datos_formacion_visitante;
 		private DatosFormacion datos_formacion_local;
@@ -569,8 +569,8 @@ namespace Drasarel{
 			// In the tutorial this blocks until some other code puts the match into
 			// ESPERANDO_SELECCION_JUGADOR, for example FinPasoTutorial; outside it the rival goes on at
 			// once. The state is switched away at once so the rival's piece is selected only once per wait.
-			yield return new WaitUntil (() => !atc || atr==Estado.ESPERANDO_SELECCION_JUGADOR);
-			atr = Estado.INICIALIZANDO_PARTIDO;
+			yield return new WaitUntil (() => !atc || estado_partido==Estado.ESPERANDO_SELECCION_JUGADOR);
+			estado_partido = Estado.INICIALIZANDO_PARTIDO;
 			StartCoroutine (SimularJugadaContrario ());
 		}
 
@@ -578,7 +578,7 @@ namespace Drasarel{
 			// This sets the state that SimulandoSeleccion is waiting on, which releases the rival
 			// selection.
 			paso_tutorial_finalizado = true;
-			atr = Estado.ESPERANDO_SELECCION_JUGADOR;
+			estado_partido = Estado.ESPERANDO_SELECCION_JUGADOR;
 		}
 
 		IEnumerator EsperarRetoAnulado(){
@@ -662,7 +662,7 @@ namespace Drasarel{
 			controlador_equipos.InicioJugada ();
 			photonView.RPC ("PUNRPC_R", PhotonTargets.Others);
 			anr = Acciones.ACCION_ESPERANDO;
-			atr = Estado.ESPERANDO;
+			estado_partido = Estado.ESPERANDO;
 			RestablecerCronometroTurno ();
 			pausado = false;
 		}
@@ -676,7 +676,7 @@ namespace Drasarel{
 			// fresh turn timer and unpaused.
 			photonView.RPC ("PUNRPC_Q", PhotonTargets.Others);
 			anr = Acciones.ACCION_ESPERANDO;
-			atr = Estado.ESPERANDO;
+			estado_partido = Estado.ESPERANDO;
 			RestablecerCronometroTurno ();
 			pausado = false;
 		}
@@ -1368,7 +1368,7 @@ namespace Drasarel{
                 if (aqx.SiContrarioConectado()) {
                     StartCoroutine (ActivarEfectoVersus ());
                 } else {
-					atr = Estado.ESPERANDO;
+					estado_partido = Estado.ESPERANDO;
 				}
 			} else {
 				StartCoroutine (ActivarEfectoVersus ());
@@ -1521,7 +1521,7 @@ namespace Drasarel{
                         BD.GuardarTurno (2);
                     }	
                 } else {
-                    atr = Estado.ESPERANDO;
+                    estado_partido = Estado.ESPERANDO;
                     anr = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
 
                     DatosEquipacion aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(i_datos_equipo.id_equipacion);

@@ -21,7 +21,7 @@ namespace Drasarel.Tests
 
         static ControladorJuego Juego() { GameObject j = GameObject.Find("/Juego"); return j == null ? null : j.GetComponent<ControladorJuego>(); }
         static object Campo(object o, string nombre) { return o.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
-        static string Estado() { return Campo(Juego(), "atr").ToString(); }
+        static string Estado() { return Campo(Juego(), "estado_partido").ToString(); }
         static bool MiTurno() { ControladorJuego j = Juego(); return j != null && (int)Campo(j, "ary") == (int)Campo(j, "IDJugador") && Estado() == "ESPERANDO_SELECCION_JUGADOR"; }
         static bool Activo(string ruta) { GameObject g = GameObject.Find(ruta); return g != null && g.activeInHierarchy; }
         static int Enviados(string rpc) { return PhotonNetwork.SentRpcs.Count(r => r.methodName == rpc); }

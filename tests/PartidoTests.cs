@@ -32,7 +32,7 @@ namespace Drasarel.Tests
         /// <summary>Runs until the match waits for a cap of that side (10 home, 20 away) to be picked.</summary>
         static void HastaTurno(int equipo, float segundos = 40f)
         {
-            Assert.True(EngineLoop.RunUntil(() => "ESPERANDO_SELECCION_JUGADOR".Equals(Juego("atr") + "") && equipo.Equals(Juego("ary")), segundos), "no turn of " + equipo);
+            Assert.True(EngineLoop.RunUntil(() => "ESPERANDO_SELECCION_JUGADOR".Equals(Juego("estado_partido") + "") && equipo.Equals(Juego("ary")), segundos), "no turn of " + equipo);
         }
 
         /// <summary>From the menu: the training screen (two minutes, as it opens), play.</summary>
@@ -80,7 +80,7 @@ namespace Drasarel.Tests
 
             Assert.True(EngineLoop.RunUntil(() => Activo("/App/PantallaBuscandoAdversario"), 5f), "not searching");
             EngineLoop.Run(4f);
-            Assert.Equal("ESPERAR_CONTRARIO", Juego("atr") + "");
+            Assert.Equal("ESPERAR_CONTRARIO", Juego("estado_partido") + "");
             Assert.True(EngineLoop.RunUntil(() => Activo(GUI + "EfectoVersus"), 8f), "no versus screen");
             string bot = Partida.Texto(GUI + "EfectoVersus/PanelVisitante/NombreVisitante");
             Assert.Contains("\"nombre\":\"" + bot + "\"", Partida.Nodo("equipos_bot"));
@@ -234,7 +234,7 @@ namespace Drasarel.Tests
             Tiro(corta, corta.transform.position + new Vector3(0f, 0f, -0.4f));
             EngineLoop.Run(1f);
             Assert.Equal(Vector3.zero, corta.GetComponent<Rigidbody>().velocity);
-            Assert.Equal("DEFINIENDO_POTENCIA_DISPARO_EXTERNO", Juego("atr") + "");
+            Assert.Equal("DEFINIENDO_POTENCIA_DISPARO_EXTERNO", Juego("estado_partido") + "");
         }
     }
 }
