@@ -24,7 +24,7 @@ namespace Drasarel
             if(pausado) // Indica game over
                 return;
 
-            switch (anr)
+            switch (accion_jugada)
             {
                 // Esperando y estáticos
                 case Acciones.ACCION_ESPERANDO:
@@ -41,7 +41,7 @@ namespace Drasarel
                     ath = false;
                     anf.color = aty;
                     // The move counter is bumped once per shot because this case runs for one
-                    // physics step only; line 72 moves anr on before the next FixedUpdate.
+                    // physics step only; line 72 moves accion_jugada on before the next FixedUpdate.
                     habilidadOptenerInformacionPartidoGlobal.movimientos += 1;
                     AudioFX(6);    // Efecto de disparo 1  // AUDIO
                     asl = 1;
@@ -54,7 +54,7 @@ namespace Drasarel
                     }
                     // Leaving ACCION_DISPARAR at once keeps Disparar from being applied again on
                     // the next fixed step.
-                    anr = Acciones.ACCION_ESPERANDO_JUEGO_PARADO;
+                    accion_jugada = Acciones.ACCION_ESPERANDO_JUEGO_PARADO;
                     break;
                 // Esperando que paren ambas chapas en caso de haber rebote de chapas
                 case Acciones.ACCION_ESPERANDO_JUEGO_PARADO:
@@ -68,7 +68,7 @@ namespace Drasarel
                         // The curve is ended here, before the final settle, so the spin force no
                         // longer pushes the ball while the pieces finish rolling.
                         aqv.FinCurvatura();
-                        anr = Acciones.ACCION_FIN_JUGADA;
+                        accion_jugada = Acciones.ACCION_FIN_JUGADA;
                     }
                     break;
                 // fin de jugada
@@ -95,7 +95,7 @@ namespace Drasarel
                         }
                         // This reset runs on every branch, so the state machine always returns to
                         // idle once a play is closed out.
-                        anr = Acciones.ACCION_ESPERANDO;
+                        accion_jugada = Acciones.ACCION_ESPERANDO;
                     }
                     break;
             }
@@ -336,7 +336,7 @@ namespace Drasarel
             // If a shot is being fired or is still rolling, choosing a skill only switches the
             // pump skill off and returns. A skill cannot be armed mid-play, and no label is shown.
             if(SiEsMiTurno()){
-                if (anr == Acciones.ACCION_DISPARAR || anr == Acciones.ACCION_ESPERANDO_JUEGO_PARADO){
+                if (accion_jugada == Acciones.ACCION_DISPARAR || accion_jugada == Acciones.ACCION_ESPERANDO_JUEGO_PARADO){
                     switch (h)
                     {
                         case 1: // HABILIDAD BOMBEAR
@@ -351,7 +351,7 @@ namespace Drasarel
             // Against the AI the same mid-play rule applies regardless of turn.
             if (asd == 1) // partido vs la IA
             {
-                if (anr == Acciones.ACCION_DISPARAR || anr == Acciones.ACCION_ESPERANDO_JUEGO_PARADO)
+                if (accion_jugada == Acciones.ACCION_DISPARAR || accion_jugada == Acciones.ACCION_ESPERANDO_JUEGO_PARADO)
                 {
                     switch (h)
                     {

@@ -258,7 +258,7 @@ namespace Drasarel
             lineaPunteria_tercera.enabled = false;
             // The match starts in the waiting action and the waiting state, and stays there until
             // later logic moves it on.
-            anr = Acciones.ACCION_ESPERANDO;
+            accion_jugada = Acciones.ACCION_ESPERANDO;
             estado_partido = Estado.ESPERANDO;
             asv = true;
             art = 0.01f;

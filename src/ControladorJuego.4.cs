@@ -865,7 +865,7 @@ namespace Drasarel
                         ModificarFuerzaDisparo(vectorDireccionPunteria,  tiempoActualPulsacionMarcadorFlotante);
 
 
-                        anr = Acciones.ACCION_DISPARAR;
+                        accion_jugada = Acciones.ACCION_DISPARAR;
                         estado_partido = Estado.ESPERANDO;
                     } 
                     break;
@@ -924,7 +924,7 @@ namespace Drasarel
                             EstadoSeleccionChapa();
                         }
 
-                        anr = Acciones.ACCION_ESPERANDO;
+                        accion_jugada = Acciones.ACCION_ESPERANDO;
                     } 
                     break;
                 // Marks are hidden for the current side before CambioTurno changes ary, then shown
@@ -974,7 +974,7 @@ namespace Drasarel
                             }
                         }
 
-                        anr = Acciones.ACCION_ESPERANDO;
+                        accion_jugada = Acciones.ACCION_ESPERANDO;
                     } 
                     break;
                 case Estado.NUEVA_JUGADA:
@@ -1044,7 +1044,7 @@ namespace Drasarel
                             }
                         }
 
-                        anr = Acciones.ACCION_ESPERANDO;
+                        accion_jugada = Acciones.ACCION_ESPERANDO;
                     }                    
                     break;
                 // Only online modes finish a play here. Once both the ball and all discs are

@@ -254,7 +254,7 @@ namespace Drasarel
 			}
 
 
-			anr = Acciones.ACCION_ESPERANDO;
+			accion_jugada = Acciones.ACCION_ESPERANDO;
 			estado_partido = Estado.ESPERANDO;
 			pitadoGol = false;
 			pitadoFuera = false;
@@ -377,7 +377,7 @@ namespace Drasarel
 		public void AbandonarJuego()
 		{
 			controladorAudio.Activar (false);
-			anr = Acciones.ACCION_ESPERANDO;
+			accion_jugada = Acciones.ACCION_ESPERANDO;
 			estado_partido = Estado.ESPERANDO;
 
 			// Si es partido ya comenzado
@@ -798,7 +798,7 @@ namespace Drasarel
 			OcultarMarcadores ();
 			MenuNoActivo ();
 			controladorAudio.SonidoPitidoFinalPartido ();
-			anr = Acciones.ACCION_ESPERANDO;
+			accion_jugada = Acciones.ACCION_ESPERANDO;
 			pitadoFuera = false;
 			pitadoGol = false;
 			controlador_equipos.OcultarMarcasTurno (ary);
@@ -1064,7 +1064,7 @@ namespace Drasarel
 			// Cerramos room
 			aqx.AbandonarRoom ();
 				
-			anr = Acciones.ACCION_ESPERANDO;
+			accion_jugada = Acciones.ACCION_ESPERANDO;
 			estado_partido = Estado.ESPERANDO;
 
 			// Apuntamos victoria
@@ -1195,7 +1195,7 @@ namespace Drasarel
 			alt.SetActive (false);
 			habilidadGolEnPropiaPuertaGuente.Continuar();
 			pitadoFuera = false;
-			anr = Acciones.ACCION_ESPERANDO;
+			accion_jugada = Acciones.ACCION_ESPERANDO;
 			estado_partido = Estado.ESPERANDO;
 			objBalon.InicioJugada ();
 			controlador_equipos.InicioJugada ();

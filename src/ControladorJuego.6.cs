@@ -91,7 +91,7 @@ namespace Drasarel
       photonView.RPC("him", PhotonTargets.AllBuffered, new object[3]);
       // Action, state and turn timer are reset together, and ass is set so the action loop stays
       // idle until the new preparation phase releases it.
-      anr = Acciones.ACCION_ESPERANDO_JUEGO_PARADO;
+      accion_jugada = Acciones.ACCION_ESPERANDO_JUEGO_PARADO;
       estado_partido = Estado.PREPARAR_JUEGO_2;
       RestablecerCronometroTurno();
       ass = true;
@@ -100,7 +100,7 @@ namespace Drasarel
     private void AgregareEquipacionEnPanelInventario()
     {
       photonView.RPC("border", PhotonTargets.Others, new object[5]);
-      anr = Acciones.ACCION_CARGANDO_INVENTARIO;
+      accion_jugada = Acciones.ACCION_CARGANDO_INVENTARIO;
       estado_partido = Estado.PREPARAR_JUEGO_1;
       RestablecerCronometroTurno();
       ass = true;
@@ -645,7 +645,7 @@ namespace Drasarel
         return;
       }
 
-      switch (anr)
+      switch (accion_jugada)
       {
         case Acciones.ACCION_ESPERANDO:
           break;
@@ -674,7 +674,7 @@ namespace Drasarel
             photonView.RPC("lungs", PhotonTargets.Others, new object[1]);
           }
 
-          anr = Acciones.ACCION_ESPERANDO_ESTADO_FINAL_TIRO_TABLERO;
+          accion_jugada = Acciones.ACCION_ESPERANDO_ESTADO_FINAL_TIRO_TABLERO;
           break;
 
         // This step uses the "slowing" checks and stops the ball early. The end-of-play step below
@@ -684,7 +684,7 @@ namespace Drasarel
           {
             aqu.DetenerBalon();
             aqv.FinCurvatura();
-            anr = Acciones.ACCION_ESPERANDO;
+            accion_jugada = Acciones.ACCION_ESPERANDO;
           }
 
           break;
@@ -710,7 +710,7 @@ namespace Drasarel
               estado_partido = Estado.CAMBIO_TURNO;
             }
 
-            anr = Acciones.ACCION_ESPERANDO;
+            accion_jugada = Acciones.ACCION_ESPERANDO;
           }
           break;
       }
@@ -866,7 +866,7 @@ namespace Drasarel
       {
         // On the own turn, while the play is ending or idle, the skill is only deactivated. The
         // return skips the animator and text updates below.
-        if ((anr == Acciones.ACCION_FIN_JUGADA) || (anr == Acciones.ACCION_ESPERANDO))
+        if ((accion_jugada == Acciones.ACCION_FIN_JUGADA) || (accion_jugada == Acciones.ACCION_ESPERANDO))
         {
           switch (habilidad)
           {
@@ -884,7 +884,7 @@ namespace Drasarel
 
       if (asd == 7)
       {
-        if ((anr == Acciones.ACCION_CARGANDO_INVENTARIO) || (anr == Acciones.ACCION_CARGANDO_INVENTARIO))
+        if ((accion_jugada == Acciones.ACCION_CARGANDO_INVENTARIO) || (accion_jugada == Acciones.ACCION_CARGANDO_INVENTARIO))
         {
           switch (habilidad)
           {

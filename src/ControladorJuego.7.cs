@@ -373,7 +373,7 @@ namespace Drasarel
 
             aqk.enabled = true;
 
-            anr = Acciones.NINGUNA;
+            accion_jugada = Acciones.NINGUNA;
 
             // The state is switched only after all fields are reset, so anything that reads estado_partido
             // sees fully reset values.

@@ -175,7 +175,7 @@ namespace Drasarel {
 
 
 
-			anr = Acciones.ACCION_DISPARAR;
+			accion_jugada = Acciones.ACCION_DISPARAR;
 			estado_partido = Estado.ESPERANDO;
 			aso = false;
 			asn = true;
@@ -318,7 +318,7 @@ namespace Drasarel {
 		public void DameKiiIdEquipodAmigo()
 		{
 			aqz.Activar(true);
-			anr = (Acciones)4;
+			accion_jugada = (Acciones)4;
 			estado_partido = Estado.EJECUTAR_DISPARO;
 			if (ass) {
 
@@ -656,7 +656,7 @@ namespace Drasarel {
 			OcultarMarcadores();
 			MenuNoActivo();
 			aqz.SonidoPitidoFinalPartido();
-			anr = Acciones.ACCION_DISPARAR;
+			accion_jugada = Acciones.ACCION_DISPARAR;
 			asn = true;
 			aso = true;
 			aqs.OcultarMarcasTurno(ary);
@@ -869,7 +869,7 @@ namespace Drasarel {
 			ast = true;
 			// se ha abandonado la sala
 			aqx.AbandonarRoom();
-			anr = (Acciones)4;
+			accion_jugada = (Acciones)4;
 			estado_partido = Estado.CARGANDO_FOTO_FACEBOOK;
 			// Leaves the room first, then records the result for the player who stayed.
 			PantallaContrarioAbandona();
@@ -985,7 +985,7 @@ namespace Drasarel {
 			alw.SetActive(true);
 			aqt.Continuar();
 			asn = true;
-			anr = (Acciones)6;
+			accion_jugada = (Acciones)6;
 			estado_partido = Estado.ESPERANDO;
 			aqu.InicioJugada();
 			aqs.InicioJugada();		

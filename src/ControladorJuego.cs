@@ -81,7 +81,7 @@ namespace Drasarel{
 		private GameObject objeto_23;
 		private GameObject objeto_24;
 		private Ray rayo_toque;
-		private Acciones anr;
+		private Acciones accion_jugada;
 		private Vector2 vectorDireccionPunteria;
 		private Vector2 ant;
 		private Vector2 anu;
@@ -661,7 +661,7 @@ namespace Drasarel{
 			objBalon.InicioJugada ();
 			controlador_equipos.InicioJugada ();
 			photonView.RPC ("PUNRPC_R", PhotonTargets.Others);
-			anr = Acciones.ACCION_ESPERANDO;
+			accion_jugada = Acciones.ACCION_ESPERANDO;
 			estado_partido = Estado.ESPERANDO;
 			RestablecerCronometroTurno ();
 			pausado = false;
@@ -675,7 +675,7 @@ namespace Drasarel{
 			// local reset happens right after the send, so both devices end up waiting with a
 			// fresh turn timer and unpaused.
 			photonView.RPC ("PUNRPC_Q", PhotonTargets.Others);
-			anr = Acciones.ACCION_ESPERANDO;
+			accion_jugada = Acciones.ACCION_ESPERANDO;
 			estado_partido = Estado.ESPERANDO;
 			RestablecerCronometroTurno ();
 			pausado = false;
@@ -1522,7 +1522,7 @@ namespace Drasarel{
                     }	
                 } else {
                     estado_partido = Estado.ESPERANDO;
-                    anr = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
+                    accion_jugada = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
 
                     DatosEquipacion aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(i_datos_equipo.id_equipacion);
                     DatosEquipo aux_datos_equipo_local = new DatosEquipo ();
@@ -1590,7 +1590,7 @@ namespace Drasarel{
                 datos_formacion_visitante = BD.DameDatosFormacionPorId(7);
 
                 yield return new WaitForSeconds(0.25f);
-                anr = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
+                accion_jugada = Acciones.ACCION_INICIO_PACK_CHAPAS_VISITANTE;
                 // ponerlo en equipo de arriba a abajo en la primera jugada.
                 for (int i = 0; i < 11; i++) {
                     datos_formacion_visitante.origen_chapa_n1_parcial [i] = datos_formacion_visitante.origen_chapa_n1 [i]; 
