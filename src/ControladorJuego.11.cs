@@ -127,8 +127,8 @@ namespace Drasarel
 
 			// Match and play start run after the per-step layout, so they see the positions set
 			// above.
-			controlador_equipos.InicioPartido(asd);
-			objBalon.InicioPartido(asd);
+			controlador_equipos.InicioPartido(tipo_partido);
+			objBalon.InicioPartido(tipo_partido);
 			controlador_equipos.InicioJugada ();
 		}
 
@@ -263,7 +263,7 @@ namespace Drasarel
 						if (task_1.IsFaulted || task_1.IsCanceled) 
 						{
 							datos_equipo_visitante = CreaBotInvitado();
-							asd = TipoPartido.CONTRA_BOT;
+							tipo_partido = TipoPartido.CONTRA_BOT;
 						}
 						else if (task_1.IsCompleted)
 						{
@@ -276,7 +276,7 @@ namespace Drasarel
 									if (task_2.IsFaulted || task_2.IsCanceled)
 									{
 										datos_equipo_visitante = CreaBotInvitado();
-										asd = TipoPartido.CONTRA_BOT;
+										tipo_partido = TipoPartido.CONTRA_BOT;
 									}
 									else if (task_2.IsCompleted)
 									{
@@ -328,14 +328,14 @@ namespace Drasarel
 											if (crear_equipo_nuevo)
 											{
 												datos_equipo_visitante = CreaBotInvitado();
-												asd = TipoPartido.CONTRA_BOT;
+												tipo_partido = TipoPartido.CONTRA_BOT;
 											}
 											else
 											{
 												// The standing row is only registered when the bot
 												// stays in its category.
 												BD.RegistrarClasificacionAsync(datosClasificacionBot); 
-												asd = TipoPartido.CONTRA_BOT; 
+												tipo_partido = TipoPartido.CONTRA_BOT; 
 											}
 										}
 										else if (task_2.Result == DatosFirebase.Estados.CLASIFICACION_CARGADA)
@@ -355,11 +355,11 @@ namespace Drasarel
 												datosClasificacionBot.nivel_equipo = datos_equipo_visitante.nivel;
 												BD.ActualizarClasificacionAsync(datosClasificacionBot);
 											}
-											asd = TipoPartido.CONTRA_BOT;
+											tipo_partido = TipoPartido.CONTRA_BOT;
 										}
 										else {
 											datos_equipo_visitante = CreaBotInvitado();
-											asd = TipoPartido.CONTRA_BOT; 
+											tipo_partido = TipoPartido.CONTRA_BOT; 
 										}
 									}
 								});
@@ -368,7 +368,7 @@ namespace Drasarel
 							else
 							{
 								datos_equipo_visitante = CreaBotInvitado();
-								asd = TipoPartido.CONTRA_BOT;
+								tipo_partido = TipoPartido.CONTRA_BOT;
 							}
 						}
 					});
@@ -527,13 +527,13 @@ namespace Drasarel
 			panel_efecto_versus.SetActive (true);
 			panel_efecto_versus.GetComponent<Animator> ().SetBool ("activar_efecto_versus", true);
 			// Player number 1 does not get the coin animation; other players run it.
-			if (asd == 1) {
+			if (tipo_partido == 1) {
 				panel_efecto_versus.transform.Find ("AnimacionMonedas").gameObject.SetActive (false);
 			} else {
 				StartCoroutine (ActivarMonedasEfectoVersus ());
 			}
-			controlador_equipos.InicioPartido (asd);
-			objBalon.InicioPartido (asd);
+			controlador_equipos.InicioPartido (tipo_partido);
+			objBalon.InicioPartido (tipo_partido);
 		}
 
 		IEnumerator AnimacionPremioVentana() {

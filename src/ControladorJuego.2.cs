@@ -32,9 +32,9 @@ namespace Drasarel
                 // Disparo
                 case Acciones.ACCION_DISPARAR:
 
-                    // When asd is 5, the skip-step button is hidden as soon as a shot is fired, so
+                    // When tipo_partido is 5, the skip-step button is hidden as soon as a shot is fired, so
                     // the step cannot be skipped while the shot is in flight.
-                    if(asd == 5){
+                    if(tipo_partido == 5){
                         GameObject.Find("/Juego/GUI/PanelFTUE/BotonSaltarPaso").SetActive(false);
                     }
 
@@ -48,7 +48,7 @@ namespace Drasarel
                     aqv.Disparar(aod);
                     // Only modes 4 and 2 tell the remote peer a shot was fired; the other modes
                     // never send RPCs from here.
-                    if (asd == 4 || asd == 2)
+                    if (tipo_partido == 4 || tipo_partido == 2)
                     {
                         photonView.RPC("PUNRPC_I", PhotonTargets.Others);
                     }
@@ -78,7 +78,7 @@ namespace Drasarel
                         // In networked modes the final ball and piece states are sent before
                         // PUNRPC_D, and the local state goes to ESPERANDO instead of starting a
                         // new play, so the next turn waits on the peer.
-                        if (asd == 4 || asd == 2)
+                        if (tipo_partido == 4 || tipo_partido == 2)
                         {
                             objBalon.EnviarEstadoFinal();
                             controlador_equipos.EnviarEstadoFinal();
@@ -105,7 +105,7 @@ namespace Drasarel
         void MostrarMarcadores()
         {
             // Si estamos jugando contra el contrario
-            if (asd == 4 || asd == 2 || asd == 3)
+            if (tipo_partido == 4 || tipo_partido == 2 || tipo_partido == 3)
             {
                 // controlamos que es mi turno
                 if(SiEsMiTurno())
@@ -119,7 +119,7 @@ namespace Drasarel
                         MostrarLineaPunteria();
                         MostrarLineaDireccionDisparo();
                         // enviamos el movimientodrag
-                        if (asd != 3){
+                        if (tipo_partido != 3){
                             photonView.RPC("PUNRPC_P", PhotonTargets.Others, new object[]
                                 {
                                     vectorDireccionPunteria,
@@ -298,13 +298,13 @@ namespace Drasarel
         public void HabilidadBombeoConsumida()
         {
             // Si estamos jugando contra el contrario
-            if (asd == 4 || asd == 2 || asd == 3)
+            if (tipo_partido == 4 || tipo_partido == 2 || tipo_partido == 3)
             {
                 // controlamos que es mi turno
                 if (SiEsMiTurno())
                 {
                     // In versus modes, stock is spent and the remaining amount is written to the
-                    // inventory only on the local player's turn. Training mode (asd 1) just hides
+                    // inventory only on the local player's turn. Training mode (tipo_partido 1) just hides
                     // the skill and spends nothing.
                     habilidad_bombear.HabilidadConsumida();
                     // The inventory entry is refreshed from the skill's own count after consuming,
@@ -315,7 +315,7 @@ namespace Drasarel
                     DesactivarHabilidad(1);
                 }
             }
-            else if (asd == 1)
+            else if (tipo_partido == 1)
             { // si estamos en partida de entreno
                 // la desactivo ya
                 DesactivarHabilidad(1);
@@ -349,7 +349,7 @@ namespace Drasarel
                 }
             }
             // Against the AI the same mid-play rule applies regardless of turn.
-            if (asd == 1) // partido vs la IA
+            if (tipo_partido == 1) // partido vs la IA
             {
                 if (accion_jugada == Acciones.ACCION_DISPARAR || accion_jugada == Acciones.ACCION_ESPERANDO_JUEGO_PARADO)
                 {

@@ -35,10 +35,10 @@ namespace Drasarel
                     break;
                 case Estado.ESPERAR_CONTRARIO:
                     {
-                        // asd selects the match mode, as the comments here label it: 1 training, 2
-                        // Player.IO, 3 Photon, 4 Firebase. Every later switch on asd relies on
+                        // tipo_partido selects the match mode, as the comments here label it: 1 training, 2
+                        // Player.IO, 3 Photon, 4 Firebase. Every later switch on tipo_partido relies on
                         // these same four values.
-                        switch(asd)
+                        switch(tipo_partido)
                         {
                             // The match only starts once this side is ready and the rival is
                             // connected. The cancel button is turned off first so the search
@@ -120,7 +120,7 @@ namespace Drasarel
                         // In training the pump ability is unlimited and there is no formation
                         // menu. In the other modes the ability count comes from the owned quantity
                         // in ato.
-                        if (asd == 1)
+                        if (tipo_partido == 1)
                         {
                             amq.SetActive(false); // Al modo entrenamiento no se le pone el botï¿½n flotante
                             habilidad_bombear.HabilidadInfinita();
@@ -135,7 +135,7 @@ namespace Drasarel
                         ////////////////////////
                         /// ACCION DE JUGAR ///
                         //////////////////////
-                        switch (asd) 
+                        switch (tipo_partido) 
                         {
                             // The player who created the room is the local team and kicks off. The
                             // rival's data is then requested and the state waits for it.
@@ -320,7 +320,7 @@ namespace Drasarel
                         // In Photon mode the rival's turn is played by SimulandoSeleccion. The
                         // state drops to ESPERANDO first so the coroutine is started only once and
                         // not every frame.
-                        if (asd == 3 && !SiEsMiTurno()) // En caso de que estemos jugando contra la consola. La consola decide su jugada
+                        if (tipo_partido == 3 && !SiEsMiTurno()) // En caso de que estemos jugando contra la consola. La consola decide su jugada
                         {
                             estado_partido = Estado.ESPERANDO;
                             
@@ -334,7 +334,7 @@ namespace Drasarel
                                 // Training lets one device move both sides, so the layer mask
                                 // follows whose turn it is. In online modes the player may only
                                 // pick discs of their own side, local or visitor.
-                                if (asd == 1) // En el caso de que sea un entrenamiento
+                                if (tipo_partido == 1) // En el caso de que sea un entrenamiento
                                 {
                                     if (SiEsMiTurno()) // Comprobamos si el turno es nuestro o es de rival y sobre que chapas podemos hacer click: Los del jugador o los de la consola
                                     {
@@ -425,7 +425,7 @@ namespace Drasarel
                                     // In the online modes the rival is told which disc was picked,
                                     // using its id on side ary, so both screens show the same
                                     // selection.
-                                    if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                                    if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                                     {
                                         photonView.RPC("PUNRPC_E", PhotonTargets.Others, controlador_equipos.DameIdChapa(ary, jugador_seleccionado));
                                     }
@@ -466,7 +466,7 @@ namespace Drasarel
                                         //////////////////////////
                                         if (asy) // Si se queda donde estï¿½ y no mueve ficha, se considera como INTENCION DE PREPARAR DESPLAZAMIENTO, SUSTITUCIï¿½N o descartar el disparo.
                                         {
-                                            if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                                            if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                                             {
                                                 photonView.RPC("PUNRPC_F", PhotonTargets.Others);
                                             }
@@ -523,7 +523,7 @@ namespace Drasarel
                                 {
                                     if (asy)
                                     {
-                                        if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                                        if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                                         {
                                             photonView.RPC("PUNRPC_F", PhotonTargets.Others);
                                         }
@@ -565,7 +565,7 @@ namespace Drasarel
                             // new start point anu and shows its marker.
                             if (Input.touchCount > 0) // No comprobamos si se ha liberado debido a que si hemos tocado estamos en good position
                             {
-                                if (asd == 1) // En el caso de que sea un entrenamiento
+                                if (tipo_partido == 1) // En el caso de que sea un entrenamiento
                                 {
                                     if (SiEsMiTurno())
                                     {
@@ -593,7 +593,7 @@ namespace Drasarel
                                     // re-selects.
                                     if (jugador_seleccionado == atp.collider.gameObject)
                                     {
-                                        if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                                        if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                                         {
                                             photonView.RPC("PUNRPC_F", PhotonTargets.Others);
                                         }
@@ -640,7 +640,7 @@ namespace Drasarel
                         {
                             if (Input.GetMouseButtonDown(0))
                             {
-                                if (asd == 1) // En el caso de que sea un entrenamiento
+                                if (tipo_partido == 1) // En el caso de que sea un entrenamiento
                                 {
                                     if (SiEsMiTurno())
                                     {
@@ -663,7 +663,7 @@ namespace Drasarel
 
                                     if (jugador_seleccionado == atp.collider.gameObject)
                                     {
-                                        if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                                        if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                                         {
                                             photonView.RPC("PUNRPC_F", PhotonTargets.Others);
                                         }
@@ -722,7 +722,7 @@ namespace Drasarel
                                 //////////////////////////
                                 if (asy) // Si se queda donde estï¿½ y no mueve ficha, se considera como INTENCION DE PREPARAR DESPLAZAMIENTO, SUSTITUCIï¿½N o descartar el disparo.
                                 {
-                                    if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                                    if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                                     {
                                         photonView.RPC("PUNRPC_F", PhotonTargets.Others);
                                     }
@@ -908,7 +908,7 @@ namespace Drasarel
                         // Online, only the player whose turn it is may select. The other one idles
                         // until the rival's network messages move the state on. Offline modes
                         // always go to selection.
-                        if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                        if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                         {
                             if (SiEsMiTurno())
                             {
@@ -932,7 +932,7 @@ namespace Drasarel
                 case Estado.CAMBIO_TURNO:
                     {
                         // En el caso de no ser una falta o un gol en este instante unidades aï¿½n se mueven. Hay que marcar bien el turno y jugar cuando termine la llamada
-                        if (asd == 1) // ENTRENAMIENTO
+                        if (tipo_partido == 1) // ENTRENAMIENTO
                         {
                             DesactivarHabilidad(1);
                         }
@@ -959,16 +959,16 @@ namespace Drasarel
                         }
                         else
                         {
-                            if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                            if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                             { // Es el turno del contrario
 
                                 estado_partido = Estado.ESPERANDO;
                             }
-                            else if (asd == 1) // ENTRENAMIENTO
+                            else if (tipo_partido == 1) // ENTRENAMIENTO
                             {
                                 EstadoSeleccionChapa();
                             }
-                            else if (asd == 3) // PHOTON
+                            else if (tipo_partido == 3) // PHOTON
                             {
                                 EstadoSeleccionChapa();
                             }
@@ -983,7 +983,7 @@ namespace Drasarel
                         // its lerp speeds each frame.
                         art = 0.01f; // No se comprueba si han habido goles en el ciclo de detenciï¿½n. Esto nos permite la acciï¿½n de NUEVA_JUGADA
                         
-                        if (asd == 1) // ENTRENAMIENTO
+                        if (tipo_partido == 1) // ENTRENAMIENTO
                         {
                             DesactivarHabilidad(1);
                         }
@@ -1014,31 +1014,31 @@ namespace Drasarel
                         // the selection to the other side locally.
                         if (SiEsMiTurno())
                         {
-                            if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                            if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                             {
                                 EstadoSeleccionChapa();
                             }
-                            else if (asd == 1) // ENTRENAMIENTO
+                            else if (tipo_partido == 1) // ENTRENAMIENTO
                             {
                                 EstadoSeleccionChapa();
                             }
-                            else if (asd == 3) // PHOTON
+                            else if (tipo_partido == 3) // PHOTON
                             {
                                 EstadoSeleccionChapa();
                             }
                         }
                         else
                         {
-                            if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                            if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                             { // Es el turno del contrario
 
                                 estado_partido = Estado.ESPERANDO;
                             }
-                            else if (asd == 1) // ENTRENAMIENTO
+                            else if (tipo_partido == 1) // ENTRENAMIENTO
                             {
                                 EstadoSeleccionChapa();
                             }
-                            else if (asd == 3) // PHOTON
+                            else if (tipo_partido == 3) // PHOTON
                             {
                                 EstadoSeleccionChapa();
                             }
@@ -1052,7 +1052,7 @@ namespace Drasarel
                 // NUEVA_JUGADA.
                 case Estado.ESPERANDO_FIN_JUGADA: // En este punto nos encontramos cuando ni el balï¿½n ni las fichas se mueven
                     {
-                        if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                        if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                         {
                             if (objBalon.SiBalonParado() && controlador_equipos.SiChapasParadas())
                             {
@@ -1154,7 +1154,7 @@ namespace Drasarel
                 // The low-time warning starts below 5 seconds, once per turn because of the ath
                 // latch. Online it fires only on the player's own turn, while training warns for
                 // both sides.
-                if (asd == 1) // Entrenamiento
+                if (tipo_partido == 1) // Entrenamiento
                 {
                     if (arc < 5 && !ath)
                     {
@@ -1206,7 +1206,7 @@ namespace Drasarel
                 // stops its turn clock and waits.
                 if (arc == 0.0f)
                 {
-                    if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                    if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                     {
                         if (SiEsMiTurno())
                         {
@@ -1232,7 +1232,7 @@ namespace Drasarel
                 // and waits, so the end is never triggered twice.
                 if (are == 0.0f)
                 {
-                    if (asd == 4 || asd == 2) // FIREBASE E IOPLAY
+                    if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                     {
                         if (SiSoyEquipoLocal())
                         {
@@ -1293,8 +1293,8 @@ namespace Drasarel
             GameObject pcorona_local, pcorona_visitante, pestrella_local, pestrella_visitante, pfondo_linea_local, pfondo_linea_visitante;
 
             // The coin Text fields are assigned only outside training. Every later use of them is
-            // guarded by asd != 1.
-            if (asd == 1) // ENTRENAMIENTO
+            // guarded by tipo_partido != 1.
+            if (tipo_partido == 1) // ENTRENAMIENTO
             {
                 amf.SetActive(true);
                 amf.transform.Find("PanelLocal/MarcadorLocal").GetComponent<Text>().text = golesLocal.ToString();
@@ -1361,7 +1361,7 @@ namespace Drasarel
                 pestrella_visitante.SetActive(false);
                 pfondo_linea_visitante.SetActive(false);
 
-                if (asd != 1) // En los ventas se ingresan monedas
+                if (tipo_partido != 1) // En los ventas se ingresan monedas
                 {
                     StartCoroutine(EfectoMonedasResultadoPartidoGanaLocal(colocalMonedas, covisitanteMonedas, ctotalMonedas));
                 }
@@ -1381,7 +1381,7 @@ namespace Drasarel
 
                 pfondo_linea_visitante.SetActive(true);
 
-                if (asd != 1) // En los ventas se ingresan monedas
+                if (tipo_partido != 1) // En los ventas se ingresan monedas
                 {
                     StartCoroutine(EfectoMonedasResultadoPartidoGanaVisitante(colocalMonedas, covisitanteMonedas, ctotalMonedas));
                 }
@@ -1396,7 +1396,7 @@ namespace Drasarel
                 pestrella_visitante.SetActive(false);
                 pfondo_linea_visitante.SetActive(false);
 
-                if (asd != 1) // En los ventas se ingresan monedas
+                if (tipo_partido != 1) // En los ventas se ingresan monedas
                 {
                     colocalMonedas.text = "0";
                     covisitanteMonedas.text = "0";
@@ -1428,7 +1428,7 @@ namespace Drasarel
 
             float vrDenominador = 0.0f;
             float vrVUltima = 0.0f;
-            if (asd != 1) // VENTAS
+            if (tipo_partido != 1) // VENTAS
             { 
                  // The commission is a rounded-up percentage of the stake. With comision 5 and a
                  // stake of 100 it is ceil(5 * 100 / 100) = 5, which gives a local stake of 95 and
@@ -1481,7 +1481,7 @@ namespace Drasarel
                 vrApuestaTotal = vrApuestaTotal - 1;
                 ctotalMonedas.text = vrApuestaTotal.ToString();
 
-                if (asd == 1) // ENTRENAMIENTO
+                if (tipo_partido == 1) // ENTRENAMIENTO
                 {
                     vrVUltima = vrVUltima + 1.0f;
                     
@@ -1621,7 +1621,7 @@ namespace Drasarel
 
             float vrDenominador = 0.0f;
             float vrVUltima = 0.0f;
-            if (asd != 1) // VENTAS
+            if (tipo_partido != 1) // VENTAS
             {
                 // The commission is computed step by step in float. It has the same value as in
                 // the local version: ceil(comision * stake / 100).
@@ -1675,7 +1675,7 @@ namespace Drasarel
                 vrApuestaTotal = vrApuestaTotal - 1;
                 ctotalMonedas.text = vrApuestaTotal.ToString();
 
-                if (asd == 1) // ENTRENAMIENTO
+                if (tipo_partido == 1) // ENTRENAMIENTO
                 {
                     vrVUltima = vrVUltima + 1.0f;
                     

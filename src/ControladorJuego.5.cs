@@ -80,7 +80,7 @@ namespace Drasarel
 
 		public int DameTipoPartido()
 		{
-			return asd;
+			return tipo_partido;
 		}
 
 
@@ -234,7 +234,7 @@ namespace Drasarel
 			balonEntro = true;
 			finTraining = true;
 
-			switch (asd) {
+			switch (tipo_partido) {
 			case (1):
 				objBalon.DetenerBalon ();
 				break;
@@ -293,7 +293,7 @@ namespace Drasarel
 				}
 				han_AnimacionGol.SetBool ("activar", true);
 
-				if (asd == 1){
+				if (tipo_partido == 1){
 					ActivarEfectoConfetti ();
 
 				}else{
@@ -358,7 +358,7 @@ namespace Drasarel
 
 		public void AbandonarConexion()
 		{
-			if (asd == 2 || asd == 4) {
+			if (tipo_partido == 2 || tipo_partido == 4) {
 				if (aqx.SiPreparadoParaJugar ()) {
 					if (aqx.SiContrarioConectado ()) {
 						photonView.RPC ("PUNRPC_O", PhotonTargets.Others, new object[]{});
@@ -381,7 +381,7 @@ namespace Drasarel
 			estado_partido = Estado.ESPERANDO;
 
 			// Si es partido ya comenzado
-			if (!simulacionPartido && !partidoControlIA && (asd != 1)) {
+			if (!simulacionPartido && !partidoControlIA && (tipo_partido != 1)) {
 				// Incrementamos partidos jugados
 				datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1;
 				// Incrementamos partidos perdidos
@@ -400,7 +400,7 @@ namespace Drasarel
 				}
 				gestor_app.ActualizarEstadisticaEquipo (datosInventario);
 				// Guardamos resultados bot
-				if (asd == 3 && datosClasificacionBot != null) {
+				if (tipo_partido == 3 && datosClasificacionBot != null) {
 					datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1;
 					datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + juego.puntos_ganador;
 					datosClasificacionBot.goles_favor = datosClasificacionBot.goles_favor + golesVisitante;
@@ -486,8 +486,8 @@ namespace Drasarel
 
 			ann.SetActive(true);
 			// Saque inicial: el balón y las chapas pasan a ser jugables (reciben el tipo de partido).
-			objBalon.InicioPartido(asd);
-			controlador_equipos.InicioPartido(asd);
+			objBalon.InicioPartido(tipo_partido);
+			controlador_equipos.InicioPartido(tipo_partido);
 
               // trigger training message if played less than 3 games
               if (datosInventario.partidos_jugados < 3)
@@ -545,7 +545,7 @@ namespace Drasarel
 							datosEquipo.id_formacion = datos_formacion_local.id;
 
 							// Avisamos a contrario de cambio
-							if (asd == 2 || asd == 4) {
+							if (tipo_partido == 2 || tipo_partido == 4) {
 								photonView.RPC ("PUNRPC_B", PhotonTargets.Others, new object[]{ datos_formacion_local.id});
 							}
 						}
@@ -650,7 +650,7 @@ namespace Drasarel
 				han_EmoticonoVisitante.SetBool ("emoticono_activar", true);
 			}
 			// Avisamos a contrario de nuevo emoticono
-			if (asd == 2 || asd == 4) {
+			if (tipo_partido == 2 || tipo_partido == 4) {
 				photonView.RPC ("PUNRPC_C", PhotonTargets.Others, new object[]{pId});
 			}
 		}
@@ -804,8 +804,8 @@ namespace Drasarel
 			controlador_equipos.OcultarMarcasTurno (ary);
 
 			// ONLINE
-			if (asd == 4 || asd == 3) {
-				if(asd == 4){
+			if (tipo_partido == 4 || tipo_partido == 3) {
+				if(tipo_partido == 4){
 					if(SiSoyEquipoLocal()){
 						photonView.RPC ("PUNRPC_H", PhotonTargets.Others, new object[]{});
 					}
@@ -831,7 +831,7 @@ namespace Drasarel
 
 						gestor_app.GananciaMonedas(juego.monedas_premio);
 
-						if (asd == 3 && datosClasificacionBot != null) {
+						if (tipo_partido == 3 && datosClasificacionBot != null) {
 							datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1 ;
 							datosClasificacionBot.goles_favor = datosClasificacionBot.goles_favor + golesVisitante;
 						}
@@ -865,7 +865,7 @@ namespace Drasarel
 						datosEquipo.xp = datosEquipo.xp + juego.xp_perdedor;
 						// Guardamos en ranking
 						datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesLocal;
-						if (asd == 3 && datosClasificacionBot != null) {
+						if (tipo_partido == 3 && datosClasificacionBot != null) {
 							datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1 ;
 							datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + juego.puntos_ganador;
 							datosClasificacionBot.goles_favor = datosClasificacionBot.goles_favor + golesVisitante;
@@ -903,7 +903,7 @@ namespace Drasarel
 					datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesLocal;
 					// Guardamos en campaña
 					datosEquipo.xp = datosEquipo.xp + juego.xp_empate;
-					if (asd == 3 && datosClasificacionBot != null) {
+					if (tipo_partido == 3 && datosClasificacionBot != null) {
 							datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1 ;
 							datosClasificacionBot.puntuacion = datosClasificacionBot.puntuacion + juego.puntos_empate;
 							datosClasificacionBot.goles_favor = datosClasificacionBot.goles_favor + golesVisitante;
@@ -911,7 +911,7 @@ namespace Drasarel
 				}
 
 				// Cerramos room
-				if (asd == 4) {
+				if (tipo_partido == 4) {
 					aqx.AbandonarRoom ();
 				}
             
@@ -935,12 +935,12 @@ namespace Drasarel
 				BD.ActualizarDatosInventario (d);
 
 				// Guardamos resultados bot, si competimos contra bot PvEClas
-				if (asd == 3 && datosClasificacionBot != null) {
+				if (tipo_partido == 3 && datosClasificacionBot != null) {
 					BD.ActualizarDatosClasificacionAsync (datosClasificacionBot);
 					BD.ActualizarDatosEquipoBotAsync (datos_equipo_visitante);
 				}
             
-			} else if (asd == 2) {
+			} else if (tipo_partido == 2) {
 				// Enviamos finPartido
 				photonView.RPC ("PUNRPC_H",PhotonTargets.Others, new object[]{});
 				// Actualizar Monedas
@@ -1085,7 +1085,7 @@ namespace Drasarel
 			}
 
 			// Guardamos en ranking
-			if (asd == 4) {
+			if (tipo_partido == 4) {
 				datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_ganador;
 			}
 			datosClasificacion.goles_favor = datosClasificacion.goles_favor + (SiSoyEquipoLocal () ? golesLocal : golesVisitante);
@@ -1105,7 +1105,7 @@ namespace Drasarel
 
 		public void EnviarEstadoBalon(Vector3 pPosicion, Vector3 pDireCorreccion)
 		{
-			if (asd == 4 || asd == 2) {
+			if (tipo_partido == 4 || tipo_partido == 2) {
 				photonView.RPC ("PUNRPC_N", PhotonTargets.Others, new object[]{pPosicion, pDireCorreccion, syncIndentificadorLocal++});
 			}
 		}
@@ -1113,7 +1113,7 @@ namespace Drasarel
 
 		public void EnviarEstadoFinalBalon(Vector3 pPosicion, Vector3 pDireCorreccion)
 		{
-			if (asd == 4 || asd == 2) {
+			if (tipo_partido == 4 || tipo_partido == 2) {
 				photonView.RPC ("PUNRPC_M", PhotonTargets.Others, new object[]{pPosicion, pDireCorreccion, syncIndentificadorLocal++});
 				photonView.RPC ("PUNRPC_M", PhotonTargets.Others, new object[]{pPosicion, pDireCorreccion, syncIndentificadorLocal});
 			}
@@ -1122,7 +1122,7 @@ namespace Drasarel
 
 		public void EnviarEstadoChapa(int pIDEquipo, int pIDJugador, Vector3 pPosicion)
 		{
-			if (asd == 4 || asd == 2) {
+			if (tipo_partido == 4 || tipo_partido == 2) {
 				photonView.RPC ("PUNRPC_L", PhotonTargets.Others, new object[]{ pIDEquipo, pIDJugador, pPosicion, syncIndentificadorLocal++});
 			}
 		}
@@ -1130,7 +1130,7 @@ namespace Drasarel
 
 		public void EnviarEstadoFinalChapa(int pIDEquipo, int pIDJugador, Vector3 pPosicion)
 		{
-			if (asd == 4 || asd == 2) {
+			if (tipo_partido == 4 || tipo_partido == 2) {
 				photonView.RPC ("PUNRPC_K", PhotonTargets.Others, new object[]{ pIDEquipo, pIDJugador, pPosicion, syncIndentificadorLocal++});
 				photonView.RPC ("PUNRPC_K", PhotonTargets.Others, new object[]{ pIDEquipo, pIDJugador, pPosicion, syncIndentificadorLocal});
 			}

@@ -175,7 +175,7 @@ namespace Drasarel
       // Power is capped at a maximum and then mapped linearly onto arf, with a floor for weak
       // drags. The local side scales by arl and the other branch by arm, so the strength bonuses
       // loaded in kSetReceivingEnabled apply here.
-      if ((asd == 0) || (asd == 1))
+      if ((tipo_partido == 0) || (tipo_partido == 1))
       {
         if (arb > 0.12823705f)
         {
@@ -219,7 +219,7 @@ namespace Drasarel
       int punteriaAux = asj;
       // In this mode and state the guide uses the visitor's aim stat (ask) instead of the local
       // one (asj).
-      if (asd == 4 && ary == 112)
+      if (tipo_partido == 4 && ary == 112)
       {
         punteriaAux = ask;
       }
@@ -401,7 +401,7 @@ namespace Drasarel
       DatosInventario datosInven;
       // Each mode loads its kits, formations, time, aim and strength from a different source.
       // ase/asj and arl belong to the local side, asf/ask and arm to the visitor.
-      if ((asd == 5) || (asd == 1))
+      if ((tipo_partido == 5) || (tipo_partido == 1))
       {
         datosInven = ara.DameDatosInventarioPorIdProducto(aqp.id_equipacion, 2);
 
@@ -423,7 +423,7 @@ namespace Drasarel
           arl = arl + 0.21575585f * datosInven.fuerza;
         }
       }
-      else if (asd == 6)
+      else if (tipo_partido == 6)
       {
         datosInven = ara.DameDatosInventarioPorIdProducto(atv.id_equipacion_local, 3);
 
@@ -448,7 +448,7 @@ namespace Drasarel
           arm = arm + 0.56483704f * atv.fuerza_visitante;
         }
       }
-      else if (asd == 7)
+      else if (tipo_partido == 7)
       {
         ats = ara.DameDatosEquipacionPorId(aqp.id_equipacion);
         datosEquiEquipoVisitante = ara.DameDatosEquipacionPorId(aqq.id_equipacion);
@@ -544,7 +544,7 @@ namespace Drasarel
       GameObject.Find("positive").GetComponent<Image>().sprite = apb;
       GameObject.Find("Pennsylvania").GetComponent<Image>().sprite = apb;
 
-      if (asd == 3)
+      if (tipo_partido == 3)
       {
         GameObject.Find("discussion").GetComponent<Text>().text = atk;
         GameObject.Find("fireplace").GetComponent<Text>().text = atl;
@@ -559,12 +559,12 @@ namespace Drasarel
         GameObject.Find("deeply").GetComponent<Image>().sprite = apb;
       }
 
-      if ((asd == 5) || (asd == 5))
+      if ((tipo_partido == 5) || (tipo_partido == 5))
       {
         aqw.PartidoCompeticionJugado();
         GameObject.Find("kids").GetComponent<Animator>().SetTrigger("again");
       }
-      else if ((asd == 4) || (asd == 2))
+      else if ((tipo_partido == 4) || (tipo_partido == 2))
       {
         // If the opponent is not connected yet, the versus effect is postponed and the state waits
         // for the opponent's data.
@@ -651,7 +651,7 @@ namespace Drasarel
           break;
 
         case Acciones.ACCION_DISPARAR:
-          if (asd == 2)
+          if (tipo_partido == 2)
           {
             GameObject.Find("label").SetActive(true);
           }
@@ -669,7 +669,7 @@ namespace Drasarel
 
           aqv.Disparar(aod);
 
-          if (asd == 1 || asd == 2)
+          if (tipo_partido == 1 || tipo_partido == 2)
           {
             photonView.RPC("lungs", PhotonTargets.Others, new object[1]);
           }
@@ -694,7 +694,7 @@ namespace Drasarel
           {
             // These modes send the final positions to everyone before the state changes.
             // Onboarding runs its own check instead of a turn change.
-            if (asd == 7 || asd == 0)
+            if (tipo_partido == 7 || tipo_partido == 0)
             {
               aqu.EnviarEstadoFinal();
               aqs.EnviarEstadoFinal();
@@ -718,7 +718,7 @@ namespace Drasarel
 
     private void CargarInvenntario()
     {
-      if (asd == 2 || asd == 0 || asd == 1)
+      if (tipo_partido == 2 || tipo_partido == 0 || tipo_partido == 1)
       {
         // Only the player whose turn it is broadcasts aim, power and curve. The other client only
         // draws the direction line.
@@ -728,7 +728,7 @@ namespace Drasarel
           {
             MostrarLineaPunteria();
             MostrarLineaDireccionDisparo();
-            if (asd != 9)
+            if (tipo_partido != 9)
             {
               object[] parametros = new object[3];
               parametros[0] = ans;
@@ -837,7 +837,7 @@ namespace Drasarel
 
     public void gdet_IsWeb()
     {
-      if (asd == 6 || asd == 8 || asd == 3)
+      if (tipo_partido == 6 || tipo_partido == 8 || tipo_partido == 3)
       {
         // The skill is consumed and its count saved only on this client's own turn, so the
         // opponent's turn never uses up local stock.
@@ -854,7 +854,7 @@ namespace Drasarel
           DesactivarHabilidad(5);
         }
       }
-      else if (asd == 4)
+      else if (tipo_partido == 4)
       {
         DesactivarHabilidad(0);
       }
@@ -882,7 +882,7 @@ namespace Drasarel
         }
       }
 
-      if (asd == 7)
+      if (tipo_partido == 7)
       {
         if ((accion_jugada == Acciones.ACCION_CARGANDO_INVENTARIO) || (accion_jugada == Acciones.ACCION_CARGANDO_INVENTARIO))
         {

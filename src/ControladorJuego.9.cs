@@ -141,7 +141,7 @@ namespace Drasarel {
 			
 
 			asu = true;
-			switch (asd)
+			switch (tipo_partido)
 			{
 				// pruebas Offline Local
 				case 0:
@@ -220,7 +220,7 @@ namespace Drasarel {
 				}
 
 				aol.SetBool("exist", true);
-				if (asd == 0)
+				if (tipo_partido == 0)
 				{
 					ActivarEfectoConfetti();
 				}
@@ -293,7 +293,7 @@ namespace Drasarel {
 
 
 		public void UnirRandomRoqomJuego() {
-			if (asd == 6 || asd == 9)
+			if (tipo_partido == 6 || tipo_partido == 9)
 			{
 				// no es sparring
 				if (aqx.SiPreparadoParaJugar()) 
@@ -323,7 +323,7 @@ namespace Drasarel {
 			if (ass) {
 
 			}
-			else if (!ati && asd != 2) {
+			else if (!ati && tipo_partido != 2) {
 				aqr.partidos_jugados += 3;
 				aqr.partidos_perdidos += 0;
 				aqr.partidos_perdidos_seguidos = 0;
@@ -341,7 +341,7 @@ namespace Drasarel {
 
 				// Bot XP and standings are only updated in mode 1 and only when a bot standing is
 				// loaded.
-				if (asd == 1 && aqm != null) {
+				if (tipo_partido == 1 && aqm != null) {
 					aqq.xp += 3;
 					aqm.puntuacion += aqn.puntos_ganador;
 					aqm.goles_favor += arx;
@@ -462,7 +462,7 @@ namespace Drasarel {
 					if  (!rb.name.Equals(aqp.id_formacion.ToString())) {
 						aqo = ara.DameDatosFormacionPorId(int.Parse(rb.name));
 						aqp.id_formacion = aqo.id;
-						if (asd == 4 || asd == 2)
+						if (tipo_partido == 4 || tipo_partido == 2)
 						{
 							// The new formation id is only sent to the opponent in modes 4 and 2.
 							photonView.RPC("cookies", PhotonTargets.Others, aqo.id);
@@ -589,7 +589,7 @@ namespace Drasarel {
 				aot.SetBool("click", true);
 			}
 
-			if (asd == 9 || asd == 0)
+			if (tipo_partido == 9 || tipo_partido == 0)
 			{
 				// Llama conectado usuario
 				photonView.RPC("m", PhotonTargets.Others, indexSprite);
@@ -666,9 +666,9 @@ namespace Drasarel {
              * Actualizar ELOS
              * 
              *******/
-			if (asd == 9 || asd == 8)
+			if (tipo_partido == 9 || tipo_partido == 8)
 			{
-				if (asd == 4)
+				if (tipo_partido == 4)
 				{
 					if (SiSoyEquipoLocal())
 					{
@@ -695,7 +695,7 @@ namespace Drasarel {
 					// separate call from the save done by ActualizarDatosEquipo below.
 					aqw.GananciaMonedas(aqn.monedas_premio);
 
-					if (asd == 6 && aqm != null) {
+					if (tipo_partido == 6 && aqm != null) {
 						aqq.xp += 8;
 						aqm.goles_favor += arx;
 					}
@@ -721,7 +721,7 @@ namespace Drasarel {
 					aqr.ultimo_partido_ganado = false;
 					aqp.xp += aqn.xp_perdedor;
 					aql.goles_favor += arw;
-					if (asd == 5 && aqm != null) {
+					if (tipo_partido == 5 && aqm != null) {
 						aqq.xp += 3;
 						aqm.puntuacion += aqn.puntos_ganador;
 						aqm.goles_favor += arx;
@@ -752,13 +752,13 @@ namespace Drasarel {
 					aql.puntuacion += aqn.puntos_empate;
 					aql.goles_favor += arw;
 					aqp.xp += aqn.xp_empate;
-					if (asd == 3 && aqm != null) {
+					if (tipo_partido == 3 && aqm != null) {
 						aqq.xp += 7;
 						aqm.puntuacion += aqn.puntos_empate;
 						aqm.goles_favor += arx;
 					}
 				}
-				if (asd == 9)
+				if (tipo_partido == 9)
 				{
 					aqx.AbandonarRoom();
 				}
@@ -785,13 +785,13 @@ namespace Drasarel {
 
 				// Bot standings are only saved for mode 1 and only when a standing was loaded or
 				// created.
-				if (asd == 1 && aqm != null)
+				if (tipo_partido == 1 && aqm != null)
 				{
 					ara.ActualizarDatosClasificacionAsync(aqm);
 					ara.ActualizarDatosEquipoBotAsync(aqq);
 				}
 			}
-			else if (asd == 3)
+			else if (tipo_partido == 3)
 			{
 				// In mode 3, only coins change: the winner gets the prize and the player leaves
 				// the room. No statistics are recorded.
@@ -890,7 +890,7 @@ namespace Drasarel {
 				aqr.goles_favor = aqr.goles_favor + arx;
 				aqr.goles_contra = aqr.goles_contra + arw;
 			}
-			if (asd == 5)
+			if (tipo_partido == 5)
 			{
 				aql.puntuacion += aqn.puntos_ganador;
 			}
@@ -909,7 +909,7 @@ namespace Drasarel {
 
 		public void CargarCarruselEquipacixonesLocal(Vector3 vectorMarcaTurnoPosition, Vector3 vectorMarcaTurnoEuler)
 		{
-			if (asd == 8 || asd == 6)
+			if (tipo_partido == 8 || tipo_partido == 6)
 			{
 				// The current sequence number goes with the RPC and asl moves forward after it, so
 				// each send gets its own number.
@@ -924,7 +924,7 @@ namespace Drasarel {
 
 		public void set_NetworkStatisticsEnablegd(Vector3 chapaEjecutarPosition, Vector3 chapaEjecutarEuler)
 		{
-			if (asd == 9)
+			if (tipo_partido == 9)
 			{
 				int secuencia = asl;
 				asl += 2;
@@ -940,7 +940,7 @@ namespace Drasarel {
 
 		public void DameDatosBundlePorTipno(int id_categora, int nivel_equipo, Vector3 v3)
 		{
-			if (asd == 9 || asd == 5)
+			if (tipo_partido == 9 || tipo_partido == 5)
 			{
 				int secuencia = asl;
 				asl += 5;
@@ -954,7 +954,7 @@ namespace Drasarel {
 
 		public void wCargarTodosLogros(int frg, int frh, Vector3 v3)
 		{
-			if (asd == 2 || asd == 7)
+			if (tipo_partido == 2 || tipo_partido == 7)
 			{
 				int secuencia = asl;
 				asl += 5;

@@ -197,7 +197,7 @@ namespace Drasarel{
 		private int entero_4;
 		private int entero_5;
 		private int entero_6;
-		private int asd;
+		private int tipo_partido;
 		private int tiempo_maximo_equipo_local;
 		private int tiempo_maximo_equipo_visitante;
 		private int intentos_prueba_ftue;
@@ -517,7 +517,7 @@ namespace Drasarel{
 		// Con los datos de los dos equipos listos empieza la partida: datos comunes (idioma, estadísticas, inventario,
 		// sala del modo), estado inicial y fin de la carga.
 		private void InicializarCuandoListoDatosEquipo(){
-			StartCoroutine (IniciarPartido (datos_partido_entrenamiento, asd, gestor_app.DameDatosCompeticion (), datosEquipo));
+			StartCoroutine (IniciarPartido (datos_partido_entrenamiento, tipo_partido, gestor_app.DameDatosCompeticion (), datosEquipo));
 		}
 
 		public bool SiPartidoEmpatado(){
@@ -965,7 +965,7 @@ namespace Drasarel{
 			vectorDireccionPunteria.Normalize();
 			// In competition (4) and multiplayer (2) the local strength always applies, whatever
 			// turn_actual is.
-			if (asd == 4 || asd == 2) {// competición o multijugador
+			if (tipo_partido == 4 || tipo_partido == 2) {// competición o multijugador
 				// The distance is clamped to 2. The formula reduces to fuerza * (distance - 0.5) /
 				// 2. For example, distance 2 gives 0.75 × fuerza and distance 1 gives 0.25 ×
 				// fuerza.
@@ -1003,7 +1003,7 @@ namespace Drasarel{
             int aux_punteria = punteria_equipo_local;
             // Only training uses a separate aim value for the away turn. Every other mode uses the
             // home aim.
-            if (asd == 1 && ary == 20) {// entrenamiento, turno del visitante
+            if (tipo_partido == 1 && ary == 20) {// entrenamiento, turno del visitante
                 aux_punteria = punteria_equipo_visitante;
             }
 
@@ -1191,7 +1191,7 @@ namespace Drasarel{
 
             // Competition and multiplayer read the power-ups from inventory product 2. The time
             // value is also sent to the peer through PUNRPC_A.
-            if (asd == 4 || asd == 2) {// competición o multijugador
+            if (tipo_partido == 4 || tipo_partido == 2) {// competición o multijugador
                 DatosInventario aux_datos_inventario = BD.DameDatosInventarioPorIdProducto(datos_equipo_local.id_equipacion, 2);
                 datos_equipacion_local = BD.DameDatosEquipacionPorId(datos_equipo_local.id_equipacion);
                 aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(datos_equipo_visitante.id_equipacion);
@@ -1210,7 +1210,7 @@ namespace Drasarel{
                 if (aux_datos_inventario.fuerza > 1) {
                     fuerza_minima += 0.1f * aux_datos_inventario.fuerza;
                 }
-            } else if (asd == 1) {// entrenamiento
+            } else if (tipo_partido == 1) {// entrenamiento
                 DatosInventario aux_datos_inventario = BD.DameDatosInventarioPorIdProducto(datos_partido_entrenamiento.id_equipacion_local, 2);
                 datos_equipacion_local = BD.DameDatosEquipacionPorId(datos_partido_entrenamiento.id_equipacion_local);
                 aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(datos_partido_entrenamiento.id_equipacion_visitante);
@@ -1235,7 +1235,7 @@ namespace Drasarel{
                     fuerza_minima_contrario += 0.1f * datos_partido_entrenamiento.fuerza_visitante;
                 }
 
-            } else if (asd == 3) {//Dispositivos móviles solo (vs BOT)
+            } else if (tipo_partido == 3) {//Dispositivos móviles solo (vs BOT)
                 datos_equipacion_local = BD.DameDatosEquipacionPorId(datos_equipo_local.id_equipacion);
                 aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(datos_equipo_visitante.id_equipacion);
 
@@ -1345,7 +1345,7 @@ namespace Drasarel{
             GameObject.Find("/Juego/GUI/EfectoVersus/PanelLocal/EscudoLocal").GetComponent<Image>().sprite = spriteEscudoLocal;
 
             // Pantallas de resultado
-            if (asd == 1) {
+            if (tipo_partido == 1) {
                 GameObject.Find("/Juego/GUI/PantallaResultadoPartidoEntrenamiento/PanelLocal/NombreLocal").GetComponent<Text>().text = nombre_local;
                 GameObject.Find("/Juego/GUI/PantallaResultadoPartidoEntrenamiento/PanelVisitante/NombreVisitante").GetComponent<Text>().text = nombre_visitante;
                 GameObject.Find("/Juego/GUI/PantallaResultadoPartidoEntrenamiento/PanelVisitante/EscudoVisitante").GetComponent<Image>().sprite = spriteEscudoVisitante;
@@ -1359,10 +1359,10 @@ namespace Drasarel{
 
             // Competition and youth matches are counted as played here, before the match itself
             // starts.
-            if (asd == 4 || asd == 3) {
+            if (tipo_partido == 4 || tipo_partido == 3) {
                 gestor_app.PartidoCompeticionJugado();
                 GameObject.Find("/App/PantallaBuscandoAdversario/Contenedor/ContenedorVisitante/Grid/EnBlanco").GetComponent<Animator>().SetTrigger ("detener");
-            } else if (asd == 2) {
+            } else if (tipo_partido == 2) {
                 // Multiplayer without a connected opponent waits instead of starting the versus
                 // effect.
                 if (aqx.SiContrarioConectado()) {
@@ -1387,7 +1387,7 @@ namespace Drasarel{
             PosicionarFigurasPortero();
 
             StartCoroutine (CrearImagenJugador ());
-            asd = i_tipoAccion;
+            tipo_partido = i_tipoAccion;
             // El equipo del usuario, que los casos de abajo usan antes de IniciarPartido.
             datosEquipo = i_datos_equipo;
 
@@ -1396,12 +1396,12 @@ namespace Drasarel{
             datosClasificacionBot = new DatosClasificacion ();
 
             // Preparar el contador ecuaciones
-            if (gestor_app.SiNuevoEquipoRegistrado() && asd != ACCION_TIPO_PARTIDO_TFTUE) {
+            if (gestor_app.SiNuevoEquipoRegistrado() && tipo_partido != ACCION_TIPO_PARTIDO_TFTUE) {
                 StartCoroutine (SolicitarEcuacion ());
             }
 
             // Fase FTUE TipoPartido
-            if (asd == ACCION_TIPO_PARTIDO_TFTUE) {
+            if (tipo_partido == ACCION_TIPO_PARTIDO_TFTUE) {
                 controlador_equipos.FTUEValoresPlayerVisitante ();
                 StartCoroutine (SolicitarEcuacion ());
                 gestor_app.PlayFTUE ();
@@ -1458,7 +1458,7 @@ namespace Drasarel{
                 panel_bono_personalizado.SetActive(false);
             }
 
-            if (asd == 4 && !SiSoyEquipoLocal()) {
+            if (tipo_partido == 4 && !SiSoyEquipoLocal()) {
                 DatosEquipacion aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(datos_equipo_local.id_equipacion);
                 DatosEquipo aux_datos_equipo_local = new DatosEquipo ();
                 aux_datos_equipo_local.nombre = datos_equipo_visitante.nombre;
@@ -1477,8 +1477,8 @@ namespace Drasarel{
             }
             datosInventario = new EstadisticaEquipo ();
 
-            if (asd != 4 && asd != 3) {
-                if (asd == 1) {
+            if (tipo_partido != 4 && tipo_partido != 3) {
+                if (tipo_partido == 1) {
                     datos_formacion_local = BD.DameDatosFormacionPorId(i_datos_partido_entrenamiento.id_formacion_local);
                     datos_formacion_visitante = BD.DameDatosFormacionPorId(i_datos_partido_entrenamiento.id_formacion_visitante);
                 } else {
@@ -1487,11 +1487,11 @@ namespace Drasarel{
                 }
             }
 
-            if (asd == 3) {
+            if (tipo_partido == 3) {
                 id_competicion_partido_cantera = i_datos_equipo.id_categoria;
             }
 
-            if (asd == 4) {
+            if (tipo_partido == 4) {
                 juego = i_datos_competicion;
 
                 DatosEquipacion aux_datos_equipacion_visitante = BD.DameDatosEquipacionPorId(i_datos_equipo.id_equipacion);
@@ -1502,7 +1502,7 @@ namespace Drasarel{
                 gestor_app.ActivarPantallaBuscandoAdversario();
             }
 
-            if (asd == 2) {
+            if (tipo_partido == 2) {
                 int tiempo = 0;
                 // The wait for the opponent is at most 50 × 0.1 s, which is about 5 seconds.
                 while (tiempo < 50 && !aqx.SiContrarioConectado ()) {
@@ -1541,7 +1541,7 @@ namespace Drasarel{
                 }
             }
             // The challenge (2) also takes its teams from the branch for 3, 4 and 2 below.
-            if (asd == 1) 
+            if (tipo_partido == 1) 
             {//Caso de invitado (no son trofeos)
                 datos_equipo_local = i_datos_equipo;
                 datos_partido_entrenamiento = i_datos_partido_entrenamiento;
@@ -1549,7 +1549,7 @@ namespace Drasarel{
 				datos_equipo_visitante = CreaBotInvitado ();
                 yield return null;
                 yield return null;
-            } else if (asd == 3 || asd == 4 || asd == 2) {
+            } else if (tipo_partido == 3 || tipo_partido == 4 || tipo_partido == 2) {
                 // Asignar competición activa
                 competicion_activa = datosEquipo.id_categoria;
 
@@ -1557,7 +1557,7 @@ namespace Drasarel{
                  * Comprobar si la competición activa y el partido son diferentes, 
                  * eso nos indica que el partido sigue en otra competición lateral.
                  * */
-                if (competicion_activa != i_datos_equipo.id_categoria && (asd == 4 || asd == 3)) {
+                if (competicion_activa != i_datos_equipo.id_categoria && (tipo_partido == 4 || tipo_partido == 3)) {
                     // A match team with id "1" makes the user's team the home side.
                     if (i_datos_equipo.id_equipo == "1") {
                         datos_equipo_local = datosEquipo;
@@ -1567,14 +1567,14 @@ namespace Drasarel{
                         datos_equipo_visitante = datosEquipo;
                     }
                 } else { //Competición principal (torneo)
-                    if (asd == 3 && gestor_app.SiNuevoEquipoRegistrado())
+                    if (tipo_partido == 3 && gestor_app.SiNuevoEquipoRegistrado())
                         StartCoroutine(FTUE(1));
 
                     datos_equipo_local = i_datos_equipo;
                     datos_equipo_visitante = datosEquipo;
                 }
 
-                if (asd == 4) {
+                if (tipo_partido == 4) {
                     if (datosEquipo.id_equipo.Equals("1")) {
                         datos_equipo_clasificacion_usuario = datos_equipo_local;
                         datos_equipo_clasificacion_rival = datos_equipo_visitante;
@@ -1584,7 +1584,7 @@ namespace Drasarel{
                     }
                 }
 
-            } else if (asd == ACCION_TIPO_PARTIDO_TFTUE) {// Caso FTUE. Se es primera vez pasada a fase 3 (Solo TFTUE)
+            } else if (tipo_partido == ACCION_TIPO_PARTIDO_TFTUE) {// Caso FTUE. Se es primera vez pasada a fase 3 (Solo TFTUE)
                 datos_equipo_local = BD.dame_datos_equipo("MICARA");
                 datos_equipo_visitante = BD.dame_datos_equipo("FTUE_5VS5_1");
                 datos_formacion_visitante = BD.DameDatosFormacionPorId(7);

@@ -95,8 +95,8 @@ namespace Drasarel.Tests
             EngineLoop.Run(1f);
             Assert.Equal(3, SceneManager.GetActiveScene().buildIndex);
             Assert.Equal(competicion, App().DameDatosCompeticion().nombre);
-            FieldInfo asd = typeof(ControladorJuego).GetField("asd", BindingFlags.Instance | BindingFlags.NonPublic);
-            Assert.Equal(modo, asd.GetValue(GameObject.Find("/Juego").GetComponent<ControladorJuego>()));
+            FieldInfo tipo_partido = typeof(ControladorJuego).GetField("tipo_partido", BindingFlags.Instance | BindingFlags.NonPublic);
+            Assert.Equal(modo, tipo_partido.GetValue(GameObject.Find("/Juego").GetComponent<ControladorJuego>()));
         }
 
         // ---- 15. Friends ----
