@@ -222,8 +222,8 @@ namespace Drasarel
             atb = false;
             asw = true;
             atg = false;
-            // ary and IDJugador both start at 10.
-            ary = 10;
+            // equipo_turno and IDJugador both start at 10.
+            equipo_turno = 10;
             IDJugador = 10;
             // Sets the anf fill to full (range 0 to 1).
             anf.fillAmount = 1.0f;

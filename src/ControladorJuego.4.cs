@@ -400,7 +400,7 @@ namespace Drasarel
                                     aqv = jugador_seleccionado.GetComponent<ControladorChapa>();
 
                                     habilidadGolEnPropiaPuertaGuente.Detener(); // Detenemos el ciclo que sigue a la Chapa 
-                                    controlador_equipos.OcultarMarcasTurno(ary); // Ocultamos mira y circunferencia
+                                    controlador_equipos.OcultarMarcasTurno(equipo_turno); // Ocultamos mira y circunferencia
 
                                     ant = new Vector2(jugador_seleccionado.transform.position.x, jugador_seleccionado.transform.position.z); // Recogemos punto de inicio escogido
                                     objBalon.ActualizarChapaMarcada(jugador_seleccionado); // Avisamos a la chapa que comience a parpadear
@@ -423,11 +423,11 @@ namespace Drasarel
                                     als.SetActive(true); // Lo mostramos para el jugador
 
                                     // In the online modes the rival is told which disc was picked,
-                                    // using its id on side ary, so both screens show the same
+                                    // using its id on side equipo_turno, so both screens show the same
                                     // selection.
                                     if (tipo_partido == 4 || tipo_partido == 2) // FIREBASE E IOPLAY
                                     {
-                                        photonView.RPC("PUNRPC_E", PhotonTargets.Others, controlador_equipos.DameIdChapa(ary, jugador_seleccionado));
+                                        photonView.RPC("PUNRPC_E", PhotonTargets.Others, controlador_equipos.DameIdChapa(equipo_turno, jugador_seleccionado));
                                     }
                                     
                                     siFlechas = false; // Inicio chapa, la flecha de inicio de disparo se pinta.
@@ -869,21 +869,21 @@ namespace Drasarel
                         estado_partido = Estado.ESPERANDO;
                     } 
                     break;
-                // A goal validated from outside sets the kick-off side ary from IDEquipoGol before the
+                // A goal validated from outside sets the kick-off side equipo_turno from IDEquipoGol before the
                 // turn marks are shown, so the marks appear for the new side.
                 case Estado.GOL:
                     {
-                        controlador_equipos.OcultarMarcasTurno(ary); // Ocultamos mis flechas y mi circunferencia
+                        controlador_equipos.OcultarMarcasTurno(equipo_turno); // Ocultamos mis flechas y mi circunferencia
 
                         // finTraining stays true until NUEVA_JUGADA clears it. Goal detection is suspended
                         // while play restarts.
                         finTraining = true; // Flag que a la vuelta de animaciï¿½n de gol reinicia el partido.
                         esperandoPulsarBalon = false; // El gol ha sido validado desde fuera, por lo tanto no hay que actualizar el marcador.
 
-                        ary = IDEquipoGol; // Actualizamos equipo que ha sacado desde centro
+                        equipo_turno = IDEquipoGol; // Actualizamos equipo que ha sacado desde centro
 
                         // Side 10 gets the left centre circle. Any other value gets the right one.
-                        if (ary == 10)
+                        if (equipo_turno == 10)
                         {
                             ann.SetActive(true); // Cï¿½rculo de centro a la izquierda
                             anp.SetActive(false);
@@ -894,7 +894,7 @@ namespace Drasarel
                             anp.SetActive(true);
                         }
 
-                        controlador_equipos.MostrarMarcasTurno(ary);
+                        controlador_equipos.MostrarMarcasTurno(equipo_turno);
                         // The turn timer is reset and both clocks re-enabled. ath and the colour
                         // are cleared so the blink coroutine stops and can start again on the next
                         // low-time warning.
@@ -927,7 +927,7 @@ namespace Drasarel
                         accion_jugada = Acciones.ACCION_ESPERANDO;
                     } 
                     break;
-                // Marks are hidden for the current side before CambioTurno changes ary, then shown
+                // Marks are hidden for the current side before CambioTurno changes equipo_turno, then shown
                 // for the new side. Reversing these steps would leave stale marks on screen.
                 case Estado.CAMBIO_TURNO:
                     {
@@ -942,10 +942,10 @@ namespace Drasarel
                         alt.SetActive(false);
                         alw.SetActive(false);
 
-                        controlador_equipos.OcultarMarcasTurno(ary); // Ocultamos mis flechas y mi circunferencia
+                        controlador_equipos.OcultarMarcasTurno(equipo_turno); // Ocultamos mis flechas y mi circunferencia
 
                         CambioTurno();
-                        controlador_equipos.MostrarMarcasTurno(ary);
+                        controlador_equipos.MostrarMarcasTurno(equipo_turno);
                         RestablecerCronometroTurno();
 
                         asn = true; // VALIDO DE NUEVO EL TIEMPO
@@ -991,7 +991,7 @@ namespace Drasarel
                         // CONTINUACIï¿½N NUEVA_JUGADA
                         
                         CambioTurno(); // Actualiza a la localizaciï¿½n de las chapas a los nuevos cuadrados designados
-                        controlador_equipos.MostrarMarcasTurno(ary);
+                        controlador_equipos.MostrarMarcasTurno(equipo_turno);
 
                         // Clearing finTraining re-enables goal checking. It must happen only after
                         // CambioTurno has placed the discs on their new squares.

@@ -118,7 +118,7 @@ namespace Drasarel
 			als.SetActive (false);
 			flecha_puntero.SetActive (false);
 			alt.SetActive (false);
-			controlador_equipos.MostrarMarcasTurno (ary);
+			controlador_equipos.MostrarMarcasTurno (equipo_turno);
 			simulacionHecha = false;
 			habilidadGolEnPropiaPuertaGuente.Continuar();
 
@@ -481,7 +481,7 @@ namespace Drasarel
 			if (SiSoyEquipoLocal()) {
 				EstadoSeleccionChapa ();
 			} else {
-				controlador_equipos.MostrarMarcasTurno (ary);
+				controlador_equipos.MostrarMarcasTurno (equipo_turno);
 			}
 
 			ann.SetActive(true);
@@ -780,7 +780,7 @@ namespace Drasarel
 
 		public bool SiEsMiTurno()
 		{
-			return ary == IDJugador;
+			return equipo_turno == IDJugador;
 		}
 
 
@@ -801,7 +801,7 @@ namespace Drasarel
 			accion_jugada = Acciones.ACCION_ESPERANDO;
 			pitadoFuera = false;
 			pitadoGol = false;
-			controlador_equipos.OcultarMarcasTurno (ary);
+			controlador_equipos.OcultarMarcasTurno (equipo_turno);
 
 			// ONLINE
 			if (tipo_partido == 4 || tipo_partido == 3) {
@@ -989,14 +989,14 @@ namespace Drasarel
 		 */
 		private void CambioTurno()
 		{
-			if (ary == 10) {
-				ary = 20;
+			if (equipo_turno == 10) {
+				equipo_turno = 20;
 			
 				// HUD
 				ann.SetActive (false);
 				anp.SetActive (true);
 			} else {
-				ary = 10;
+				equipo_turno = 10;
 
 				// HUD
 				ann.SetActive (true);
@@ -1224,7 +1224,7 @@ namespace Drasarel
 			als.SetActive (false);
 			flecha_puntero.SetActive (false);
 			alt.SetActive (false);
-			controlador_equipos.MostrarMarcasTurno (ary);
+			controlador_equipos.MostrarMarcasTurno (equipo_turno);
 		}
 
 		[PunRPC]
@@ -1237,7 +1237,7 @@ namespace Drasarel
 			}
 			aqv = jugador_seleccionado.GetComponent<ControladorChapa> ();
 			// Ocultamos marcadores activos
-			controlador_equipos.OcultarMarcasTurno (ary);
+			controlador_equipos.OcultarMarcasTurno (equipo_turno);
 			posicionInicialChapa = jugador_seleccionado.transform.position;
 			objBalon.ActualizarChapaMarcada (jugador_seleccionado);
 		}

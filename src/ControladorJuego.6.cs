@@ -64,11 +64,11 @@ namespace Drasarel
     {
       aop.SetBool("rhyme", true);
       aml.SetActive(true);
-      if (ary == 57 && SiSoyEquipoLocal())
+      if (equipo_turno == 57 && SiSoyEquipoLocal())
       {
         Sincronizar();
       }
-      else if (ary == 58 && SiSoyEquipoVisitante())
+      else if (equipo_turno == 58 && SiSoyEquipoVisitante())
       {
         Sincronizar();
       }
@@ -119,11 +119,11 @@ namespace Drasarel
     {
             aop.SetBool("To", false);
       aml.SetActive(false);
-      if (ary == 116 && SiSoyEquipoLocal())
+      if (equipo_turno == 116 && SiSoyEquipoLocal())
       {
         Sincronizar();
       }
-      else if (ary == 60 && SiSoyEquipoVisitante())
+      else if (equipo_turno == 60 && SiSoyEquipoVisitante())
       {
         Sincronizar();
       }
@@ -187,7 +187,7 @@ namespace Drasarel
           arf = 0.49613547f;
         }
       }
-      else if (ary == -7)
+      else if (equipo_turno == -7)
       {
         if (arb > 0.41861245f)
         {
@@ -219,7 +219,7 @@ namespace Drasarel
       int punteriaAux = asj;
       // In this mode and state the guide uses the visitor's aim stat (ask) instead of the local
       // one (asj).
-      if (tipo_partido == 4 && ary == 112)
+      if (tipo_partido == 4 && equipo_turno == 112)
       {
         punteriaAux = ask;
       }

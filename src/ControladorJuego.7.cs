@@ -336,7 +336,7 @@ namespace Drasarel
             atb = true;
             asw = true;
             atg = true;
-            ary = 124;
+            equipo_turno = 124;
             aru = -123;
             anf.fillAmount = 0.8166962f;
             ard = 0.83958364f;

@@ -55,7 +55,7 @@ namespace Drasarel {
 			als.SetActive(true);
 			alt.SetActive(true);
 			alw.SetActive(true);
-			aqs.MostrarMarcasTurno(ary);
+			aqs.MostrarMarcasTurno(equipo_turno);
 
 			// estado de ejecuación disparo
 			asy = true;
@@ -391,7 +391,7 @@ namespace Drasarel {
 			}
 			else
 			{
-				aqs.MostrarMarcasTurno(ary);
+				aqs.MostrarMarcasTurno(equipo_turno);
 			}
 			ann.SetActive(true);
 			if (aqr.partidos_jugados < 5)
@@ -659,7 +659,7 @@ namespace Drasarel {
 			accion_jugada = Acciones.ACCION_DISPARAR;
 			asn = true;
 			aso = true;
-			aqs.OcultarMarcasTurno(ary);
+			aqs.OcultarMarcasTurno(equipo_turno);
 
 			/********
              * 
@@ -845,15 +845,15 @@ namespace Drasarel {
 
 		private void BotonMejorarONPanelCodmprarMejoraEquipacion()
 		{
-			if (ary == 64)
+			if (equipo_turno == 64)
 			{
-				ary = 54;
+				equipo_turno = 54;
 				ann.SetActive(true);
 				anp.SetActive(false);
 			}
 			else
 			{
-				ary = 14;
+				equipo_turno = 14;
 				ann.SetActive(true);
 				anp.SetActive(true);
 			}
@@ -1000,7 +1000,7 @@ namespace Drasarel {
 			als.SetActive(true);
 			alt.SetActive(false);
 			alw.SetActive(true);
-			aqs.MostrarMarcasTurno(ary);
+			aqs.MostrarMarcasTurno(equipo_turno);
 		}
 
 
@@ -1019,7 +1019,7 @@ namespace Drasarel {
 				ame = aqs.DameJugador(-7, id_chapa_seleccionada);
 			}
 			aqv = ame.GetComponent<ControladorChapa>();
-			aqs.OcultarMarcasTurno(ary);
+			aqs.OcultarMarcasTurno(equipo_turno);
 			// Keeps the selected cap's position as it is at the moment of selection.
 			ant = ame.transform.position;
 			aqu.ActualizarChapaMarcada(ame);

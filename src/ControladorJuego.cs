@@ -192,7 +192,7 @@ namespace Drasarel{
 		private int entero_2;
 		private int golesLocal;
 		private int golesVisitante;
-		private int ary;
+		private int equipo_turno;
 		private int entero_3;
 		private int entero_4;
 		private int entero_5;
@@ -635,11 +635,11 @@ namespace Drasarel{
 			animacion_portero_contrario.SetBool ("mensajes_extras", false);
 			mensaje_esperando_contrario.gameObject.SetActive (false);
 
-			// ary holds 10 for the home side's turn and 20 for the away side's. Only the
+			// equipo_turno holds 10 for the home side's turn and 20 for the away side's. Only the
 			// device whose turn it is restarts the sync, so exactly one side sends PUNRPC_Q.
-			if (ary == 10 && SiSoyEquipoLocal ()) {
+			if (equipo_turno == 10 && SiSoyEquipoLocal ()) {
 				Sincronizar ();
-			} else if (ary == 20 && SiSoyEquipoVisitante ()) {
+			} else if (equipo_turno == 20 && SiSoyEquipoVisitante ()) {
 				Sincronizar ();
 			}
 		}
@@ -702,9 +702,9 @@ namespace Drasarel{
 			animacion_portero_contrario.SetBool ("mensajes_extras", false);
 			mensaje_reconectando_contrario.gameObject.SetActive (false);
 
-			if (ary == 10 && SiSoyEquipoLocal ()) {
+			if (equipo_turno == 10 && SiSoyEquipoLocal ()) {
 				Sincronizar ();
-			} else if (ary == 20 && SiSoyEquipoVisitante ()) {
+			} else if (equipo_turno == 20 && SiSoyEquipoVisitante ()) {
 				Sincronizar ();
 			}
 		}
@@ -978,7 +978,7 @@ namespace Drasarel{
 				if (tiempoActualPulsacionMarcadorFlotante < 0.1f) {
 					tiempoActualPulsacionMarcadorFlotante = 0.1f;
 				}
-            } else if (ary == 10) {// turno del equipo local
+            } else if (equipo_turno == 10) {// turno del equipo local
                 if (distancia_puntero > 2) {
                     distancia_puntero = 2;
                 }
@@ -1003,7 +1003,7 @@ namespace Drasarel{
             int aux_punteria = punteria_equipo_local;
             // Only training uses a separate aim value for the away turn. Every other mode uses the
             // home aim.
-            if (tipo_partido == 1 && ary == 20) {// entrenamiento, turno del visitante
+            if (tipo_partido == 1 && equipo_turno == 20) {// entrenamiento, turno del visitante
                 aux_punteria = punteria_equipo_visitante;
             }
 

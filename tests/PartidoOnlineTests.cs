@@ -22,7 +22,7 @@ namespace Drasarel.Tests
         static ControladorJuego Juego() { GameObject j = GameObject.Find("/Juego"); return j == null ? null : j.GetComponent<ControladorJuego>(); }
         static object Campo(object o, string nombre) { return o.GetType().GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o); }
         static string Estado() { return Campo(Juego(), "estado_partido").ToString(); }
-        static bool MiTurno() { ControladorJuego j = Juego(); return j != null && (int)Campo(j, "ary") == (int)Campo(j, "IDJugador") && Estado() == "ESPERANDO_SELECCION_JUGADOR"; }
+        static bool MiTurno() { ControladorJuego j = Juego(); return j != null && (int)Campo(j, "equipo_turno") == (int)Campo(j, "IDJugador") && Estado() == "ESPERANDO_SELECCION_JUGADOR"; }
         static bool Activo(string ruta) { GameObject g = GameObject.Find(ruta); return g != null && g.activeInHierarchy; }
         static int Enviados(string rpc) { return PhotonNetwork.SentRpcs.Count(r => r.methodName == rpc); }
         static PhotonView Vista() { return GameObject.Find("/Juego").GetComponent<PhotonView>(); }
@@ -57,7 +57,7 @@ namespace Drasarel.Tests
         {
             ControladorEquipos equipos = GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>();
             Transform balon = GameObject.Find("/Juego/Balon").transform;
-            int equipo = (int)Campo(Juego(), "ary");
+            int equipo = (int)Campo(Juego(), "equipo_turno");
             GameObject chapa = Enumerable.Range(0, (int)Campo(equipos, "chapasPorEquipo")).Select(i => equipos.DameJugador(equipo, i))
                 .OrderBy(c => Vector3.Distance(c.transform.position, balon.position)).First();
             Vector3 atras = balon.position - chapa.transform.position;
@@ -74,7 +74,7 @@ namespace Drasarel.Tests
         static readonly Vector3 Porteria = new Vector3(1.5f, 0f, -12.5f);
 
         /// <summary>The keeper of the side whose turn it is.</summary>
-        static GameObject Portero() { return GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>().DameJugador((int)Campo(Juego(), "ary"), 0); }
+        static GameObject Portero() { return GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>().DameJugador((int)Campo(Juego(), "equipo_turno"), 0); }
 
         /// <summary>The other player's turn over RPCs: it picks its cap 0, shoots, and sends the ball's final state.</summary>
         static void TurnoDelRival()
@@ -107,7 +107,7 @@ namespace Drasarel.Tests
                 if (!conRival) continue;
                 if (Enviados("PUNRPC_D") > finales) { finales = Enviados("PUNRPC_D"); PhotonNetwork.RemoteRpc(Vista(), "PUNRPC_J"); }
                 if (Enviados("PUNRPC_J") > respuestas) { respuestas = Enviados("PUNRPC_J"); rivalJugando = false; }
-                if (!rivalJugando && (int)Campo(juego, "ary") != (int)Campo(juego, "IDJugador") && Estado() == "ESPERANDO")
+                if (!rivalJugando && (int)Campo(juego, "equipo_turno") != (int)Campo(juego, "IDJugador") && Estado() == "ESPERANDO")
                 {
                     rivalJugando = true;
                     TurnoDelRival();

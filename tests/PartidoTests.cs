@@ -32,7 +32,7 @@ namespace Drasarel.Tests
         /// <summary>Runs until the match waits for a cap of that side (10 home, 20 away) to be picked.</summary>
         static void HastaTurno(int equipo, float segundos = 40f)
         {
-            Assert.True(EngineLoop.RunUntil(() => "ESPERANDO_SELECCION_JUGADOR".Equals(Juego("estado_partido") + "") && equipo.Equals(Juego("ary")), segundos), "no turn of " + equipo);
+            Assert.True(EngineLoop.RunUntil(() => "ESPERANDO_SELECCION_JUGADOR".Equals(Juego("estado_partido") + "") && equipo.Equals(Juego("equipo_turno")), segundos), "no turn of " + equipo);
         }
 
         /// <summary>From the menu: the training screen (two minutes, as it opens), play.</summary>
@@ -184,7 +184,7 @@ namespace Drasarel.Tests
             Assert.True(Activo(HUD + "PanelLocal/TurnoChapaLocal"));
             // Nobody plays: after the 15 s of the turn the away side has the turn.
             EngineLoop.Run(14f);
-            Assert.Equal(10, Juego("ary"));
+            Assert.Equal(10, Juego("equipo_turno"));
             HastaTurno(20, 2f);
             Assert.True(Activo(HUD + "PanelVisitante/TurnoChapaVisitante"));
             Assert.False(Activo(HUD + "PanelLocal/TurnoChapaLocal"));
@@ -204,7 +204,7 @@ namespace Drasarel.Tests
             Vector3[] sitios = new Vector3[5];
             for (int i = 0; i < 5; i++) sitios[i] = Chapa(20, i).transform.position;
             // The player lets the turn clock run out; the computer plays the away turn, then the turn comes back.
-            Assert.True(EngineLoop.RunUntil(() => 20.Equals(Juego("ary")), 20f), "the turn does not pass");
+            Assert.True(EngineLoop.RunUntil(() => 20.Equals(Juego("equipo_turno")), 20f), "the turn does not pass");
             HastaTurno(10, 30f);
             int movidas = 0;
             for (int i = 0; i < 5; i++) if (Vector3.Distance(Chapa(20, i).transform.position, sitios[i]) > 1f) movidas++;
