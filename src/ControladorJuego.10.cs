@@ -368,7 +368,7 @@ namespace Drasarel
             if (estado_partido == Estado.ESPERAR_CONTRARIO) {
                 inactividad = true;
                 gestor_app.RetoCanceladoPorAmigo ();
-            } else if (this.aqx.SiContrarioConectado () == false) {
+            } else if (this.gestor_multiplayer.SiContrarioConectado () == false) {
                 inactividad = true;
                 gestor_app.RetoCanceladoPorAmigo ();
             }
@@ -474,7 +474,7 @@ namespace Drasarel
                 this.gestor_app.ActivarPantallaBuscandoAdversario ();
                 // This joins a random room keyed by competition and category. EsperarContrarioOBot runs
                 // alongside it while the state waits for an opponent.
-                this.aqx.UnirRandomRoomJuego (this.juego.nombre, this.datosEquipo.nombre, this.datosEquipo.id_equipo, this.datosEquipo.id_categoria);
+                this.gestor_multiplayer.UnirRandomRoomJuego (this.juego.nombre, this.datosEquipo.nombre, this.datosEquipo.id_equipo, this.datosEquipo.id_categoria);
                 StartCoroutine (EsperarContrarioOBot ());
                 this.estado_partido = Estado.ESPERAR_CONTRARIO;
                 break;
@@ -488,11 +488,11 @@ namespace Drasarel
                 // The team that sent the challenge creates the "RETO" room. The one receiving it
                 // joins by the challenger's team id and also records the challenger's kit.
                 if (this.gestor_app.SiRetoEnviado ()) {
-                    this.aqx.CrearRoomJuego ("RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
+                    this.gestor_multiplayer.CrearRoomJuego ("RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
                 } else {
                     this.datos_equipo_retante = this.gestor_app.DameDatosEquipoRetante ();
                     this.habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = this.datos_equipo_retante.id_equipacion;
-                    this.aqx.UnirRoomJuego (this.datos_equipo_retante.id_equipo, "RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
+                    this.gestor_multiplayer.UnirRoomJuego (this.datos_equipo_retante.id_equipo, "RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
                 }
                 this.estado_partido = Estado.ESPERAR_CONTRARIO;
                 // The challenge stays in the waiting state until EsperarContrarioReto or the network

@@ -250,10 +250,10 @@ namespace Drasarel
 			// updated; the later writes all test datosClasificacionBot for null first.
 			datosClasificacionBot = null;
 
-			if (!aqx.SiContrarioConectado() && estado_partido == Estado.ESPERAR_CONTRARIO)
+			if (!gestor_multiplayer.SiContrarioConectado() && estado_partido == Estado.ESPERAR_CONTRARIO)
 			{ 
 				gestor_app.DesactivarBotonCancelarPantallaBuscandoAdversario();
-				aqx.AbandonarRoom();
+				gestor_multiplayer.AbandonarRoom();
 				// The continuation runs when the Firebase task finishes, so the fields set inside
 				// it change after this coroutine has already ended.
 				BD.CargarBotAsync(datos_equipo_local.id_categoria).ContinueWith(task_1 =>

@@ -547,7 +547,7 @@ namespace Drasarel
             // Cargando componentes de los objetos principales
             BD = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
             gestor_app = GameObject.Find("/App").GetComponent<GestorApp>();
-            aqx = GameObject.Find("/App/Photon").GetComponent<GestorMultiplayer>();
+            gestor_multiplayer = GameObject.Find("/App/Photon").GetComponent<GestorMultiplayer>();
             controladorAudioMenu = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
             anf = GameObject.Find("/Juego/GUI/HUD/TiempoTurno").GetComponent<Image>();
             aoh = GameObject.Find("/Juego/GUI/HUD/TiempoPartido").GetComponent<Text>();

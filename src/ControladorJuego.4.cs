@@ -45,7 +45,7 @@ namespace Drasarel
                             // cannot be cancelled after the match has been committed to.
                             case 4: // FIREBASE
                                 {
-                                    if (aqx.SiPreparadoParaJugar() && aqx.SiContrarioConectado())
+                                    if (gestor_multiplayer.SiPreparadoParaJugar() && gestor_multiplayer.SiContrarioConectado())
                                     {
                                         gestor_app.DesactivarBotonCancelarPantallaBuscandoAdversario();
                                         estado_partido = Estado.PREPARAR_JUEGO_1; // Cuando el contrario nos ha acompaï¿½ado a una sala.
@@ -67,14 +67,14 @@ namespace Drasarel
                                     // id.
                                     if (gestor_app.SiRetoRecibido()) // En el caso de que sea un reto
                                     {
-                                        if (aqx.SiPreparadoParaJugar() && aqx.SiContrarioConectado())
+                                        if (gestor_multiplayer.SiPreparadoParaJugar() && gestor_multiplayer.SiContrarioConectado())
                                         {
                                             estado_partido = Estado.PREPARAR_JUEGO_1; // Para comenzar una partida de equipo necesitamos los datos del equipo contrario y estos vendrï¿½n en el mensaje 41
                                         }
                                     }
                                     else
                                     {
-                                        if (aqx.SiPreparadoParaJugar() && aqx.SiContrarioConectado() && !string.IsNullOrEmpty(aqx.DameIdEquipoContrario()))
+                                        if (gestor_multiplayer.SiPreparadoParaJugar() && gestor_multiplayer.SiContrarioConectado() && !string.IsNullOrEmpty(gestor_multiplayer.DameIdEquipoContrario()))
                                         {
                                             estado_partido = Estado.PREPARAR_JUEGO_1;
                                         }
@@ -141,7 +141,7 @@ namespace Drasarel
                             // rival's data is then requested and the state waits for it.
                             case 4: // FIREBASE EQUIPO CONTRARIO
                                 {
-                                    if (aqx.SiHeCreadoRoom())
+                                    if (gestor_multiplayer.SiHeCreadoRoom())
                                     {
                                         MarcarComoEquipoLocal(); // El que crea una sala es el equipo local y por lo tanto saca primero de centro
                                     }
@@ -155,7 +155,7 @@ namespace Drasarel
                                     // allows its full number of retries.
                                     asc = 0; // Inicializamos los reintentos
 
-                                    BD.CargarDatosEquipoContrarioPorId(aqx.DameIdEquipoContrario());
+                                    BD.CargarDatosEquipoContrarioPorId(gestor_multiplayer.DameIdEquipoContrario());
 
                                     
                                     estado_partido = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
@@ -164,7 +164,7 @@ namespace Drasarel
 
                             case 2: // IOPLAY EQUIPO CONTRARIO
                                 {
-                                    if (aqx.SiHeCreadoRoom())
+                                    if (gestor_multiplayer.SiHeCreadoRoom())
                                     {
                                         MarcarComoEquipoLocal(); // El que crea una sala es el equipo local y por lo tanto saca primero de centro
                                     }
@@ -175,7 +175,7 @@ namespace Drasarel
 
                                     asc = 0; // Inicializamos los reintentos
 
-                                    string id_equipo_elegido = aqx.DameIdEquipoContrario();
+                                    string id_equipo_elegido = gestor_multiplayer.DameIdEquipoContrario();
 
                                     BD.CargarDatosEquipoContrarioPorId(id_equipo_elegido);
 
@@ -279,7 +279,7 @@ namespace Drasarel
                                 else
                                 {
                                     asc = asc + 1;
-                                    BD.CargarDatosEquipoContrarioPorId(aqx.DameIdEquipoContrario());
+                                    BD.CargarDatosEquipoContrarioPorId(gestor_multiplayer.DameIdEquipoContrario());
                                     estado_partido = Estado.ESPERANDO_DATOS_CONTRARIO; // Esperamos que se carguen los datos del contrario de forma desde la base de datos
                                 }
 

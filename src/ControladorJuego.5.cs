@@ -359,12 +359,12 @@ namespace Drasarel
 		public void AbandonarConexion()
 		{
 			if (tipo_partido == 2 || tipo_partido == 4) {
-				if (aqx.SiPreparadoParaJugar ()) {
-					if (aqx.SiContrarioConectado ()) {
+				if (gestor_multiplayer.SiPreparadoParaJugar ()) {
+					if (gestor_multiplayer.SiContrarioConectado ()) {
 						photonView.RPC ("PUNRPC_O", PhotonTargets.Others, new object[]{});
 
 					}
-					aqx.AbandonarRoom ();
+					gestor_multiplayer.AbandonarRoom ();
 				}
 			}
 			gestor_app.CargarMenuPrincipal ();
@@ -912,7 +912,7 @@ namespace Drasarel
 
 				// Cerramos room
 				if (tipo_partido == 4) {
-					aqx.AbandonarRoom ();
+					gestor_multiplayer.AbandonarRoom ();
 				}
             
 				// Guardamos datos inventarios
@@ -953,7 +953,7 @@ namespace Drasarel
 				}
 
 				// Desconectamos
-				aqx.AbandonarRoom ();
+				gestor_multiplayer.AbandonarRoom ();
 
 				// Guardamos datosEquipo
 				gestor_app.ActualizarDatosEquipo (datosEquipo);
@@ -1062,7 +1062,7 @@ namespace Drasarel
 			finPartido = true;
 
 			// Cerramos room
-			aqx.AbandonarRoom ();
+			gestor_multiplayer.AbandonarRoom ();
 				
 			accion_jugada = Acciones.ACCION_ESPERANDO;
 			estado_partido = Estado.ESPERANDO;

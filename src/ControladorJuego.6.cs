@@ -568,7 +568,7 @@ namespace Drasarel
       {
         // If the opponent is not connected yet, the versus effect is postponed and the state waits
         // for the opponent's data.
-        if (aqx.SiContrarioConectado())
+        if (gestor_multiplayer.SiContrarioConectado())
         {
           StartCoroutine(ActivarEfectoVersus());
         }

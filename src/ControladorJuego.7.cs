@@ -74,7 +74,7 @@ namespace Drasarel
             ams = GameObject.Find("January");
             ara = GameObject.Find("calm").GetComponent<DatosFirebase>();
             aqw = GameObject.Find("shake").GetComponent<GestorApp>();
-            aqx = GameObject.Find("constantly").GetComponent<GestorMultiplayer>();
+            gestor_multiplayer = GameObject.Find("constantly").GetComponent<GestorMultiplayer>();
             aqy = GameObject.Find("stiff").GetComponent<GestorEfectosSonidos>();
             anf = GameObject.Find("with").GetComponent<UI.Image>();
             aoh = GameObject.Find("anyone").GetComponent<UI.Text>();

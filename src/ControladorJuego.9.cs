@@ -296,15 +296,15 @@ namespace Drasarel {
 			if (tipo_partido == 6 || tipo_partido == 9)
 			{
 				// no es sparring
-				if (aqx.SiPreparadoParaJugar()) 
+				if (gestor_multiplayer.SiPreparadoParaJugar()) 
 				{
-					if (aqx.SiContrarioConectado())
+					if (gestor_multiplayer.SiContrarioConectado())
 					{
 						// The other player is only notified while still connected, and it must
 						// happen before leaving the room.
 						photonView.RPC("wolf", PhotonTargets.Others);
 					}
-					aqx.AbandonarRoom();
+					gestor_multiplayer.AbandonarRoom();
 				}
 			}
 
@@ -760,7 +760,7 @@ namespace Drasarel {
 				}
 				if (tipo_partido == 9)
 				{
-					aqx.AbandonarRoom();
+					gestor_multiplayer.AbandonarRoom();
 				}
 				aqw.ActualizarEstadisticaEquipo (aqr); 
 				aqw.ActualizarDatosClasificacion (aql); 
@@ -807,7 +807,7 @@ namespace Drasarel {
 					aqp.monedas = aqp.monedas + aqn.monedas_premio;
 					aqw.GananciaMonedas(aqn.monedas_premio);
 				}
-				aqx.AbandonarRoom();
+				gestor_multiplayer.AbandonarRoom();
 				aqw.ActualizarDatosEquipo(aqp);
 			}
 
@@ -868,7 +868,7 @@ namespace Drasarel {
 			if (ast) return;
 			ast = true;
 			// se ha abandonado la sala
-			aqx.AbandonarRoom();
+			gestor_multiplayer.AbandonarRoom();
 			accion_jugada = (Acciones)4;
 			estado_partido = Estado.CARGANDO_FOTO_FACEBOOK;
 			// Leaves the room first, then records the result for the player who stayed.

@@ -165,7 +165,7 @@ namespace Drasarel{
 		private ControladorBalon objBalon;
 		private ControladorChapa aqv;
 		private GestorApp gestor_app;
-		private GestorMultiplayer aqx;
+		private GestorMultiplayer gestor_multiplayer;
 		private GestorEfectosSonidos controladorAudioMenu;
 		private GestorAmbientePartido controladorAudio;
 		private DatosFirebase BD;
@@ -506,7 +506,7 @@ namespace Drasarel{
 		}
 
 		private bool BuenaConexionP2P(){
-			return aqx.SiContrarioConectado();
+			return gestor_multiplayer.SiContrarioConectado();
 		}
 
 		IEnumerator FTUE(int fase){
@@ -1365,7 +1365,7 @@ namespace Drasarel{
             } else if (tipo_partido == 2) {
                 // Multiplayer without a connected opponent waits instead of starting the versus
                 // effect.
-                if (aqx.SiContrarioConectado()) {
+                if (gestor_multiplayer.SiContrarioConectado()) {
                     StartCoroutine (ActivarEfectoVersus ());
                 } else {
 					estado_partido = Estado.ESPERANDO;
@@ -1505,12 +1505,12 @@ namespace Drasarel{
             if (tipo_partido == 2) {
                 int tiempo = 0;
                 // The wait for the opponent is at most 50 × 0.1 s, which is about 5 seconds.
-                while (tiempo < 50 && !aqx.SiContrarioConectado ()) {
+                while (tiempo < 50 && !gestor_multiplayer.SiContrarioConectado ()) {
                     yield return new WaitForSeconds (0.1f);
                     tiempo++;
                 }
 
-                if (aqx.SiContrarioConectado()) {
+                if (gestor_multiplayer.SiContrarioConectado()) {
                     // The int overload excludes 2, so this picks 10 or 20 with equal chance. Only
                     // 10 stores turn 1; every other value stores turn 2.
                     int primer_turno = UnityEngine.Random.Range (0, 2) == 0 ? 10 : 20;
