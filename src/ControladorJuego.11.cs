@@ -463,7 +463,7 @@ namespace Drasarel
 				yield break;
 			}
 
-			aqv = jugador_seleccionado.GetComponent<ControladorChapa> ();
+			controlador_chapa = jugador_seleccionado.GetComponent<ControladorChapa> ();
 			// The displayed charge is snapped to the exact target, since the 0.1 steps can
 			// overshoot it.
 			distancia_puntero = tiempo_carga;

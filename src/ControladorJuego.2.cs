@@ -45,7 +45,7 @@ namespace Drasarel
                     habilidadOptenerInformacionPartidoGlobal.movimientos += 1;
                     AudioFX(6);    // Efecto de disparo 1  // AUDIO
                     asl = 1;
-                    aqv.Disparar(aod);
+                    controlador_chapa.Disparar(aod);
                     // Only modes 4 and 2 tell the remote peer a shot was fired; the other modes
                     // never send RPCs from here.
                     if (tipo_partido == 4 || tipo_partido == 2)
@@ -67,7 +67,7 @@ namespace Drasarel
                         objBalon.DetenerBalon();
                         // The curve is ended here, before the final settle, so the spin force no
                         // longer pushes the ball while the pieces finish rolling.
-                        aqv.FinCurvatura();
+                        controlador_chapa.FinCurvatura();
                         accion_jugada = Acciones.ACCION_FIN_JUGADA;
                     }
                     break;
@@ -162,14 +162,14 @@ namespace Drasarel
             // component but half its ground speed. For example, (4, 1, 6) becomes (2, 1, 3).
             aod.x *= 0.5f;
             aod.z *= 0.5f;
-            aqv.Disparar(aod);
+            controlador_chapa.Disparar(aod);
             // The curve vector is reduced to length tiempoActualPulsacionMarcadorFlotante * 0.7 in the ground plane. With 10,
             // its x/z length is 7. y is set to 0.01 after scaling, so the final vector is slightly
             // longer than that.
             aoc.Normalize();
             aoc *= tiempoActualPulsacionMarcadorFlotante * 0.7f;
             aoc.y = 0.01f;
-            aqv.Curvar(aoc);
+            controlador_chapa.Curvar(aoc);
             HabilidadTiroCurvoConsumida();
         }
 

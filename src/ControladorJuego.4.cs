@@ -397,7 +397,7 @@ namespace Drasarel
                                     // Recogemos Key
                                     anv = new Vector2(atp.point.x , atp.point.z);
                                     jugador_seleccionado = atp.collider.gameObject;
-                                    aqv = jugador_seleccionado.GetComponent<ControladorChapa>();
+                                    controlador_chapa = jugador_seleccionado.GetComponent<ControladorChapa>();
 
                                     habilidadGolEnPropiaPuertaGuente.Detener(); // Detenemos el ciclo que sigue a la Chapa 
                                     controlador_equipos.OcultarMarcasTurno(equipo_turno); // Ocultamos mira y circunferencia

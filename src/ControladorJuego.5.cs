@@ -1199,7 +1199,7 @@ namespace Drasarel
 			estado_partido = Estado.ESPERANDO;
 			objBalon.InicioJugada ();
 			controlador_equipos.InicioJugada ();
-			aqv.DisparoRealizado ();
+			controlador_chapa.DisparoRealizado ();
 		}
 
 		[PunRPC]
@@ -1235,7 +1235,7 @@ namespace Drasarel
 			} else {
 				jugador_seleccionado = controlador_equipos.DameJugador (10, pIDJugadorMarcado);
 			}
-			aqv = jugador_seleccionado.GetComponent<ControladorChapa> ();
+			controlador_chapa = jugador_seleccionado.GetComponent<ControladorChapa> ();
 			// Ocultamos marcadores activos
 			controlador_equipos.OcultarMarcasTurno (equipo_turno);
 			posicionInicialChapa = jugador_seleccionado.transform.position;

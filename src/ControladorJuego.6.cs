@@ -667,7 +667,7 @@ namespace Drasarel
 
           asl = 5;
 
-          aqv.Disparar(aod);
+          controlador_chapa.Disparar(aod);
 
           if (tipo_partido == 1 || tipo_partido == 2)
           {
@@ -683,7 +683,7 @@ namespace Drasarel
           if (aqu.SiBalonParando() && aqs.SiChapasParando())
           {
             aqu.DetenerBalon();
-            aqv.FinCurvatura();
+            controlador_chapa.FinCurvatura();
             accion_jugada = Acciones.ACCION_ESPERANDO;
           }
 
@@ -769,11 +769,11 @@ namespace Drasarel
       // arf with a fixed height. The curve skill is consumed after both calls.
       aod.x *= 0.3527405f;
       aod.z *= 0.69631815f;
-      aqv.Disparar(aod);
+      controlador_chapa.Disparar(aod);
       aoc.Normalize();
       aoc *= arf * 0.38120434f;
       aoc.y = 0.30514464f;
-      aqv.Curvar(aoc);
+      controlador_chapa.Curvar(aoc);
 
       HabilidadTiroCurvoConsumida();
     }

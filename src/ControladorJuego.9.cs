@@ -989,7 +989,7 @@ namespace Drasarel {
 			estado_partido = Estado.ESPERANDO;
 			aqu.InicioJugada();
 			aqs.InicioJugada();		
-			aqv.DisparoRealizado();
+			controlador_chapa.DisparoRealizado();
 		}
 
 
@@ -1018,7 +1018,7 @@ namespace Drasarel {
 			{
 				ame = aqs.DameJugador(-7, id_chapa_seleccionada);
 			}
-			aqv = ame.GetComponent<ControladorChapa>();
+			controlador_chapa = ame.GetComponent<ControladorChapa>();
 			aqs.OcultarMarcasTurno(equipo_turno);
 			// Keeps the selected cap's position as it is at the moment of selection.
 			ant = ame.transform.position;

@@ -163,7 +163,7 @@ namespace Drasarel{
 		private ControladorEquipos controlador_equipos;
 		private ControlCamaras habilidadGolEnPropiaPuertaGuente;
 		private ControladorBalon objBalon;
-		private ControladorChapa aqv;
+		private ControladorChapa controlador_chapa;
 		private GestorApp gestor_app;
 		private GestorMultiplayer gestor_multiplayer;
 		private GestorEfectosSonidos controladorAudioMenu;
