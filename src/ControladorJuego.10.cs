@@ -546,7 +546,7 @@ namespace Drasarel
                 // Both must exist under those names.
                 this.sprite_equipacion_invertido = this.gestor_app.DameSprite (this.datos_equipacion.nombre_sprite + "_invertido", 1);
                 this.id_equipo_visitante = this.gestor_app.DameTextura (this.datos_equipacion.nombre_textura + "_invertido", 3);
-                this.habilidadGolEnPropiaPuertaGuente.IniciarCamara (true, true, this.ash);
+                this.control_camaras.IniciarCamara (true, true, this.ash);
                 this.controlador_equipos.InicioPartido (this.jornada_actual);
                 this.gestor_app.DesactivarPantallaIntermedia ();
                 GameObject.Find ("/Juego/GUI/HUD").SetActive (false);

@@ -87,7 +87,7 @@ namespace Drasarel
 				objBalon.APosicion (new Vector3 (-1.5f, 0.3f, -3f));
 				flecha_ftue.SetActive (true);
 				flecha_ftue_jugador.SetActive (true);
-				habilidadGolEnPropiaPuertaGuente.CamaraFTUE (0);
+				control_camaras.CamaraFTUE (0);
 				break;
 
 			case 2:
@@ -100,7 +100,7 @@ namespace Drasarel
 				flecha_ftue.SetActive (false);
 				flecha_ftue_turno.SetActive (true);
 				flecha_ftue_jugador.SetActive (true);
-				habilidadGolEnPropiaPuertaGuente.CamaraFTUE (0);
+				control_camaras.CamaraFTUE (0);
 				break;
 
 			case 3:
@@ -121,7 +121,7 @@ namespace Drasarel
 				flecha_ftue_turno.SetActive (false);
 				flecha_ftue_barrera.SetActive (true);
 				flecha_ftue_jugador.SetActive (true);
-				habilidadGolEnPropiaPuertaGuente.CamaraFTUE (2);
+				control_camaras.CamaraFTUE (2);
 				break;
 			}
 

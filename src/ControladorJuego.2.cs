@@ -551,7 +551,7 @@ namespace Drasarel
             controladorAudioMenu = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
             anf = GameObject.Find("/Juego/GUI/HUD/TiempoTurno").GetComponent<Image>();
             aoh = GameObject.Find("/Juego/GUI/HUD/TiempoPartido").GetComponent<Text>();
-            habilidadGolEnPropiaPuertaGuente = GameObject.Find("/Juego").GetComponent<ControlCamaras>();
+            control_camaras = GameObject.Find("/Juego").GetComponent<ControlCamaras>();
             controlador_equipos = GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>();
             controladorAudio = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
 

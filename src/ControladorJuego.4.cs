@@ -231,7 +231,7 @@ namespace Drasarel
 
                         // The camera is started after the local/visitor role has been set in the
                         // switch above, because its setup depends on that role.
-                        habilidadGolEnPropiaPuertaGuente.IniciarCamara(SiSoyEquipoLocal(), false, ash); // CAMBIO PERFILES: El control de la cï¿½mara depende de la posiciï¿½n que vamos a adoptar (Local/Visitante).
+                        control_camaras.IniciarCamara(SiSoyEquipoLocal(), false, ash); // CAMBIO PERFILES: El control de la cï¿½mara depende de la posiciï¿½n que vamos a adoptar (Local/Visitante).
                     } 
                     break;
                 case Estado.ESPERANDO_DATOS_CONTRARIO: // ESPERAR CONTRARIO DE FIREBASE O IOPLAY
@@ -399,7 +399,7 @@ namespace Drasarel
                                     jugador_seleccionado = atp.collider.gameObject;
                                     controlador_chapa = jugador_seleccionado.GetComponent<ControladorChapa>();
 
-                                    habilidadGolEnPropiaPuertaGuente.Detener(); // Detenemos el ciclo que sigue a la Chapa 
+                                    control_camaras.Detener(); // Detenemos el ciclo que sigue a la Chapa 
                                     controlador_equipos.OcultarMarcasTurno(equipo_turno); // Ocultamos mira y circunferencia
 
                                     ant = new Vector2(jugador_seleccionado.transform.position.x, jugador_seleccionado.transform.position.z); // Recogemos punto de inicio escogido
@@ -844,7 +844,7 @@ namespace Drasarel
                         }
                     }
                     break;
-                // Markers are hidden before the shot. habilidadGolEnPropiaPuertaGuente.Continuar resumes the camera cycle that
+                // Markers are hidden before the shot. control_camaras.Continuar resumes the camera cycle that
                 // was stopped on selection. The state then idles until shot movement or a goal
                 // moves it on.
                 case Estado.EJECUTAR_DISPARO:
@@ -858,7 +858,7 @@ namespace Drasarel
                         
 
                         objBalon.DisparoChapa();
-                        habilidadGolEnPropiaPuertaGuente.Continuar();
+                        control_camaras.Continuar();
 
                         // The power tiempoActualPulsacionMarcadorFlotante and the value vectorDireccionPunteria are applied after DisparoChapa. Changing
                         // this order changes which values the shot sees.

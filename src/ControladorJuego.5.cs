@@ -120,7 +120,7 @@ namespace Drasarel
 			alt.SetActive (false);
 			controlador_equipos.MostrarMarcasTurno (equipo_turno);
 			simulacionHecha = false;
-			habilidadGolEnPropiaPuertaGuente.Continuar();
+			control_camaras.Continuar();
 
 			// Siguiente estado la espera a que el jugador seleccione chapa
 			estado_partido = Estado.ESPERANDO_SELECCION_JUGADOR;
@@ -443,7 +443,7 @@ namespace Drasarel
 		{
 			
 			panel_jugadores.SetActive (false);
-			habilidadGolEnPropiaPuertaGuente.EfectoInicial();
+			control_camaras.EfectoInicial();
 		}
 
 
@@ -528,7 +528,7 @@ namespace Drasarel
 				han_HUD.SetBool ("activar_submenu_pausa", false);
 				han_HUD.SetBool ("desactivar_submenu_pausa", false);
 				MenuActivo ();
-				habilidadGolEnPropiaPuertaGuente.Detener();
+				control_camaras.Detener();
 			}
 		}
 		
@@ -560,7 +560,7 @@ namespace Drasarel
 			han_HUD.SetBool ("desactivar_submenu_pausa", true);
 			GuardarAjustesAudio ();
 			MenuNoActivo ();
-			habilidadGolEnPropiaPuertaGuente.Continuar();
+			control_camaras.Continuar();
 		}
 
 
@@ -579,7 +579,7 @@ namespace Drasarel
 
 		public void BotonCambiarCamara()
 		{
-			habilidadGolEnPropiaPuertaGuente.CambiarCamara();
+			control_camaras.CambiarCamara();
 			StartCoroutine (EfectoBotonCamaraPulsado ());
 		}
 
@@ -1193,7 +1193,7 @@ namespace Drasarel
 			als.SetActive (false);
 			flecha_puntero.SetActive (false);
 			alt.SetActive (false);
-			habilidadGolEnPropiaPuertaGuente.Continuar();
+			control_camaras.Continuar();
 			pitadoFuera = false;
 			accion_jugada = Acciones.ACCION_ESPERANDO;
 			estado_partido = Estado.ESPERANDO;

@@ -161,7 +161,7 @@ namespace Drasarel{
 		private DatosEquipo datos_equipo_visitante = new DatosEquipo();
 		private EstadisticaEquipo datosInventario;
 		private ControladorEquipos controlador_equipos;
-		private ControlCamaras habilidadGolEnPropiaPuertaGuente;
+		private ControlCamaras control_camaras;
 		private ControladorBalon objBalon;
 		private ControladorChapa controlador_chapa;
 		private GestorApp gestor_app;
