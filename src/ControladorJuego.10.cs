@@ -541,11 +541,11 @@ namespace Drasarel
                 this.datos_equipacion = this.BD.DameDatosEquipacionPorId (this.datosEquipo.id_equipacion);
                 this.tipo_equipacion = 1;
                 this.sprite_equipacion = this.gestor_app.DameSprite (this.datos_equipacion.nombre_sprite, 1);
-                this.id_equipo_local = this.gestor_app.DameTextura (this.datos_equipacion.nombre_textura, 3);
+                this.textura_equipacion_local = this.gestor_app.DameTextura (this.datos_equipacion.nombre_textura, 3);
                 // Each kit sprite and texture has a mirrored copy with the "_invertido" suffix.
                 // Both must exist under those names.
                 this.sprite_equipacion_invertido = this.gestor_app.DameSprite (this.datos_equipacion.nombre_sprite + "_invertido", 1);
-                this.id_equipo_visitante = this.gestor_app.DameTextura (this.datos_equipacion.nombre_textura + "_invertido", 3);
+                this.textura_equipacion_visitante = this.gestor_app.DameTextura (this.datos_equipacion.nombre_textura + "_invertido", 3);
                 this.control_camaras.IniciarCamara (true, true, this.ash);
                 this.controlador_equipos.InicioPartido (this.jornada_actual);
                 this.gestor_app.DesactivarPantallaIntermedia ();

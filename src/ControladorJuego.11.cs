@@ -70,7 +70,7 @@ namespace Drasarel
 				yield return null;
 			}
 
-			controlador_equipos.CargarEquipaciones(id_equipo_local, id_equipo_visitante);
+			controlador_equipos.CargarEquipaciones(textura_equipacion_local, textura_equipacion_visitante);
 
 			GameObject.Find("/Juego/GUI/PanelFTUE/BotonSaltarPaso").SetActive(true);
 
@@ -109,7 +109,7 @@ namespace Drasarel
 				controlador_equipos.CargarBarreraFTUE(posicion_inicial);
 				// Kits are loaded again because this step adds the wall and shows team 20's caps
 				// after the first load.
-				controlador_equipos.CargarEquipaciones(id_equipo_local, id_equipo_visitante);
+				controlador_equipos.CargarEquipaciones(textura_equipacion_local, textura_equipacion_visitante);
 				controlador_equipos.DameControladorChapa (10, 0).PosicionFormacion (new Vector3(0.0f, 0.3f, 2.0f), Quaternion.LookRotation(-1 * GameObject.Find( "/Juego/Escenario/CentroCampo").transform.forward));
 				controlador_equipos.MostrarChapasEquipo (20);
 				controlador_equipos.MostrarMarcasTurno (10);

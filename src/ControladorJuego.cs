@@ -388,8 +388,8 @@ namespace Drasarel{
 		private bool hayZoom;
 		private bool hay_que_ratonear;
 		private int id_competicion_partido_cantera;
-		private Texture id_equipo_local;
-		private Texture id_equipo_visitante;
+		private Texture textura_equipacion_local;
+		private Texture textura_equipacion_visitante;
 		private Image imagen_concepto;
 		private Image imagen_contrario;
 		private Image imagen_versus;
