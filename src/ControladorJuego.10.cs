@@ -15,7 +15,6 @@ namespace Drasarel
         /// </summary>
         IEnumerator SimularJugadaContrario() {
             if (this.inactividad == false) {
-                this.funcion_simualar_humano = -16897;
                 int intento = 0;
                 if (this.simular_contrario == false) {
                     SimularContrarioHumano ();

@@ -381,7 +381,6 @@ namespace Drasarel{
 		private int ftue_fase3_pase_mostrado;
 		private TextosFTUE ftue_mensajes = new TextosFTUE();
 		private int ftue_superado_nivel;
-		private int funcion_simualar_humano;
 		private bool habilidadGolEnPropiaPuertaAplicada;
 		private Animator han_MarcadorGol;
 		private bool hayUsuarioRegistrado;
