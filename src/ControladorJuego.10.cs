@@ -436,14 +436,14 @@ namespace Drasarel
             this.datosInventario = this.gestor_app.DameEstadisticaEquipo ();
             this.datosClasificacion = this.gestor_app.DameClasificacionEquipo ();
             this.ato = this.BD.DameDatosInventarioPorIdProducto (1, 6);
-            this.habilidadOptenerInformacionPartidoGlobal = new EstadisticaPartido ();
-            this.habilidadOptenerInformacionPartidoGlobal.goles_contra = 0;
-            this.habilidadOptenerInformacionPartidoGlobal.goles_favor = 0;
+            this.estadistica_partido = new EstadisticaPartido ();
+            this.estadistica_partido.goles_contra = 0;
+            this.estadistica_partido.goles_favor = 0;
             // habilidad_bombeo_usadas starts at the stock held in inventory, not at 0. It must be
             // read before the match changes that stock.
-            this.habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas = this.ato.cantidad_producto;
-            this.habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas_contrario = 0;
-            this.habilidadOptenerInformacionPartidoGlobal.movimientos = 0;
+            this.estadistica_partido.habilidad_bombeo_usadas = this.ato.cantidad_producto;
+            this.estadistica_partido.habilidad_bombeo_usadas_contrario = 0;
+            this.estadistica_partido.movimientos = 0;
             // datos_equipo must be assigned above before its formation can be looked up here.
             this.datos_formacion_local = this.BD.DameDatosFormacionPorId (this.datosEquipo.id_formacion);
             this.apg = this.gestor_app.DameSpriteFotoPerfilFacebook (this.gestor_app.DameTexturaFotoPerfilFacebookPropia ());
@@ -490,7 +490,7 @@ namespace Drasarel
                     this.gestor_multiplayer.CrearRoomJuego ("RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
                 } else {
                     this.datos_equipo_retante = this.gestor_app.DameDatosEquipoRetante ();
-                    this.habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = this.datos_equipo_retante.id_equipacion;
+                    this.estadistica_partido.id_equipacion_usada_contrario = this.datos_equipo_retante.id_equipacion;
                     this.gestor_multiplayer.UnirRoomJuego (this.datos_equipo_retante.id_equipo, "RETO", this.datosEquipo.nombre, this.datosEquipo.id_equipo, 2);
                 }
                 this.estado_partido = Estado.ESPERAR_CONTRARIO;

@@ -42,7 +42,7 @@ namespace Drasarel
                     anf.color = aty;
                     // The move counter is bumped once per shot because this case runs for one
                     // physics step only; line 72 moves accion_jugada on before the next FixedUpdate.
-                    habilidadOptenerInformacionPartidoGlobal.movimientos += 1;
+                    estadistica_partido.movimientos += 1;
                     AudioFX(6);    // Efecto de disparo 1  // AUDIO
                     asl = 1;
                     controlador_chapa.Disparar(aod);

@@ -195,7 +195,7 @@ namespace Drasarel
                                     gestor_app.ModificarTipoPartido(3); // Ponemos en la cabecera "Amistoso" y no "Versus"
                                     MarcarComoEquipoLocal(); // Comenzamos a sacar nosotros, pues no hay un criterio para saber quiï¿½n saca
 
-                                    habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
+                                    estadistica_partido.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
                                     ConsumirActivos();
 
                                     PrepararInicioPartido();
@@ -209,7 +209,7 @@ namespace Drasarel
                             case 1: // ENTRENAMIENTO EQUIPO RIVAL
                                 {
                                     datos_equipo_visitante = (DatosEquipo)datos_equipo_local.Clone(); // Clonamos el mismo equipo para que coincidan a nivel estratï¿½gico    
-                                    habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
+                                    estadistica_partido.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
 
                                     if (ash == 1) 
                                     {
@@ -244,7 +244,7 @@ namespace Drasarel
                             {
                                 datos_equipo_visitante = BD.DameDatosEquipo();
 
-                                habilidadOptenerInformacionPartidoGlobal.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
+                                estadistica_partido.id_equipacion_usada_contrario = datos_equipo_visitante.id_equipacion;
 
                                 // Only a tipo_cuenta value of 3 triggers a profile photo load.
                                 // Every other account type goes straight to kick-off with the
@@ -273,7 +273,7 @@ namespace Drasarel
                                 // the used-ability counter and leaves the connection.
                                 if (asc > 3) 
                                 {
-                                    habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas =  habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas - ato.cantidad_producto;
+                                    estadistica_partido.habilidad_bombeo_usadas =  estadistica_partido.habilidad_bombeo_usadas - ato.cantidad_producto;
                                     AbandonarConexion();
                                 }
                                 else

@@ -413,14 +413,14 @@ namespace Drasarel
 
 			// Guardamos goles favor y contra
 			if (SiSoyEquipoLocal()) {
-				habilidadOptenerInformacionPartidoGlobal.goles_favor = golesLocal;
-				habilidadOptenerInformacionPartidoGlobal.goles_contra = golesVisitante;
+				estadistica_partido.goles_favor = golesLocal;
+				estadistica_partido.goles_contra = golesVisitante;
 			} else {
-				habilidadOptenerInformacionPartidoGlobal.goles_favor = golesVisitante;
-				habilidadOptenerInformacionPartidoGlobal.goles_contra = golesLocal;
+				estadistica_partido.goles_favor = golesVisitante;
+				estadistica_partido.goles_contra = golesLocal;
 			}
 
-			habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas = habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas - ato.cantidad_producto;
+			estadistica_partido.habilidad_bombeo_usadas = estadistica_partido.habilidad_bombeo_usadas - ato.cantidad_producto;
 
 			AbandonarConexion ();
 			GuardarAjustesAudio ();
@@ -961,14 +961,14 @@ namespace Drasarel
 
 			// Guardamos goles favor y contra
 			if (SiSoyEquipoLocal()) {
-				habilidadOptenerInformacionPartidoGlobal.goles_favor = golesLocal;
-				habilidadOptenerInformacionPartidoGlobal.goles_contra = golesVisitante;
+				estadistica_partido.goles_favor = golesLocal;
+				estadistica_partido.goles_contra = golesVisitante;
 			} else {
-				habilidadOptenerInformacionPartidoGlobal.goles_favor = golesVisitante;
-				habilidadOptenerInformacionPartidoGlobal.goles_contra = golesLocal;
+				estadistica_partido.goles_favor = golesVisitante;
+				estadistica_partido.goles_contra = golesLocal;
 			}
 			
-			habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas = habilidadOptenerInformacionPartidoGlobal.habilidad_bombeo_usadas - ato.cantidad_producto;
+			estadistica_partido.habilidad_bombeo_usadas = estadistica_partido.habilidad_bombeo_usadas - ato.cantidad_producto;
 		}
 
 

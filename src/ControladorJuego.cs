@@ -244,7 +244,7 @@ namespace Drasarel{
 		private DatosFormacion datos_formacion_local;
 		private DatosPartidoEntrenamiento datos_partido_entrenamiento;
 		private GestorDeltaDNA gestor_deltaDNA;
-		private EstadisticaPartido habilidadOptenerInformacionPartidoGlobal;
+		private EstadisticaPartido estadistica_partido;
 		private Color aty;
 		private GameObject balon;
 		private float arc;
@@ -889,8 +889,8 @@ namespace Drasarel{
 								// unchanged.
 								if (seleccion_resultado_aleatoria_recompensa == 0) {
 									gestor_deltaDNA.ftueLandmarkIntentos (8, "NoPremio_X", 1, null, null, null);
-									habilidadOptenerInformacionPartidoGlobal.UpGolesLocales ();
-									habilidadOptenerInformacionPartidoGlobal.UpGolesLocales ();
+									estadistica_partido.UpGolesLocales ();
+									estadistica_partido.UpGolesLocales ();
 									// The scoreboard text is parsed back into a number, so it must
 									// contain only an integer. Otherwise int.Parse throws.
 									marcadorL.text = (int.Parse (marcadorL.text) + 2).ToString ();
@@ -900,10 +900,10 @@ namespace Drasarel{
 								} else if (seleccion_resultado_aleatoria_recompensa == 1) {
 									gestor_deltaDNA.ftueLandmarkIntentos (9, "NoPremio_1", 1, null, null, null);
 								} else if (seleccion_resultado_aleatoria_recompensa == 2) {
-									gestor_deltaDNA.ftueLandmarkIntentos (10, "NoPremio_NormalMenos1", habilidadOptenerInformacionPartidoGlobal.DameGolesVisitantes(), null, null, null);
-									habilidadOptenerInformacionPartidoGlobal.UpGolesLocales ();
+									gestor_deltaDNA.ftueLandmarkIntentos (10, "NoPremio_NormalMenos1", estadistica_partido.DameGolesVisitantes(), null, null, null);
+									estadistica_partido.UpGolesLocales ();
 									marcadorL.text = (int.Parse (marcadorL.text) + 1).ToString ();
-									habilidadOptenerInformacionPartidoGlobal.UpGolesVisitante ();
+									estadistica_partido.UpGolesVisitante ();
 									aoj.text = (int.Parse (aoj.text) + 1).ToString ();
 								} else if (seleccion_resultado_aleatoria_recompensa == 3) {
 									DejarPartidoEmpatado ();
