@@ -433,7 +433,7 @@ namespace Drasarel
             this.jornada_actual = jornada;
             this.juego = competicion;
             this.datosEquipo = equipo;
-            this.datosInventario = this.gestor_app.DameEstadisticaEquipo ();
+            this.estadistica_equipo = this.gestor_app.DameEstadisticaEquipo ();
             this.datosClasificacion = this.gestor_app.DameClasificacionEquipo ();
             this.ato = this.BD.DameDatosInventarioPorIdProducto (1, 6);
             this.estadistica_partido = new EstadisticaPartido ();

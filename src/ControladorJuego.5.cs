@@ -383,22 +383,22 @@ namespace Drasarel
 			// Si es partido ya comenzado
 			if (!simulacionPartido && !partidoControlIA && (tipo_partido != 1)) {
 				// Incrementamos partidos jugados
-				datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1;
+				estadistica_equipo.partidos_jugados = estadistica_equipo.partidos_jugados + 1;
 				// Incrementamos partidos perdidos
-				datosInventario.partidos_perdidos = datosInventario.partidos_perdidos + 1;
-				datosInventario.partidos_perdidos_seguidos = datosInventario.partidos_perdidos_seguidos + 1;
-				datosInventario.ultimo_partido_ganado = false;
+				estadistica_equipo.partidos_perdidos = estadistica_equipo.partidos_perdidos + 1;
+				estadistica_equipo.partidos_perdidos_seguidos = estadistica_equipo.partidos_perdidos_seguidos + 1;
+				estadistica_equipo.ultimo_partido_ganado = false;
 				// Reiniciamos partidos ganados seguidos
-				datosInventario.partidos_ganados_seguidos = 0;
+				estadistica_equipo.partidos_ganados_seguidos = 0;
 				// Actualizamos goles favor
 				if (SiSoyEquipoLocal ()) {
-					datosInventario.goles_favor = datosInventario.goles_favor + golesLocal;
-					datosInventario.goles_contra = datosInventario.goles_contra + golesVisitante;
+					estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesLocal;
+					estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesVisitante;
 				} else {
-					datosInventario.goles_favor = datosInventario.goles_favor + golesVisitante;
-					datosInventario.goles_contra = datosInventario.goles_contra + golesLocal;
+					estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesVisitante;
+					estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesLocal;
 				}
-				gestor_app.ActualizarEstadisticaEquipo (datosInventario);
+				gestor_app.ActualizarEstadisticaEquipo (estadistica_equipo);
 				// Guardamos resultados bot
 				if (tipo_partido == 3 && datosClasificacionBot != null) {
 					datos_equipo_visitante.xp = datos_equipo_visitante.xp + 1;
@@ -490,7 +490,7 @@ namespace Drasarel
 			controlador_equipos.InicioPartido(tipo_partido);
 
               // trigger training message if played less than 3 games
-              if (datosInventario.partidos_jugados < 3)
+              if (estadistica_equipo.partidos_jugados < 3)
               {
                   StartCoroutine(MensajesFTUE());
               }          
@@ -815,13 +815,13 @@ namespace Drasarel
 
 					if(SiSoyEquipoLocal()){ // Ganador
 						// Apunta victoria
-						datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1 ;
-						datosInventario.partidos_ganados = datosInventario.partidos_ganados + 1;
-						datosInventario.goles_favor = datosInventario.goles_favor + golesLocal;
-						datosInventario.goles_contra = datosInventario.goles_contra + golesVisitante;
-						datosInventario.ultimo_partido_ganado = true;
-						datosInventario.partidos_perdidos_seguidos = 0;
-						datosInventario.partidos_ganados_seguidos = datosInventario.partidos_ganados_seguidos + 1;
+						estadistica_equipo.partidos_jugados = estadistica_equipo.partidos_jugados + 1 ;
+						estadistica_equipo.partidos_ganados = estadistica_equipo.partidos_ganados + 1;
+						estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesLocal;
+						estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesVisitante;
+						estadistica_equipo.ultimo_partido_ganado = true;
+						estadistica_equipo.partidos_perdidos_seguidos = 0;
+						estadistica_equipo.partidos_ganados_seguidos = estadistica_equipo.partidos_ganados_seguidos + 1;
 						// Guardamos en ranking
 						datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_ganador;
 						datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesLocal;
@@ -838,13 +838,13 @@ namespace Drasarel
 
 					}else if (SiSoyEquipoVisitante()){ // perdedor
 						// Apunta derrota
-						datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1 ;
-						datosInventario.partidos_perdidos = datosInventario.partidos_perdidos + 1;
-						datosInventario.partidos_perdidos_seguidos = datosInventario.partidos_perdidos_seguidos + 1;
-						datosInventario.partidos_ganados_seguidos = 0;
-						datosInventario.goles_favor = datosInventario.goles_favor + golesVisitante;
-						datosInventario.goles_contra = datosInventario.goles_contra + golesLocal;
-						datosInventario.ultimo_partido_ganado = false;
+						estadistica_equipo.partidos_jugados = estadistica_equipo.partidos_jugados + 1 ;
+						estadistica_equipo.partidos_perdidos = estadistica_equipo.partidos_perdidos + 1;
+						estadistica_equipo.partidos_perdidos_seguidos = estadistica_equipo.partidos_perdidos_seguidos + 1;
+						estadistica_equipo.partidos_ganados_seguidos = 0;
+						estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesVisitante;
+						estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesLocal;
+						estadistica_equipo.ultimo_partido_ganado = false;
 						// Guardamos en campaña
 						datosEquipo.xp = datosEquipo.xp + juego.xp_perdedor;
 						// Guardamos en ranking
@@ -854,13 +854,13 @@ namespace Drasarel
 				} else if (golesLocal < golesVisitante) { // Contrario gana
 					if(SiSoyEquipoLocal()){ // Perdedor
 						// Apunta derrota
-						datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1;
-						datosInventario.partidos_perdidos = datosInventario.partidos_perdidos + 1;
-						datosInventario.partidos_perdidos_seguidos = datosInventario.partidos_perdidos_seguidos + 1;
-						datosInventario.partidos_ganados_seguidos = 0;
-						datosInventario.goles_favor = datosInventario.goles_favor + golesLocal;
-						datosInventario.goles_contra = datosInventario.goles_contra + golesVisitante;
-						datosInventario.ultimo_partido_ganado = false;
+						estadistica_equipo.partidos_jugados = estadistica_equipo.partidos_jugados + 1;
+						estadistica_equipo.partidos_perdidos = estadistica_equipo.partidos_perdidos + 1;
+						estadistica_equipo.partidos_perdidos_seguidos = estadistica_equipo.partidos_perdidos_seguidos + 1;
+						estadistica_equipo.partidos_ganados_seguidos = 0;
+						estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesLocal;
+						estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesVisitante;
+						estadistica_equipo.ultimo_partido_ganado = false;
 						// Guardamos en campaña
 						datosEquipo.xp = datosEquipo.xp + juego.xp_perdedor;
 						// Guardamos en ranking
@@ -872,13 +872,13 @@ namespace Drasarel
 						}
 					}else if (SiSoyEquipoVisitante()){ // ganador
 						// Apunta victoria
-						datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1 ;
-						datosInventario.partidos_ganados = datosInventario.partidos_ganados + 1;
-						datosInventario.goles_favor = datosInventario.goles_favor + golesVisitante;
-						datosInventario.goles_contra = datosInventario.goles_contra + golesLocal;
-						datosInventario.ultimo_partido_ganado = true;
-						datosInventario.partidos_perdidos_seguidos = 0;
-						datosInventario.partidos_ganados_seguidos = datosInventario.partidos_ganados_seguidos + 1;
+						estadistica_equipo.partidos_jugados = estadistica_equipo.partidos_jugados + 1 ;
+						estadistica_equipo.partidos_ganados = estadistica_equipo.partidos_ganados + 1;
+						estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesVisitante;
+						estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesLocal;
+						estadistica_equipo.ultimo_partido_ganado = true;
+						estadistica_equipo.partidos_perdidos_seguidos = 0;
+						estadistica_equipo.partidos_ganados_seguidos = estadistica_equipo.partidos_ganados_seguidos + 1;
 						// Guardamos en ranking
 						datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_ganador;
 						datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesVisitante;
@@ -891,13 +891,13 @@ namespace Drasarel
 
 				} else if (golesLocal == golesVisitante) { // empate
 					// Apuntamos empate
-					datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1;
-					datosInventario.partidos_empatados = datosInventario.partidos_empatados + 1;
-					datosInventario.goles_favor = datosInventario.goles_favor + golesLocal;
-					datosInventario.goles_contra = datosInventario.goles_contra + golesVisitante;
-					datosInventario.ultimo_partido_ganado = false;
-					datosInventario.partidos_perdidos_seguidos = 0;
-					datosInventario.partidos_ganados_seguidos = 0;
+					estadistica_equipo.partidos_jugados = estadistica_equipo.partidos_jugados + 1;
+					estadistica_equipo.partidos_empatados = estadistica_equipo.partidos_empatados + 1;
+					estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesLocal;
+					estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesVisitante;
+					estadistica_equipo.ultimo_partido_ganado = false;
+					estadistica_equipo.partidos_perdidos_seguidos = 0;
+					estadistica_equipo.partidos_ganados_seguidos = 0;
 					// Guardamos en ranking
 					datosClasificacion.puntuacion = datosClasificacion.puntuacion + juego.puntos_empate;
 					datosClasificacion.goles_favor = datosClasificacion.goles_favor + golesLocal;
@@ -916,7 +916,7 @@ namespace Drasarel
 				}
             
 				// Guardamos datos inventarios
-				gestor_app.ActualizarEstadisticaEquipo (datosInventario);
+				gestor_app.ActualizarEstadisticaEquipo (estadistica_equipo);
 				// Guardamos datosClasificacion
 				gestor_app.ActualizarDatosClasificacion (datosClasificacion);
 				// Guardamos datosEquipaciones
@@ -1069,19 +1069,19 @@ namespace Drasarel
 
 			// Apuntamos victoria
 			PantallaContrarioAbandona ();
-			datosInventario.partidos_jugados = datosInventario.partidos_jugados + 1;
-			datosInventario.partidos_ganados = datosInventario.partidos_ganados + 1 ;
-			datosInventario.ultimo_partido_ganado = true;
-			datosInventario.partidos_ganados_seguidos = datosInventario.partidos_ganados_seguidos + 1;
-			datosInventario.ultimo_partido_ganado = true;
-			datosInventario.partidos_perdidos_seguidos = 0;
+			estadistica_equipo.partidos_jugados = estadistica_equipo.partidos_jugados + 1;
+			estadistica_equipo.partidos_ganados = estadistica_equipo.partidos_ganados + 1 ;
+			estadistica_equipo.ultimo_partido_ganado = true;
+			estadistica_equipo.partidos_ganados_seguidos = estadistica_equipo.partidos_ganados_seguidos + 1;
+			estadistica_equipo.ultimo_partido_ganado = true;
+			estadistica_equipo.partidos_perdidos_seguidos = 0;
 			datosEquipo.monedas = datosEquipo.monedas + juego.monedas_premio;
 			if (SiSoyEquipoLocal ()) {
-				datosInventario.goles_favor = datosInventario.goles_favor + golesLocal;
-				datosInventario.goles_contra = datosInventario.goles_contra + golesVisitante;
+				estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesLocal;
+				estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesVisitante;
 			} else {
-				datosInventario.goles_favor = datosInventario.goles_favor + golesVisitante;
-				datosInventario.goles_contra = datosInventario.goles_contra + golesLocal;
+				estadistica_equipo.goles_favor = estadistica_equipo.goles_favor + golesVisitante;
+				estadistica_equipo.goles_contra = estadistica_equipo.goles_contra + golesLocal;
 			}
 
 			// Guardamos en ranking
@@ -1093,7 +1093,7 @@ namespace Drasarel
 			datosEquipo.xp = datosEquipo.xp + juego.xp_ganador;
 
 			// Guardamos datos inventarios
-			gestor_app.ActualizarEstadisticaEquipo (datosInventario);
+			gestor_app.ActualizarEstadisticaEquipo (estadistica_equipo);
 
 			// Guardamos datosEquipaciones
 			gestor_app.ActualizarDatosEquipo (datosEquipo);

@@ -159,7 +159,7 @@ namespace Drasarel{
 		private DatosFormacion datos_formacion_auxiliar;
 		private DatosEquipo datos_equipo_local;
 		private DatosEquipo datos_equipo_visitante = new DatosEquipo();
-		private EstadisticaEquipo datosInventario;
+		private EstadisticaEquipo estadistica_equipo;
 		private ControladorEquipos controlador_equipos;
 		private ControlCamaras control_camaras;
 		private ControladorBalon objBalon;
@@ -1474,7 +1474,7 @@ namespace Drasarel{
                     yield return null;
                 }
             }
-            datosInventario = new EstadisticaEquipo ();
+            estadistica_equipo = new EstadisticaEquipo ();
 
             if (tipo_partido != 4 && tipo_partido != 3) {
                 if (tipo_partido == 1) {
