@@ -435,13 +435,13 @@ namespace Drasarel
             this.datosEquipo = equipo;
             this.estadistica_equipo = this.gestor_app.DameEstadisticaEquipo ();
             this.datosClasificacion = this.gestor_app.DameClasificacionEquipo ();
-            this.ato = this.BD.DameDatosInventarioPorIdProducto (1, 6);
+            this.inventario_bombeo = this.BD.DameDatosInventarioPorIdProducto (1, 6);
             this.estadistica_partido = new EstadisticaPartido ();
             this.estadistica_partido.goles_contra = 0;
             this.estadistica_partido.goles_favor = 0;
             // habilidad_bombeo_usadas starts at the stock held in inventory, not at 0. It must be
             // read before the match changes that stock.
-            this.estadistica_partido.habilidad_bombeo_usadas = this.ato.cantidad_producto;
+            this.estadistica_partido.habilidad_bombeo_usadas = this.inventario_bombeo.cantidad_producto;
             this.estadistica_partido.habilidad_bombeo_usadas_contrario = 0;
             this.estadistica_partido.movimientos = 0;
             // datos_equipo must be assigned above before its formation can be looked up here.

@@ -310,8 +310,8 @@ namespace Drasarel
                     // The inventory entry is refreshed from the skill's own count after consuming,
                     // so the persisted quantity follows that count rather than a separate
                     // decrement.
-                    ato.cantidad_producto = habilidad_bombear.DameDisponible(); 
-                    BD.ActualizarDatosInventario(ato);
+                    inventario_bombeo.cantidad_producto = habilidad_bombear.DameDisponible(); 
+                    BD.ActualizarDatosInventario(inventario_bombeo);
                     DesactivarHabilidad(1);
                 }
             }

@@ -119,7 +119,7 @@ namespace Drasarel
                         
                         // In training the pump ability is unlimited and there is no formation
                         // menu. In the other modes the ability count comes from the owned quantity
-                        // in ato.
+                        // in inventario_bombeo.
                         if (tipo_partido == 1)
                         {
                             amq.SetActive(false); // Al modo entrenamiento no se le pone el botï¿½n flotante
@@ -129,7 +129,7 @@ namespace Drasarel
                         {
                             CargarFormacionesEnMenuHUD();
                             MarcarFormacion(datos_formacion_local);
-                            habilidad_bombear.ValorDisponible(ato.cantidad_producto);
+                            habilidad_bombear.ValorDisponible(inventario_bombeo.cantidad_producto);
                         }
                         
                         ////////////////////////
@@ -273,7 +273,7 @@ namespace Drasarel
                                 // the used-ability counter and leaves the connection.
                                 if (asc > 3) 
                                 {
-                                    estadistica_partido.habilidad_bombeo_usadas =  estadistica_partido.habilidad_bombeo_usadas - ato.cantidad_producto;
+                                    estadistica_partido.habilidad_bombeo_usadas =  estadistica_partido.habilidad_bombeo_usadas - inventario_bombeo.cantidad_producto;
                                     AbandonarConexion();
                                 }
                                 else

@@ -420,7 +420,7 @@ namespace Drasarel
 				estadistica_partido.goles_contra = golesLocal;
 			}
 
-			estadistica_partido.habilidad_bombeo_usadas = estadistica_partido.habilidad_bombeo_usadas - ato.cantidad_producto;
+			estadistica_partido.habilidad_bombeo_usadas = estadistica_partido.habilidad_bombeo_usadas - inventario_bombeo.cantidad_producto;
 
 			AbandonarConexion ();
 			GuardarAjustesAudio ();
@@ -968,7 +968,7 @@ namespace Drasarel
 				estadistica_partido.goles_contra = golesLocal;
 			}
 			
-			estadistica_partido.habilidad_bombeo_usadas = estadistica_partido.habilidad_bombeo_usadas - ato.cantidad_producto;
+			estadistica_partido.habilidad_bombeo_usadas = estadistica_partido.habilidad_bombeo_usadas - inventario_bombeo.cantidad_producto;
 		}
 
 

@@ -846,10 +846,10 @@ namespace Drasarel
           //Ejecuta la habilidad.
           habilidad_bombear.HabilidadConsumida();
           //Actualiza la cantidad de habilidades y lo guarda en la base de datos.
-          ato.cantidad_producto = habilidad_bombear.DameDisponible();
-          // The saved inventory row (ato) takes the remaining count from the skill after
+          inventario_bombeo.cantidad_producto = habilidad_bombear.DameDisponible();
+          // The saved inventory row (inventario_bombeo) takes the remaining count from the skill after
           // consumption.
-          ara.ActualizarDatosInventario(ato);
+          ara.ActualizarDatosInventario(inventario_bombeo);
           //Desactiva la habilidad una vez consumida.
           DesactivarHabilidad(5);
         }

@@ -359,7 +359,7 @@ namespace Drasarel {
 				atx.goles_contra = arw;
 			}
 			// Subtracts the amount of the product used from the count of pumps used.
-			atx.habilidad_bombeo_usadas -= ato.cantidad_producto;
+			atx.habilidad_bombeo_usadas -= inventario_bombeo.cantidad_producto;
 			AbandonarConexion();
 			GuardarAjustesAudio();
 
@@ -823,7 +823,7 @@ namespace Drasarel {
 			}
 			// These match figures are filled in on every path, including when no statistics were
 			// saved.
-			atx.habilidad_bombeo_usadas -= ato.cantidad_producto;
+			atx.habilidad_bombeo_usadas -= inventario_bombeo.cantidad_producto;
 		}
 
 

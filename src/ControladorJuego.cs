@@ -235,7 +235,7 @@ namespace Drasarel{
 		private string cadena_1;
 		private string cadena_2;
 		private ControladorHabilidad habilidad_bombear;
-		private DatosInventario ato;
+		private DatosInventario inventario_bombeo;
 		private RaycastHit atp;
 		private RaycastHit infoImpactoLinea;
 		private Estado estado_partido;
