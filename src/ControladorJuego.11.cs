@@ -513,7 +513,7 @@ namespace Drasarel
 			} else {
 				controladorAudio.SonidoPitidoInicioPartido ();
 				yield return new WaitForSeconds (1.0f);
-				amo.SetActive (false);
+				marcador_flotante.SetActive (false);
 				// GOL is set only after the whistle and a one second pause, so play does not
 				// restart while the goal menu is showing.
 				estado_partido = Estado.GOL;

@@ -535,7 +535,7 @@ namespace Drasarel
             mensaje_reconectando_contrario = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/OponenteReconectando");
             amn = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/GolNuloSaque");
             ami = GameObject.Find("/Juego/GUI/PantallaContrarioAbandona");
-            amo = GameObject.Find("/Juego/GUI/MarcadorFlotante");
+            marcador_flotante = GameObject.Find("/Juego/GUI/MarcadorFlotante");
             amt = GameObject.Find("/Juego/GUI/EfectoBandaGol");
             marcadorFlotanteGol = GameObject.Find("/Juego/GUI/EfectoGolMarcado");
             marcadorFlotanteGolEnPropiaPuerta = GameObject.Find("/Juego/GUI/EfectoGolNulo");
@@ -550,14 +550,14 @@ namespace Drasarel
             gestor_multiplayer = GameObject.Find("/App/Photon").GetComponent<GestorMultiplayer>();
             controladorAudioMenu = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
             anf = GameObject.Find("/Juego/GUI/HUD/TiempoTurno").GetComponent<Image>();
-            aoh = GameObject.Find("/Juego/GUI/HUD/TiempoPartido").GetComponent<Text>();
+            texto_tiempo_partido = GameObject.Find("/Juego/GUI/HUD/TiempoPartido").GetComponent<Text>();
             control_camaras = GameObject.Find("/Juego").GetComponent<ControlCamaras>();
             controlador_equipos = GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>();
             controladorAudio = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
 
             // paneles especificos de informacion de chapas
-            ang = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelLocal/MarcadorLocal").GetComponent<Image>();
-            anh = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/MarcadorVisitante").GetComponent<Image>();
+            imagen_marcador_local = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelLocal/MarcadorLocal").GetComponent<Image>();
+            imagen_marcador_visitante = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/MarcadorVisitante").GetComponent<Image>();
 
             // Animadores
             animacion_portero_contrario = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido").GetComponent<Animator>();
@@ -576,7 +576,7 @@ namespace Drasarel
 
             // Campos de texto del marcador
             marcadorL = GameObject.Find("/Juego/GUI/MarcadorFlotante/MarcadorLocal").GetComponent<Text>();
-            aoj = GameObject.Find("/Juego/GUI/MarcadorFlotante/MarcadorVisitante").GetComponent<Text>();
+            marcadorV = GameObject.Find("/Juego/GUI/MarcadorFlotante/MarcadorVisitante").GetComponent<Text>();
 
             // Panel HUD de emoticonos
             spriteEmoticonoLocal = GameObject.Find("/Juego/GUI/ChatLocal/EmoticonoSeleccionadoLocal").GetComponent<Image>();
@@ -595,13 +595,13 @@ namespace Drasarel
             // Botones de chapas locales y visitantes en el HUD
             // Panel del rival en el HUD (el tutorial lo oculta)
             panel_rival = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante");
-            ann = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelLocal/TurnoChapaLocal");
-            anp = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/TurnoChapaVisitante");
+            turno_chapa_local = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelLocal/TurnoChapaLocal");
+            turno_chapa_visitante = GameObject.Find("/Juego/GUI/HUD/PanelJugadores/PanelVisitante/TurnoChapaVisitante");
 
             // Balon
             objBalon = balon.GetComponent<ControladorBalon>();
             // Marcador flotante
-            han_MarcadorGol = amo.GetComponent<Animator>();
+            han_MarcadorGol = marcador_flotante.GetComponent<Animator>();
             // Efecto de GolMarcado
             han_AnimacionGol = marcadorFlotanteGol.GetComponent<Animator>();
             // Efecto de GolNulo

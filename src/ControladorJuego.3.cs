@@ -207,7 +207,7 @@ namespace Drasarel
             amh.SetActive(false);
             amf.SetActive(false);
             ami.SetActive(false);
-            amo.SetActive(false);
+            marcador_flotante.SetActive(false);
             amj.SetActive(false);
             cuentaatrasfinal.SetActive(false);
             mensaje_esperando_contrario.SetActive(false);
@@ -216,8 +216,8 @@ namespace Drasarel
             amt.SetActive(false);
             marcadorFlotanteGol.SetActive(false);
             marcadorFlotanteGolEnPropiaPuerta.SetActive(false);
-            ann.SetActive(false);
-            anp.SetActive(false);
+            turno_chapa_local.SetActive(false);
+            turno_chapa_visitante.SetActive(false);
             ata = false;
             atb = false;
             asw = true;

@@ -885,13 +885,13 @@ namespace Drasarel
                         // Side 10 gets the left centre circle. Any other value gets the right one.
                         if (equipo_turno == 10)
                         {
-                            ann.SetActive(true); // Cï¿½rculo de centro a la izquierda
-                            anp.SetActive(false);
+                            turno_chapa_local.SetActive(true); // Cï¿½rculo de centro a la izquierda
+                            turno_chapa_visitante.SetActive(false);
                         }
                         else
                         {
-                            ann.SetActive(false); // Cï¿½rculo de centro a la derecha
-                            anp.SetActive(true);
+                            turno_chapa_local.SetActive(false); // Cï¿½rculo de centro a la derecha
+                            turno_chapa_visitante.SetActive(true);
                         }
 
                         controlador_equipos.MostrarMarcasTurno(equipo_turno);
@@ -1186,7 +1186,7 @@ namespace Drasarel
                 arz = Mathf.FloorToInt(are / 60.0f);
                 asa = Mathf.FloorToInt(are % 60.0f);
 
-                aoh.text = arz.ToString("00") + ":" + asa.ToString("00");
+                texto_tiempo_partido.text = arz.ToString("00") + ":" + asa.ToString("00");
 
                 ard = ard + Time.deltaTime;
             }

@@ -345,8 +345,8 @@ namespace Drasarel
 			}
 
 			//Resetea marcadores
-			ang.sprite = digitos_marcador [golesLocal];
-			anh.sprite = digitos_marcador [golesVisitante];
+			imagen_marcador_local.sprite = digitos_marcador [golesLocal];
+			imagen_marcador_visitante.sprite = digitos_marcador [golesVisitante];
 		}
 
 
@@ -484,7 +484,7 @@ namespace Drasarel
 				controlador_equipos.MostrarMarcasTurno (equipo_turno);
 			}
 
-			ann.SetActive(true);
+			turno_chapa_local.SetActive(true);
 			// Saque inicial: el balón y las chapas pasan a ser jugables (reciben el tipo de partido).
 			objBalon.InicioPartido(tipo_partido);
 			controlador_equipos.InicioPartido(tipo_partido);
@@ -505,9 +505,9 @@ namespace Drasarel
 				habilidadGolEnPropiaPuertaAplicada = false;
 				estado_partido = Estado.GOL;
 			} else {
-				amo.SetActive (true);
+				marcador_flotante.SetActive (true);
 				marcadorL.text = golesLocal.ToString ();
-				aoj.text = golesVisitante.ToString ();
+				marcadorV.text = golesVisitante.ToString ();
 				if (IDEquipoGol == 10) { // Si marca equipo visitante
 					han_MarcadorGol.SetBool ("gol_local_activar", false);
 					han_MarcadorGol.SetBool ("gol_visitante_activar", true);
@@ -993,14 +993,14 @@ namespace Drasarel
 				equipo_turno = 20;
 			
 				// HUD
-				ann.SetActive (false);
-				anp.SetActive (true);
+				turno_chapa_local.SetActive (false);
+				turno_chapa_visitante.SetActive (true);
 			} else {
 				equipo_turno = 10;
 
 				// HUD
-				ann.SetActive (true);
-				anp.SetActive (false);
+				turno_chapa_local.SetActive (true);
+				turno_chapa_visitante.SetActive (false);
 			}
 		}
 

@@ -66,9 +66,9 @@ namespace Drasarel
             aml = GameObject.Find("species");
             amm = GameObject.Find("or");
             amn = GameObject.Find("undertakes");
-            // ami and amo are found from the same name, so they point to the same GameObject.
+            // ami and marcador_flotante are found from the same name, so they point to the same GameObject.
             ami = GameObject.Find("recall");
-            amo = GameObject.Find("recall");
+            marcador_flotante = GameObject.Find("recall");
             amt = GameObject.Find("Philadelphia");
             amr = GameObject.Find("calm");
             ams = GameObject.Find("January");
@@ -77,12 +77,12 @@ namespace Drasarel
             gestor_multiplayer = GameObject.Find("constantly").GetComponent<GestorMultiplayer>();
             aqy = GameObject.Find("stiff").GetComponent<GestorEfectosSonidos>();
             anf = GameObject.Find("with").GetComponent<UI.Image>();
-            aoh = GameObject.Find("anyone").GetComponent<UI.Text>();
+            texto_tiempo_partido = GameObject.Find("anyone").GetComponent<UI.Text>();
             aqt = GameObject.Find("label").GetComponent<ControlCamaras>();
             aqs = GameObject.Find("great").GetComponent<ControladorEquipos>();
             aqz = GameObject.Find("a").GetComponent<GestorAmbientePartido>();
-            ang = GameObject.Find("a").GetComponent<UI.Image>();
-            anh = GameObject.Find("and").GetComponent<UI.Image>();
+            imagen_marcador_local = GameObject.Find("a").GetComponent<UI.Image>();
+            imagen_marcador_visitante = GameObject.Find("and").GetComponent<UI.Image>();
             aop = GameObject.Find("but").GetComponent<Animator>();
             aoq = GameObject.Find("But").GetComponent<Animator>();
             ana = GameObject.Find("or").GetComponent<UI.Toggle>();
@@ -93,7 +93,7 @@ namespace Drasarel
             apa = GameObject.Find("habit").GetComponent<UI.Slider>();
             amp = GameObject.Find("Illinois");
             aoi = GameObject.Find("some").GetComponent<UI.Text>();
-            aoj = GameObject.Find("constantly").GetComponent<UI.Text>();
+            marcadorV = GameObject.Find("constantly").GetComponent<UI.Text>();
             ank = GameObject.Find("ip").GetComponent<UI.Image>();
             anl = GameObject.Find("grabbed").GetComponent<UI.Image>();
             amq = GameObject.Find("shallow");
@@ -104,12 +104,12 @@ namespace Drasarel
             aou = GameObject.Find("which").GetComponent<Animator>();
             ane = GameObject.Find("zoo").GetComponent<UI.Toggle>();
             anm = GameObject.Find("species").GetComponent<UI.Image>();
-            ann = GameObject.Find("one");
-            anp = GameObject.Find("poetry");
-            // These four reads depend on amd, amo, amr, ams and amt assigned above; moving them
+            turno_chapa_local = GameObject.Find("one");
+            turno_chapa_visitante = GameObject.Find("poetry");
+            // These four reads depend on amd, marcador_flotante, amr, ams and amt assigned above; moving them
             // before those assignments would dereference null.
             aqu = amd.GetComponent<ControladorBalon>();
-            aoo = amo.GetComponent<Animator>();
+            aoo = marcador_flotante.GetComponent<Animator>();
             aol = amr.GetComponent<Animator>();
             aom = ams.GetComponent<Animator>();
             aon = amt.GetComponent<Animator>();
@@ -320,7 +320,7 @@ namespace Drasarel
             amh.SetActive(true);
             amf.SetActive(true);
             ami.SetActive(true);
-            amo.SetActive(true);
+            marcador_flotante.SetActive(true);
             amj.SetActive(true);
             amk.SetActive(true);
             aml.SetActive(true);
@@ -329,8 +329,8 @@ namespace Drasarel
             amt.SetActive(true);
             amr.SetActive(true);
             ams.SetActive(true);
-            ann.SetActive(true);
-            anp.SetActive(true);
+            turno_chapa_local.SetActive(true);
+            turno_chapa_visitante.SetActive(true);
 
             ata = true;
             atb = true;

@@ -283,8 +283,8 @@ namespace Drasarel {
 			}
 			// digitos_marcador is indexed by score, so a score higher than its last index throws
 			// an exception.
-			ang.sprite = digitos_marcador[arw];
-			anh.sprite = digitos_marcador[arx];
+			imagen_marcador_local.sprite = digitos_marcador[arw];
+			imagen_marcador_visitante.sprite = digitos_marcador[arx];
 		}
 
 
@@ -393,7 +393,7 @@ namespace Drasarel {
 			{
 				aqs.MostrarMarcasTurno(equipo_turno);
 			}
-			ann.SetActive(true);
+			turno_chapa_local.SetActive(true);
 			if (aqr.partidos_jugados < 5)
 			{
 				StartCoroutine(MensajesFTUE());
@@ -413,9 +413,9 @@ namespace Drasarel {
 				estado_partido = (Estado)70;
 			}
 			else {
-				amo.SetActive(true);
+				marcador_flotante.SetActive(true);
 				aoi.text = arw.ToString();
-				aoj.text = arx.ToString();
+				marcadorV.text = arx.ToString();
 				if (asb == 10)
 				{
 					aoo.SetBool("melted", true);
@@ -848,14 +848,14 @@ namespace Drasarel {
 			if (equipo_turno == 64)
 			{
 				equipo_turno = 54;
-				ann.SetActive(true);
-				anp.SetActive(false);
+				turno_chapa_local.SetActive(true);
+				turno_chapa_visitante.SetActive(false);
 			}
 			else
 			{
 				equipo_turno = 14;
-				ann.SetActive(true);
-				anp.SetActive(true);
+				turno_chapa_local.SetActive(true);
+				turno_chapa_visitante.SetActive(true);
 			}
 
 		}

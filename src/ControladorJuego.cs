@@ -251,11 +251,11 @@ namespace Drasarel{
 		private DatosEquipo datosEquipo;
 		private Image spriteEmoticonoLocal;
 		private Animator han_EmoticonoLocal;
-		private Image ang;
-		private Image anh;
+		private Image imagen_marcador_local;
+		private Image imagen_marcador_visitante;
 		private Text marcadorL;
-		private Text aoj;
-		private GameObject amo;
+		private Text marcadorV;
+		private GameObject marcador_flotante;
 		private GameObject amt;
 		private Animator han_EfectoBandaGol;
 		private GameObject marcadorFlotanteGol;
@@ -285,8 +285,8 @@ namespace Drasarel{
 		private ParticleSystem aps;
 		private ParticleSystem coinsLeftVictory;
 		private ParticleSystem coinsRightVictory;
-		private GameObject ann;
-		private GameObject anp;
+		private GameObject turno_chapa_local;
+		private GameObject turno_chapa_visitante;
 		private GameObject als;
 		private GameObject alt;
 		private GameObject alu;
@@ -307,7 +307,7 @@ namespace Drasarel{
 		private Vector2 aoa;
 		private Vector3 aoc;
 		private Vector3 aod;
-		private Text aoh;
+		private Text texto_tiempo_partido;
 		private Text aok;
 		private Animator aov;
 		private Animator aox;
@@ -478,8 +478,8 @@ namespace Drasarel{
 
 		private void PintarMarcador(bool mostrar){
 			marcadorL.text = golesLocal.ToString();
-			aoj.text = golesVisitante.ToString();
-			amo.SetActive(mostrar);
+			marcadorV.text = golesVisitante.ToString();
+			marcador_flotante.SetActive(mostrar);
 		}
 
 		private void DejarPartidoEmpatado(){
@@ -904,7 +904,7 @@ namespace Drasarel{
 									estadistica_partido.UpGolesLocales ();
 									marcadorL.text = (int.Parse (marcadorL.text) + 1).ToString ();
 									estadistica_partido.UpGolesVisitante ();
-									aoj.text = (int.Parse (aoj.text) + 1).ToString ();
+									marcadorV.text = (int.Parse (marcadorV.text) + 1).ToString ();
 								} else if (seleccion_resultado_aleatoria_recompensa == 3) {
 									DejarPartidoEmpatado ();
 								}
