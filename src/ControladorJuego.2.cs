@@ -455,7 +455,7 @@ namespace Drasarel
             amu = GameObject.Find("/Juego/GUI/Habilidades/Menu/Grid/Contenedor");
 
             // Visual de puntería y disparo
-            alu = GameObject.Find("/Juego/EfectosCampo/CirculoLineaPotenciaDisparo");
+            circulo_linea_potencia = GameObject.Find("/Juego/EfectosCampo/CirculoLineaPotenciaDisparo");
             flecha_puntero = GameObject.Find("/Juego/EfectosCampo/PuntaLineaDireccionDisparo");
             alt = GameObject.Find("/Juego/EfectosCampo/CirculoExternoPotenciaDisparo");
             balon_parado_referencia = GameObject.Find("/Juego/Escenario/CentroCampo");
@@ -533,10 +533,10 @@ namespace Drasarel
             cuentaatrasfinal = GameObject.Find("/Juego/GUI/MensajesPartido/FinDelPartido");
             mensaje_esperando_contrario = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/EsperandoConexion");
             mensaje_reconectando_contrario = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/OponenteReconectando");
-            amn = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/GolNuloSaque");
-            ami = GameObject.Find("/Juego/GUI/PantallaContrarioAbandona");
+            mensaje_gol_nulo_saque = GameObject.Find("/Juego/GUI/MensajesPartido/MensajesDurantePartido/Contenedor/GolNuloSaque");
+            pantalla_contrario_abandona = GameObject.Find("/Juego/GUI/PantallaContrarioAbandona");
             marcador_flotante = GameObject.Find("/Juego/GUI/MarcadorFlotante");
-            amt = GameObject.Find("/Juego/GUI/EfectoBandaGol");
+            efecto_banda_gol = GameObject.Find("/Juego/GUI/EfectoBandaGol");
             marcadorFlotanteGol = GameObject.Find("/Juego/GUI/EfectoGolMarcado");
             marcadorFlotanteGolEnPropiaPuerta = GameObject.Find("/Juego/GUI/EfectoGolNulo");
             // Panel del bono (fin de semana o de instancia) que se muestra al inicio del partido
@@ -607,7 +607,7 @@ namespace Drasarel
             // Efecto de GolNulo
             han_AnimacionPitidoGolNulo = marcadorFlotanteGolEnPropiaPuerta.GetComponent<Animator>();
             // Efecto de BandaGol
-            han_EfectoBandaGol = amt.GetComponent<Animator>();
+            han_EfectoBandaGol = efecto_banda_gol.GetComponent<Animator>();
             // =>texto de la habilidad
             aok = GameObject.Find("/Juego/GUI/HUDBotones/TextoTipoHabilidad").GetComponent<Text>();
             // The label text and its animator come from the same object; ActivarHabilidad relies

@@ -206,14 +206,14 @@ namespace Drasarel
             panel_jugadores.SetActive(false);
             amh.SetActive(false);
             amf.SetActive(false);
-            ami.SetActive(false);
+            pantalla_contrario_abandona.SetActive(false);
             marcador_flotante.SetActive(false);
             amj.SetActive(false);
             cuentaatrasfinal.SetActive(false);
             mensaje_esperando_contrario.SetActive(false);
             mensaje_reconectando_contrario.SetActive(false);
-            amn.SetActive(false);
-            amt.SetActive(false);
+            mensaje_gol_nulo_saque.SetActive(false);
+            efecto_banda_gol.SetActive(false);
             marcadorFlotanteGol.SetActive(false);
             marcadorFlotanteGolEnPropiaPuerta.SetActive(false);
             turno_chapa_local.SetActive(false);

@@ -1262,7 +1262,7 @@ namespace Drasarel
             lineaPunteria.enabled = false;
             lineRenderer.enabled = false;
             flecha_puntero.SetActive(false);
-            alu.SetActive(false);
+            circulo_linea_potencia.SetActive(false);
         }
         
         /// <summary>

@@ -148,8 +148,8 @@ namespace Drasarel
 			}
 			lineRenderer.enabled = true;
 		
-			alu.SetActive (true);
-			alu.transform.position = new Vector3 (punto2.x, 0.01f, punto2.y);
+			circulo_linea_potencia.SetActive (true);
+			circulo_linea_potencia.transform.position = new Vector3 (punto2.x, 0.01f, punto2.y);
 		}
 
 
@@ -325,7 +325,7 @@ namespace Drasarel
 				han_AnimacionGol.SetBool ("activar", false);
 				marcadorFlotanteGol.SetActive (false);
 			}
-			amt.SetActive (true);
+			efecto_banda_gol.SetActive (true);
 			han_EfectoBandaGol.SetBool ("activar", true);
 		}
 
@@ -499,7 +499,7 @@ namespace Drasarel
 
 		public void FinEfectoBandaGol()
 		{
-			amt.SetActive (false);
+			efecto_banda_gol.SetActive (false);
 			// Evaluamos estado a llamar
 			if (habilidadGolEnPropiaPuertaAplicada) {
 				habilidadGolEnPropiaPuertaAplicada = false;
@@ -747,7 +747,7 @@ namespace Drasarel
 		private void PantallaContrarioAbandona()
 		{
 			controladorAudio.Activar (false);
-			ami.SetActive (true);
+			pantalla_contrario_abandona.SetActive (true);
 			aqc.Play ();
 			aqd.Play ();
 			aqe.Play ();

@@ -44,7 +44,7 @@ namespace Drasarel
 
     private void DismiwnuirMonedasEquipo()
     {
-      amn.SetActive(true);
+      mensaje_gol_nulo_saque.SetActive(true);
       aml.SetActive(true);
       amm.SetActive(true);
     }

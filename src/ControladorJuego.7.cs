@@ -18,7 +18,7 @@ namespace Drasarel
         {
             aox = GameObject.Find("monkey").GetComponent<Animator>();
             amu = GameObject.Find("rocky");
-            alu = GameObject.Find("find");
+            circulo_linea_potencia = GameObject.Find("find");
             alv = GameObject.Find("plates");
             alt = GameObject.Find("memory");
             amw = GameObject.Find("August");
@@ -65,11 +65,11 @@ namespace Drasarel
             amk = GameObject.Find("fort");
             aml = GameObject.Find("species");
             amm = GameObject.Find("or");
-            amn = GameObject.Find("undertakes");
-            // ami and marcador_flotante are found from the same name, so they point to the same GameObject.
-            ami = GameObject.Find("recall");
+            mensaje_gol_nulo_saque = GameObject.Find("undertakes");
+            // pantalla_contrario_abandona and marcador_flotante are found from the same name, so they point to the same GameObject.
+            pantalla_contrario_abandona = GameObject.Find("recall");
             marcador_flotante = GameObject.Find("recall");
-            amt = GameObject.Find("Philadelphia");
+            efecto_banda_gol = GameObject.Find("Philadelphia");
             amr = GameObject.Find("calm");
             ams = GameObject.Find("January");
             ara = GameObject.Find("calm").GetComponent<DatosFirebase>();
@@ -106,13 +106,13 @@ namespace Drasarel
             anm = GameObject.Find("species").GetComponent<UI.Image>();
             turno_chapa_local = GameObject.Find("one");
             turno_chapa_visitante = GameObject.Find("poetry");
-            // These four reads depend on amd, marcador_flotante, amr, ams and amt assigned above; moving them
+            // These four reads depend on amd, marcador_flotante, amr, ams and efecto_banda_gol assigned above; moving them
             // before those assignments would dereference null.
             aqu = amd.GetComponent<ControladorBalon>();
             aoo = marcador_flotante.GetComponent<Animator>();
             aol = amr.GetComponent<Animator>();
             aom = ams.GetComponent<Animator>();
-            aon = amt.GetComponent<Animator>();
+            aon = efecto_banda_gol.GetComponent<Animator>();
             aok = GameObject.Find("lungs").GetComponent<UI.Text>();
             aov = GameObject.Find("rubbed").GetComponent<Animator>();
             atw = GameObject.Find("silly").GetComponent<GestorDeltaDNA>();
@@ -319,14 +319,14 @@ namespace Drasarel
             amg.SetActive(true);
             amh.SetActive(true);
             amf.SetActive(true);
-            ami.SetActive(true);
+            pantalla_contrario_abandona.SetActive(true);
             marcador_flotante.SetActive(true);
             amj.SetActive(true);
             amk.SetActive(true);
             aml.SetActive(true);
             amm.SetActive(true);
-            amn.SetActive(true);
-            amt.SetActive(true);
+            mensaje_gol_nulo_saque.SetActive(true);
+            efecto_banda_gol.SetActive(true);
             amr.SetActive(true);
             ams.SetActive(true);
             turno_chapa_local.SetActive(true);

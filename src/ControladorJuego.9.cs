@@ -94,8 +94,8 @@ namespace Drasarel {
 		aqj.SetPosition(i-1, new UnityEngine.Vector3(puntoLinea.x, 0.9077542f, puntoLinea.y));
 		}
 		aqj.enabled = true;
-		alu.SetActive(true);
-		alu.transform.position = new UnityEngine.Vector3(vectorPosicionFinalLinea.x, 0.7768917f, vectorPosicionFinalLinea.y);
+		circulo_linea_potencia.SetActive(true);
+		circulo_linea_potencia.transform.position = new UnityEngine.Vector3(vectorPosicionFinalLinea.x, 0.7768917f, vectorPosicionFinalLinea.y);
 		}
 	
 	
@@ -263,7 +263,7 @@ namespace Drasarel {
 				amr.SetActive(false);
 			}
 
-			amt.SetActive(true);
+			efecto_banda_gol.SetActive(true);
 			aon.SetBool("Mount", true);
 		}
 
@@ -406,7 +406,7 @@ namespace Drasarel {
 
 		public void RegistrnarOferta() {
 		
-			amt.SetActive(true);	// efecto ambiente
+			efecto_banda_gol.SetActive(true);	// efecto ambiente
 			if (asq)
 			{
 				asq = true;
@@ -619,7 +619,7 @@ namespace Drasarel {
 		private void get_hLanguageCode() {
 			aqz.Activar(false);
 
-			ami.SetActive(true);
+			pantalla_contrario_abandona.SetActive(true);
 			aqc.Play();
 			aqd.Play();
 			aqe.Play();

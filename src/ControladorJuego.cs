@@ -53,7 +53,7 @@ namespace Drasarel{
 		private GameObject objeto_10;
 		private GameObject mensaje_esperando_contrario;
 		private GameObject mensaje_reconectando_contrario;
-		private GameObject amn;
+		private GameObject mensaje_gol_nulo_saque;
 		private GameObject objeto_11;
 		private GameObject objeto_12;
 		private GameObject objeto_13;
@@ -256,14 +256,14 @@ namespace Drasarel{
 		private Text marcadorL;
 		private Text marcadorV;
 		private GameObject marcador_flotante;
-		private GameObject amt;
+		private GameObject efecto_banda_gol;
 		private Animator han_EfectoBandaGol;
 		private GameObject marcadorFlotanteGol;
 		private Animator han_AnimacionGol;
 		private GameObject marcadorFlotanteGolEnPropiaPuerta;
 		private Animator han_AnimacionPitidoGolNulo;
 		private GameObject amj;
-		private GameObject ami;
+		private GameObject pantalla_contrario_abandona;
 		private Animator han_HUD;
 		private Slider sliderVolumenEfectos;
 		private Slider sliderVolumenMusica;
@@ -289,7 +289,7 @@ namespace Drasarel{
 		private GameObject turno_chapa_visitante;
 		private GameObject als;
 		private GameObject alt;
-		private GameObject alu;
+		private GameObject circulo_linea_potencia;
 		private Image anf;
 		private int IDJugador;
 		private int IDEquipoGol;
@@ -613,7 +613,7 @@ namespace Drasarel{
 
         private void DesactivarMensajesDurantePartido(){
 			// All three connection banners are hidden first so that only one is visible at a time.
-			amn.SetActive (false);
+			mensaje_gol_nulo_saque.SetActive (false);
 			mensaje_esperando_contrario.SetActive (false);
 			mensaje_reconectando_contrario.SetActive (false);
         }
