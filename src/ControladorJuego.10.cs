@@ -529,8 +529,8 @@ namespace Drasarel
                 this.atc = true;
                 PersonalizarControlesSegunAjustes ();
                 CargarCampo ();
-                ToggleGroup grupo_habilidades = this.amu.GetComponent<ToggleGroup> ();
-                this.habilidad_bombear = CargarPrefab ("RegistroHabilidad", "Bombear", this.amu, grupo_habilidades, "habilidad_bombear", 10).GetComponent<ControladorHabilidad> ();
+                ToggleGroup grupo_habilidades = this.contenedor_habilidades.GetComponent<ToggleGroup> ();
+                this.habilidad_bombear = CargarPrefab ("RegistroHabilidad", "Bombear", this.contenedor_habilidades, grupo_habilidades, "habilidad_bombear", 10).GetComponent<ControladorHabilidad> ();
                 this.habilidad_bombear.CodigoHabilidad (1);
                 // The pump skill is made unlimited so the tutorial levels can always use it.
                 this.habilidad_bombear.HabilidadInfinita ();

@@ -449,10 +449,10 @@ namespace Drasarel
         void Awake()
         {
             // Panel de ayuda
-            aox = GameObject.Find("/Juego/GUI/PanelAyuda").GetComponent<Animator>();
+            animador_panel_ayuda = GameObject.Find("/Juego/GUI/PanelAyuda").GetComponent<Animator>();
 
             // menu habilidades
-            amu = GameObject.Find("/Juego/GUI/Habilidades/Menu/Grid/Contenedor");
+            contenedor_habilidades = GameObject.Find("/Juego/GUI/Habilidades/Menu/Grid/Contenedor");
 
             // Visual de puntería y disparo
             circulo_linea_potencia = GameObject.Find("/Juego/EfectosCampo/CirculoLineaPotenciaDisparo");
@@ -581,16 +581,16 @@ namespace Drasarel
             // Panel HUD de emoticonos
             spriteEmoticonoLocal = GameObject.Find("/Juego/GUI/ChatLocal/EmoticonoSeleccionadoLocal").GetComponent<Image>();
             spriteEmoticonoVisitante = GameObject.Find("/Juego/GUI/ChatVisitante/EmoticonoSeleccionadoVisitante").GetComponent<Image>();
-            amq = GameObject.Find("/Juego/GUI/HUDBotones/BotonEmoticonos");
+            boton_emoticonos = GameObject.Find("/Juego/GUI/HUDBotones/BotonEmoticonos");
             han_MenuEmoticonos = GameObject.Find("/Juego/GUI/Emoticonos").GetComponent<Animator>();
-            aqf = GameObject.Find("/Juego/GUI/Emoticonos").GetComponent<CanvasGroup>();
+            grupo_emoticonos = GameObject.Find("/Juego/GUI/Emoticonos").GetComponent<CanvasGroup>();
             han_EmoticonoLocal = GameObject.Find("/Juego/GUI/ChatLocal").GetComponent<Animator>();
             han_EmoticonoVisitante = GameObject.Find("/Juego/GUI/ChatVisitante").GetComponent<Animator>();
             // Botones de habilidades del HUD
             objMenuHabilidades = GameObject.Find("/Juego/GUI/Habilidades");
             han_MenuHabilidades = GameObject.Find("/Juego/GUI/Habilidades").GetComponent<Animator>();
-            ane = GameObject.Find("/Juego/GUI/HUDBotones/BotonHabilidades").GetComponent<Toggle>();
-            anm = GameObject.Find("/Juego/GUI/HUDBotones/BotonTipoCamara/ImagenTipoCamara").GetComponent<Image>();
+            toggle_habilidades = GameObject.Find("/Juego/GUI/HUDBotones/BotonHabilidades").GetComponent<Toggle>();
+            imagen_tipo_camara = GameObject.Find("/Juego/GUI/HUDBotones/BotonTipoCamara/ImagenTipoCamara").GetComponent<Image>();
 
             // Botones de chapas locales y visitantes en el HUD
             // Panel del rival en el HUD (el tutorial lo oculta)

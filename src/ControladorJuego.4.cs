@@ -94,8 +94,8 @@ namespace Drasarel
                         PersonalizarControlesSegunAjustes();
                         CargarCampo();
 
-                        ToggleGroup tg = amu.GetComponent<ToggleGroup>();
-                        habilidad_bombear = CargarPrefab("RegistroHabilidad", "Bombear", amu, tg, "habilidad_bombear", 10).GetComponent<ControladorHabilidad>();
+                        ToggleGroup tg = contenedor_habilidades.GetComponent<ToggleGroup>();
+                        habilidad_bombear = CargarPrefab("RegistroHabilidad", "Bombear", contenedor_habilidades, tg, "habilidad_bombear", 10).GetComponent<ControladorHabilidad>();
                         estado_partido = Estado.PREPARAR_JUEGO_2;
                     } 
                     break;
@@ -122,7 +122,7 @@ namespace Drasarel
                         // in inventario_bombeo.
                         if (tipo_partido == 1)
                         {
-                            amq.SetActive(false); // Al modo entrenamiento no se le pone el botï¿½n flotante
+                            boton_emoticonos.SetActive(false); // Al modo entrenamiento no se le pone el botï¿½n flotante
                             habilidad_bombear.HabilidadInfinita();
                         }
                         else

@@ -586,7 +586,7 @@ namespace Drasarel
 
 		public void BotonMenuHabilidadesActivar()
 		{
-			if (ane.isOn) {
+			if (toggle_habilidades.isOn) {
 				han_MenuHabilidades.SetBool ("activar_menu_habilidades", true);
 			} else {
 				han_MenuHabilidades.SetBool ("activar_menu_habilidades", false);
@@ -595,7 +595,7 @@ namespace Drasarel
 
 		public void BotonMenuEmoticonosActivar()
 		{
-			if (amq.GetComponent<Toggle> ().isOn) {
+			if (boton_emoticonos.GetComponent<Toggle> ().isOn) {
 				han_MenuEmoticonos.SetBool ("activar_menu_emoticonos", true);
 			} else {
 				han_MenuEmoticonos.SetBool ("activar_menu_emoticonos", false);
@@ -659,8 +659,8 @@ namespace Drasarel
 		IEnumerator EmoticonosEnPantalla()
 		{
 			yield return new WaitForSecondsRealtime (INTERVALO_SPAM_EMOTICONOS);
-			amq.GetComponent<Toggle> ().interactable = true;
-			amq.GetComponent<Toggle> ().isOn = false;
+			boton_emoticonos.GetComponent<Toggle> ().interactable = true;
+			boton_emoticonos.GetComponent<Toggle> ().isOn = false;
 		}
 
 

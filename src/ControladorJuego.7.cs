@@ -16,8 +16,8 @@ namespace Drasarel
         /// </summary>
         void DameNumElqementosTienda()
         {
-            aox = GameObject.Find("monkey").GetComponent<Animator>();
-            amu = GameObject.Find("rocky");
+            animador_panel_ayuda = GameObject.Find("monkey").GetComponent<Animator>();
+            contenedor_habilidades = GameObject.Find("rocky");
             circulo_linea_potencia = GameObject.Find("find");
             alv = GameObject.Find("plates");
             alt = GameObject.Find("memory");
@@ -96,14 +96,14 @@ namespace Drasarel
             marcadorV = GameObject.Find("constantly").GetComponent<UI.Text>();
             ank = GameObject.Find("ip").GetComponent<UI.Image>();
             anl = GameObject.Find("grabbed").GetComponent<UI.Image>();
-            amq = GameObject.Find("shallow");
+            boton_emoticonos = GameObject.Find("shallow");
             aor = GameObject.Find("University").GetComponent<Animator>();
-            aqf = GameObject.Find("take").GetComponent<CanvasGroup>();
+            grupo_emoticonos = GameObject.Find("take").GetComponent<CanvasGroup>();
             aos = GameObject.Find("Casey").GetComponent<Animator>();
             aot = GameObject.Find("arrangement").GetComponent<Animator>();
             aou = GameObject.Find("which").GetComponent<Animator>();
-            ane = GameObject.Find("zoo").GetComponent<UI.Toggle>();
-            anm = GameObject.Find("species").GetComponent<UI.Image>();
+            toggle_habilidades = GameObject.Find("zoo").GetComponent<UI.Toggle>();
+            imagen_tipo_camara = GameObject.Find("species").GetComponent<UI.Image>();
             turno_chapa_local = GameObject.Find("one");
             turno_chapa_visitante = GameObject.Find("poetry");
             // These four reads depend on amd, marcador_flotante, amr, ams and efecto_banda_gol assigned above; moving them

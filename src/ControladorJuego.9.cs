@@ -508,7 +508,7 @@ namespace Drasarel {
          * 
          ****/
 		public void ReagistroDrasarel() {
-			if (ane.isOn ) {
+			if (toggle_habilidades.isOn ) {
 				aou.SetBool("some", true);
 			} else {
 				aou.SetBool("thumb", true);
@@ -519,7 +519,7 @@ namespace Drasarel {
 
 		public void CargarJuegdo()
 		{
-			Toggle toggle = amq.GetComponent<Toggle>();
+			Toggle toggle = boton_emoticonos.GetComponent<Toggle>();
 			if (toggle.isOn) { 
 				aor.SetBool("Nor", true);
 			} else {

@@ -272,10 +272,10 @@ namespace Drasarel{
 		private Toggle toggleActivarMusica;
 		private Toggle toggleActivarAmbientePartido;
 		private GameObject objListaFormaciones;
-		private GameObject amq;
+		private GameObject boton_emoticonos;
 		private Animator han_MenuEmoticonos;
 		private Animator han_MenuHabilidades;
-		private Toggle ane;
+		private Toggle toggle_habilidades;
 		private ParticleSystem apt;
 		private ParticleSystem apu;
 		private ParticleSystem apv;
@@ -300,9 +300,9 @@ namespace Drasarel{
 		private GameObject alw;
 		private GameObject amf;
 		private GameObject amh;
-		private GameObject amu;
+		private GameObject contenedor_habilidades;
 		private float anguloMarcado;
-		private Image anm;
+		private Image imagen_tipo_camara;
 		private Ray anq;
 		private Vector2 aoa;
 		private Vector3 aoc;
@@ -310,7 +310,7 @@ namespace Drasarel{
 		private Text texto_tiempo_partido;
 		private Text aok;
 		private Animator aov;
-		private Animator aox;
+		private Animator animador_panel_ayuda;
 		private Sprite apg;
 		private Sprite aph;
 		private ParticleSystem apo;
@@ -322,7 +322,7 @@ namespace Drasarel{
 		private ParticleSystem apz;
 		private ParticleSystem aqa;
 		private ParticleSystem aqb;
-		private CanvasGroup aqf;
+		private CanvasGroup grupo_emoticonos;
 		private float are;
 		private int arv;
 		private int arz;
