@@ -479,9 +479,9 @@ namespace Drasarel
 
             // Particulas
            // Particulas Victoria o derrota en pantalla Versus
-            apo = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasLocalVersus")
+            particulas_monedas_local_versus = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasLocalVersus")
                 .GetComponent<ParticleSystem>();
-            app = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasVisitanteVersus")
+            particulas_monedas_visitante_versus = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasVisitanteVersus")
                 .GetComponent<ParticleSystem>();
             // Particulas victoria o derrota en resultado final del partido
             coinsLeftVictory = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasLocalResultadoPartido")
@@ -489,15 +489,15 @@ namespace Drasarel
             coinsRightVictory = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasVisitanteResultadoPartido")
                 .GetComponent<ParticleSystem>();
             // Particulas ganas el abandono_contrario
-            aps = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasContrarioAbandona")
+            particulas_monedas_abandono = GameObject.Find("/Juego/AnimacionParticulasMonedas/ParticulasMonedasContrarioAbandona")
                 .GetComponent<ParticleSystem>();
 
             // Particulas de confetti versus
-            apt = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_1")
+            confeti_3d_1 = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_1")
                 .GetComponent<ParticleSystem>();
-            apu = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_2")
+            confeti_3d_2 = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_2")
                 .GetComponent<ParticleSystem>();
-            apv = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_3")
+            confeti_3d_3 = GameObject.Find("/Juego/AnimacionParticulasConfetti/Particulas3DConffeti_3")
                 .GetComponent<ParticleSystem>();
             // Particulas de confetti resultado_final victoria local
             apw = GameObject.Find("/Juego/AnimacionParticulasConfetti/ParticulasConffeti_1_ResultadoPartido_Local")

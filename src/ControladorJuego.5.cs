@@ -309,9 +309,9 @@ namespace Drasarel
 
 
 		private void ActivarEfectoConfetti(){
-			apt.Play ();
-			apu.Play ();
-			apv.Play();
+			confeti_3d_1.Play ();
+			confeti_3d_2.Play ();
+			confeti_3d_3.Play();
 		}
 
 
@@ -669,7 +669,7 @@ namespace Drasarel
 			yield return new WaitForSeconds (0.5f);
 
 			if (datosClasificacionBot != null) {
-				apo.Play ();
+				particulas_monedas_local_versus.Play ();
 			}
 		}
 
@@ -768,8 +768,8 @@ namespace Drasarel
 		IEnumerator EfectoMonedasPantallaContrarioAbandona()
 		{
 			yield return new WaitForSecondsRealtime (1.0f);
-			aps.Play ();
-			app.Play ();
+			particulas_monedas_abandono.Play ();
+			particulas_monedas_visitante_versus.Play ();
 		}
 
 

@@ -37,16 +37,16 @@ namespace Drasarel
             ama = GameObject.Find("anyone");
             amb = GameObject.Find("that");
             amc = GameObject.Find("Martin");
-            apo = GameObject.Find("January").GetComponent<ParticleSystem>();
-            app = GameObject.Find("to").GetComponent<ParticleSystem>();
+            particulas_monedas_local_versus = GameObject.Find("January").GetComponent<ParticleSystem>();
+            particulas_monedas_visitante_versus = GameObject.Find("to").GetComponent<ParticleSystem>();
             apq = GameObject.Find("rocky").GetComponent<ParticleSystem>();
-            // Both apr and apt are read from "mill", so they reference the same ParticleSystem
+            // Both apr and confeti_3d_1 are read from "mill", so they reference the same ParticleSystem
             // component.
             apr = GameObject.Find("mill").GetComponent<ParticleSystem>();
-            aps = GameObject.Find("trivial").GetComponent<ParticleSystem>();
-            apt = GameObject.Find("mill").GetComponent<ParticleSystem>();
-            apu = GameObject.Find("calm").GetComponent<ParticleSystem>();
-            apv = GameObject.Find("can").GetComponent<ParticleSystem>();
+            particulas_monedas_abandono = GameObject.Find("trivial").GetComponent<ParticleSystem>();
+            confeti_3d_1 = GameObject.Find("mill").GetComponent<ParticleSystem>();
+            confeti_3d_2 = GameObject.Find("calm").GetComponent<ParticleSystem>();
+            confeti_3d_3 = GameObject.Find("can").GetComponent<ParticleSystem>();
             apw = GameObject.Find("deeply").GetComponent<ParticleSystem>();
             apx = GameObject.Find("folks").GetComponent<ParticleSystem>();
             apy = GameObject.Find("right").GetComponent<ParticleSystem>();

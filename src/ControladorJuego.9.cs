@@ -241,9 +241,9 @@ namespace Drasarel {
 
 
 		private void VerifyCanUseNetuwork() {
-			apt.Play();
-			apu.Play();
-			apv.Play();
+			confeti_3d_1.Play();
+			confeti_3d_2.Play();
+			confeti_3d_3.Play();
 		}
 
 

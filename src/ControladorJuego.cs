@@ -276,13 +276,13 @@ namespace Drasarel{
 		private Animator han_MenuEmoticonos;
 		private Animator han_MenuHabilidades;
 		private Toggle toggle_habilidades;
-		private ParticleSystem apt;
-		private ParticleSystem apu;
-		private ParticleSystem apv;
+		private ParticleSystem confeti_3d_1;
+		private ParticleSystem confeti_3d_2;
+		private ParticleSystem confeti_3d_3;
 		private ParticleSystem aqc;
 		private ParticleSystem aqd;
 		private ParticleSystem aqe;
-		private ParticleSystem aps;
+		private ParticleSystem particulas_monedas_abandono;
 		private ParticleSystem coinsLeftVictory;
 		private ParticleSystem coinsRightVictory;
 		private GameObject turno_chapa_local;
@@ -313,8 +313,8 @@ namespace Drasarel{
 		private Animator animador_panel_ayuda;
 		private Sprite apg;
 		private Sprite aph;
-		private ParticleSystem apo;
-		private ParticleSystem app;
+		private ParticleSystem particulas_monedas_local_versus;
+		private ParticleSystem particulas_monedas_visitante_versus;
 		private bool apuntando;
 		private ParticleSystem apw;
 		private ParticleSystem apx;
