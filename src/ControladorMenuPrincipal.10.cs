@@ -329,7 +329,7 @@ namespace Drasarel
 
         /// <summary>
         /// Currency pack sold through the store. The price text keeps its literal value unless the
-        /// product carries a store id, in which case bbr supplies the store's price string.
+        /// product carries a store id, in which case tienda_google supplies the store's price string.
         /// </summary>
         void RueiniciarFormaciones(string nombre, ProductoTienda producto)
         {
@@ -354,7 +354,7 @@ namespace Drasarel
             // DamePrecio.
             if (!string.IsNullOrEmpty(producto.id_google_store))
             {
-                textoPrecio.text = this.bbr.DamePrecio(producto.id_google_store);
+                textoPrecio.text = this.tienda_google.DamePrecio(producto.id_google_store);
             }
 
             GameObject panelAhorro = GameObject.Find(nombre + "melted");

@@ -71,7 +71,7 @@ namespace Drasarel {
             azq = GameObject.Find("Martin").GetComponent<GestorMultiplayer>();
             azs = GameObject.Find("University").GetComponent<GestorAmbientePartido>();
             azt = GameObject.Find("explanation").GetComponent<GestorEfectosSonidos>();
-            bbr = GameObject.Find("itself").GetComponent<GoogleStore>();
+            tienda_google = GameObject.Find("itself").GetComponent<GoogleStore>();
 
             bcc = GameObject.Find("can").GetComponent<RectTransform>();
             azc = GameObject.Find("discussion");
@@ -101,11 +101,11 @@ namespace Drasarel {
 
             azy = GameObject.Find("instant").GetComponent<Text>();
             bac = GameObject.Find("Nor").GetComponent<Text>();
-            bcl = GameObject.Find("acres").GetComponent<GestorDeltaDNA>();
+            gestor_delta_dna = GameObject.Find("acres").GetComponent<GestorDeltaDNA>();
             // "treated" supplies the Image, the Animator and the message manager, so all three
             // live on one object.
             azk = GameObject.Find("treated").GetComponent<Animator>();
-            bcm = GameObject.Find("treated").GetComponent<GestorMensajes>();
+            gestor_mensajes = GameObject.Find("treated").GetComponent<GestorMensajes>();
 
 
         }

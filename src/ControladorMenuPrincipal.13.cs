@@ -41,7 +41,7 @@ namespace Drasarel
         }
         public void SonidzoPitidoGolNulo()
         {
-            bcl.ftueLandmark(8, "breeze", null, null, null);
+            gestor_delta_dna.ftueLandmark(8, "breeze", null, null, null);
             azp.ComenzarPanelFTUE();
         }
         void AgregarDaptosInventario()
@@ -558,7 +558,7 @@ namespace Drasarel
                     {
                         azp.RetoEnviado();
                         
-                        bcm.LanzarReto(bbp);
+                        gestor_mensajes.LanzarReto(bbp);
                         // The waiting panel opens before the coroutine that waits for the reply
                         // starts.
                         AbrirPanelEsperandoAmigo();
@@ -725,7 +725,7 @@ namespace Drasarel
                 // Recuperamos los datos de la divisa asociada.
                 DatosDivisa _datosDivisa = azr.DameDatosDivisaPorId(_productoTienda.id_producto);
                 _productoGoogle.nombre = _datosDivisa.nombre;
-                bbr.ComprarProducto(_productoGoogle, null);
+                tienda_google.ComprarProducto(_productoGoogle, null);
             }
             else
             {

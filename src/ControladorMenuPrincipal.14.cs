@@ -553,7 +553,7 @@ namespace Drasarel
             {
                 // The store is initialised before its products coroutine starts, so that coroutine
                 // sees a ready store.
-                bbr.IniciarTienda();
+                tienda_google.IniciarTienda();
                 StartCoroutine(MostrarProductosTienda());
             }
         }

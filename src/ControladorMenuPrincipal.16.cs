@@ -219,7 +219,7 @@ namespace Drasarel{
 
 		IEnumerator CargarArticulosTienda(){
 			// Products can't be shown until the store system is initialised.
-			while(!bbr.TiendaIniciada())
+			while(!tienda_google.TiendaIniciada())
 				yield return null;
 			// One product is shown per frame to spread the work. The count is re-read on each
 			// pass, and product types not listed below are skipped.
@@ -270,20 +270,20 @@ namespace Drasarel{
 		}
 		
 		IEnumerator RetardoSesionDuplicada(){
-			bcm.ConectarCanalSesion();
+			gestor_mensajes.ConectarCanalSesion();
 			// Polls up to 60 times at 0.1 s, about 6 s. State 0 means still pending, and only
 			// state 1 goes on to the session check.
-			for(int i = 0; bcm.EstadoCanalSesion() == 0 && i < 60; i++){
+			for(int i = 0; gestor_mensajes.EstadoCanalSesion() == 0 && i < 60; i++){
 				yield return new WaitForSeconds(0.1f);
 			}
-			if(bcm.EstadoCanalSesion() == 1){
-				bcm.ComprobarSesionDuplicada();
-				for(int i = 0; bcm.EstadoSesion() == 0 && i < 60; i++){ // 6 segundos
+			if(gestor_mensajes.EstadoCanalSesion() == 1){
+				gestor_mensajes.ComprobarSesionDuplicada();
+				for(int i = 0; gestor_mensajes.EstadoSesion() == 0 && i < 60; i++){ // 6 segundos
 					yield return new WaitForSeconds(0.1f);
 				}
 				// State 2 shows the warning panel only once the main menu is active, after lifting
 				// the loading overlay.
-				if(bcm.EstadoSesion() == 2){
+				if(gestor_mensajes.EstadoSesion() == 2){
 					while(!menu_principal_activo)
 						yield return null;
 					azp.DesbloquearFondo();

@@ -30,7 +30,7 @@ namespace Drasarel{
             datos_equipo = azp.DameDatosEquipo ();
 
             // Establecemos si se han recibido ofertas especiales 
-            bcm.ConectarCanalReto();
+            gestor_mensajes.ConectarCanalReto();
 
 
             // Asigamos el id del equipo a los textos necesarios
@@ -246,7 +246,7 @@ namespace Drasarel{
                 }
 
                 // INFORMO DE QUE HA LLEGADO
-                bcl.ftueLandmark(7, "CargaPantallaBienvenida", null, null, null);
+                gestor_delta_dna.ftueLandmark(7, "CargaPantallaBienvenida", null, null, null);
 
                 // The tutorial start is the first window the player sees, so the background and
                 // loading effect are released here.

@@ -17,7 +17,7 @@ namespace Drasarel
             // Polls every 0.1 s for at most 100 rounds, so the friend gets roughly ten seconds to
             // answer. The loop also ends as soon as the challenge is no longer marked as sent.
             int cnt = 0;
-            while (bcm.EstadoReto() != 3 && cnt < 100 && azp.SiRetoEnviado())
+            while (gestor_mensajes.EstadoReto() != 3 && cnt < 100 && azp.SiRetoEnviado())
             {
                 yield return new WaitForSeconds(0.1f);
                 cnt++;
@@ -29,12 +29,12 @@ namespace Drasarel
                 // State 3 leads to the accepted path and state 5 to the rejected path. Any other
                 // state after the wait is treated as the friend being offline, and the sent
                 // challenge is cancelled.
-                if (bcm.EstadoReto() == 3)
+                if (gestor_mensajes.EstadoReto() == 3)
                 {
                     CerrarPanelEsperandoAmigo();
                     azp.RetoAceptado();
                 }
-                else if (bcm.EstadoReto() == 5)
+                else if (gestor_mensajes.EstadoReto() == 5)
                 {
                     CerrarPanelEsperandoAmigo();
                     azp.RetoRechazado(false);

@@ -22,7 +22,7 @@ GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana
 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOferta").SetActive(true);
 // Until the store is ready, or if the offer has no store id, the price shows as "---" rather than
 // a blank.
-string precio="---";if(bbr.TiendaIniciada()&&!string.IsNullOrEmpty(oferta.id_google_store)){precio=bbr.DamePrecio(oferta.id_google_store);}
+string precio="---";if(tienda_google.TiendaIniciada()&&!string.IsNullOrEmpty(oferta.id_google_store)){precio=tienda_google.DamePrecio(oferta.id_google_store);}
 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOferta/Precio/Cantidad").GetComponent<Text>().text=precio;
 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion").GetComponent<GestorPanelOferta>().DatosOferta(oferta);StartCoroutine(MarcarMejorasPanelOfertaMejorasEquipacion(oferta,inventario));}
 /// <summary>

@@ -493,7 +493,7 @@ namespace Drasarel
             {
                 // The store price text is shown as returned by the store, without the local number
                 // format.
-                textoCantidadDivisa.text = bbr.DamePrecio(productoTienda.id_google_store);
+                textoCantidadDivisa.text = tienda_google.DamePrecio(productoTienda.id_google_store);
             }
             #endregion
 

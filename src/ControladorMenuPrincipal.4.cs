@@ -204,7 +204,7 @@ namespace Drasarel {
 			servicio_photon = GameObject.Find ("/App/Photon").GetComponent <GestorMultiplayer> ();
 			gestorAmbientePartido = GameObject.Find ("/App/GestorAudio/AmbientePartido").GetComponent <GestorAmbientePartido> ();
 			gestor_efectos_sonido = GameObject.Find ("/App/GestorAudio/EfectosSonidos").GetComponent <GestorEfectosSonidos> ();
-			bbr = GameObject.Find ("/App/GoogleStore").GetComponent <GoogleStore> ();
+			tienda_google = GameObject.Find ("/App/GoogleStore").GetComponent <GoogleStore> ();
 			bcc = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuCompetir/Grid/Contenedor").GetComponent <RectTransform> ();
 			azc = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuCompetir/Grid/Centro");
 			bce = GameObject.Find ("/MenuPrincipal/GUI/PanelInferior/Tienda/Alerta").GetComponent <Image> ();
@@ -227,9 +227,9 @@ namespace Drasarel {
 			animatorTextoInfoBilletesFin = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Billetes/CantidadAnimacion").GetComponent <Animator> ();
 			azy = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaNuevoAmigo/Ventana/MensajeAvisoError").GetComponent <Text> ();
 			bac = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuEntrenar/BotonJugar/Precio/Texto").GetComponent <Text> ();
-			bcl = GameObject.Find ("/App/DeltaDNA").GetComponent <GestorDeltaDNA> ();
+			gestor_delta_dna = GameObject.Find ("/App/DeltaDNA").GetComponent <GestorDeltaDNA> ();
 			aPrincipal = GameObject.Find ("/MenuPrincipal/GUI").GetComponent <Animator> ();
-			bcm = GameObject.Find ("/App/PlayerIO").GetComponent <GestorMensajes> ();
+			gestor_mensajes = GameObject.Find ("/App/PlayerIO").GetComponent <GestorMensajes> ();
 			bbl = PlayerPrefs.GetInt ("idioma") == 1 ? 1 : 2;
 			mLogrosEquipo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelLogrosEquipo");
 			mAmistadesEquipo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAmistadesEquipo");

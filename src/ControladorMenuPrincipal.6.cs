@@ -57,7 +57,7 @@ namespace Drasarel {
 
         public void BotonComenzarPanelFTUE()
         {
-            bcl.ftueLandmark(8, "PulsaRecogerPack", null, null, null);
+            gestor_delta_dna.ftueLandmark(8, "PulsaRecogerPack", null, null, null);
             azp.ComenzarPanelFTUE();
         }
 
@@ -99,8 +99,8 @@ namespace Drasarel {
             //Inicializar el FTUE
             ControladorPanelFTUE.ComprobarFTUE(datos_equipo);
 
-            bcl.ImportarUsuario();
-            bcl.BienvenidaInicio();
+            gestor_delta_dna.ImportarUsuario();
+            gestor_delta_dna.BienvenidaInicio();
             StartCoroutine(ComprobarSesionDuplicada());
 
             //Comprobamos si hay que mostrar la ventana de fin de temporada
@@ -825,7 +825,7 @@ namespace Drasarel {
                     if (bch != null)
                     {
                         azp.RetoEnviado();
-                        bcm.LanzarReto(bbp);
+                        gestor_mensajes.LanzarReto(bbp);
                         AbrirPanelEsperandoAmigo();
                         StartCoroutine(EsperandoContestacionRetoEnviado());
                     }
@@ -844,7 +844,7 @@ namespace Drasarel {
         public void CancelarRetoEnviado()
         {
             azp.AnularRetoEnviado();
-            bcm.AnularReto();
+            gestor_mensajes.AnularReto();
             CerrarPanelEsperandoAmigo();
         }
 

@@ -27,7 +27,7 @@ namespace Drasarel
                 // id_producto, so a type 4 product's id must also exist as a currency id.
                 DatosDivisa datos_divisa = azr.DameDatosDivisaPorId(producto_tienda.id_producto);
                 producto_google_store.nombre = datos_divisa.nombre;
-                bbr.ComprarProducto(producto_google_store, null);
+                tienda_google.ComprarProducto(producto_google_store, null);
             }
             else
             {

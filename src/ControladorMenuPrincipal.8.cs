@@ -69,7 +69,7 @@ namespace Drasarel
         {
             if (task.IsCompleted && task.Result == DatosFirebase.Estados.TIENDA_CARGADA)
             {
-                bbr.IniciarTienda();
+                tienda_google.IniciarTienda();
                 StartCoroutine(MostrarProductosTienda());
             }
         }
@@ -121,21 +121,21 @@ namespace Drasarel
                         {
 
                             item = PrepararCompraGoogleStore(oferta);
-                            bbr.ComprarProducto(item, oferta);
+                            tienda_google.ComprarProducto(item, oferta);
                         }
                         break;
                     case 5:
                         if (oferta.tipo_divisa == 9)
                         {
                             item = PrepararCompraGoogleStore(oferta);
-                            bbr.ComprarProducto(item, oferta);
+                            tienda_google.ComprarProducto(item, oferta);
                         }
                         break;
                     case 8:
                         if (oferta.tipo_divisa == 5)
                         {
                             item = PrepararCompraGoogleStore(oferta);
-                            bbr.ComprarProducto(item, oferta);
+                            tienda_google.ComprarProducto(item, oferta);
                         }
 
                         break;

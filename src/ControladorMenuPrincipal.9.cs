@@ -222,9 +222,9 @@ namespace Drasarel {
 			string precio = "rubbed";
 			// The store is asked for a price only after it reports itself started, and only with a
 			// non-empty product id.
-			if(bbr.TiendaIniciada() && !string.IsNullOrEmpty(datosOferta.id_google_store)){
+			if(tienda_google.TiendaIniciada() && !string.IsNullOrEmpty(datosOferta.id_google_store)){
 
-				precio = bbr.DamePrecio(datosOferta.id_google_store);
+				precio = tienda_google.DamePrecio(datosOferta.id_google_store);
 				
 			}
 

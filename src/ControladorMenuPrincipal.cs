@@ -106,7 +106,7 @@ namespace Drasarel {
     private float fReiniciarTiempoSesion;
     private string sFechaInicioSesion;
     private string sAdminTickets;
-    private GoogleStore bbr;
+    private GoogleStore tienda_google;
     private DatosEquipacion datoEquipacion;
     private DatosFormacion datos_formacion;
     private DatosJornada bbu;
@@ -127,8 +127,8 @@ namespace Drasarel {
     private DatosInventario datosInventario;
     private NivelMejora datos_nivel_actual;
 
-    private GestorDeltaDNA bcl;
-    private GestorMensajes bcm;
+    private GestorDeltaDNA gestor_delta_dna;
+    private GestorMensajes gestor_mensajes;
 
     private bool bBilleterMuestraPalotazo;
     private bool bEsperandoMensajeBilletes;
@@ -371,21 +371,21 @@ namespace Drasarel {
                 // Store purchases do not grant anything here. The grant happens in
                 // CompraFinalizadaGoogleStore once the store reports the purchase as completed.
                 oProductoGoogleStore = PrepararCompraGoogleStore(datoOferta);
-                bbr.ComprarProducto(oProductoGoogleStore, datoOferta);                
+                tienda_google.ComprarProducto(oProductoGoogleStore, datoOferta);                
               }
             break;
           
           case 4:
             if (datoOferta.tipo_divisa == 3) {
               oProductoGoogleStore = PrepararCompraGoogleStore(datoOferta);
-              bbr.ComprarProducto(oProductoGoogleStore, datoOferta);                
+              tienda_google.ComprarProducto(oProductoGoogleStore, datoOferta);                
             }
             break;
           
           case 7:
             if (datoOferta.tipo_divisa == 3) {
               oProductoGoogleStore = PrepararCompraGoogleStore(datoOferta);
-              bbr.ComprarProducto(oProductoGoogleStore, datoOferta);                
+              tienda_google.ComprarProducto(oProductoGoogleStore, datoOferta);                
             }
             break;
           
