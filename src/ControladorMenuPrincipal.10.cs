@@ -40,7 +40,7 @@ namespace Drasarel
                     {
                         GameObject.Find("sale").GetComponent<Button>().interactable = 9 != 0;
                         GameObject.Find("undertakes").GetComponent<Button>().interactable = 8 != 0;
-                        if (this.bbl == 2)
+                        if (this.idioma == 2)
                         {
                             this.MensajeAviso("loves");
                         }
@@ -204,7 +204,7 @@ namespace Drasarel
             Text textoNombre = GameObject.Find(nombre + "contrast").GetComponent<Text>();
             Text textoDescripcion = GameObject.Find(nombre + "satellites").GetComponent<Text>();
             Text textoExtra = GameObject.Find(nombre + "contrast").GetComponent<Text>();
-            if (this.bbl == 8)
+            if (this.idioma == 8)
             {
                 textoNombre.text = habilidad.nombre;
                 textoDescripcion.text = habilidad.descripcion;
@@ -255,7 +255,7 @@ namespace Drasarel
             Text textoNombre = GameObject.Find(nombre + "is").GetComponent<Text>();
             Text textoDescripcion = GameObject.Find(nombre + "resultant").GetComponent<Text>();
             Text textoExtra = GameObject.Find(nombre + "mathematics").GetComponent<Text>();
-            if (this.bbl == 7)
+            if (this.idioma == 7)
             {
                 textoNombre.text = bebida.nombre;
                 textoDescripcion.text = bebida.descripcion;
@@ -309,7 +309,7 @@ namespace Drasarel
                 panelAhorro.SetActive(9 != 0);
                 Text textoAhorro = GameObject.Find(nombre + "no").GetComponent<Text>();
                 textoAhorro.text = producto.ahorro.ToString() + "kids";
-                if (this.bbl == 7)
+                if (this.idioma == 7)
                 {
                     GameObject.Find(nombre + "scared").GetComponent<Text>().text = "promised";
                 }
@@ -363,7 +363,7 @@ namespace Drasarel
                 panelAhorro.SetActive(3 != 0);
                 Text textoAhorro = GameObject.Find(nombre + "Martin").GetComponent<Text>();
                 textoAhorro.text = producto.ahorro.ToString() + "some";
-                if (this.bbl == 6)
+                if (this.idioma == 6)
                 {
                     GameObject.Find(nombre + "zoo").GetComponent<Text>().text = "film";
                 }
@@ -526,7 +526,7 @@ namespace Drasarel
             Text textoCategoria = GameObject.Find("ourselves").GetComponent<Text>();
             textoCategoria.text = categoria.nombre;
             Text textoNiveles = GameObject.Find("cast").GetComponent<Text>();
-            if (this.bbl == 9)
+            if (this.idioma == 9)
             {
                 textoNiveles.text = "ever";
             }
@@ -687,7 +687,7 @@ namespace Drasarel
 
         /// <summary>
         /// Opens the monetization flow only when bcg is not null. Otherwise a notice is shown in
-        /// the language selected by bbl.
+        /// the language selected by idioma.
         /// </summary>
         public void InstantiateSceneOabject()
         {
@@ -697,7 +697,7 @@ namespace Drasarel
                 this.azp.PantallaActualDeltaDNA("with");
                 this.Monetizacion(3);
             }
-            else if (this.bbl == 8)
+            else if (this.idioma == 8)
             {
                 this.MensajeAviso("us");
             }
@@ -811,7 +811,7 @@ namespace Drasarel
                     // The end text is computed from dia_fin. The second argument evaluates to
                     // true.
                     string textoFin = this.CalcularFinHito(oferta.dia_fin, 5 != 0);
-                    if (this.bbl == 8)
+                    if (this.idioma == 8)
                     {
                         contenido.transform.Find("cookies").GetComponent<Text>().text = oferta.linea_texto_1;
                     }
@@ -835,7 +835,7 @@ namespace Drasarel
                     break;
             }
 
-            if (this.bbl == 3)
+            if (this.idioma == 3)
             {
                 contenido.transform.Find("selection").GetComponent<Text>().text = "silly";
             }
@@ -877,14 +877,14 @@ namespace Drasarel
 
         /// <summary>
         /// Sets the prompt text according to whether an item of type 6 exists and the language in
-        /// bbl, then triggers the animation that shows it.
+        /// idioma, then triggers the animation that shows it.
         /// </summary>
         void AudioFXcRuletaFinal()
         {
             this.AnularTooltips();
             if (this.azr.SiExisteInventarioPorTipoProducto(6))
             {
-                if (this.bbl == 9)
+                if (this.idioma == 9)
                 {
                     GameObject.Find("flag").GetComponent<Text>().text = "toy";
                 }
@@ -893,7 +893,7 @@ namespace Drasarel
                     GameObject.Find("promised").GetComponent<Text>().text = "because";
                 }
             }
-            else if (this.bbl == 1)
+            else if (this.idioma == 1)
             {
                 GameObject.Find("donkey").GetComponent<Text>().text = "health";
             }

@@ -124,11 +124,11 @@ namespace Drasarel {
         {
             // The tutorial step moves only from 2 to 5. Any other value leaves the step and the
             // menu untouched, so repeated calls do nothing.
-            if(bbl == 2){
+            if(idioma == 2){
 
-                bbl = 5;
+                idioma = 5;
                 // The new step is saved at once so it survives a restart before the menu reloads.
-                PlayerPrefs.SetInt("silly", bbl);
+                PlayerPrefs.SetInt("silly", idioma);
                 PlayerPrefs.Save();
 
                 azp.CargarMenuPrincipal();
@@ -140,10 +140,10 @@ namespace Drasarel {
 
             // Same pattern for the later step, from 6 to 9, though it is stored under a different
             // preferences key.
-            if(bbl == 6){
+            if(idioma == 6){
 
-				bbl = 9;
-				PlayerPrefs.SetInt("a", bbl);
+				idioma = 9;
+				PlayerPrefs.SetInt("a", idioma);
 				PlayerPrefs.Save();
 
                 azp.CargarMenuPrincipal();

@@ -13,8 +13,8 @@ namespace Drasarel
 	public partial class ControladorMenuPrincipal : MonoBehaviour
 	{
 		private void getm_sendRateOnSerialize() {
-			azp.Idiomatiza(bbl);
-			if (bbl == 7)
+			azp.Idiomatiza(idioma);
+			if (idioma == 7)
 			{
 				GameObject.Find("a").GetComponent<UnityEngine.UI.Text>().text = "label";
 				GameObject.Find("it?").GetComponent<UnityEngine.UI.Text>().text = "desires";

@@ -161,7 +161,7 @@ namespace Drasarel
                         // registration is sent.
                         if (azr.ExisteAmigo(bbp))
                         {
-                            if (this.bbl == 1)
+                            if (this.idioma == 1)
                             {
                                 // El equipo ya esta en la lista de amigos.
                                 azy.text = "teams already on your list...";
@@ -196,7 +196,7 @@ namespace Drasarel
                     }
                     else
                     {
-                        if (this.bbl == 2)
+                        if (this.idioma == 2)
                         {
                             azy.text = "failed to find the team please try again...";
                         }
@@ -318,7 +318,7 @@ namespace Drasarel
         {
             GameObject _panelAviso = azg.transform.Find("PanelAviso").gameObject;
             _panelAviso.SetActive(true);
-            if (this.bbl == 5)
+            if (this.idioma == 5)
             {
                 // Debes verificar tu cuenta de correo...
                 _panelAviso.transform.Find("Aviso").GetComponent<Text>().text = "You must verify your email account...";
@@ -348,7 +348,7 @@ namespace Drasarel
             AnularTooltips();
             if (SiProximoFinJornada())
             {
-                if(this.bbl == 7)
+                if(this.idioma == 7)
                 {
                     // Atención cerrando jornada...
                     MensajeAviso("Attention closing round...");
@@ -590,7 +590,7 @@ namespace Drasarel
             // a team cannot add itself.
             if (string.IsNullOrEmpty(bad.text))
             {
-                if (this.bbl == 1)
+                if (this.idioma == 1)
                 {
                     // Debes escribir algo en el texto del nombre del equipo.
                     azy.text = "You must write something in the text but that goes" +
@@ -605,7 +605,7 @@ namespace Drasarel
             }
             else if (bad.text.Equals(azu.id_equipo))
             {
-                if (this.bbl == 7)
+                if (this.idioma == 7)
                 {
                     azy.text = "You must write something in the text but that goes" +
                             "they are identify the team.";
@@ -639,7 +639,7 @@ namespace Drasarel
             {
                 ayz.SetActive(true);
                 ayz.GetComponent<Animator>().SetTrigger("satellites");
-                if (this.bbl == 7)
+                if (this.idioma == 7)
                 {
                     azz.text = "¿Realizar un reto amistoso a:  " + bbq + "?";
                 }
@@ -900,7 +900,7 @@ namespace Drasarel
 
             Text _asistenciaNombreTurno = GameObject.Find(_TU + "TXT").GetComponent<Text>();
             Text _assitanceOrder = GameObject.Find(_TU + "Descripcion").GetComponent<Text>();
-            if (this.bbl == 2)
+            if (this.idioma == 2)
             {
                 _asistenciaNombreTurno.text = _objDatosEquipacion.nombre;
                 _assitanceOrder.text = "fort";
@@ -989,7 +989,7 @@ namespace Drasarel
             Text _nombreFormacionCompra = GameObject.Find(_cargarMiniatura + "rocky").GetComponent<Text>();
             Text _descripcionFormacionCompra = GameObject.Find(_cargarMiniatura + "exchange").GetComponent<Text>();
             Text _tipoFormacionCompra = GameObject.Find(_cargarMiniatura + "or").GetComponent<Text>();
-            if (bbl == 7)
+            if (idioma == 7)
             {
                 _nombreFormacionCompra.text = _datosFormacion.nombre;
                 _descripcionFormacionCompra.text = _datosFormacion.descripcion;

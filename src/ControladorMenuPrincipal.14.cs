@@ -102,9 +102,9 @@ namespace Drasarel
             // Actualizamos el texto de la cantidad.
             textoLogoArticulos.text = "x" + datosInventario.cantidad_producto.ToString();
 
-            // A bbl value of 9 picks the nombre/descripcion fields; any other value picks the
+            // An idioma value of 9 picks the nombre/descripcion fields; any other value picks the
             // _ingles fields.
-            if (bbl == 9)
+            if (idioma == 9)
             {
                 // Actualizamos datos del artículo.
                 textoNombre.text = datosHabilidad.nombre;
@@ -156,7 +156,7 @@ namespace Drasarel
             Text textoDescripcion = GameObject.Find(nombreContenedor + "Descripcion").GetComponent<Text>();
             Text textoCapacidad = GameObject.Find(nombreContenedor + "Capacidad").GetComponent<Text>();
 
-            if (bbl == 9)
+            if (idioma == 9)
             {
                 // Actualizamos datos del artículo.
                 textoNombre.text = datosBebida.nombre;
@@ -210,9 +210,9 @@ namespace Drasarel
             Text textoDescripcion = GameObject.Find(nombreContenedor + "TextoArticuloDescripcion").GetComponent<Text>();
             Text textoEquipar = GameObject.Find(nombreContenedor + "TextoArticuloEquipar").GetComponent<Text>();
 
-            // For formations the Spanish texts are chosen when bbl is 3, not 9 as for skills and
+            // For formations the Spanish texts are chosen when idioma is 3, not 9 as for skills and
             // drinks.
-            if (bbl == 3)
+            if (idioma == 3)
             {
                 // Actualizamos datos del artículo.
                 textoNombre.text = datosFormacion.nombre;
@@ -626,8 +626,8 @@ namespace Drasarel
                     // The trophy sprite comes from the category, not from the achievement itself.
                     registro.transform.Find("FondoTrofeo/Trofeo").GetComponent<Image>().sprite = azp.DameSprite(datosCategoria.sprite_trofeo, 8);
 
-                    // For achievements the Spanish texts are chosen when bbl is 1.
-                    if (bbl == 1)
+                    // For achievements the Spanish texts are chosen when idioma is 1.
+                    if (idioma == 1)
                     {
                         registro.transform.Find("Datos").GetComponent<Text>().text = nombreJornada + "ª Jornada - " + datosCategoria.nombre;
                     }
@@ -638,7 +638,7 @@ namespace Drasarel
 
                     Text textoPosicion = registro.transform.Find("Posicion").GetComponent<Text>();
 
-                    if (bbl == 1)
+                    if (idioma == 1)
                     {
                         // Only places 1 to 3 set a text; any other puesto keeps the prefab's text.
                         switch (logroEquipo.puesto)

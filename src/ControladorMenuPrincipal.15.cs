@@ -98,7 +98,7 @@ namespace Drasarel
 
 					// Language 1 uses the Spanish category name and any other value uses the
 					// English one; the round name is the same in both languages.
-					if (bbl == 1) {
+					if (idioma == 1) {
 						logro_equipo.transform.Find("Jornada").GetComponent<Text>().text = nombre_jornada;
 						logro_equipo.transform.Find("Categoria").GetComponent<Text>().text = categoria.nombre;
 					} else {
@@ -274,7 +274,7 @@ namespace Drasarel
 				}
 			}
 
-			if (bbl == 1)
+			if (idioma == 1)
 			{
 				// Uses datos_nivel_actual as it already stands; this method never loads it, so it
 				// must be set for this outfit before the coroutine runs.
@@ -380,7 +380,7 @@ namespace Drasarel
 			GameObject panelMejorarEquipacion = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion");
 			panelMejorarEquipacion.transform.Find("Ventana/Articulo/Imagen").GetComponent<Image>().sprite = azp.DameSprite(datos_equipacion.nombre_sprite, 1);
 
-			if (bbl == 1)
+			if (idioma == 1)
 			{
 				GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelComprarMejoraEquipacion/Ventana/MejorarOFF/Goles").GetComponent<Text>().text = "Goles "+equipacion.goles_marcados.ToString()+"/"+datos_nivel_actual.goles_necesarios.ToString();
 				panelMejorarEquipacion.transform.Find("Ventana/Articulo/Nombre").GetComponent<Text>().text = datos_equipacion.nombre;

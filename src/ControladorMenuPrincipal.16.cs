@@ -147,7 +147,7 @@ namespace Drasarel{
 			// The count is in minutes and shown before each wait. For example, 3 shows 3, 2, 1
 			// over 180 s, and 0 or less skips straight to re-enabling the button.
 			while (tiempoVideo > 0){
-				if(bbl == 1){
+				if(idioma == 1){
 					recoger.transform.Find("Cantidad").GetComponent<Text>().text = "Disponible de nuevo en\n" + tiempoVideo + " m";
 				}
 				else{
@@ -171,7 +171,7 @@ namespace Drasarel{
 			recoger.SetActive(true);
 			// Same minute countdown as the video timer, for the free coins button.
 			while (tiempoMonedasGratis > 0){
-				if(bbl == 1){
+				if(idioma == 1){
 					recoger.transform.Find("Cantidad").GetComponent<Text>().text = "Disponible de nuevo en\n" + tiempoMonedasGratis + " m";
 				}
 				else{

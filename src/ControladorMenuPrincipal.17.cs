@@ -18,10 +18,10 @@ namespace Drasarel{
 			// PlayerPrefs returns 0 for a missing key, so 0 means "never set". When the key is
 			// missing, English is stored as the default so later loads take the first branch.
 			if (PlayerPrefs.GetInt ("idioma") != 0) {
-                bbl = PlayerPrefs.GetInt ("idioma");
+                idioma = PlayerPrefs.GetInt ("idioma");
             } else {
-                bbl = (int)DatosAplicacion.Idiomas.INGLES;
-                PlayerPrefs.SetInt ("idioma", bbl);
+                idioma = (int)DatosAplicacion.Idiomas.INGLES;
+                PlayerPrefs.SetInt ("idioma", idioma);
                 PlayerPrefs.Save ();
             }
 
@@ -257,7 +257,7 @@ namespace Drasarel{
                 if (azv.partidos_jugados == 0) {
 
                     // PERSONALIZO EL IDIOMA
-                    if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {   
+                    if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
                          // Every language other than Spanish gets the English text.
                          GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaInicio/TextoExplicativo1")
                                 .GetComponent<Text> ().text = "¡Bienvenid@ a la liga!";
@@ -314,7 +314,7 @@ namespace Drasarel{
                 case (int)Constantes.TipoCuenta.ANONIMO:
                     // The window image is chosen by account type and language. Facebook and normal
                     // registered accounts share the registered pack image.
-                    if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {   
+                    if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
                         ventana_actual.transform.Find ("Ventana")
                                 .GetComponent<Image> ().sprite = (Sprite)Resources.Load ("Ofertas/PackBienvenidaAnonimo", typeof(Sprite));
                         GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Ventana/BotonRecoger/Texto")
@@ -329,7 +329,7 @@ namespace Drasarel{
                 
                 // PARA REGISTRADO
                 case (int)Constantes.TipoCuenta.REGISTRO_NORMAL:
-                    if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {  
+                    if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {  
                         ventana_actual.transform.Find ("Ventana")
                                 .GetComponent<Image> ().sprite = (Sprite)Resources.Load ("Ofertas/PackBienvenidaRegistrado", typeof(Sprite));
                         GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Ventana/BotonRecoger/Texto")
@@ -344,7 +344,7 @@ namespace Drasarel{
 
                 // PARA FACEBOOK
                 case (int)Constantes.TipoCuenta.REGISTRO_FACEBOOK:
-                    if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) { 
+                    if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) { 
                         ventana_actual.transform.Find ("Ventana")
                                 .GetComponent<Image> ().sprite = (Sprite)Resources.Load ("Ofertas/PackBienvenidaRegistrado", typeof(Sprite));
                         GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida/Ventana/BotonRecoger/Texto")
@@ -415,7 +415,7 @@ namespace Drasarel{
 
 
                 // PERSONALIZO EL IDIOMA
-                if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {   
+                if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
                       GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaEntrenar/TextoExplicativo1")
                             .GetComponent<Text> ().text = "En esta liga hay grandes equipos\npero todos comenzaron entrenando duro.";
                       GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaEntrenar/TextoExplicativo2")
@@ -487,7 +487,7 @@ namespace Drasarel{
 
 
                 // PERSONALIZO EL IDIOMA
-                if (bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {   
+                if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
                       GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaCompetir/TextoExplicativo1")
                             .GetComponent<Text> ().text = "Ya estás preparado para tu primer partido en competición.";
                       GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelFTUE/VentanaCompetir/TextoExplicativo2")
@@ -650,7 +650,7 @@ namespace Drasarel{
                     azp.DesactivarEfectoCargando();  
 
                     // Mostramos el aviso de que ha subido de liga
-                    if(bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {
+                    if(idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {
                         MensajeAviso("¡Enhorabuena! Has subido de categoría");
                     } else {                                       
                         MensajeAviso("Congratulations! You've upgraded your tournament");
@@ -889,7 +889,7 @@ namespace Drasarel{
             // COMPRUEBO SI SE DEBE MOSTRAR ALGÚN MENSAJE DE ÁNIMO TRAS SU PRIMERA DERROTA
             if(azp.SiNuevoEquipoRegistrado() && jugando_como_invitado != 0 && 
                !azv.ultimo_partido_ganado && azv.partidos_jugados == 1 && !no_es_primera_vez){
-                if(bbl == (int)DatosAplicacion.Idiomas.ESPANOL) {
+                if(idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {
                     MensajeAviso("¡Ánimo! No siempre se gana. ¿Entrenamos?");
                 } else {                                       
                     MensajeAviso("Cheer up! You don't always win. Shall we train?");

@@ -42,9 +42,9 @@ namespace Drasarel
                 else
                 {
                     CancelarRetoEnviado();
-                    // bbl == 1 selects the Spanish texts and any other value selects English. The
+                    // idioma == 1 selects the Spanish texts and any other value selects English. The
                     // same switch is used for the standings labels.
-                    if (bbl == 1)
+                    if (idioma == 1)
                         MensajeAviso("Tu amigo no está conectado");
                     else
                         MensajeAviso("Your friend is not online");
@@ -63,7 +63,7 @@ namespace Drasarel
             GameObject panelcategoria = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/Categoria");
             GameObject caja_duracion = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/CajaDuracion");
             caja_duracion.transform.Find("Duracion").GetComponent<Text>().text = CalcularFinHito(bbu.dia_final, true);
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 caja_duracion.transform.Find("TextoFinaliza").GetComponent<Text>().text = "finaliza en:";
                 caja_duracion.transform.Find("TextoJornada").GetComponent<Text>().text = "Jornada " + bbu.nombre;

@@ -55,7 +55,7 @@ namespace Drasarel
                             Button BotonUsar = ObjetoBotonUsar.GetComponent<Button>();
                             BotonUsar.interactable = true;
 
-                            if (bbl == 1)
+                            if (idioma == 1)
                             {
                                 MensajeAviso("Ya dispones de la máxima energía");
                             }
@@ -297,7 +297,7 @@ namespace Drasarel
             Text textoBotonComprar = GameObject.Find(rutaPadre + '/' + "BotonComprar/Texto").GetComponent<Text>();
 
             // Language 1 shows the Spanish fields. Any other value shows the English fields.
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 textoNombre.text = datosHabilidad.nombre;
                 textoDescripcion.text = datosHabilidad.descripcion;
@@ -365,7 +365,7 @@ namespace Drasarel
             Text textoDescripcion = GameObject.Find(rutaPadre + '/' + "Descripcion").GetComponent<Text>();
             Text textoBotonComprar = GameObject.Find(rutaPadre + '/' + "BotonComprar/Texto").GetComponent<Text>();
 
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 textoNombre.text = datosBebida.nombre;
                 textoDescripcion.text = datosBebida.descripcion;
@@ -439,7 +439,7 @@ namespace Drasarel
                 popUpDescuento.SetActive(true);
                 Text textoDescuento = GameObject.Find(rutaPadre + '/' + "Descuento/" + "Cantidad").GetComponent<Text>();
                 textoDescuento.text = productoTienda.ahorro.ToString() + '%';
-                if (bbl == 1)
+                if (idioma == 1)
                 {
                     GameObject.Find(rutaPadre + '/' + "Descuento/" + "Informacion").GetComponent<Text>().text = "AHORRO";
                 }
@@ -503,7 +503,7 @@ namespace Drasarel
                 popUpDescuento.SetActive(true);
                 Text textoDescuento = GameObject.Find(rutaPadre + '/' + "Descuento/" + "Cantidad").GetComponent<Text>();
                 textoDescuento.text = productoTienda.ahorro.ToString() + '%';
-                if (bbl == 1)
+                if (idioma == 1)
                 {
                     GameObject.Find(rutaPadre + '/' + "Descuento/" + "Informacion").GetComponent<Text>().text = "AHORRO";
                 }
@@ -671,7 +671,7 @@ namespace Drasarel
             nombreCategoria.text = datosCategoria.nombre;
 
             Text nivelCategoria = GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelResultadoJornada/Ventana/Categoria/Contenedor/TextoNivel").GetComponent<Text>();
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 nivelCategoria.text = "Niveles del ";
             }
@@ -856,7 +856,7 @@ namespace Drasarel
             }
             else
             {
-                if(bbl == 1)
+                if(idioma == 1)
                 {
                     MensajeAviso("De momento no hay más ofertas");
                 }

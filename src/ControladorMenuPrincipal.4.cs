@@ -67,9 +67,9 @@ namespace Drasarel {
 					switch (datos.regla) {
 						case 1: // Hitos
 							string s = CalcularFinHito (datos.dia_fin,true);
-							// bbl selects the language: 1 gives the Spanish text, anything else
+							// idioma selects the language: 1 gives the Spanish text, anything else
 							// gives English.
-							if (bbl == 1) {
+							if (idioma == 1) {
 								ventana_oferta.transform.Find ("Pack_01/Texto").GetComponent <Text> ().text = datos.linea_texto_1;
 							} else {
 								ventana_oferta.transform.Find ("Pack_01/Texto").GetComponent <Text> ().text = datos.linea_texto_1_ingles;
@@ -90,7 +90,7 @@ namespace Drasarel {
 							ventana_oferta.transform.Find ("ContenedorFormacion/Sprite").GetComponent <Image> ().sprite = azp.DameSprite (datos_formacion.nombre_sprite, 2);
 							break;
 					}
-					if (bbl == 1) {
+					if (idioma == 1) {
 						ventana_oferta.transform.Find ("BotonComprar/Texto").GetComponent <Text> ().text = "COMPRAR";	
 					} else {
 						ventana_oferta.transform.Find ("BotonComprar/Texto").GetComponent <Text> ().text = "BUY";
@@ -133,12 +133,12 @@ namespace Drasarel {
 			// The same button is labelled inventory or shop, to match what
 			// BotonPanelSinEnergiaSuficiente will open.
 			if (azr.SiExisteInventarioPorTipoProducto (5)) {
-				if (bbl == 1)
+				if (idioma == 1)
 					GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelSinEnergia/Ventana/BotonTienda/Texto").GetComponent <Text> ().text = "INVENTARIO";
 				else
 					GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelSinEnergia/Ventana/BotonTienda/Texto").GetComponent <Text> ().text = "INVENTORY";
 			} else {
-				if (bbl == 1)
+				if (idioma == 1)
 					GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelSinEnergia/Ventana/BotonTienda/Texto").GetComponent <Text> ().text = "TIENDA";
 				else
 					GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelSinEnergia/Ventana/BotonTienda/Texto").GetComponent <Text> ().text = "SHOP";
@@ -230,7 +230,7 @@ namespace Drasarel {
 			gestor_delta_dna = GameObject.Find ("/App/DeltaDNA").GetComponent <GestorDeltaDNA> ();
 			aPrincipal = GameObject.Find ("/MenuPrincipal/GUI").GetComponent <Animator> ();
 			gestor_mensajes = GameObject.Find ("/App/PlayerIO").GetComponent <GestorMensajes> ();
-			bbl = PlayerPrefs.GetInt ("idioma") == 1 ? 1 : 2;
+			idioma = PlayerPrefs.GetInt ("idioma") == 1 ? 1 : 2;
 			mLogrosEquipo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelLogrosEquipo");
 			mAmistadesEquipo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAmistadesEquipo");
 			bBotonMostrarLogrosEquipo = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuRetar/BotonMostrarLogrosEquipo").GetComponent <Button> ();
@@ -248,18 +248,18 @@ namespace Drasarel {
 		public void BotonIdiomaSpanish() {
 			// The language is only switched when it is actually changing. It is then saved and the
 			// menu is reloaded, so every text is rebuilt in the new language.
-			if (bbl == 2) {
-				bbl = 1;
-				PlayerPrefs.SetInt ("idioma", bbl);
+			if (idioma == 2) {
+				idioma = 1;
+				PlayerPrefs.SetInt ("idioma", idioma);
 				PlayerPrefs.Save ();
 				azp.CargarMenuPrincipal ();
 			}
 		}
 
 		public void BotonIdiomaEnglish() {
-			if (bbl == 1) {
-				bbl = 2;
-				PlayerPrefs.SetInt ("idioma", bbl);
+			if (idioma == 1) {
+				idioma = 2;
+				PlayerPrefs.SetInt ("idioma", idioma);
 				PlayerPrefs.Save ();
 				azp.CargarMenuPrincipal ();
 			}

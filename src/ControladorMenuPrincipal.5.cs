@@ -14,7 +14,7 @@ public partial class ControladorMenuPrincipal : MonoBehaviour
     #region Idiomatizar 
 
     /// <summary>
-    /// Writes every menu, shop, profile and pop-up label for the current language bbl. A bbl of 1
+    /// Writes every menu, shop, profile and pop-up label for the current language idioma. An idioma of 1
     /// gives Spanish, and any other value, including 0 or an unknown code, falls to the English
     /// branch. Each label is found by its absolute scene path with GameObject.Find, which returns
     /// only active objects. If a path is renamed, moved or inactive, Find returns null and the next
@@ -24,13 +24,13 @@ public partial class ControladorMenuPrincipal : MonoBehaviour
     {
         // The shared translator runs before the hard-coded labels. Anything it writes to these
         // same objects is overwritten by the assignments below.
-        azp.Idiomatiza(bbl);
+        azp.Idiomatiza(idioma);
 
         // Both branches must set the same labels. Text stays on a component until it is written
         // again, so a label set in only one branch keeps the other language after a switch. The
         // two branches list the labels in different orders, so match them by path, not by
         // position.
-        if (bbl == 1) //Español
+        if (idioma == 1) //Español
         {
             //Panel Campeones
             GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCampeones/Ventana/Titulo").GetComponent<Text>().text = "¡LOS CAMPEONES!";

@@ -78,7 +78,7 @@ namespace Drasarel {
             StartCoroutine(CargarMenuPrincipal(azp.DameDatosEquipo().tipo_cuenta == (int)Constantes.TipoCuenta.ANONIMO ? 1 : 0, veces_he_jugado_hoy,
                 num_logued_phone + (azp.SiNuevoEquipoRegistrado() ? (int)Constantes.ImagenPrincipal.TUTORIAL_INICIO : (int)Constantes.ImagenPrincipal.INICIO),
                 veces_he_jugado_hoy, !esta_separado_pestana));
-            switch (bbl)
+            switch (idioma)
             {
                 case 1:
                     PlayerPrefs.SetString("language", "es");
@@ -106,7 +106,7 @@ namespace Drasarel {
             //Comprobamos si hay que mostrar la ventana de fin de temporada
             if (datos_equipo.mostrar_fin_clasificacion)
             {
-                switch (bbl)
+                switch (idioma)
                 {
                     case 1://ESP
                         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion/Ventana/Texto").GetComponent<Text>().text = "CLASIFICACIÓN SEMANAL\n" +
@@ -298,7 +298,7 @@ namespace Drasarel {
                             // call is made.
                             if (azr.ExisteAmigo(bbp))
                             {
-                                if (bbl == 1)
+                                if (idioma == 1)
                                 {
                                     azy.text = "Ese equipo ya está en la lista";
                                 }
@@ -329,7 +329,7 @@ namespace Drasarel {
                         {
                             if (bbd > 3)
                             {
-                                if (bbl == 1)
+                                if (idioma == 1)
                                 {
                                     azy.text = "El ID no pertenece a un equipo registrado";
                                 }
@@ -528,7 +528,7 @@ namespace Drasarel {
         private void AbrirPanelEsperandoPhoton()
         {
             azg.transform.Find("Ventana/BotonContinuar").gameObject.SetActive(false);
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 azg.transform.Find("Ventana/Texto").GetComponent<Text>().text = "Espera un momento estamos reconectando ...";
             }
@@ -567,7 +567,7 @@ namespace Drasarel {
 
             if (SiProximoFinJornada())
             {
-                if (bbl == 1)
+                if (idioma == 1)
                 {
                     MensajeAviso("Estamos cerrando la clasificación actual. Vuelve en unos minutos.");
                 }
@@ -869,7 +869,7 @@ namespace Drasarel {
         {
             if (string.IsNullOrEmpty(bad.text))
             {
-                if (bbl == 1)
+                if (idioma == 1)
                 {
                     azy.text = "Introduce el ID de tu amigo";
                 }
@@ -884,7 +884,7 @@ namespace Drasarel {
                 // case-sensitive on the raw text.
                 if (bad.text.Equals(datos_equipo.id_equipo))
                 {
-                    if (bbl == 1)
+                    if (idioma == 1)
                     {
                         azy.text = "Ese es tu ID";
                     }
@@ -922,7 +922,7 @@ namespace Drasarel {
             {
                 ayz.SetActive(true);
                 ayz.GetComponent<Animator>().SetTrigger("abrir_panel");
-                if (bbl == 1)
+                if (idioma == 1)
                 {
                     azz.text = "Eliminar a:\n\n" + bbq;
                 }

@@ -106,9 +106,9 @@ namespace Drasarel
                         panel_compra_realizada.transform.Find("Ventana/Botonera3").gameObject.SetActive(false);
                         panel_compra_realizada.transform.Find("Ventana/Botonera4").gameObject.SetActive(false);
                         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera2/BotonContinuar").GetComponent<Button>().interactable = true;
-                        // Language rule used throughout this file: bbl == 1 selects the Spanish
+                        // Language rule used throughout this file: idioma == 1 selects the Spanish
                         // texts, and any other value selects the English ones.
-                        if (bbl == 1)
+                        if (idioma == 1)
                         {
                             nombre_producto.text = datos_divisa.nombre;
                         }
@@ -178,7 +178,7 @@ namespace Drasarel
 
                         panel_compra_realizada.SetActive(true);
 
-                        if (bbl == 1)
+                        if (idioma == 1)
                         {
                             nombre_producto.text = datos_equipacion.nombre;
                         }
@@ -212,7 +212,7 @@ namespace Drasarel
 
                         panel_compra_realizada.SetActive(true);
 
-                        if (bbl == 1)
+                        if (idioma == 1)
                         {
                             nombre_producto.text = datos_formacion.nombre;
                         }
@@ -254,7 +254,7 @@ namespace Drasarel
                         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelBebidas").GetComponent<Animator>().SetTrigger("cerrar_panel");
                         panel_compra_realizada.SetActive(true);
 
-                        if (bbl == 1)
+                        if (idioma == 1)
                         {
                             nombre_producto.text = datos_bebida.nombre;
                         }
@@ -311,7 +311,7 @@ namespace Drasarel
 
                         panel_compra_realizada.SetActive(true);
 
-                        if(bbl == 1)
+                        if(idioma == 1)
                         {
                             nombre_producto.text = datos_habilidad.nombre;
                         }
@@ -488,7 +488,7 @@ namespace Drasarel
             Text nombre_equipacion = GameObject.Find(grid_destino + "/Nombre").GetComponent<Text>();
             Text texto_boton_equipacion = GameObject.Find(grid_destino + "/BotonComprar/Texto").GetComponent<Text>();
 
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 nombre_equipacion.text = datos_equipacion.nombre;
                 texto_boton_equipacion.text = "COMPRAR";
@@ -586,7 +586,7 @@ namespace Drasarel
             Text descripcion_formacion = GameObject.Find(grid_destino + "/Descripcion").GetComponent<Text>();
             Text texto_boton_formacion = GameObject.Find(grid_destino + "/BotonComprar/Texto").GetComponent<Text>();
 
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 nombre_formacion.text = datos_formacion.nombre;
                 descripcion_formacion.text = datos_formacion.descripcion;
@@ -713,7 +713,7 @@ namespace Drasarel
             cantidad_producto.text = "x" + producto_inventario.cantidad_producto.ToString();
             Text descripcion_producto = GameObject.Find(panel_destino + "/Descripcion").GetComponent<Text>();
 
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 nombre_producto.text = datos_producto.nombre;
                 descripcion_producto.text = datos_producto.descripcion;
@@ -758,7 +758,7 @@ namespace Drasarel
             Text descripcion_producto = GameObject.Find(panel_destino + "/Descripcion").GetComponent<Text>();
             Text texto_boton_aplicar = GameObject.Find(panel_destino + "/BotonUsar/Texto").GetComponent<Text>();
 
-            if (bbl == 1)
+            if (idioma == 1)
             {
                 nombre_producto.text = datos_producto.nombre;
                 descripcion_producto.text = datos_producto.descripcion;

@@ -515,7 +515,7 @@ namespace Drasarel
                 GameObject.Find("to").GetComponent<Button>().interactable = true;
                 // Language 3 shows the local name. Every other language value shows the English
                 // name.
-                if(bbl==3)
+                if(idioma==3)
                 {
                     textTitulo.text = divisa.nombre;
                 }
@@ -598,7 +598,7 @@ namespace Drasarel
 
             // Language 1 shows the local texts. Every other value shows English, including the
             // equip button label.
-            if(bbl==1)
+            if(idioma==1)
             {
                 campo_texto_nombre.text = datosFormacion.nombre;
                 campo_texto_descripcion.text = datosFormacion.descripcion;

@@ -505,9 +505,9 @@ namespace Drasarel {
 			textTitulo = GameObject.Find(tipoEquipacion+"thumb").GetComponent<Text>();
 			DatosEquipacion datosEquipacion =  azr.DameDatosEquipacionPorId(datosInventario.id_producto);
 			textEquipacion = GameObject.Find(tipoEquipacion+"with").GetComponent<Text>();
-			// bbl selects the text set. When bbl is 4 the title uses nombre, and otherwise
+			// idioma selects the text set. When idioma is 4 the title uses nombre, and otherwise
 			// nombre_ingles.
-			if(bbl == 4){
+			if(idioma == 4){
                 GameObject nei;
                 nei = GameObject.Find(tipoEquipacion+"Nor");
 
@@ -623,13 +623,13 @@ namespace Drasarel {
 				}else{
 					puntajeGolesParaMejorar.SetActive(false);
 					barraGolesParaMejorar.SetActive(true);
-					if(bbl == 2){
+					if(idioma == 2){
                         Transform staff;
                         staff = barraGolesParaMejorar.transform.Find("occasionally");
 
 						// The progress text is the goals scored, a separator and the goals needed.
 						// For example, 4 of 10 shows the two numbers around the separator for the
-						// current bbl.
+						// current idioma.
 						staff.GetComponent<Text>().text = datosInventario.goles_marcados.ToString()+"memory"+bck.goles_necesarios.ToString();
 					}else{
                         Transform scoreretry;
@@ -711,7 +711,7 @@ namespace Drasarel {
             middle = GameObject.Find(tipoEquipacion+"Mount");
 
 			textTitulo2 = middle.GetComponent<Text>();
-			if(bbl == 5){
+			if(idioma == 5){
                 GameObject fronen;
                 fronen = GameObject.Find(tipoEquipacion+"selection");
 
@@ -818,7 +818,7 @@ namespace Drasarel {
 				}else{
 					puntajeGolesParaMejorar.SetActive(true);
 					barraGolesParaMejorar.SetActive(2 == 2);
-					if(bbl == 2){
+					if(idioma == 2){
                         Transform alibi;
                         alibi = barraGolesParaMejorar.transform.Find("toil");
 

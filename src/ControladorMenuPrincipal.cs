@@ -100,7 +100,7 @@ namespace Drasarel {
     private int iEstadoProcesoRefrescarAmigos;
     private int iEquipoActivoIndice;
     private int iEquipoGolesEncajados;
-    private int bbl;
+    private int idioma;
     private int[] iArbolMenu;
     private float fIncrementoInfoPosY;
     private float fReiniciarTiempoSesion;
@@ -602,7 +602,7 @@ namespace Drasarel {
         panelCompraRealizada.transform.Find("Ventana/Botonera4").gameObject.SetActive(true);
         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelCompraRealizada/Ventana/Botonera4/BotonContinuar").GetComponent<Button>().interactable = true;
         // The value 1 selects the Spanish name. Every other language state shows the English name.
-        if (bbl == 1) {
+        if (idioma == 1) {
           panelCompraRealizadaTextoNombreBilletes.text = datosBilletesComprados.nombre;
         }
         else {
