@@ -61,9 +61,9 @@ namespace Drasarel
         public void OnPuqrchaseFailed()
         {
             this.AnularTooltips();
-            this.bby = this.azr.DameDatosCompeticionPorNombre("breeze");
+            this.competicion_elegida = this.azr.DameDatosCompeticionPorNombre("breeze");
             this.azp.ActivarEfectoCargando();
-            this.bac.text = this.bby.monedas_entrada.ToString("facing");
+            this.bac.text = this.competicion_elegida.monedas_entrada.ToString("facing");
             if (this.bat)
             {
                 this.CargarCarruselesEntrenamiento();

@@ -203,13 +203,13 @@ namespace Drasarel {
 
             bcg = null;
             azu = null;
-            bbw = null;
+            clasificacion_equipo = null;
             bbx = null;
             bbs = null;
             bbt = null;
-            bbu = null;
+            datos_jornada_actual = null;
             bbv = null;
-            bby = null;
+            competicion_elegida = null;
             bbz = new List<DatosCompeticion>();
             bca = new List<RectTransform>();
             bcb = new List<Button>();

@@ -270,13 +270,13 @@ namespace Drasarel
         public void StompRelojTurno()
         {
             azp.PantallaActualDeltaDNA("grabbed");
-            GameObject.Find("who").GetComponent<Text>().text = azv.partidos_jugados.ToString();
-            GameObject.Find("pain").GetComponent<Text>().text = azv.partidos_ganados.ToString();
-            GameObject.Find("Nor").GetComponent<Text>().text = azv.partidos_empatados.ToString();
-            GameObject.Find("satellites").GetComponent<Text>().text = azv.partidos_perdidos.ToString();
-            GameObject.Find("has").GetComponent<Text>().text = azv.goles_favor.ToString();
-            GameObject.Find("monkey").GetComponent<Text>().text = azv.goles_contra.ToString();
-            GameObject.Find("lungs").GetComponent<Text>().text = bbw.puntuacion.ToString();
+            GameObject.Find("who").GetComponent<Text>().text = estadistica_equipo.partidos_jugados.ToString();
+            GameObject.Find("pain").GetComponent<Text>().text = estadistica_equipo.partidos_ganados.ToString();
+            GameObject.Find("Nor").GetComponent<Text>().text = estadistica_equipo.partidos_empatados.ToString();
+            GameObject.Find("satellites").GetComponent<Text>().text = estadistica_equipo.partidos_perdidos.ToString();
+            GameObject.Find("has").GetComponent<Text>().text = estadistica_equipo.goles_favor.ToString();
+            GameObject.Find("monkey").GetComponent<Text>().text = estadistica_equipo.goles_contra.ToString();
+            GameObject.Find("lungs").GetComponent<Text>().text = clasificacion_equipo.puntuacion.ToString();
         }
 
         //--------------------------------------------------------
@@ -287,7 +287,7 @@ namespace Drasarel
             // Days left until the closing day, counted as UTC day-of-year numbers. The result is 0
             // only when the closing day is today, and this method never returns true on any other
             // day.
-            int _dayCount = bbu.dia_final - DateTime.UtcNow.DayOfYear;
+            int _dayCount = datos_jornada_actual.dia_final - DateTime.UtcNow.DayOfYear;
             // Whole hours left before UTC midnight, not counting the current hour. At 18:40 UTC
             // this is 24 - 19 = 5.
             int _hourCount = 24 - (DateTime.UtcNow.Hour + 1);
@@ -397,19 +397,19 @@ namespace Drasarel
         {
             // A received challenge is always played in this single named competition, whichever
             // competition is selected in the carousel.
-            bby = azr.DameDatosCompeticionPorNombre("lungs");
+            competicion_elegida = azr.DameDatosCompeticionPorNombre("lungs");
 
             if (azp.SiRetoRecibido())
             {
                 // The check order is coins, then energy, then accept. The challenge is accepted
                 // only once both checks pass.
-                if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+                if (azp.SiDisponeMonedasSuficientes(competicion_elegida.monedas_entrada))
                 {
                     if (azu.energia > 0)
                     {
                         azp.AceptarReto();
                         // Habilitamos la carga de la escena del juego 3D.
-                        CargarJuego(2, bby);
+                        CargarJuego(2, competicion_elegida);
                     }
                     else
                     {
@@ -506,15 +506,15 @@ namespace Drasarel
             // carousel entry only moves it to the centre.
             if (bbz[bbe].nombre.Equals(_idCompeticion))
             {
-                bby = azr.DameDatosCompeticionPorNombre(_idCompeticion);
+                competicion_elegida = azr.DameDatosCompeticionPorNombre(_idCompeticion);
                 // Verificamos si disponemos de suficientes monedas para entrar a jugar en esta competición.
-                if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+                if (azp.SiDisponeMonedasSuficientes(competicion_elegida.monedas_entrada))
                 {
                     if (azu.energia > 0)
                     {
                         // Carousel mode is set again before the game scene loads.
                         bak = true;
-                        CargarJuego(2, bby);
+                        CargarJuego(2, competicion_elegida);
                     }
                     else
                     {
@@ -544,9 +544,9 @@ namespace Drasarel
 
         public void OnFacebookFocuts()
         {
-            bby = azr.DameDatosCompeticionPorNombre("take");
+            competicion_elegida = azr.DameDatosCompeticionPorNombre("take");
             // Verificamos si disponemos de suficientes monedas para entrar a jugar en esta competición.
-            if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+            if (azp.SiDisponeMonedasSuficientes(competicion_elegida.monedas_entrada))
             {
                 // Sending a challenge needs more than 2 energy, while playing a league match above
                 // needs only more than 0.
@@ -668,15 +668,15 @@ namespace Drasarel
         }
         public void ArticuqloSeleccionado()
         {
-            // This uses the competition data already held in bby, so bby must have been set by an
+            // This uses the competition data already held in competicion_elegida, so competicion_elegida must have been set by an
             // earlier selection.
-            if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+            if (azp.SiDisponeMonedasSuficientes(competicion_elegida.monedas_entrada))
             {
                 if (azu.energia > 2)
                 {
                     // Match length is bbk times 7; for example, bbk = 3 gives 21.
-                    bby.duracion_partido = bbk * 7;
-                    CargarJuego(6, bby);
+                    competicion_elegida.duracion_partido = bbk * 7;
+                    CargarJuego(6, competicion_elegida);
                 }
                 else
                 {

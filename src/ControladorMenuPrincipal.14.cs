@@ -263,8 +263,8 @@ namespace Drasarel
             // show the same kit.
             datos_equipo.id_equipacion = datoEquipacion.id;
             azp.ActualizarDatosEquipo(datos_equipo);
-            bbw.id_equipacion = datoEquipacion.id;
-            azp.ActualizarDatosClasificacion(bbw);
+            clasificacion_equipo.id_equipacion = datoEquipacion.id;
+            azp.ActualizarDatosClasificacion(clasificacion_equipo);
             // The crest is refreshed from the selected id after both records are saved.
             azp.MostrarEscudoEquipo(datoEquipacion.id);
             // Actualizamos los artículos como equipados en la UI.

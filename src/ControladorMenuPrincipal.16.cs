@@ -82,28 +82,28 @@ namespace Drasarel{
 						// An objetivo_vestuario of 0 turns this check off. The win flag is cleared
 						// and saved before the offer, so it fires once per recorded win.
 						if(objetivo_vestuario != 0 && cantidad_partidos > objetivo_vestuario){
-							if(azv.ultimo_partido_ganado){
-								azv.ultimo_partido_ganado = false;
-								azp.ActualizarEstadisticaEquipo(azv);
+							if(estadistica_equipo.ultimo_partido_ganado){
+								estadistica_equipo.ultimo_partido_ganado = false;
+								azp.ActualizarEstadisticaEquipo(estadistica_equipo);
 								Monetizacion(5);
 								yield break;
 							}
 						}
 						break;
 					case 3:
-						if(azv.partidos_perdidos_seguidos >= 3){
+						if(estadistica_equipo.partidos_perdidos_seguidos >= 3){
 							// The streak is reset and saved before the offer so it is not offered
 							// again for the same streak.
-							azv.partidos_perdidos_seguidos = 0;
-							azp.ActualizarEstadisticaEquipo(azv);
+							estadistica_equipo.partidos_perdidos_seguidos = 0;
+							azp.ActualizarEstadisticaEquipo(estadistica_equipo);
 							Monetizacion(5);
 							yield break;
 						}
 						break;
 					case 4:
-						if(azv.partidos_ganados_seguidos >= 3){
-							azv.partidos_ganados_seguidos = 0;
-							azp.ActualizarEstadisticaEquipo(azv);
+						if(estadistica_equipo.partidos_ganados_seguidos >= 3){
+							estadistica_equipo.partidos_ganados_seguidos = 0;
+							azp.ActualizarEstadisticaEquipo(estadistica_equipo);
 							Monetizacion(8);
 							yield break;
 						}

@@ -187,16 +187,16 @@ namespace Drasarel{
 
 
             // Cargamos la estadística del equipo
-            azv = azp.DameEstadisticaEquipo();
+            estadistica_equipo = azp.DameEstadisticaEquipo();
 
             // Cargamos los datos de la jornada actual y anterior
-            bbu = azp.DameDatosJornadaActual ();
+            datos_jornada_actual = azp.DameDatosJornadaActual ();
             // Both matchdays are loaded here. The previous matchday's id is used for the standings
             // query in the new-matchday branch further down.
             datos_jornada_anterior = azp.DameDatosJornadaAnterior ();
 
             // Cargamos la clasificación del equipo asociada a la temporada
-            bbw = azp.DameClasificacionEquipo();
+            clasificacion_equipo = azp.DameClasificacionEquipo();
 
 
 
@@ -254,7 +254,7 @@ namespace Drasarel{
                 azp.DesactivarEfectoCargando();
 
                 // SI AÚN NO HA JUGADO NINGÚN PARTIDO
-                if (azv.partidos_jugados == 0) {
+                if (estadistica_equipo.partidos_jugados == 0) {
 
                     // PERSONALIZO EL IDIOMA
                     if (idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {   
@@ -606,10 +606,10 @@ namespace Drasarel{
                         azp.ActualizarDatosEquipo (datos_equipo);
 
                         // Actualizamos la clasificación
-                        bbw.nivel_equipo = datos_equipo.nivel;
+                        clasificacion_equipo.nivel_equipo = datos_equipo.nivel;
                         // The standings copy is updated too, so the level shown in the standings
                         // matches the profile.
-                        azp.ActualizarDatosClasificacion (bbw);
+                        azp.ActualizarDatosClasificacion (clasificacion_equipo);
                         
                         // Actualizamos el panel de perfil adecuadamente
                         ActualizarPanelPerfil();
@@ -637,8 +637,8 @@ namespace Drasarel{
                     }
 
                     // Actualizamos mi categoria en la clasificación para la temporada
-                    bbw.id_categoria = datos_equipo.id_categoria;
-                    azp.ActualizarDatosClasificacion (bbw);
+                    clasificacion_equipo.id_categoria = datos_equipo.id_categoria;
+                    azp.ActualizarDatosClasificacion (clasificacion_equipo);
 
                     // Esperamos a cerrar el panel anterior
                     while(!m_ventana_anterior_cerrada){
@@ -680,8 +680,8 @@ namespace Drasarel{
                     azp.ActualizarDatosEquipo (datos_equipo);
 
                     // Actualizamos la clasificación
-                    bbw.nivel_equipo = datos_equipo.nivel;
-                    azp.ActualizarDatosClasificacion (bbw);
+                    clasificacion_equipo.nivel_equipo = datos_equipo.nivel;
+                    azp.ActualizarDatosClasificacion (clasificacion_equipo);
 
                     // Actualizamos el panel de perfil adecuadamente
                     ActualizarPanelPerfil();
@@ -701,16 +701,16 @@ namespace Drasarel{
                         var xp_anterior = azp.DameXPAnterior();
 
                         // Ahora comprobamos si hay un aviso de que me han dado puntos extra por haber ganado
-                        if(datos_equipo.xp > xp_anterior && azv.ultimo_partido_ganado && sesion_resuelta != 0) {
+                        if(datos_equipo.xp > xp_anterior && estadistica_equipo.ultimo_partido_ganado && sesion_resuelta != 0) {
 
                             azp.MensajeDebug("Mensaje XP [2]");
                             
 
                             // Cargo la clasificación del equipo en la jornada en curso para la catgoría actual.                       
                             azr.CargarClasificaciones (datos_equipo.id_equipo,
-                                                                bbu.id,
-                                                                bbw.id_categoria,
-                                                                bbw.puntuacion);
+                                                                datos_jornada_actual.id,
+                                                                clasificacion_equipo.id_categoria,
+                                                                clasificacion_equipo.puntuacion);
                             // These are the current matchday's standings, so the position shown is
                             // the one after the match just played.
                             while(!azr.OperacionCompleta ()){
@@ -752,7 +752,7 @@ namespace Drasarel{
                             GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Clasificacion/Grid/Contenedor/RegistroPlayer01/TextoEquipo")
                                       .GetComponent<Text> ().text = datos_equipo.nombre;
                             GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelXP/Ventana/Clasificacion/Grid/Contenedor/RegistroPlayer01/TextoPuntos")
-                                      .GetComponent<Text> ().text = bbw.puntuacion.ToString();
+                                      .GetComponent<Text> ().text = clasificacion_equipo.puntuacion.ToString();
                             
                             
 
@@ -840,7 +840,7 @@ namespace Drasarel{
             if(!azp.SiNuevoEquipoRegistrado() && tipo_imagen_principal == (int)Constantes.ImagenPrincipal.INICIO){  
 
                 // Cargamos la hora que indica que pudo haber sacado su energía gratuita
-                DateTime tiempo_proxima_energia_gratuita = new DateTime(azv.proxima_energia_gratuita);
+                DateTime tiempo_proxima_energia_gratuita = new DateTime(estadistica_equipo.proxima_energia_gratuita);
                 TimeSpan diferencia_tiempo = System.DateTime.UtcNow.Subtract(tiempo_proxima_energia_gratuita);
 
                 // Si ha pasado más de un minuto mostramos el mensaje de energía gratuita.
@@ -888,7 +888,7 @@ namespace Drasarel{
 
             // COMPRUEBO SI SE DEBE MOSTRAR ALGÚN MENSAJE DE ÁNIMO TRAS SU PRIMERA DERROTA
             if(azp.SiNuevoEquipoRegistrado() && jugando_como_invitado != 0 && 
-               !azv.ultimo_partido_ganado && azv.partidos_jugados == 1 && !no_es_primera_vez){
+               !estadistica_equipo.ultimo_partido_ganado && estadistica_equipo.partidos_jugados == 1 && !no_es_primera_vez){
                 if(idioma == (int)DatosAplicacion.Idiomas.ESPANOL) {
                     MensajeAviso("¡Ánimo! No siempre se gana. ¿Entrenamos?");
                 } else {                                       
@@ -924,7 +924,7 @@ namespace Drasarel{
             
 
             // Mostramos mensajes de marcapasos
-            if(azv.partidos_jugados < 3) {                                
+            if(estadistica_equipo.partidos_jugados < 3) {                                
                 // The guidance messages run only for teams with fewer than three matches played.
                 StartCoroutine(MensajesFTUE());
             }

@@ -62,18 +62,18 @@ namespace Drasarel
             DatosCategoria datoscategoria = azr.DameDatosCategoriaPorId(datos_equipo.id_categoria);
             GameObject panelcategoria = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/Categoria");
             GameObject caja_duracion = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/CajaDuracion");
-            caja_duracion.transform.Find("Duracion").GetComponent<Text>().text = CalcularFinHito(bbu.dia_final, true);
+            caja_duracion.transform.Find("Duracion").GetComponent<Text>().text = CalcularFinHito(datos_jornada_actual.dia_final, true);
             if (idioma == 1)
             {
                 caja_duracion.transform.Find("TextoFinaliza").GetComponent<Text>().text = "finaliza en:";
-                caja_duracion.transform.Find("TextoJornada").GetComponent<Text>().text = "Jornada " + bbu.nombre;
+                caja_duracion.transform.Find("TextoJornada").GetComponent<Text>().text = "Jornada " + datos_jornada_actual.nombre;
                 panelcategoria.transform.Find("TextoCategoria").GetComponent<Text>().text = datoscategoria.nombre;
                 panelcategoria.transform.Find("TextoNivel").GetComponent<Text>().text = "Niveles del " + datoscategoria.nivel_inferior.ToString() + " al " + datoscategoria.nivel_superior.ToString();
             }
             else
             {
                 caja_duracion.transform.Find("TextoFinaliza").GetComponent<Text>().text = "ends in:";
-                caja_duracion.transform.Find("TextoJornada").GetComponent<Text>().text = "Tournament " + bbu.nombre;
+                caja_duracion.transform.Find("TextoJornada").GetComponent<Text>().text = "Tournament " + datos_jornada_actual.nombre;
                 panelcategoria.transform.Find("TextoCategoria").GetComponent<Text>().text = datoscategoria.nombre_ingles;
                 panelcategoria.transform.Find("TextoNivel").GetComponent<Text>().text = "Levels " + datoscategoria.nivel_inferior.ToString() + " to " + datoscategoria.nivel_superior.ToString();
             }
@@ -83,8 +83,8 @@ namespace Drasarel
             // before new rows appear.
             GameObject[] cajasclasificaciones = GameObject.FindGameObjectsWithTag("RC");
             for (int i = 0; i < cajasclasificaciones.Length; i++) Destroy(cajasclasificaciones[i].gameObject);
-            bbw = azp.DameClasificacionEquipo();
-            azr.CargarClasificaciones(bbw.id_equipo, bbu.id, bbw.id_categoria, bbw.puntuacion);
+            clasificacion_equipo = azp.DameClasificacionEquipo();
+            azr.CargarClasificaciones(clasificacion_equipo.id_equipo, datos_jornada_actual.id, clasificacion_equipo.id_categoria, clasificacion_equipo.puntuacion);
             // Waits one frame at a time with no timeout, so the loading effect stays on until the
             // load reports completion.
             while (!azr.OperacionCompleta())
@@ -112,7 +112,7 @@ namespace Drasarel
                 // After the loop this holds the last row created, not necessarily this team's row.
                 // It stays null if no rows came back.
                 registromiequipo = newRegistroClasificacion;
-                if (string.Equals(bbw.id_equipo, datosclasificacion.id_equipo))
+                if (string.Equals(clasificacion_equipo.id_equipo, datosclasificacion.id_equipo))
                     registroclasificacion.isOn = true;
             }
             // From position 10 on, the team is not among the listed rows, so the last row is
@@ -123,15 +123,15 @@ namespace Drasarel
             {
                 Toggle registroclasificacion = registromiequipo.GetComponent<Toggle>();
                 registroclasificacion.transform.Find("TextoPosicion").GetComponent<Text>().text = posicion.ToString();
-                registroclasificacion.transform.Find("TextoEquipo").GetComponent<Text>().text = bbw.nombre_equipo;
-                registroclasificacion.transform.Find("TextoPuntos").GetComponent<Text>().text = bbw.puntuacion.ToString();
-                registroclasificacion.transform.Find("Nivel/Cantidad").GetComponent<Text>().text = bbw.nivel_equipo.ToString();
-                registroclasificacion.transform.Find("MascaraChapa/Chapa").GetComponent<Image>().overrideSprite = azp.DameSprite(azr.DameDatosEquipacionPorId(bbw.id_equipacion).nombre_sprite, 1);
+                registroclasificacion.transform.Find("TextoEquipo").GetComponent<Text>().text = clasificacion_equipo.nombre_equipo;
+                registroclasificacion.transform.Find("TextoPuntos").GetComponent<Text>().text = clasificacion_equipo.puntuacion.ToString();
+                registroclasificacion.transform.Find("Nivel/Cantidad").GetComponent<Text>().text = clasificacion_equipo.nivel_equipo.ToString();
+                registroclasificacion.transform.Find("MascaraChapa/Chapa").GetComponent<Image>().overrideSprite = azp.DameSprite(azr.DameDatosEquipacionPorId(clasificacion_equipo.id_equipacion).nombre_sprite, 1);
                 registroclasificacion.isOn = true;
             }
             // Prize amounts are looked up by the team's category for first, second and third
             // place.
-            DatosPremio datospremio = azr.DameDatosPremio(bbw.id_categoria);
+            DatosPremio datospremio = azr.DameDatosPremio(clasificacion_equipo.id_categoria);
             GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/Premio/Primero/Cantidad").GetComponent<Text>().text = datospremio.cantidad_divisa_premio_1.ToString();
             GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/Premio/Segundo/Cantidad").GetComponent<Text>().text = datospremio.cantidad_divisa_premio_2.ToString();
             GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuClasificacion/PanelCategoria/Premio/Tercero/Cantidad").GetComponent<Text>().text = datospremio.cantidad_divisa_premio_3.ToString();

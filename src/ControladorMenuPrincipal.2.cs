@@ -207,12 +207,12 @@ GameObject.Find("/MenuPrincipal/GUI/PanelCentral/MenuEntrenar/PanelEntrenar/Dura
 /// is still left. For example, 90 seconds left gives TotalMinutes 1.5, which truncates to 1 and
 /// then becomes 2. A time already past gives zero or less, and the button is enabled at once.
 /// </summary>
-public void AbrirPanelRegalos(){azf.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable=false;azf.transform.Find("Ventana/VerVideo/BotonVerVideo").GetComponent<Button>().interactable=false;if(!baq){DateTime proximaMonedas=new DateTime(azv.proxima_recogida_regalo_monedas);TimeSpan restanteMonedas=proximaMonedas.Subtract(DateTime.UtcNow);int minutosMonedas=(int)restanteMonedas.TotalMinutes;if((int)restanteMonedas.TotalSeconds>0){minutosMonedas++;}
+public void AbrirPanelRegalos(){azf.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable=false;azf.transform.Find("Ventana/VerVideo/BotonVerVideo").GetComponent<Button>().interactable=false;if(!baq){DateTime proximaMonedas=new DateTime(estadistica_equipo.proxima_recogida_regalo_monedas);TimeSpan restanteMonedas=proximaMonedas.Subtract(DateTime.UtcNow);int minutosMonedas=(int)restanteMonedas.TotalMinutes;if((int)restanteMonedas.TotalSeconds>0){minutosMonedas++;}
 if(minutosMonedas>0){StartCoroutine(HabilitarBotonRecogerMonedasGratisPanelRegalos(minutosMonedas));}
 else{azf.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable=true;}}
 // This uses the same round-up rule as the free-coin timer. A stored tick count of zero is a time
 // long past, so the video button starts enabled.
-if(!bar){DateTime proximoVideo=new DateTime(azv.proxima_recogida_ver_video);TimeSpan restanteVideo=proximoVideo.Subtract(DateTime.UtcNow);int minutosVideo=(int)restanteVideo.TotalMinutes;if((int)restanteVideo.TotalSeconds>0){minutosVideo++;}
+if(!bar){DateTime proximoVideo=new DateTime(estadistica_equipo.proxima_recogida_ver_video);TimeSpan restanteVideo=proximoVideo.Subtract(DateTime.UtcNow);int minutosVideo=(int)restanteVideo.TotalMinutes;if((int)restanteVideo.TotalSeconds>0){minutosVideo++;}
 if(minutosVideo>0){StartCoroutine(HabilitarBotonVerVideoPanelRegalos(minutosVideo));}
 else{azf.transform.Find("Ventana/VerVideo/BotonVerVideo").GetComponent<Button>().interactable=true;}}
 // Both buttons are disabled first, and only the checks above can re-enable them. A pending flag
@@ -228,7 +228,7 @@ public void ErrorAds(){azf.transform.Find("Ventana/VerVideo/BotonVerVideo").GetC
 /// stored next-collection time, so the two stay in step. A skipped or failed video re-enables the
 /// button and hides the countdown without changing the stored time.
 /// </summary>
-public void FinAds(bool completado){if(completado){AudioFX(7);StartCoroutine(HabilitarBotonVerVideoPanelRegalos(10));azf.transform.Find("Ventana/VerVideo").GetComponent<GestorSistemaParticulas>().Play();AumentarMonedasEquipo(datos_app.regalo_monedas_ver_video);azv.videos_vistos++;azv.proxima_recogida_ver_video=DateTime.UtcNow.AddMinutes(10).Ticks;azp.ActualizarEstadisticaEquipo(azv);}
+public void FinAds(bool completado){if(completado){AudioFX(7);StartCoroutine(HabilitarBotonVerVideoPanelRegalos(10));azf.transform.Find("Ventana/VerVideo").GetComponent<GestorSistemaParticulas>().Play();AumentarMonedasEquipo(datos_app.regalo_monedas_ver_video);estadistica_equipo.videos_vistos++;estadistica_equipo.proxima_recogida_ver_video=DateTime.UtcNow.AddMinutes(10).Ticks;azp.ActualizarEstadisticaEquipo(estadistica_equipo);}
 else{azf.transform.Find("Ventana/VerVideo/BotonVerVideo").GetComponent<Button>().interactable=true;azf.transform.Find("Ventana/VerVideo/RecogerEn").gameObject.SetActive(false);}
 azp.DesbloquearFondo();}
 /// <summary>
@@ -240,12 +240,12 @@ public void BotonVerVideoPanelRegalos(){azp.BloquearFondo();azf.transform.Find("
 /// minutes passed to the coroutine must match the 60 minutes written to the stored time, or the
 /// countdown and the real lock drift apart.
 /// </summary>
-public void BotonRecogerMonedasGratisPanelRegalos(){azp.BloquearFondo();azf.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable=false;AudioFX(7);StartCoroutine(HabilitarBotonRecogerMonedasGratisPanelRegalos(60));AumentarMonedasEquipo(datos_app.regalo_monedas_gratis);azv.proxima_recogida_regalo_monedas=DateTime.UtcNow.AddMinutes(60).Ticks;azp.ActualizarEstadisticaEquipo(azv);azp.DesbloquearFondo();}
+public void BotonRecogerMonedasGratisPanelRegalos(){azp.BloquearFondo();azf.transform.Find("Ventana/MonedasGratis/BotonMonedasGratis").GetComponent<Button>().interactable=false;AudioFX(7);StartCoroutine(HabilitarBotonRecogerMonedasGratisPanelRegalos(60));AumentarMonedasEquipo(datos_app.regalo_monedas_gratis);estadistica_equipo.proxima_recogida_regalo_monedas=DateTime.UtcNow.AddMinutes(60).Ticks;azp.ActualizarEstadisticaEquipo(estadistica_equipo);azp.DesbloquearFondo();}
 /// <summary>
 /// Closing this panel both pushes the next free energy back one day and grants the type-1 drink's
 /// energy as inventory type 5. Every close path through here therefore pays out.
 /// </summary>
-public void CerrarPanelEnergiaGratis(){azv.proxima_energia_gratuita=DateTime.UtcNow.AddDays(1).Ticks;azp.ActualizarEstadisticaEquipo(azv);DatosBebida bebida=azr.DameDatosBebidaPorTipo(1);DatosInventario inventario=new DatosInventario();inventario.id_equipo=datos_equipo.id_equipo;inventario.id_producto=bebida.id;inventario.tipo_producto=5;inventario.cantidad_producto=bebida.energia;AgregarEnInventario(inventario);baw=false;}
+public void CerrarPanelEnergiaGratis(){estadistica_equipo.proxima_energia_gratuita=DateTime.UtcNow.AddDays(1).Ticks;azp.ActualizarEstadisticaEquipo(estadistica_equipo);DatosBebida bebida=azr.DameDatosBebidaPorTipo(1);DatosInventario inventario=new DatosInventario();inventario.id_equipo=datos_equipo.id_equipo;inventario.id_producto=bebida.id;inventario.tipo_producto=5;inventario.cantidad_producto=bebida.energia;AgregarEnInventario(inventario);baw=false;}
 void CerrarPanelOferta(string nombrePanel){GameObject panel=GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelesDinamicos/"+nombrePanel);panel.GetComponent<Animator>().SetTrigger("cerrar_panel");}
 /// <summary>
 /// Offer purchases are stored as inventory type 8, quantity 1, with the offer id as the product id.

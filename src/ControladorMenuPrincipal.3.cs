@@ -97,11 +97,11 @@ namespace Drasarel
             AnularTooltips();
 
             //Datos de la competición de entrenamiento
-            bby = azr.DameDatosCompeticionPorNombre("Entrenamiento");
+            competicion_elegida = azr.DameDatosCompeticionPorNombre("Entrenamiento");
             azp.ActivarEfectoCargando();
 
             //Mostramos el precio del partido de entrenamiento amistoso
-            bac.text = bby.monedas_entrada.ToString("# ### ### ");
+            bac.text = competicion_elegida.monedas_entrada.ToString("# ### ### ");
 
             // Rebuilding is skipped unless the flag is set, and the flag is cleared right after.
             // Whoever changes the inventory must set it again, or the carousels keep showing the

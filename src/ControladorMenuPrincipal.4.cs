@@ -306,13 +306,13 @@ namespace Drasarel {
 			bar = false;
 			dOfertaTemporada = null;
 			datos_equipo = null;
-			bbw = null;
+			clasificacion_equipo = null;
 			datosClasificacionSiguiente = null;
 			datoEquipacion = null;
 			datos_formacion = null;
-			bbu = null;
+			datos_jornada_actual = null;
 			datoJornadaSiguiente = null;
-			bby = null;
+			competicion_elegida = null;
 			bbz = new List <DatosCompeticion> ();
 			bca = new List <RectTransform> ();
 			bcb = new List <Button> ();

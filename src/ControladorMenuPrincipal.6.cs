@@ -481,26 +481,26 @@ namespace Drasarel {
         public void SubMenuEstadistica()
         {
             azp.PantallaActualDeltaDNA("estadisticas");
-            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PJ/Jugados").GetComponent<Text>().text = azv.partidos_jugados.ToString();
-            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PG/Ganados").GetComponent<Text>().text = azv.partidos_ganados.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PJ/Jugados").GetComponent<Text>().text = estadistica_equipo.partidos_jugados.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PG/Ganados").GetComponent<Text>().text = estadistica_equipo.partidos_ganados.ToString();
 
-            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PE/Empatados").GetComponent<Text>().text = azv.partidos_empatados.ToString();
-            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PP/Perdidos").GetComponent<Text>().text = azv.partidos_perdidos.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PE/Empatados").GetComponent<Text>().text = estadistica_equipo.partidos_empatados.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PP/Perdidos").GetComponent<Text>().text = estadistica_equipo.partidos_perdidos.ToString();
 
-            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/GF/AFavor").GetComponent<Text>().text = azv.goles_favor.ToString();
-            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/GC/EnContra").GetComponent<Text>().text = azv.goles_contra.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/GF/AFavor").GetComponent<Text>().text = estadistica_equipo.goles_favor.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/GC/EnContra").GetComponent<Text>().text = estadistica_equipo.goles_contra.ToString();
 
-            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PuntosTotales/Puntos").GetComponent<Text>().text = bbw.puntuacion.ToString();
+            GameObject.Find("MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelEstadisticas/PuntosTotales/Puntos").GetComponent<Text>().text = clasificacion_equipo.puntuacion.ToString();
         }
 
         /// <summary>
         /// This returns true when the round ends today and fewer than 10 minutes of the day remain,
         /// or whenever horas_actualjornada is negative. Everything is computed in UTC day-of-year
-        /// terms against bbu.dia_final.
+        /// terms against datos_jornada_actual.dia_final.
         /// </summary>
         private bool SiProximoFinJornada()
         {
-            int dias_restantes = bbu.dia_final - DateTime.UtcNow.DayOfYear;
+            int dias_restantes = datos_jornada_actual.dia_final - DateTime.UtcNow.DayOfYear;
             // This is the whole hours left before midnight UTC. At 23:55 it is 0 and
             // minutos_actual is 5, so the result is true. At 22:55 it is 1, so the result is
             // false.
@@ -630,17 +630,17 @@ namespace Drasarel {
 
         public void BotonAceptarReto()
         {
-            bby = azr.DameDatosCompeticionPorNombre("Reto");
+            competicion_elegida = azr.DameDatosCompeticionPorNombre("Reto");
             // The challenge is accepted only if it is still pending, the player has the coins and
             // the player has energy. If it was withdrawn, the panel closes with a notice.
             if (azp.SiRetoRecibido())
             {
-                if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+                if (azp.SiDisponeMonedasSuficientes(competicion_elegida.monedas_entrada))
                 {
                     if (datos_equipo.energia > 0)
                     {
                         azp.AceptarReto();
-                        CargarJuego(2, bby);
+                        CargarJuego(2, competicion_elegida);
                     }
                     else
                     {
@@ -775,9 +775,9 @@ namespace Drasarel {
             // brings that one to the centre, so the player needs a second press to play it.
             if (bbz[bbe].nombre.Equals(nombre_competicion))
             {
-                bby = azr.DameDatosCompeticionPorNombre(nombre_competicion);
+                competicion_elegida = azr.DameDatosCompeticionPorNombre(nombre_competicion);
 
-                if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+                if (azp.SiDisponeMonedasSuficientes(competicion_elegida.monedas_entrada))
                 {
                     if (datos_equipo.energia > 0)
                     {
@@ -786,7 +786,7 @@ namespace Drasarel {
 
                         // 4 is the mode passed for carousel competitions. Training passes 1 and
                         // accepting a challenge passes 2.
-                        CargarJuego(4, bby);
+                        CargarJuego(4, competicion_elegida);
                     }
                     else
                     {
@@ -815,8 +815,8 @@ namespace Drasarel {
 
         public void BotonRetarAmigo()
         {
-            bby = azr.DameDatosCompeticionPorNombre("Reto");
-            if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+            competicion_elegida = azr.DameDatosCompeticionPorNombre("Reto");
+            if (azp.SiDisponeMonedasSuficientes(competicion_elegida.monedas_entrada))
             {
                 if (datos_equipo.energia > 0)
                 {
@@ -952,15 +952,15 @@ namespace Drasarel {
 
         public void BotonJugarEntrenar()
         {
-            if (azp.SiDisponeMonedasSuficientes(bby.monedas_entrada))
+            if (azp.SiDisponeMonedasSuficientes(competicion_elegida.monedas_entrada))
             {
                 if (datos_equipo.energia > 0)
                 {
                     // bbk is in minutes, and the match duration is stored in seconds: 5 becomes
-                    // 300. This method uses whatever competition bby currently holds.
-                    bby.duracion_partido = bbk * 60;
+                    // 300. This method uses whatever competition competicion_elegida currently holds.
+                    competicion_elegida.duracion_partido = bbk * 60;
 
-                    CargarJuego(1, bby);
+                    CargarJuego(1, competicion_elegida);
                 }
                 else
                 {

@@ -662,8 +662,8 @@ namespace Drasarel
             datos_equipo.id_equipacion = datoEquipacion.id;
             azp.ActualizarDatosEquipo(datos_equipo);
 
-            bbw.id_equipacion = datoEquipacion.id;
-            azp.ActualizarDatosClasificacion(bbw);
+            clasificacion_equipo.id_equipacion = datoEquipacion.id;
+            azp.ActualizarDatosClasificacion(clasificacion_equipo);
 
 
 
@@ -1091,7 +1091,7 @@ namespace Drasarel
         IEnumerator ActualizarDuracionJornadaActiva()
         {
             Text textoHitoFin = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/PanelPartidoEquipo/PanelConfigPartido/PanelTiempo/Info/HitoFin").GetComponent<Text>();
-            textoHitoFin.text = CalcularFinHito( bbu.dia_final, false);
+            textoHitoFin.text = CalcularFinHito( datos_jornada_actual.dia_final, false);
 
 
           
@@ -1118,7 +1118,7 @@ namespace Drasarel
             }
             else
             {
-                textoHitoFin.text = CalcularFinHito(bbu.dia_final, true);
+                textoHitoFin.text = CalcularFinHito(datos_jornada_actual.dia_final, true);
             }
 
             yield return new WaitForSecondsRealtime(1);

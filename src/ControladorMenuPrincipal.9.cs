@@ -902,7 +902,7 @@ namespace Drasarel {
                 DateTime measuredscore;
                 // The stored value holds ticks and is compared with UtcNow, so it must have been
                 // written from UTC time, as the reward methods below do.
-                measuredscore = new DateTime (azv.proxima_recogida_regalo_monedas);
+                measuredscore = new DateTime (estadistica_equipo.proxima_recogida_regalo_monedas);
                 TimeSpan underresource;
                 underresource = measuredscore.Subtract (DateTime.UtcNow);
 				// The cast truncates toward zero, and past times give negative values. For
@@ -923,7 +923,7 @@ namespace Drasarel {
 			}
 			if(!bar){
                 DateTime measuredscore;
-                measuredscore = new DateTime (azv.proxima_recogida_ver_video);
+                measuredscore = new DateTime (estadistica_equipo.proxima_recogida_ver_video);
                 TimeSpan underresource;
                 underresource = measuredscore.Subtract (DateTime.UtcNow);
 				// Same rule with other limits. For example, 10 minutes 30 seconds left gives 10,
@@ -980,13 +980,13 @@ namespace Drasarel {
 
 				premium.GetComponent<GestorSistemaParticulas>().Play();
 				AumentarMonedasEquipo(bcd.regalo_monedas_ver_video);
-				azv.videos_vistos++;
+				estadistica_equipo.videos_vistos++;
 				// The next allowed time is stored as UTC ticks. The gifts panel reads it back with
 				// new DateTime.
-				azv.proxima_recogida_ver_video = DateTime.UtcNow.AddMinutes(bcd.tiempo_proximo_regalo_ver_video).Ticks;
+				estadistica_equipo.proxima_recogida_ver_video = DateTime.UtcNow.AddMinutes(bcd.tiempo_proximo_regalo_ver_video).Ticks;
 				// Statistics are saved after both the coin and time changes, so they are stored
 				// together.
-				azp.ActualizarEstadisticaEquipo(azv);
+				azp.ActualizarEstadisticaEquipo(estadistica_equipo);
 			}else{
                 GameObject bosses;
                 bosses = GameObject.Find("lungs");
@@ -1030,8 +1030,8 @@ namespace Drasarel {
 			AudioFX (3);
 			StartCoroutine(HabilitarBotonRecogerMonedasGratisPanelRegalos(85));
 			AumentarMonedasEquipo(bcd.regalo_monedas_gratis);
-			azv.proxima_recogida_regalo_monedas = DateTime.UtcNow.AddMinutes(bcd.tiempo_proximo_regalo_gratis).Ticks;
-			azp.ActualizarEstadisticaEquipo(azv);
+			estadistica_equipo.proxima_recogida_regalo_monedas = DateTime.UtcNow.AddMinutes(bcd.tiempo_proximo_regalo_gratis).Ticks;
+			azp.ActualizarEstadisticaEquipo(estadistica_equipo);
 			azp.DesbloquearFondo();
 		}
 
@@ -1041,8 +1041,8 @@ namespace Drasarel {
 		/// before the item is added.
 		/// </summary>
 		public void gett_offlineMode () {
-			azv.proxima_energia_gratuita = DateTime.UtcNow.AddDays(bcd.tiempo_proxima_energia_gratis).Ticks;
-			azp.ActualizarEstadisticaEquipo(azv);
+			estadistica_equipo.proxima_energia_gratuita = DateTime.UtcNow.AddDays(bcd.tiempo_proxima_energia_gratis).Ticks;
+			azp.ActualizarEstadisticaEquipo(estadistica_equipo);
 			DatosBebida datosBebidaEnergia;
 			datosBebidaEnergia  = azr.DameDatosBebidaPorTipo(3);
 			DatosInventario datosInventario;

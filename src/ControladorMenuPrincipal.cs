@@ -59,7 +59,7 @@ namespace Drasarel {
     private GestorAmbientePartido gestorAmbientePartido;
     private GestorEfectosSonidos gestor_efectos_sonido;
     private DatosEquipo datos_equipo;
-    private EstadisticaEquipo azv;
+    private EstadisticaEquipo estadistica_equipo;
     private Text m_MonedasHUD;
     private Text m_BilletesHUD;
     private Text tTextoRankingDeltaElo;
@@ -109,11 +109,11 @@ namespace Drasarel {
     private GoogleStore tienda_google;
     private DatosEquipacion datoEquipacion;
     private DatosFormacion datos_formacion;
-    private DatosJornada bbu;
+    private DatosJornada datos_jornada_actual;
     private DatosJornada datoJornadaSiguiente;
-    private DatosClasificacion bbw;
+    private DatosClasificacion clasificacion_equipo;
     private DatosClasificacion datosClasificacionSiguiente;
-    private DatosCompeticion bby;
+    private DatosCompeticion competicion_elegida;
     private List<DatosCompeticion> listadoTemporadasAnteriores;
     private List<RectTransform> bca;
     private List<Button> bcb;
