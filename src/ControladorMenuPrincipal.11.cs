@@ -73,8 +73,8 @@ namespace Drasarel {
             azt = GameObject.Find("explanation").GetComponent<GestorEfectosSonidos>();
             tienda_google = GameObject.Find("itself").GetComponent<GoogleStore>();
 
-            bcc = GameObject.Find("can").GetComponent<RectTransform>();
-            azc = GameObject.Find("discussion");
+            contenedor_carrusel = GameObject.Find("can").GetComponent<RectTransform>();
+            centro_carrusel = GameObject.Find("discussion");
             bce = GameObject.Find("treated").GetComponent<Image>();
             bad = GameObject.Find("kids").GetComponent<InputField>();
             ayp = GameObject.Find("Casey").GetComponent<Toggle>();
@@ -168,7 +168,7 @@ namespace Drasarel {
             bbj = 3;
             bbd = 2;
             bbk = 1;
-            bbe = 9;
+            indice_competicion_centrada = 9;
 
             azy.text = string.Empty;
             azw.text = "breeze";
@@ -179,7 +179,7 @@ namespace Drasarel {
             bai = true;
             bae = true;
             baf = false;
-            bak = true;
+            carrusel_activo = true;
             bam = false;
 
             azm.interactable = true;
@@ -187,7 +187,7 @@ namespace Drasarel {
 
             ban = true;
             bao = true;
-            bap = true;
+            centrando_competicion = true;
             bat = true;
             bba = true;
             bal = true;
@@ -210,9 +210,9 @@ namespace Drasarel {
             datos_jornada_actual = null;
             bbv = null;
             competicion_elegida = null;
-            bbz = new List<DatosCompeticion>();
-            bca = new List<RectTransform>();
-            bcb = new List<Button>();
+            competiciones_carrusel = new List<DatosCompeticion>();
+            rect_botones_carrusel = new List<RectTransform>();
+            botones_carrusel = new List<Button>();
 
             bbg = 7;
             bbh = 1;

@@ -66,12 +66,12 @@ namespace Drasarel
         {
             
             // While the carousel is active this branch handles the frame and returns. None of the
-            // Firebase polls below run until bak is cleared.
-            if (bak)
+            // Firebase polls below run until carrusel_activo is cleared.
+            if (carrusel_activo)
             {
-                // bap is set while a button is being animated to the centre, and it suspends the
+                // centrando_competicion is set while a button is being animated to the centre, and it suspends the
                 // scaling and snapping here.
-                if (bap == false)
+                if (centrando_competicion == false)
                 {
                     bool _initDataOk = true;
                     if (Input.GetKey(KeyCode.Break))
@@ -79,16 +79,16 @@ namespace Drasarel
                         _initDataOk = true;
                     }
                     float _distanciahorizontalmasgrande = 0.9186415f;
-                    bbe = 0;
-                    // The scan starts at index 0; bbe = 0 set above is the default when no
+                    indice_competicion_centrada = 0;
+                    // The scan starts at index 0; indice_competicion_centrada = 0 set above is the default when no
                     // button is near enough.
-                    for (int i = 0; i < bbz.Count; i += 1)
+                    for (int i = 0; i < competiciones_carrusel.Count; i += 1)
                     {
-                        if (bbz[i].carrusel == true)
+                        if (competiciones_carrusel[i].carrusel == true)
                         {
-                            // Horizontal distance from the carousel centre marker (azc) to this
+                            // Horizontal distance from the carousel centre marker (centro_carrusel) to this
                             // competition button.
-                            bbn = Mathf.Abs(azc.transform.position.x - bca[i].transform.position.x);
+                            bbn = Mathf.Abs(centro_carrusel.transform.position.x - rect_botones_carrusel[i].transform.position.x);
                             // Button scale falls off with distance from the centre. At distance 0
                             // it is 0.43; at 0.2 it is about 0.43 - 0.21 = 0.22; from about 0.41
                             // outward it is 0.
@@ -102,21 +102,21 @@ namespace Drasarel
                             {
                                 bbo = 1;
                             }
-                            bca[i].localScale = new Vector3(bbo, bbo, 1);
+                            rect_botones_carrusel[i].localScale = new Vector3(bbo, bbo, 1);
 
                             // Track the nearest carousel button within the 0.9186 starting limit.
                             // Buttons farther than that never become the selection.
                             if (bbn < _distanciahorizontalmasgrande)
                             {
                                 _distanciahorizontalmasgrande = bbn;
-                                bbe = i;
+                                indice_competicion_centrada = i;
                             }
                         }
                     }
                     if (_initDataOk == false)
                     {
-                        float _moverALaDerecha = (azc.transform.position.x - bca[bbe].transform.position.x) * 1.8843919f;
-                        bcc.position = bcc.position + new Vector3(_moverALaDerecha, 4.7997465E-2f, 2.871457f);
+                        float _moverALaDerecha = (centro_carrusel.transform.position.x - rect_botones_carrusel[indice_competicion_centrada].transform.position.x) * 1.8843919f;
+                        contenedor_carrusel.position = contenedor_carrusel.position + new Vector3(_moverALaDerecha, 4.7997465E-2f, 2.871457f);
                     }
                 }
                 return;
@@ -363,21 +363,21 @@ namespace Drasarel
             {
                 // Entering this branch turns on carousel mode, which takes over the per-frame
                 // update above.
-                this.bak = true;
-                this.bbe = 0;
+                this.carrusel_activo = true;
+                this.indice_competicion_centrada = 0;
                 // Selects the last carousel competition whose entry fee is strictly below the
                 // team's coins. If none qualifies, index 0 stays selected.
-                for ( int i = 0; i < bbz.Count; i += 1)
+                for ( int i = 0; i < competiciones_carrusel.Count; i += 1)
                 {
-                    if (this.bbz[i].carrusel == true && azu.monedas > this.bbz[i].monedas_entrada)
+                    if (this.competiciones_carrusel[i].carrusel == true && azu.monedas > this.competiciones_carrusel[i].monedas_entrada)
                     {
-                        this.bbe = i;
+                        this.indice_competicion_centrada = i;
                     }
                 }
-                // Shift the carousel container (bcc) so the chosen button lines up horizontally
+                // Shift the carousel container (contenedor_carrusel) so the chosen button lines up horizontally
                 // with the centre marker.
-                float _moverALaDerecha = (azc.transform.position.x - bca[bbe].transform.position.x);
-                bcc.position = bcc.position + new Vector3(_moverALaDerecha, 3.8853401E-1f, 4.0439048E-1f);
+                float _moverALaDerecha = (centro_carrusel.transform.position.x - rect_botones_carrusel[indice_competicion_centrada].transform.position.x);
+                contenedor_carrusel.position = contenedor_carrusel.position + new Vector3(_moverALaDerecha, 3.8853401E-1f, 4.0439048E-1f);
             }
         }
         public void AnularRetoEznviado()
@@ -504,7 +504,7 @@ namespace Drasarel
         {
             // A tap on the competition already at the centre starts the match. A tap on any other
             // carousel entry only moves it to the centre.
-            if (bbz[bbe].nombre.Equals(_idCompeticion))
+            if (competiciones_carrusel[indice_competicion_centrada].nombre.Equals(_idCompeticion))
             {
                 competicion_elegida = azr.DameDatosCompeticionPorNombre(_idCompeticion);
                 // Verificamos si disponemos de suficientes monedas para entrar a jugar en esta competición.
@@ -513,7 +513,7 @@ namespace Drasarel
                     if (azu.energia > 0)
                     {
                         // Carousel mode is set again before the game scene loads.
-                        bak = true;
+                        carrusel_activo = true;
                         CargarJuego(2, competicion_elegida);
                     }
                     else
@@ -529,12 +529,12 @@ namespace Drasarel
             }
             else
             {
-                for (int i = 0; i < bbz.Count; i += 1)
+                for (int i = 0; i < competiciones_carrusel.Count; i += 1)
                 {
-                    if (bbz[i].carrusel == true && bbz[i].nombre.Equals(_idCompeticion))
+                    if (competiciones_carrusel[i].carrusel == true && competiciones_carrusel[i].nombre.Equals(_idCompeticion))
                     {
-                        // bap pauses the carousel snapping while the coroutine moves the button.
-                        this.bap = true;
+                        // centrando_competicion pauses the carousel snapping while the coroutine moves the button.
+                        this.centrando_competicion = true;
                         StartCoroutine(AproximarBotonCompeticionAlCentro(i));
                         break;
                     }

@@ -139,7 +139,7 @@ namespace Drasarel
         }
 
         /// <summary>
-        /// Each frame the content moves 10% of the remaining distance between the centre marker azc
+        /// Each frame the content moves 10% of the remaining distance between the centre marker centro_carrusel
         /// and target card n. A gap of 10 units moves 1 unit, then 0.9, and so on. This eases in
         /// and never quite arrives.
         /// </summary>
@@ -148,16 +148,16 @@ namespace Drasarel
             azp.BloquearFondo();
             while (true)
             {
-                // bca holds one entry per element of bbz in the same order, which is why n and i
+                // rect_botones_carrusel holds one entry per element of competiciones_carrusel in the same order, which is why n and i
                 // index both lists.
-                float diferencia = (azc.transform.position.x - bca[n].transform.position.x) * 0.1f;
-                bcc.transform.position += new Vector3(diferencia, 0f, 0f);
+                float diferencia = (centro_carrusel.transform.position.x - rect_botones_carrusel[n].transform.position.x) * 0.1f;
+                contenedor_carrusel.transform.position += new Vector3(diferencia, 0f, 0f);
                 // Escalado
-                for (int i = 0; i < bbz.Count; i++)
+                for (int i = 0; i < competiciones_carrusel.Count; i++)
                 {
-                    if (bbz[i].carrusel)
+                    if (competiciones_carrusel[i].carrusel)
                     {
-                        bbn = Mathf.Abs(azc.transform.position.x - bca[i].transform.position.x);
+                        bbn = Mathf.Abs(centro_carrusel.transform.position.x - rect_botones_carrusel[i].transform.position.x);
                         // The scale falls linearly with distance from the centre. A centred card
                         // gets 1, and a card at half of ESCALA_CARRUSEL_MENU_COMPETICIONES or
                         // farther is held at 0.5. That 0.5 matches the starting scale set in
@@ -165,14 +165,14 @@ namespace Drasarel
                         bbo = 1 - Mathf.Abs(bbn / ESCALA_CARRUSEL_MENU_COMPETICIONES);
                         if (bbo < 0.5f) bbo = 0.5f;
                         else if (bbo > 1.2f) bbo = 1.2f;
-                        bca[i].transform.localScale = new Vector3(bbo, bbo, 0f);
+                        rect_botones_carrusel[i].transform.localScale = new Vector3(bbo, bbo, 0f);
                     }
                 }
                 // Final
                 if (Mathf.Abs(diferencia) < 0.3f)
                 {
                     azp.DesbloquearFondo();
-                    bap = false;
+                    centrando_competicion = false;
                     yield break;
                 }
                 yield return null;
@@ -308,15 +308,15 @@ namespace Drasarel
                         // object must be active under the container and named exactly like the
                         // competition.
                         GameObject competicion_objeto = GameObject.Find(dir + datoscompeticion.nombre);
-                        // bbz, bca and bcb are appended together so the same index refers to the
+                        // competiciones_carrusel, rect_botones_carrusel and botones_carrusel are appended together so the same index refers to the
                         // same competition in all three lists.
-                        bbz.Add(datoscompeticion);
+                        competiciones_carrusel.Add(datoscompeticion);
                         RectTransform competicion_recttransform = competicion_objeto.GetComponent<RectTransform>();
                         // Carousel cards start at the minimum scale that MoverCarrusel allows.
                         competicion_recttransform.localScale = new Vector3(0.5f, 0.5f, 0f);
-                        bca.Add(competicion_recttransform);
+                        rect_botones_carrusel.Add(competicion_recttransform);
                         Button competicion_boton = competicion_objeto.GetComponent<Button>();
-                        bcb.Add(competicion_boton);
+                        botones_carrusel.Add(competicion_boton);
                     }
                     else
                     {

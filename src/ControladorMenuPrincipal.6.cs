@@ -90,10 +90,10 @@ namespace Drasarel {
                     PlayerPrefs.SetString("language", "es");
                     break;
             }
-            // bbe = -1 marks that nothing is selected until the first Update picks the nearest
+            // indice_competicion_centrada = -1 marks that nothing is selected until the first Update picks the nearest
             // button. bbd starts the retry counter at zero.
-            bak = true;
-            bbe = -1;
+            carrusel_activo = true;
+            indice_competicion_centrada = -1;
             bbd = 0;
 
             //Inicializar el FTUE
@@ -200,24 +200,24 @@ namespace Drasarel {
 
         void Update()
         {
-            if (bak)
+            if (carrusel_activo)
             {
-                // bap is set while AproximarBotonCompeticionAlCentro is lerping a button to the
+                // centrando_competicion is set while AproximarBotonCompeticionAlCentro is lerping a button to the
                 // centre. Skipping the snap here keeps the two motions from pulling against each
                 // other.
-                if (!bap)
+                if (!centrando_competicion)
                 {
                     bool pulsado = false;
                     if (Input.GetMouseButton(0)) { pulsado = true; }
 
                     float menorDistancia = float.PositiveInfinity;
-                    bbe = 0;
+                    indice_competicion_centrada = 0;
 
-                    for (int i = 0; i < bbz.Count; i++)
+                    for (int i = 0; i < competiciones_carrusel.Count; i++)
                     {
-                        if (bbz[i].carrusel)
+                        if (competiciones_carrusel[i].carrusel)
                         {
-                            bbn = Mathf.Abs(azc.transform.position.x - bca[i].transform.position.x);
+                            bbn = Mathf.Abs(centro_carrusel.transform.position.x - rect_botones_carrusel[i].transform.position.x);
                             // Worked example: with a scale constant of 400 and a distance of 100,
                             // the scale is 1 - 0.25 = 0.75. A distance of 0 gives 1.0. The Abs has
                             // no effect because bbn is already non-negative.
@@ -229,12 +229,12 @@ namespace Drasarel {
                             if (bbo < 0.5f) { bbo = 0.5f; }
                             else if (bbo > 1.2f) { bbo = 1.2f; }
 
-                            bca[i].localScale = new Vector3(bbo, bbo, 0);
+                            rect_botones_carrusel[i].localScale = new Vector3(bbo, bbo, 0);
 
                             if (bbn < menorDistancia)
                             {
                                 menorDistancia = bbn;
-                                bbe = i;
+                                indice_competicion_centrada = i;
                             }
                         }
                     }
@@ -243,16 +243,16 @@ namespace Drasarel {
                     // becomes 70, then 49, and so on, which eases it into place.
                     if (!pulsado)
                     {
-                        Vector3 destino = new Vector3((azc.transform.position.x - bca[bbe].transform.position.x) * 0.3f, 0, 0);
-                        bcc.position += destino;
+                        Vector3 destino = new Vector3((centro_carrusel.transform.position.x - rect_botones_carrusel[indice_competicion_centrada].transform.position.x) * 0.3f, 0, 0);
+                        contenedor_carrusel.position += destino;
                     }
                 }
             }
             else
             {
                 // Only one friend request is polled at a time: removal (bai), then search (bae),
-                // then registration (baf). This runs only while the carousel is inactive (bak
-                // false), so opening the menu with bak set delays these results.
+                // then registration (baf). This runs only while the carousel is inactive (carrusel_activo
+                // false), so opening the menu with carrusel_activo set delays these results.
                 if (bai)
                 {
                     if (azr.OperacionCompleta())
@@ -581,22 +581,22 @@ namespace Drasarel {
             // The carousel is re-enabled, then the last flagged competition whose entry cost is
             // strictly below the coin balance is jumped to directly with no easing. If no
             // competition is affordable, it falls back to index 0.
-            bak = true;
+            carrusel_activo = true;
 
-            bbe = 0;
-            for (int i = 0; i < bbz.Count; i++)
+            indice_competicion_centrada = 0;
+            for (int i = 0; i < competiciones_carrusel.Count; i++)
             {
-                if (bbz[i].carrusel)
+                if (competiciones_carrusel[i].carrusel)
                 {
-                    if (datos_equipo.monedas > bbz[i].monedas_entrada)
+                    if (datos_equipo.monedas > competiciones_carrusel[i].monedas_entrada)
                     {
-                        bbe = i;
+                        indice_competicion_centrada = i;
                     }
                 }
             }
             // This is the offset that puts the chosen button exactly on the centre marker.
-            float destino = azc.transform.position.x - bca[bbe].transform.position.x;
-            bcc.position += new Vector3(destino, 0, 0);
+            float destino = centro_carrusel.transform.position.x - rect_botones_carrusel[indice_competicion_centrada].transform.position.x;
+            contenedor_carrusel.position += new Vector3(destino, 0, 0);
         }
 
         public void BotonMensajes()
@@ -754,26 +754,26 @@ namespace Drasarel {
         /// <summary>
         /// The button is lerped 20% of the way to the centre each frame. The loop ends only once
         /// the x positions are exactly equal, which relies on the lerp eventually landing exactly
-        /// on the target. Once it does, the button becomes the selected one and bap is released a
+        /// on the target. Once it does, the button becomes the selected one and centrando_competicion is released a
         /// frame later.
         /// </summary>
         IEnumerator AproximarBotonCompeticionAlCentro(int n)
         {
-            while (bca[n].position.x != azc.transform.position.x)
+            while (rect_botones_carrusel[n].position.x != centro_carrusel.transform.position.x)
             {
-                bca[n].position = Vector3.Lerp(bca[n].position, azc.transform.position, 0.2f);
+                rect_botones_carrusel[n].position = Vector3.Lerp(rect_botones_carrusel[n].position, centro_carrusel.transform.position, 0.2f);
                 yield return null;
             }
-            bbe = n;
+            indice_competicion_centrada = n;
             yield return null;
-            bap = false;
+            centrando_competicion = false;
         }
 
         public void BotonJugarCompeticion(string nombre_competicion)
         {
             // A press on the centred competition plays it. A press on any other competition only
             // brings that one to the centre, so the player needs a second press to play it.
-            if (bbz[bbe].nombre.Equals(nombre_competicion))
+            if (competiciones_carrusel[indice_competicion_centrada].nombre.Equals(nombre_competicion))
             {
                 competicion_elegida = azr.DameDatosCompeticionPorNombre(nombre_competicion);
 
@@ -782,7 +782,7 @@ namespace Drasarel {
                     if (datos_equipo.energia > 0)
                     {
                         // The carousel is stopped so the loading scene is not nudged by the snap.
-                        bak = false;
+                        carrusel_activo = false;
 
                         // 4 is the mode passed for carousel competitions. Training passes 1 and
                         // accepting a challenge passes 2.
@@ -800,11 +800,11 @@ namespace Drasarel {
             }
             else
             {
-                for (int i = 0; i < bbz.Count; i++)
+                for (int i = 0; i < competiciones_carrusel.Count; i++)
                 {
-                    if (bbz[i].carrusel && bbz[i].nombre.Equals(nombre_competicion))
+                    if (competiciones_carrusel[i].carrusel && competiciones_carrusel[i].nombre.Equals(nombre_competicion))
                     {
-                        bap = true;
+                        centrando_competicion = true;
                         // The carousel eases the competition's button to the centre.
                         StartCoroutine(MoverCarrusel(i));
                         return;
@@ -906,7 +906,7 @@ namespace Drasarel {
 
                     bae = true;
                     // Update polls the friend requests only while the competitions carousel is off.
-                    bak = false;
+                    carrusel_activo = false;
                 }
             }
         }
@@ -941,7 +941,7 @@ namespace Drasarel {
             bbd = 0;
             azr.EliminarEquipoAmigo(datos_equipo.id_equipo, bbp);
             bai = true;
-            bak = false;
+            carrusel_activo = false;
         }
 
         public void BotonCancelarEliminarAmigo()

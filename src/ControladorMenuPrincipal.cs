@@ -115,9 +115,9 @@ namespace Drasarel {
     private DatosClasificacion datosClasificacionSiguiente;
     private DatosCompeticion competicion_elegida;
     private List<DatosCompeticion> listadoTemporadasAnteriores;
-    private List<RectTransform> bca;
-    private List<Button> bcb;
-    private RectTransform bcc;
+    private List<RectTransform> rect_botones_carrusel;
+    private List<Button> botones_carrusel;
+    private RectTransform contenedor_carrusel;
     private DatosApp datos_app;
     private Image imagenFinTemporada;
     private DatosOferta dOferta;
@@ -142,7 +142,7 @@ namespace Drasarel {
     private CarruselEntrenamiento carruselEntrenamientoImagenOro;
 
     // Referencias de la escena y estado del menú que asignan Awake y Start
-    private GameObject azf, azg, azh, ayx, ayy, ayz, ayw, azd, aze, azc;
+    private GameObject azf, azg, azh, ayx, ayy, ayz, ayw, azd, aze, centro_carrusel;
     private Text azy, azz, baa, bab, bac;
     private Image bce;
     private InputField bad;
@@ -150,13 +150,13 @@ namespace Drasarel {
     private Slider ayu;
     private Button azm, azn;
     private Animator animatorTextoInfoMonedasFin, animatorTextoInfoBilletesFin;
-    private bool bbc, bah, baj, bai, bae, baf, bak, bam, ban, bao, bap, bat, bba, bal, bbb, baz, bax, bay, bau, bav, baw, baq, bar, bas;
-    private int bbd, bbk, bbe, bbg, bbh, bbi;
+    private bool bbc, bah, baj, bai, bae, baf, carrusel_activo, bam, ban, bao, centrando_competicion, bat, bba, bal, bbb, baz, bax, bay, bau, bav, baw, baq, bar, bas;
+    private int bbd, bbk, indice_competicion_centrada, bbg, bbh, bbi;
     private float bbn, bbo;
     private string bbp, bbq;
     private GameObject[] bch;
     private DatosOferta bcf;
-    private List<DatosCompeticion> bbz;
+    private List<DatosCompeticion> competiciones_carrusel;
     private CarruselEntrenamiento pCarruselEquipacionLocal, pCarruselFormacionLocal, pCarruselEquipacionVisitante, pCarruselFormacionVisitante;
 
     // Menú entrenar y resultados de la jornada anterior
