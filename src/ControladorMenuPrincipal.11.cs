@@ -57,15 +57,15 @@ namespace Drasarel {
             azg = GameObject.Find("brick");
             azh = GameObject.Find("has");
             ayx = GameObject.Find("toil");
-            ayy = GameObject.Find("policeman");
-            ayz = GameObject.Find("ever");
+            ventana_nuevo_amigo = GameObject.Find("policeman");
+            ventana_eliminar_amigo = GameObject.Find("ever");
             ayw = GameObject.Find("positive");
             azd = GameObject.Find("exchange");
             aze = GameObject.Find("garage");
             aza = GameObject.Find("Ellen");
             azb = GameObject.Find("from");
 
-            // The same object "finest" gives both the app manager here and the azn button below.
+            // The same object "finest" gives both the app manager here and the boton_eliminar_amigo button below.
             azp = GameObject.Find("finest").GetComponent<GestorApp>();
             azr = GameObject.Find("poetry").GetComponent<DatosFirebase>();
             azq = GameObject.Find("Martin").GetComponent<GestorMultiplayer>();
@@ -76,7 +76,7 @@ namespace Drasarel {
             contenedor_carrusel = GameObject.Find("can").GetComponent<RectTransform>();
             centro_carrusel = GameObject.Find("discussion");
             bce = GameObject.Find("treated").GetComponent<Image>();
-            bad = GameObject.Find("kids").GetComponent<InputField>();
+            campo_id_amigo = GameObject.Find("kids").GetComponent<InputField>();
             ayp = GameObject.Find("Casey").GetComponent<Toggle>();
             // "has" is stored as a GameObject in azh and its Toggle is read here, so both fields
             // point at one object.
@@ -87,8 +87,8 @@ namespace Drasarel {
             ays = GameObject.Find("slip").GetComponent<Slider>();
             ayu = GameObject.Find("image").GetComponent<Slider>();
             azo = GameObject.Find("promised").GetComponent<Button>();
-            azm = GameObject.Find("a").GetComponent<Button>();
-            azn = GameObject.Find("finest").GetComponent<Button>();
+            boton_retar_amigo = GameObject.Find("a").GetComponent<Button>();
+            boton_eliminar_amigo = GameObject.Find("finest").GetComponent<Button>();
 
             baa = GameObject.Find("adult").GetComponent<Text>();
             bab = GameObject.Find("pursues").GetComponent<Text>();
@@ -160,13 +160,13 @@ namespace Drasarel {
 
             ayw.SetActive(true);
 
-            bch = null;
+            registros_amigos = null;
 
             // A fresh eight-slot array, all zeros, replaces whatever the previous session held.
             bbm = new int[8];
 
             bbj = 3;
-            bbd = 2;
+            reintentos = 2;
             bbk = 1;
             indice_competicion_centrada = 9;
 
@@ -176,14 +176,14 @@ namespace Drasarel {
 
             bag = true;
             baj = true;
-            bai = true;
-            bae = true;
-            baf = false;
+            eliminando_amigo = true;
+            buscando_amigo = true;
+            registrando_amigo = false;
             carrusel_activo = true;
             bam = false;
 
-            azm.interactable = true;
-            azn.interactable = true;
+            boton_retar_amigo.interactable = true;
+            boton_eliminar_amigo.interactable = true;
 
             ban = true;
             bao = true;

@@ -124,23 +124,23 @@ namespace Drasarel
 
             // Poll for the friend-removal request. Each of these blocks clears its flag on
             // completion and sets it again when it retries, so one request is polled per frame.
-            if (bai)
+            if (eliminando_amigo)
             {
                 if (azr.OperacionCompleta())
                 {
-                    bai = false;
+                    eliminando_amigo = false;
                     if (azr.CodigoOperacion() == DatosFirebase.Estados.AMIGO_ELIMINADO)
                     {
                         RefrescarListaAmigos();
-                    }else if (bbd <= 2)
+                    }else if (reintentos <= 2)
                     {
-                        bbd += 1;
-                        azr.EliminarEquipoAmigo(azu.id_equipo, bbp);
-                        bai = true;
+                        reintentos += 1;
+                        azr.EliminarEquipoAmigo(azu.id_equipo, id_amigo);
+                        eliminando_amigo = true;
                     }else
                     {
-                        ayz.GetComponent<Animator>().SetTrigger("that");
-                        ayz.SetActive(false);
+                        ventana_eliminar_amigo.GetComponent<Animator>().SetTrigger("that");
+                        ventana_eliminar_amigo.SetActive(false);
                         azp.DesactivarEfectoCargando();
                     }
                 }
@@ -148,18 +148,18 @@ namespace Drasarel
             }
 
             // Poll for the team search started by geet_masterClient.
-            if (bae)
+            if (buscando_amigo)
             {
                 if (azr.OperacionCompleta())
                 {
-                    bae = false;
+                    buscando_amigo = false;
                     if (azr.CodigoOperacion() == DatosFirebase.Estados.EXISTE_EQUIPO)
                     {
                         // Actualizamos el texto la barra de búsqueda del equipo.
-                        bbp = azr.DameIdEquipoBuscado();
+                        id_amigo = azr.DameIdEquipoBuscado();
                         // If the team is already a friend, only a message is shown and no
                         // registration is sent.
-                        if (azr.ExisteAmigo(bbp))
+                        if (azr.ExisteAmigo(id_amigo))
                         {
                             if (this.idioma == 1)
                             {
@@ -178,21 +178,21 @@ namespace Drasarel
                         else
                         {
                             // Debemos registrar el equipo que buscamos en nuestra lista de amigos.
-                            bbd = 0;
+                            reintentos = 0;
                             DatosAmigo _datosAmigo = new DatosAmigo();
                             _datosAmigo.id_equipo = this.azu.id_equipo;
-                            _datosAmigo.id_equipo_amigo = bbp;
+                            _datosAmigo.id_equipo_amigo = id_amigo;
                             _datosAmigo.nombre_equipo_amigo = azr.DameNombreEquipoBuscado();
                             azr.RegistrarEquipoAmigo(_datosAmigo);
-                            baf = true;
+                            registrando_amigo = true;
                         }
                     }
-                    else if (bbd <= 2)
+                    else if (reintentos <= 2)
                     {
                         // Volvemos a efectuar la operación de búsqueda.
-                        bbd += 1;
-                        azr.BuscarEquipoPorId(bad.text);
-                        bae = true;
+                        reintentos += 1;
+                        azr.BuscarEquipoPorId(campo_id_amigo.text);
+                        buscando_amigo = true;
                     }
                     else
                     {
@@ -213,25 +213,25 @@ namespace Drasarel
             }
 
             // Poll for the friend registration started after a successful search.
-            if (baf)
+            if (registrando_amigo)
             {
                 if (azr.OperacionCompleta())
                 {
-                    baf = false;
+                    registrando_amigo = false;
                     if (azr.CodigoOperacion() == DatosFirebase.Estados.SUCESSORIA_REG)
                     {
                         RefrescarListaAmigos();
                     }
-                    else if(bbd <= 4)
+                    else if(reintentos <= 4)
                     {
-                        bbd += 1;
+                        reintentos += 1;
                         // Ha habido un fallo con el proceso de registro del equipo... los intentamos de nuevo.
                         DatosAmigo _datosAmigo = new DatosAmigo();
                         _datosAmigo.id_equipo = this.azu.id_equipo;
-                        _datosAmigo.id_equipo_amigo = bbp;
+                        _datosAmigo.id_equipo_amigo = id_amigo;
                         _datosAmigo.nombre_equipo_amigo = azr.DameNombreEquipoBuscado();
                         azr.RegistrarEquipoAmigo(_datosAmigo);
-                        baf = true;
+                        registrando_amigo = true;
                     }
                     else
                     {
@@ -259,9 +259,9 @@ namespace Drasarel
             {
                 azp.BloquearFondo();
                 azp.ActivarEfectoCargando();
-                // bbd is set to 3 before the achievements load, so any retry that checks bbd <= 2
+                // reintentos is set to 3 before the achievements load, so any retry that checks reintentos <= 2
                 // gets no further attempts.
-                bbd = 3;
+                reintentos = 3;
                 azr.CargarLogrosEquipoAsync(azu.id_equipo).ContinueWith(task => {
                     VerificarDatosLogros();
                 }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
@@ -478,22 +478,22 @@ namespace Drasarel
         #region ACTUALIZAR DIVISA TIPO
         public void CargaurDivisas(string _id, string _nombre)
         {
-            azm.interactable = false;
-            azn.interactable = false;
-            if (bch != null)
+            boton_retar_amigo.interactable = false;
+            boton_eliminar_amigo.interactable = false;
+            if (registros_amigos != null)
             {
-                // Every entry of bch is checked as a toggle.
-                for (int i = 0; i < bch.Length; i += 1)
+                // Every entry of registros_amigos is checked as a toggle.
+                for (int i = 0; i < registros_amigos.Length; i += 1)
                 {
-                    Toggle _amigoSeleccionado = bch[i].GetComponent<Toggle>();
+                    Toggle _amigoSeleccionado = registros_amigos[i].GetComponent<Toggle>();
                     // Both buttons start disabled. They are enabled, and the chosen friend id and
                     // name stored, only if some interactable toggle is on.
                     if (_amigoSeleccionado.interactable == true && _amigoSeleccionado.isOn == true)
                     {
-                        bbp = _id;
-                        bbq = _nombre;
-                        azm.interactable = true;
-                        azn.interactable = true;
+                        id_amigo = _id;
+                        nombre_amigo = _nombre;
+                        boton_retar_amigo.interactable = true;
+                        boton_eliminar_amigo.interactable = true;
                     }
                 }
             }
@@ -552,13 +552,13 @@ namespace Drasarel
                 // needs only more than 0.
                 if (azu.energia > 2)
                 {
-                    // Without a friend list (bch) the challenge is silently not sent and no panel
+                    // Without a friend list (registros_amigos) the challenge is silently not sent and no panel
                     // opens.
-                    if (bch != null)
+                    if (registros_amigos != null)
                     {
                         azp.RetoEnviado();
                         
-                        gestor_mensajes.LanzarReto(bbp);
+                        gestor_mensajes.LanzarReto(id_amigo);
                         // The waiting panel opens before the coroutine that waits for the reply
                         // starts.
                         AbrirPanelEsperandoAmigo();
@@ -579,16 +579,16 @@ namespace Drasarel
 
         public void RegistraroBundle()
         {
-            ayy.SetActive(true);
-            ayy.GetComponent<Animator>().SetTrigger("show");
+            ventana_nuevo_amigo.SetActive(true);
+            ventana_nuevo_amigo.GetComponent<Animator>().SetTrigger("show");
             azy.text = string.Empty;
-            bad.text = string.Empty;
+            campo_id_amigo.text = string.Empty;
         }
         public void geet_masterClient()
         {
             // Empty input and the team's own id are both rejected before any database request, so
             // a team cannot add itself.
-            if (string.IsNullOrEmpty(bad.text))
+            if (string.IsNullOrEmpty(campo_id_amigo.text))
             {
                 if (this.idioma == 1)
                 {
@@ -603,7 +603,7 @@ namespace Drasarel
                 }
 
             }
-            else if (bad.text.Equals(azu.id_equipo))
+            else if (campo_id_amigo.text.Equals(azu.id_equipo))
             {
                 if (this.idioma == 7)
                 {
@@ -623,29 +623,29 @@ namespace Drasarel
                 azp.ActivarEfectoCargando();
                 // The retry counter starts at 0 for each new search; the polling in the update
                 // method continues from here.
-                bbd = 0;
-                azr.BuscarEquipoPorId(bad.text);
-                bae = true;
+                reintentos = 0;
+                azr.BuscarEquipoPorId(campo_id_amigo.text);
+                buscando_amigo = true;
             }
         }
         public void DamePosicionEquipoEpnClasificacion()
         {
-            ayy.GetComponent<Animator>().SetTrigger("slight");
-            ayy.SetActive(true);
+            ventana_nuevo_amigo.GetComponent<Animator>().SetTrigger("slight");
+            ventana_nuevo_amigo.SetActive(true);
         }
         public void SalirApplicacion()
         {
-            if (bch != null)
+            if (registros_amigos != null)
             {
-                ayz.SetActive(true);
-                ayz.GetComponent<Animator>().SetTrigger("satellites");
+                ventana_eliminar_amigo.SetActive(true);
+                ventana_eliminar_amigo.GetComponent<Animator>().SetTrigger("satellites");
                 if (this.idioma == 7)
                 {
-                    azz.text = "¿Realizar un reto amistoso a:  " + bbq + "?";
+                    azz.text = "¿Realizar un reto amistoso a:  " + nombre_amigo + "?";
                 }
                 else
                 {
-                    azz.text = "¿Realizar un reto amistoso a:  " + bbq + "?";
+                    azz.text = "¿Realizar un reto amistoso a:  " + nombre_amigo + "?";
                 }
             }
         }
@@ -655,16 +655,16 @@ namespace Drasarel
         {
             azp.BloquearFondo();
             azp.ActivarEfectoCargando();
-            // Removal uses the friend id (bbp) stored when a toggle in the friend list was
+            // Removal uses the friend id (id_amigo) stored when a toggle in the friend list was
             // selected.
-            bbd = 0;
-            azr.EliminarEquipoAmigo(azu.id_equipo, bbp);
-            bai = true;
+            reintentos = 0;
+            azr.EliminarEquipoAmigo(azu.id_equipo, id_amigo);
+            eliminando_amigo = true;
         }
         public void gett_room()
         {
-            ayz.GetComponent<Animator>().SetTrigger("hunter");
-            ayz.SetActive(true);
+            ventana_eliminar_amigo.GetComponent<Animator>().SetTrigger("hunter");
+            ventana_eliminar_amigo.SetActive(true);
         }
         public void ArticuqloSeleccionado()
         {

@@ -696,10 +696,10 @@ namespace Drasarel
         private IEnumerator MostrarRegistrosAmigos()
         {
             // Borramos los registros anteriores.
-            bch = GameObject.FindGameObjectsWithTag("RA").OrderBy(registro => registro.name).ToArray();
-            for (int i = 0; i < bch.Length; i++)
+            registros_amigos = GameObject.FindGameObjectsWithTag("RA").OrderBy(registro => registro.name).ToArray();
+            for (int i = 0; i < registros_amigos.Length; i++)
             {
-                Destroy(bch[i]);
+                Destroy(registros_amigos[i]);
             }
 
             // The friend count is read again on every pass of the loop.
@@ -731,8 +731,8 @@ namespace Drasarel
             }
 
             baz = false;
-            // bch is rebuilt after the loop so that it holds the new records in name order.
-            bch = GameObject.FindGameObjectsWithTag("RA").OrderBy(registro => registro.name).ToArray();
+            // registros_amigos is rebuilt after the loop so that it holds the new records in name order.
+            registros_amigos = GameObject.FindGameObjectsWithTag("RA").OrderBy(registro => registro.name).ToArray();
             azp.DesactivarEfectoCargando();
             azp.DesbloquearFondo();
         }

@@ -188,8 +188,8 @@ namespace Drasarel {
 			gameObjectPanelAdMobBienvenida = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelBienvenida");
 			azh = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelEsperandoAmigo");
 			ayx = GameObject.Find ("/MenuPrincipal/GUI/Paneles/PanelAvisoSesionAbierta");
-			ayy = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaNuevoAmigo");
-			ayz = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaEliminarAmigo");
+			ventana_nuevo_amigo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaNuevoAmigo");
+			ventana_eliminar_amigo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaEliminarAmigo");
 			ayw = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuPerfil/PanelLogros/Grid/Contenedor/SinLogros");
 			azd = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Registrar");
 			m_BotonAdmin = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/BotonAdmin");
@@ -208,7 +208,7 @@ namespace Drasarel {
 			contenedor_carrusel = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuCompetir/Grid/Contenedor").GetComponent <RectTransform> ();
 			centro_carrusel = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuCompetir/Grid/Centro");
 			bce = GameObject.Find ("/MenuPrincipal/GUI/PanelInferior/Tienda/Alerta").GetComponent <Image> ();
-			bad = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaNuevoAmigo/Ventana/EmailAmigo").GetComponent <InputField> ();
+			campo_id_amigo = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaNuevoAmigo/Ventana/EmailAmigo").GetComponent <InputField> ();
 			ayp = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuOpciones/PanelAudio/EfectosDeSonido/Fondo/ToggleEfectosSonido").GetComponent <Toggle> ();
 			ayq = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuOpciones/PanelAudio/Musica/Fondo/ToggleMusica").GetComponent <Toggle> ();
 			ayr = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuOpciones/PanelAudio/AmbientePartido/Fondo/ToggleAmbientePartido").GetComponent <Toggle> ();
@@ -216,8 +216,8 @@ namespace Drasarel {
 			ays = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuOpciones/PanelAudio/Musica/Fondo/SliderMusica").GetComponent <Slider> ();
 			ayu = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuOpciones/PanelAudio/AmbientePartido/Fondo/SliderAmbientePartido").GetComponent <Slider> ();
 			azo = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/BotonVolver").GetComponent <Button> ();
-			azm = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuRetar/BotonRetarAmigo").GetComponent <Button> ();
-			azn = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuRetar/BotonEliminarAmigo").GetComponent <Button> ();
+			boton_retar_amigo = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuRetar/BotonRetarAmigo").GetComponent <Button> ();
+			boton_eliminar_amigo = GameObject.Find ("/MenuPrincipal/GUI/PanelCentral/MenuRetar/BotonEliminarAmigo").GetComponent <Button> ();
 			baa = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Monedas/CantidadAnimacion").GetComponent <Text> ();
 			bab = GameObject.Find ("/MenuPrincipal/GUI/PanelSuperior/Billetes/CantidadAnimacion").GetComponent <Text> ();
 			azz = GameObject.Find ("/MenuPrincipal/GUI/Paneles/VentanaEliminarAmigo/Ventana/EliminarAmigo").GetComponent <Text> ();
@@ -269,12 +269,12 @@ namespace Drasarel {
 			bbc = false;
 			bah = false;
 			ayw.SetActive (false);
-			bch = null;
+			registros_amigos = null;
 			// iArbolMenu is created here with 10 entries, and Start sets all the runtime state for each
 			// menu load.
 			iArbolMenu = new int[10];
 			iEquipoActivoIndice = -1;
-			bbd = 0;
+			reintentos = 0;
 			bbk = 0;
 			indice_competicion_centrada = 0;
 			azy.text = String.Empty;
@@ -282,13 +282,13 @@ namespace Drasarel {
 			m_BilletesHUD.text = "0";
 			m_ventana_anterior_cerrada = true;
 			baj = false;
-			bai = false;
-			bae = false;
-			baf = false;
+			eliminando_amigo = false;
+			buscando_amigo = false;
+			registrando_amigo = false;
 			carrusel_activo = false;
 			bam = false;
-			azm.interactable = false;
-			azn.interactable = false;
+			boton_retar_amigo.interactable = false;
+			boton_eliminar_amigo.interactable = false;
 			ban = true;
 			bao = false;
 			centrando_competicion = false;

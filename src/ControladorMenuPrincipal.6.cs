@@ -91,10 +91,10 @@ namespace Drasarel {
                     break;
             }
             // indice_competicion_centrada = -1 marks that nothing is selected until the first Update picks the nearest
-            // button. bbd starts the retry counter at zero.
+            // button. reintentos starts the retry counter at zero.
             carrusel_activo = true;
             indice_competicion_centrada = -1;
-            bbd = 0;
+            reintentos = 0;
 
             //Inicializar el FTUE
             ControladorPanelFTUE.ComprobarFTUE(datos_equipo);
@@ -250,14 +250,14 @@ namespace Drasarel {
             }
             else
             {
-                // Only one friend request is polled at a time: removal (bai), then search (bae),
-                // then registration (baf). This runs only while the carousel is inactive (carrusel_activo
+                // Only one friend request is polled at a time: removal (eliminando_amigo), then search (buscando_amigo),
+                // then registration (registrando_amigo). This runs only while the carousel is inactive (carrusel_activo
                 // false), so opening the menu with carrusel_activo set delays these results.
-                if (bai)
+                if (eliminando_amigo)
                 {
                     if (azr.OperacionCompleta())
                     {
-                        bai = false;
+                        eliminando_amigo = false;
                         if (azr.CodigoOperacion() == DatosFirebase.Estados.AMIGO_ELIMINADO)
                         {
                             //Actualizar la lista de amigos
@@ -265,38 +265,38 @@ namespace Drasarel {
                         }
                         else
                         {
-                            // Failures are retried by re-issuing the same call, with bbd counting
+                            // Failures are retried by re-issuing the same call, with reintentos counting
                             // the attempts. The request is sent at most 5 times: the first call
-                            // plus 4 retries, as bbd goes 0,1,2,3,4 and the loop stops once bbd is
-                            // above 3. The caller must reset bbd to 0 before the first call.
-                            if (bbd > 3)
+                            // plus 4 retries, as reintentos goes 0,1,2,3,4 and the loop stops once reintentos is
+                            // above 3. The caller must reset reintentos to 0 before the first call.
+                            if (reintentos > 3)
                             {
-                                ayz.GetComponent<Animator>().SetTrigger("cerrar_panel");
-                                ayz.SetActive(false);
+                                ventana_eliminar_amigo.GetComponent<Animator>().SetTrigger("cerrar_panel");
+                                ventana_eliminar_amigo.SetActive(false);
                                 azp.DesactivarEfectoCargando();
                             }
                             else
                             {
-                                bbd += 1;
+                                reintentos += 1;
                                 // Setting the flag again keeps polling the reissued call on later
                                 // frames.
-                                azr.EliminarEquipoAmigo(datos_equipo.id_equipo, bbp);
-                                bai = true;
+                                azr.EliminarEquipoAmigo(datos_equipo.id_equipo, id_amigo);
+                                eliminando_amigo = true;
                             }
                         }
                     }
                 }
-                else if (bae)
+                else if (buscando_amigo)
                 {
                     if (azr.OperacionCompleta())
                     {
-                        bae = false;
+                        buscando_amigo = false;
                         if (azr.CodigoOperacion() == DatosFirebase.Estados.EQUIPO_ENCONTRADO)
                         {
-                            bbp = azr.DameIdEquipoBuscado();
+                            id_amigo = azr.DameIdEquipoBuscado();
                             // A team already in the list is rejected here, before any registration
                             // call is made.
-                            if (azr.ExisteAmigo(bbp))
+                            if (azr.ExisteAmigo(id_amigo))
                             {
                                 if (idioma == 1)
                                 {
@@ -311,23 +311,23 @@ namespace Drasarel {
                             }
                             else
                             {
-                                // bbd is reset so that the registration step gets its own retry
+                                // reintentos is reset so that the registration step gets its own retry
                                 // budget, separate from the search's.
-                                bbd = 0;
+                                reintentos = 0;
                                 DatosAmigo datos_amigo = new DatosAmigo();
                                 datos_amigo.id_equipo = datos_equipo.id_equipo;
-                                datos_amigo.id_equipo_amigo = bbp;
+                                datos_amigo.id_equipo_amigo = id_amigo;
                                 datos_amigo.nombre_equipo_amigo = azr.DameNombreEquipoBuscado();
                                 azr.RegistrarEquipoAmigo(datos_amigo);
 
-                                // The search result stays in bbp, and the registration outcome is
+                                // The search result stays in id_amigo, and the registration outcome is
                                 // polled on the following frames.
-                                baf = true;
+                                registrando_amigo = true;
                             }
                         }
                         else
                         {
-                            if (bbd > 3)
+                            if (reintentos > 3)
                             {
                                 if (idioma == 1)
                                 {
@@ -342,20 +342,20 @@ namespace Drasarel {
                             }
                             else
                             {
-                                bbd += 1;
+                                reintentos += 1;
                                 // The search is retried with the text currently in the field, so
                                 // an edit made during the retries changes what gets searched.
-                                azr.BuscarEquipoPorId(bad.text);
-                                bae = true;
+                                azr.BuscarEquipoPorId(campo_id_amigo.text);
+                                buscando_amigo = true;
                             }
                         }
                     }
                 }
-                else if (baf)
+                else if (registrando_amigo)
                 {
                     if (azr.OperacionCompleta())
                     {
-                        baf = false;
+                        registrando_amigo = false;
                         if (azr.CodigoOperacion() == DatosFirebase.Estados.AMIGO_REGISTRADO)
                         {
                             //Actualizar la lista de amigos
@@ -365,20 +365,20 @@ namespace Drasarel {
                         {
                             // Once all registration retries fail, the background is unlocked and
                             // the loading effect is removed. No message is shown.
-                            if (bbd > 3)
+                            if (reintentos > 3)
                             {
                                 azp.DesbloquearFondo();
                                 azp.DesactivarEfectoCargando();
                             }
                             else
                             {
-                                bbd += 1;
+                                reintentos += 1;
                                 DatosAmigo datos_amigo = new DatosAmigo();
                                 datos_amigo.id_equipo = datos_equipo.id_equipo;
-                                datos_amigo.id_equipo_amigo = bbp;
+                                datos_amigo.id_equipo_amigo = id_amigo;
                                 datos_amigo.nombre_equipo_amigo = azr.DameNombreEquipoBuscado();
                                 azr.RegistrarEquipoAmigo(datos_amigo);
-                                baf = true;
+                                registrando_amigo = true;
                             }
                         }
                     }
@@ -469,7 +469,7 @@ namespace Drasarel {
             {
                 azp.BloquearFondo();
                 azp.ActivarEfectoCargando();
-                bbd = 0;
+                reintentos = 0;
 
                 azr.CargarLogrosEquipoAsync(datos_equipo.id_equipo).ContinueWith(task =>
                 {
@@ -722,21 +722,21 @@ namespace Drasarel {
         /// </summary>
         public void RegistroAmigoMarcado(string id, string nombre)
         {
-            azm.interactable = false;
-            azn.interactable = false;
-            if (bch != null)
+            boton_retar_amigo.interactable = false;
+            boton_eliminar_amigo.interactable = false;
+            if (registros_amigos != null)
             {
-                for (int i = 0; i < bch.Length; i++)
+                for (int i = 0; i < registros_amigos.Length; i++)
                 {
-                    Toggle toggle_amigo = bch[i].GetComponent<Toggle>();
+                    Toggle toggle_amigo = registros_amigos[i].GetComponent<Toggle>();
                     if (toggle_amigo.interactable)
                     {
                         if (toggle_amigo.isOn)
                         {
-                            bbp = id;
-                            bbq = nombre;
-                            azm.interactable = true;
-                            azn.interactable = true;
+                            id_amigo = id;
+                            nombre_amigo = nombre;
+                            boton_retar_amigo.interactable = true;
+                            boton_eliminar_amigo.interactable = true;
                         }
                     }
                 }
@@ -821,11 +821,11 @@ namespace Drasarel {
                 if (datos_equipo.energia > 0)
                 {
                     // The challenge is sent only when the friend list exists. It goes to the last
-                    // selected friend bbp.
-                    if (bch != null)
+                    // selected friend id_amigo.
+                    if (registros_amigos != null)
                     {
                         azp.RetoEnviado();
-                        gestor_mensajes.LanzarReto(bbp);
+                        gestor_mensajes.LanzarReto(id_amigo);
                         AbrirPanelEsperandoAmigo();
                         StartCoroutine(EsperandoContestacionRetoEnviado());
                     }
@@ -858,16 +858,16 @@ namespace Drasarel {
 
         public void BotonNuevoAmigo()
         {
-            ayy.SetActive(true);
-            ayy.GetComponent<Animator>().SetTrigger("abrir_panel");
+            ventana_nuevo_amigo.SetActive(true);
+            ventana_nuevo_amigo.GetComponent<Animator>().SetTrigger("abrir_panel");
 
             azy.text = string.Empty;
-            bad.text = string.Empty;
+            campo_id_amigo.text = string.Empty;
         }
 
         public void BotonAceptarNuevoAmigo()
         {
-            if (string.IsNullOrEmpty(bad.text))
+            if (string.IsNullOrEmpty(campo_id_amigo.text))
             {
                 if (idioma == 1)
                 {
@@ -882,7 +882,7 @@ namespace Drasarel {
             {
                 // This stops the player from adding their own team. The comparison is ordinal and
                 // case-sensitive on the raw text.
-                if (bad.text.Equals(datos_equipo.id_equipo))
+                if (campo_id_amigo.text.Equals(datos_equipo.id_equipo))
                 {
                     if (idioma == 1)
                     {
@@ -901,10 +901,10 @@ namespace Drasarel {
 
                     // The retry counter is reset before the first search, because the polling in
                     // Update depends on it.
-                    bbd = 0;
-                    azr.BuscarEquipoPorId(bad.text);
+                    reintentos = 0;
+                    azr.BuscarEquipoPorId(campo_id_amigo.text);
 
-                    bae = true;
+                    buscando_amigo = true;
                     // Update polls the friend requests only while the competitions carousel is off.
                     carrusel_activo = false;
                 }
@@ -913,22 +913,22 @@ namespace Drasarel {
 
         public void BotonCancelarNuevoAmigo()
         {
-            ayy.GetComponent<Animator>().SetTrigger("cerrar_panel");
-            ayy.SetActive(false);
+            ventana_nuevo_amigo.GetComponent<Animator>().SetTrigger("cerrar_panel");
+            ventana_nuevo_amigo.SetActive(false);
         }
         public void BotonEliminarAmigo()
         {
-            if (bch != null)
+            if (registros_amigos != null)
             {
-                ayz.SetActive(true);
-                ayz.GetComponent<Animator>().SetTrigger("abrir_panel");
+                ventana_eliminar_amigo.SetActive(true);
+                ventana_eliminar_amigo.GetComponent<Animator>().SetTrigger("abrir_panel");
                 if (idioma == 1)
                 {
-                    azz.text = "Eliminar a:\n\n" + bbq;
+                    azz.text = "Eliminar a:\n\n" + nombre_amigo;
                 }
                 else
                 {
-                    azz.text = "Delete to:\n\n" + bbq;
+                    azz.text = "Delete to:\n\n" + nombre_amigo;
                 }
             }
         }
@@ -937,17 +937,17 @@ namespace Drasarel {
         {
             azp.BloquearFondo();
             azp.ActivarEfectoCargando();
-            // The same reset applies before the delete request that Update polls through bai.
-            bbd = 0;
-            azr.EliminarEquipoAmigo(datos_equipo.id_equipo, bbp);
-            bai = true;
+            // The same reset applies before the delete request that Update polls through eliminando_amigo.
+            reintentos = 0;
+            azr.EliminarEquipoAmigo(datos_equipo.id_equipo, id_amigo);
+            eliminando_amigo = true;
             carrusel_activo = false;
         }
 
         public void BotonCancelarEliminarAmigo()
         {
-            ayz.GetComponent<Animator>().SetTrigger("cerrar_panel");
-            ayz.SetActive(false);
+            ventana_eliminar_amigo.GetComponent<Animator>().SetTrigger("cerrar_panel");
+            ventana_eliminar_amigo.SetActive(false);
         }
 
         public void BotonJugarEntrenar()

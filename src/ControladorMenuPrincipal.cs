@@ -142,19 +142,19 @@ namespace Drasarel {
     private CarruselEntrenamiento carruselEntrenamientoImagenOro;
 
     // Referencias de la escena y estado del menú que asignan Awake y Start
-    private GameObject azf, azg, azh, ayx, ayy, ayz, ayw, azd, aze, centro_carrusel;
+    private GameObject azf, azg, azh, ayx, ventana_nuevo_amigo, ventana_eliminar_amigo, ayw, azd, aze, centro_carrusel;
     private Text azy, azz, baa, bab, bac;
     private Image bce;
-    private InputField bad;
+    private InputField campo_id_amigo;
     private Toggle ayr;
     private Slider ayu;
-    private Button azm, azn;
+    private Button boton_retar_amigo, boton_eliminar_amigo;
     private Animator animatorTextoInfoMonedasFin, animatorTextoInfoBilletesFin;
-    private bool bbc, bah, baj, bai, bae, baf, carrusel_activo, bam, ban, bao, centrando_competicion, bat, bba, bal, bbb, baz, bax, bay, bau, bav, baw, baq, bar, bas;
-    private int bbd, bbk, indice_competicion_centrada, bbg, bbh, bbi;
+    private bool bbc, bah, baj, eliminando_amigo, buscando_amigo, registrando_amigo, carrusel_activo, bam, ban, bao, centrando_competicion, bat, bba, bal, bbb, baz, bax, bay, bau, bav, baw, baq, bar, bas;
+    private int reintentos, bbk, indice_competicion_centrada, bbg, bbh, bbi;
     private float bbn, bbo;
-    private string bbp, bbq;
-    private GameObject[] bch;
+    private string id_amigo, nombre_amigo;
+    private GameObject[] registros_amigos;
     private DatosOferta bcf;
     private List<DatosCompeticion> competiciones_carrusel;
     private CarruselEntrenamiento pCarruselEquipacionLocal, pCarruselFormacionLocal, pCarruselEquipacionVisitante, pCarruselFormacionVisitante;
