@@ -273,7 +273,7 @@ namespace Drasarel {
 			// iArbolMenu is created here with 10 entries, and Start sets all the runtime state for each
 			// menu load.
 			iArbolMenu = new int[10];
-			iEquipoActivoIndice = -1;
+			iCimaArbolMenu = -1;
 			reintentos = 0;
 			bbk = 0;
 			indice_competicion_centrada = 0;

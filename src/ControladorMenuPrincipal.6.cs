@@ -605,8 +605,8 @@ namespace Drasarel {
 
         public void AMenuPrincipal()
         {
-            // The return runs only when iEquipoActivoIndice is -1.
-            if (iEquipoActivoIndice == -1)
+            // The return runs only when iCimaArbolMenu is -1.
+            if (iCimaArbolMenu == -1)
             {
                 m_ventana_anterior_cerrada = true;
                 azp.PantallaActualDeltaDNA("menu_principal");

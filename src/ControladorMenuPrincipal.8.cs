@@ -1245,10 +1245,10 @@ namespace Drasarel
         public void Errhor(int opciones)
         {
             AnularTooltips();
-            if (opciones == 0 && iEquipoActivoIndice >= 2)
+            if (opciones == 0 && iCimaArbolMenu >= 2)
             {
               
-                if (iArbolMenu[iEquipoActivoIndice] == 4)
+                if (iArbolMenu[iCimaArbolMenu] == 4)
                 {
                     BotonMenuVolverAtras();
                     cargarAmigos = true;
@@ -1256,23 +1256,23 @@ namespace Drasarel
                     ApilarEstadoMenu(1);
                     return;
                 }
-                else if(iArbolMenu[iEquipoActivoIndice]==0 || iArbolMenu[iEquipoActivoIndice] == 6)
+                else if(iArbolMenu[iCimaArbolMenu]==0 || iArbolMenu[iCimaArbolMenu] == 6)
                 {
-                    iEquipoActivoIndice = iEquipoActivoIndice - 3;
+                    iCimaArbolMenu = iCimaArbolMenu - 3;
                 }
                 else
                 {
                     BotonMenuVolverAtras();
                 }
             }
-            iEquipoActivoIndice = iEquipoActivoIndice + 6;
-            if (iEquipoActivoIndice>95)
+            iCimaArbolMenu = iCimaArbolMenu + 6;
+            if (iCimaArbolMenu>95)
             {
                 azp.MensajeDebug("soap");
                 return;
             }
 
-            iArbolMenu[iEquipoActivoIndice] = opciones;
+            iArbolMenu[iCimaArbolMenu] = opciones;
         }
 
         private void JouinLobby()
@@ -1301,13 +1301,13 @@ namespace Drasarel
             registrarPnatalla = true;
             cambiarPantalla = true;
             mostrarChats = true;
-            if (iEquipoActivoIndice < 0)
+            if (iCimaArbolMenu < 0)
                 return;
             // Leftover triggers are reset first, so the exit animation for the current entry is
             // the only one pending.
             ResetearTriggersMenu();
 
-            switch (iArbolMenu[iEquipoActivoIndice])
+            switch (iArbolMenu[iCimaArbolMenu])
             {
                 case 0:
                     azp.BloquearFondo();
@@ -1364,12 +1364,12 @@ namespace Drasarel
                         modificarFormacion = true;
                     }
                     botonAceptarFacebookPanelOpcionesCuenta.GetComponent<Animator>().SetTrigger("chose");
-                    iEquipoActivoIndice = iEquipoActivoIndice - 6;
+                    iCimaArbolMenu = iCimaArbolMenu - 6;
                     break;
 
             }
 
-            iEquipoActivoIndice = iEquipoActivoIndice - 7;
+            iCimaArbolMenu = iCimaArbolMenu - 7;
         }
 
         /// <summary>

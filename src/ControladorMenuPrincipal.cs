@@ -98,7 +98,7 @@ namespace Drasarel {
     private int iEquipoVictorias;
     private int iEquipoEmpatadas;
     private int iEstadoProcesoRefrescarAmigos;
-    private int iEquipoActivoIndice;
+    private int iCimaArbolMenu;
     private int iEquipoGolesEncajados;
     private int idioma;
     private int[] iArbolMenu;
@@ -690,7 +690,7 @@ namespace Drasarel {
     }
     
     /// <summary>
-    /// iArbolMenu is the back-stack of menu states, and iEquipoActivoIndice is its top, where -1
+    /// iArbolMenu is the back-stack of menu states, and iCimaArbolMenu is its top, where -1
     /// means empty. The depth is capped at 10 entries (indices 0..9). A push past that is logged
     /// and dropped, but the index stays incremented.
     /// </summary>
@@ -699,9 +699,9 @@ namespace Drasarel {
       // Opening the profile reshapes the stack first. A top of BEBIDAS is popped, and the profile
       // push is retried through recursion. A top of main menu or settings is overwritten in place,
       // since the decrement here cancels the increment below. Any other top is popped once.
-      if (iEstado == NAVEGACION_MENU_PERFIL && iEquipoActivoIndice >= 0) {
+      if (iEstado == NAVEGACION_MENU_PERFIL && iCimaArbolMenu >= 0) {
         // disminuye multimenús en el propio caso
-        if (iArbolMenu[iEquipoActivoIndice] == 
+        if (iArbolMenu[iCimaArbolMenu] == 
             NAVEGACION_BEBIDAS) {
           BotonMenuVolverAtras();
           bAbrirPerfil = true;
@@ -709,22 +709,22 @@ namespace Drasarel {
           ApilarEstadoMenu(NAVEGACION_MENU_PERFIL);
           return;
         }
-        else if (iArbolMenu[iEquipoActivoIndice] == 
+        else if (iArbolMenu[iCimaArbolMenu] == 
                NAVEGACION_MENU_PRINCIPAL ||
-            iArbolMenu[iEquipoActivoIndice] == 
+            iArbolMenu[iCimaArbolMenu] == 
                NAVEGACION_MENU_AJUSTES) {
-          iEquipoActivoIndice--;
+          iCimaArbolMenu--;
         }
         else{
           BotonMenuVolverAtras();
         }
       }
-      iEquipoActivoIndice++;
-      if (iEquipoActivoIndice > 9) {
+      iCimaArbolMenu++;
+      if (iCimaArbolMenu > 9) {
         azp.MensajeDebug("ERROR: Superado ApilarEstadoMenu");
         return;
       }
-      iArbolMenu[iEquipoActivoIndice] = iEstado;
+      iArbolMenu[iCimaArbolMenu] = iEstado;
     }
     
     private void ResetearTriggersMenu() {
@@ -749,14 +749,14 @@ namespace Drasarel {
       bAbrirTienda = false;
       bAbrirFormacion = false;
       bAbrirPerfil = false;
-      if (iEquipoActivoIndice < 0)
+      if (iCimaArbolMenu < 0)
         return;
       
       ResetearTriggersMenu();
       // Each case closes the screen on top of the stack. The shared decrement at the end pops it.
       // The offers case decrements a second time, so it also pops the shop entry beneath it. For
       // example, with a top index of 3, the result is 1.
-      switch (iArbolMenu[iEquipoActivoIndice]) {
+      switch (iArbolMenu[iCimaArbolMenu]) {
         case NAVEGACION_MENU_PRINCIPAL:
           azp.BloquearFondo();
           bFinAnimacion = false;
@@ -820,10 +820,10 @@ namespace Drasarel {
             bVerSimulacionSeleccionFormacion = false;
           }
           mTienda.GetComponent<Animator>().SetTrigger("cerrar_panel");
-          iEquipoActivoIndice--;
+          iCimaArbolMenu--;
           break;
       }
-      iEquipoActivoIndice--;
+      iCimaArbolMenu--;
     }
     
     private void AnularTooltips() {
