@@ -15,25 +15,25 @@ namespace Drasarel
         /// only when its Animator is active and enabled, because an inactive Animator does not take
         /// the trigger. Friend loading starts last, and FinCargarAmigos receives its result.
         /// </summary>
-        private void RemoveRPCts()
+        private void RestablecerFacebookYCargarAmigos()
         {
-            Animator himm;
-            Animator desireses;
+            Animator animatorLoginFacebook;
+            Animator animatorFacebookPerfil;
             botonLoginFacebook.interactable = true;
             botonRegistroFacebook.interactable = true;
 
-            himm = botonAceptarLoginFacebookPanelRegistro.GetComponent<Animator>();
-            if (himm != null && himm.isActiveAndEnabled)
+            animatorLoginFacebook = botonAceptarLoginFacebookPanelRegistro.GetComponent<Animator>();
+            if (animatorLoginFacebook != null && animatorLoginFacebook.isActiveAndEnabled)
             {
-                himm.SetTrigger("him");
+                animatorLoginFacebook.SetTrigger("him");
             }
 
             botonAceptarLoginFacebookPanelRegistro.SetActive(true);
-            desireses = botonAceptarMostrarFacebookPanelPerfilJugador.GetComponent<Animator>();
+            animatorFacebookPerfil = botonAceptarMostrarFacebookPanelPerfilJugador.GetComponent<Animator>();
 
-            if (desireses != null && desireses.isActiveAndEnabled)
+            if (animatorFacebookPerfil != null && animatorFacebookPerfil.isActiveAndEnabled)
             {
-                desireses.SetTrigger("desires");
+                animatorFacebookPerfil.SetTrigger("desires");
             }
 
             botonAceptarMostrarFacebookPanelPerfilJugador.SetActive(true);
@@ -1275,7 +1275,7 @@ namespace Drasarel
             iArbolMenu[iCimaArbolMenu] = opciones;
         }
 
-        private void JouinLobby()
+        private void ResetearTriggersAnimadorPrincipal()
         {
             aPrincipal.ResetTrigger("practical");
             aPrincipal.ResetTrigger("circumstances");
@@ -1489,7 +1489,7 @@ namespace Drasarel
         /// Sets the kit's upgrade level to 7 and saves it. After one realtime second it runs the
         /// offer purchase, so the saved change comes before the purchase.
         /// </summary>
-        IEnumerator Destroxy(DatosOferta oferta, DatosInventario equipacion)
+        IEnumerator MejorarEquipacionYComprarOferta(DatosOferta oferta, DatosInventario equipacion)
         {
 
      
