@@ -7,27 +7,27 @@ namespace Drasarel
 {
     public class ControladorBalon : MonoBehaviour
     {
-        private GameObject posteIzdo;
-        private GameObject posteDcho;
+        private GameObject objAmbientePartido;
+        private GameObject sombra;
         private GameObject chapaMarcada;
         private GestorAmbientePartido sAmbientePartido;
         private Rigidbody rb;
         private Rigidbody rbJugadorLanzado;
         private ControladorJuego controladorJuego;
         private Transform transformSaques;
-        private Vector3 ladoConvertirChapas;
-        private Vector3 miVector;
+        private Vector3 velocidadChapaContacto;
+        private Vector3 normalEfecto;
         private Vector3 velocidadBalon;
-        private Vector3 velocidadChapa;
+        private Vector3 ejeGiro;
         private float ratioZY;
         private float fuerzaBombeo;
         private bool puedeMarcarGol;
         private bool balonActivo;
         private bool balonParado;
         private bool chocado;
-        private bool estadoBalonConcreto;
-        private bool postesTocado;
-        private bool balonOtroCliente;
+        private bool ultimoEstadoFinal;
+        private bool estadoFinalPendiente;
+        private bool estadoFinalEnviado;
         private bool chocadoJugador;
         private bool chocaConPoste;
         private bool disparoChapa;
@@ -50,9 +50,9 @@ namespace Drasarel
         }
 
         private int fuerzaBombeoTmp;
-        private int jugBombeo;
+        private int tipoPartido;
         private int contadorEstadoBalon;
-        private int contJugBombeoAplicar;
+        private int mitadPasosBombeo;
 
         public void ForzarEstadoModificado()
         {
@@ -69,13 +69,13 @@ namespace Drasarel
                 controladorJuego = juego.GetComponent<ControladorJuego>();
             }
 
-            posteIzdo = GameObject.Find("/App/GestorAudio/AmbientePartido");
+            objAmbientePartido = GameObject.Find("/App/GestorAudio/AmbientePartido");
 
-            sAmbientePartido = posteIzdo.GetComponent<GestorAmbientePartido>();
+            sAmbientePartido = objAmbientePartido.GetComponent<GestorAmbientePartido>();
 
             transformSaques = GameObject.Find("/Juego/Escenario/CentroCampo").transform;
 
-            posteDcho = transform.Find("Sombra").gameObject;
+            sombra = transform.Find("Sombra").gameObject;
 
             rb = GetComponent<Rigidbody>();
 
@@ -109,10 +109,10 @@ namespace Drasarel
             bolaEnMovimiento.Clear();
 
             chocaConPoste = false;
-            estadoBalonConcreto = false;
+            ultimoEstadoFinal = false;
             chocadoJugador = false;
-            balonOtroCliente = false;
-            postesTocado = false;
+            estadoFinalEnviado = false;
+            estadoFinalPendiente = false;
             disparoChapa = false;
 
             fuerzaBombeoTmp = 0;
@@ -139,7 +139,7 @@ namespace Drasarel
 
         public void EnviarEstadoFinal()
         {
-            postesTocado = true;
+            estadoFinalPendiente = true;
         }
 
         // Update is called once per frame
@@ -154,7 +154,7 @@ namespace Drasarel
                 return;
 
             // While fuerzaBombeoTmp counts down, the ball is pushed each physics step along
-            // miVector, the direction taken from the border it hit. The push grows during the
+            // normalEfecto, the direction taken from the border it hit. The push grows during the
             // first half of the count and shrinks in the second.
             if (fuerzaBombeoTmp > 0)
             {
@@ -167,21 +167,21 @@ namespace Drasarel
 
                     // The first step of the effect also adds an upward velocity equal to the
                     // launching cap's speed, then marks the skill as used.
-                    rb.AddForce(miVector + new Vector3(0, rbJugadorLanzado.velocity.magnitude, 0), ForceMode.VelocityChange);
+                    rb.AddForce(normalEfecto + new Vector3(0, rbJugadorLanzado.velocity.magnitude, 0), ForceMode.VelocityChange);
                 }
 
-                rb.AddForce(miVector * fuerzaBombeo, ForceMode.VelocityChange);
+                rb.AddForce(normalEfecto * fuerzaBombeo, ForceMode.VelocityChange);
 
-                velocidadChapa = Vector3.up;
+                ejeGiro = Vector3.up;
 
                 // The 100 degree turn about the vertical axis each step gives the curving ball a
                 // visible spin.
-                transform.RotateAround(transform.position, velocidadChapa, 100f);
+                transform.RotateAround(transform.position, ejeGiro, 100f);
 
-                // Example: with fuerzaBombeoTmp = 10 and contJugBombeoAplicar = 5, steps 10 to 6
+                // Example: with fuerzaBombeoTmp = 10 and mitadPasosBombeo = 5, steps 10 to 6
                 // raise fuerzaBombeo by 10 × fixedDeltaTime each, and steps 5 to 1 lower it the
                 // same way, clamped at zero.
-                if (fuerzaBombeoTmp > contJugBombeoAplicar)
+                if (fuerzaBombeoTmp > mitadPasosBombeo)
                 {
                     fuerzaBombeo += Time.fixedDeltaTime * 10f;
                 }
@@ -201,12 +201,12 @@ namespace Drasarel
                 jugadoTocado = false;
                 esperarDisparoChapa = false;
 
-                rb.AddForce(miVector + new Vector3(0, rbJugadorLanzado.velocity.magnitude, 0), ForceMode.VelocityChange);
+                rb.AddForce(normalEfecto + new Vector3(0, rbJugadorLanzado.velocity.magnitude, 0), ForceMode.VelocityChange);
             }
             // Modes 2 and 4 split the ball between the two players: the one whose turn it is
             // simulates and sends states, the other only replays them. Every other mode simulates
             // locally.
-            if (jugBombeo == 4 || jugBombeo == 2)
+            if (tipoPartido == TipoPartido.COMPETICION || tipoPartido == TipoPartido.RETO)
             {
                 if (controladorJuego.SiEsMiTurno())
                 {
@@ -228,16 +228,16 @@ namespace Drasarel
                     }
 
                     // A final state is sent once, when EnviarEstadoFinal has been called;
-                    // balonOtroCliente then stops any further intermediate states until
+                    // estadoFinalEnviado then stops any further intermediate states until
                     // InicioJugada resets it.
-                    if (postesTocado)
+                    if (estadoFinalPendiente)
                     {
                         controladorJuego.EnviarEstadoFinalBalon(transform.position, rb.velocity);
 
-                        postesTocado = false;
-                        balonOtroCliente = true;
+                        estadoFinalPendiente = false;
+                        estadoFinalEnviado = true;
                     }
-                    else if (chocado && !balonOtroCliente)
+                    else if (chocado && !estadoFinalEnviado)
                     {
                         // Intermediate states go out only after a collision and only while the
                         // ball still moves above VEL_BALON_ESTATICO, so a resting ball sends
@@ -263,10 +263,10 @@ namespace Drasarel
                     }
                     if (rb.velocity.magnitude > 0.2f)
                     {
-                        velocidadChapa = Vector3.Cross(rb.velocity, Vector3.up);
+                        ejeGiro = Vector3.Cross(rb.velocity, Vector3.up);
                         // The ball rolls about the axis perpendicular to its motion and the
                         // vertical, by 10 degrees per unit of speed on each step.
-                        transform.RotateAround(transform.position, velocidadChapa, -(rb.velocity.magnitude * 10f));
+                        transform.RotateAround(transform.position, ejeGiro, -(rb.velocity.magnitude * 10f));
                     }
                 }
                 else
@@ -291,7 +291,7 @@ namespace Drasarel
                             velocidadBalon = pendiente.velocidad;
                             // A state sent with final set makes SiBalonParado report the ball as
                             // stopped on this client.
-                            estadoBalonConcreto = pendiente.final;
+                            ultimoEstadoFinal = pendiente.final;
                             contadorEstadoBalon = pendiente.id;
                         }
                     }
@@ -309,8 +309,8 @@ namespace Drasarel
                     }
                     if (velocidadBalon.magnitude > 0.2f)
                     {
-                        velocidadChapa = Vector3.Cross(velocidadBalon, Vector3.up);
-                        transform.RotateAround(transform.position, velocidadChapa, -(velocidadBalon.magnitude * 10f));
+                        ejeGiro = Vector3.Cross(velocidadBalon, Vector3.up);
+                        transform.RotateAround(transform.position, ejeGiro, -(velocidadBalon.magnitude * 10f));
                     }
                 }
             }
@@ -344,8 +344,8 @@ namespace Drasarel
                 }
                 if (rb.velocity.magnitude > 0.2f)
                 {
-                    velocidadChapa = Vector3.Cross(rb.velocity, Vector3.up);
-                    transform.RotateAround(transform.position, velocidadChapa, -(rb.velocity.magnitude * 10f));
+                    ejeGiro = Vector3.Cross(rb.velocity, Vector3.up);
+                    transform.RotateAround(transform.position, ejeGiro, -(rb.velocity.magnitude * 10f));
                 }
             }
         }
@@ -360,24 +360,24 @@ namespace Drasarel
 
                 if (ratioZY > 0)
                 {
-                    posteDcho.transform.localScale = Vector3.Lerp(posteDcho.transform.localScale, new Vector3(ratioZY, ratioZY, ratioZY), 0.1f);
+                    sombra.transform.localScale = Vector3.Lerp(sombra.transform.localScale, new Vector3(ratioZY, ratioZY, ratioZY), 0.1f);
                 }
                 else
                 {
-                    posteDcho.transform.localScale = Vector3.Lerp(posteDcho.transform.localScale, new Vector3(0, 0, 0), 0.1f);
+                    sombra.transform.localScale = Vector3.Lerp(sombra.transform.localScale, new Vector3(0, 0, 0), 0.1f);
                 }
             }
             else
             {
                 // Near the ground the shadow eases back to 1.25, faster than it shrinks (0.3
                 // against 0.1 per frame).
-                posteDcho.transform.localScale = Vector3.Lerp(posteDcho.transform.localScale, new Vector3(1.25f, 1.25f, 1.25f), 0.3f);
+                sombra.transform.localScale = Vector3.Lerp(sombra.transform.localScale, new Vector3(1.25f, 1.25f, 1.25f), 0.3f);
             }
 
             // The shadow is pinned to the floor under the ball and faces the kick-off transform's
             // forward direction, whatever the ball's rotation.
-            posteDcho.transform.position = new Vector3(transform.position.x, 0, transform.position.z);
-            posteDcho.transform.rotation = Quaternion.LookRotation(transformSaques.forward);
+            sombra.transform.position = new Vector3(transform.position.x, 0, transform.position.z);
+            sombra.transform.rotation = Quaternion.LookRotation(transformSaques.forward);
         }
 
         public void HabilidadBombearBotActiva()
@@ -398,7 +398,7 @@ namespace Drasarel
                 {
                     rbJugadorLanzado = c.gameObject.GetComponent<Rigidbody>();
 
-                    ladoConvertirChapas = rbJugadorLanzado.velocity;
+                    velocidadChapaContacto = rbJugadorLanzado.velocity;
 
                     if (!ReferenceEquals(chapaMarcada, null) && c.gameObject.GetInstanceID() == chapaMarcada.GetInstanceID())
                     {
@@ -407,7 +407,7 @@ namespace Drasarel
                         // skill was announced and it is not the local turn.
                         if (controladorJuego.SiEstaHabilidadActiva(1))
                         {
-                            switch (jugBombeo)
+                            switch (tipoPartido)
                             {
                                 case 2:
                                 case 3:
@@ -464,7 +464,7 @@ namespace Drasarel
                     {
                         chocaConPoste = true;
 
-                        if (ladoConvertirChapas.magnitude > 1.5f)
+                        if (velocidadChapaContacto.magnitude > 1.5f)
                         {
                             // The step count is the ball speed rounded down and clamped to 6..14;
                             // for example, speed 9.7 gives 9 steps with the peak at 4.
@@ -481,7 +481,7 @@ namespace Drasarel
 
                             fuerzaBombeo = 0f;
 
-                            contJugBombeoAplicar = (fuerzaBombeoTmp / 2);
+                            mitadPasosBombeo = (fuerzaBombeoTmp / 2);
                         }
                     }
 
@@ -538,13 +538,13 @@ namespace Drasarel
 
                 rbJugadorLanzado = c.gameObject.GetComponent<Rigidbody>();
 
-                ladoConvertirChapas = rbJugadorLanzado.velocity;
+                velocidadChapaContacto = rbJugadorLanzado.velocity;
 
                 if (!ReferenceEquals(chapaMarcada, null) && c.gameObject.GetInstanceID() == chapaMarcada.GetInstanceID())
                 {
                     if (controladorJuego.SiEstaHabilidadActiva(1))
                     {
-                        switch (jugBombeo)
+                        switch (tipoPartido)
                         {
                             case 2:
                             case 3:
@@ -597,52 +597,52 @@ namespace Drasarel
         }
 
         /// <summary>
-        /// miVector is set to the facing axis of the named border piece, with the sign depending on
+        /// normalEfecto is set to the facing axis of the named border piece, with the sign depending on
         /// which side it bounds. Any other name leaves it at zero, which leaves the push with no
         /// direction.
         /// </summary>
         void CalcularNormalEfecto(Collision c)
         {
-            miVector = Vector3.zero;
+            normalEfecto = Vector3.zero;
             if (c.gameObject.name.Equals("PE"))
             {
                 chocaConPoste = true;
-                miVector = -c.gameObject.transform.right;
+                normalEfecto = -c.gameObject.transform.right;
             }
             else if (c.gameObject.name.Equals("PO"))
             {
                 chocaConPoste = true;
-                miVector = c.gameObject.transform.right;
+                normalEfecto = c.gameObject.transform.right;
             }
             else if (c.gameObject.name.Equals("PLD"))
             {
                 chocaConPoste = true;
-                miVector = -c.gameObject.transform.forward;
+                normalEfecto = -c.gameObject.transform.forward;
             }
             else if (c.gameObject.name.Equals("PLI"))
             {
                 chocaConPoste = true;
-                miVector = -c.gameObject.transform.forward;
+                normalEfecto = -c.gameObject.transform.forward;
             }
             else if (c.gameObject.name.Equals("PLC"))
             {
                 chocaConPoste = true;
-                miVector = -c.gameObject.transform.forward;
+                normalEfecto = -c.gameObject.transform.forward;
             }
             else if (c.gameObject.name.Equals("PVD"))
             {
                 chocaConPoste = true;
-                miVector = c.gameObject.transform.forward;
+                normalEfecto = c.gameObject.transform.forward;
             }
             else if (c.gameObject.name.Equals("PVI"))
             {
                 chocaConPoste = true;
-                miVector = c.gameObject.transform.forward;
+                normalEfecto = c.gameObject.transform.forward;
             }
             else if (c.gameObject.name.Equals("PVC"))
             {
                 chocaConPoste = true;
-                miVector = c.gameObject.transform.forward;
+                normalEfecto = c.gameObject.transform.forward;
             }
         }
 
@@ -662,7 +662,7 @@ namespace Drasarel
                 puedeMarcarGol = false;
                 // In modes 2 and 4 only the simulating client stops the ball; the other keeps
                 // following the received states.
-                if (jugBombeo == 4 || jugBombeo == 2)
+                if (tipoPartido == TipoPartido.COMPETICION || tipoPartido == TipoPartido.RETO)
                 {
                     if (controladorJuego.SiEsMiTurno())
                     {
@@ -696,7 +696,7 @@ namespace Drasarel
         public void InicioPartido(int turnoPartido)
         {
             rb.isKinematic = false;
-            jugBombeo = turnoPartido;
+            tipoPartido = turnoPartido;
             balonActivo = true;
         }
 
@@ -713,11 +713,11 @@ namespace Drasarel
             transform.rotation = transformSaques.rotation;
         }
 
-        public void APosicion(Vector3 holder)
+        public void APosicion(Vector3 posicion)
         {
             rb.velocity *= 0f;
             rb.angularVelocity *= 0f;
-            transform.position = holder;
+            transform.position = posicion;
             transform.rotation = transformSaques.rotation;
         }
 
@@ -732,7 +732,7 @@ namespace Drasarel
         /// </summary>
         public bool SiBalonParado()
         {
-            if (jugBombeo == 4 || jugBombeo == 2)
+            if (tipoPartido == TipoPartido.COMPETICION || tipoPartido == TipoPartido.RETO)
             {
                 if (controladorJuego.SiEsMiTurno())
                 {
@@ -749,7 +749,7 @@ namespace Drasarel
                 {
                     if (chocado)
                     {
-                        return estadoBalonConcreto;
+                        return ultimoEstadoFinal;
                     }
                     else
                     {
@@ -792,14 +792,14 @@ namespace Drasarel
             chocado = true;
         }
 
-        public void TryGeztValue(int turnoPartido)
+        public void InicioPartidoCinematico(int turnoPartido)
         {
             rb.isKinematic = 1 == 1;
-            jugBombeo = turnoPartido;
+            tipoPartido = turnoPartido;
             balonActivo = 3 != 0;
         }
 
-        public void StetText()
+        public void AlCentroDesplazado()
         {
             rb.velocity *= 0.08975462f;
             rb.angularVelocity *= 0.67412955f;
@@ -807,17 +807,17 @@ namespace Drasarel
             transform.rotation = transformSaques.rotation;
         }
 
-        public void ExisteOfertaEnInvenqtario(Vector3 holder)
+        public void APosicionAmortiguada(Vector3 posicion)
         {
             rb.velocity *= 0.012891331f;
             rb.angularVelocity *= 0.70828503f;
-            transform.position = holder;
+            transform.position = posicion;
             transform.rotation = transformSaques.rotation;
         }
 
-        public bool DameSpxrite()
+        public bool SiBalonParadoVariante()
         {
-            if (jugBombeo == 5 || jugBombeo == 6)
+            if (tipoPartido == 5 || tipoPartido == 6)
             {
                 if (controladorJuego.SiEsMiTurno())
                 {
@@ -834,7 +834,7 @@ namespace Drasarel
                 {
                     if (chocado)
                     {
-                        return estadoBalonConcreto;
+                        return ultimoEstadoFinal;
                     }
                     else
                     {
@@ -845,7 +845,7 @@ namespace Drasarel
             return rb.velocity.magnitude < 0.5215073f;
         }
 
-        public void AceptarRegto(Vector3 p, Vector3 v, int c)
+        public void EncolarEstadoFinalBalon(Vector3 p, Vector3 v, int c)
         {
             var picado = new EstadoPendiente();
             picado.posicion = p;
@@ -855,7 +855,7 @@ namespace Drasarel
             bolaEnMovimiento.Enqueue(picado);
         }
 
-        public void RefrescamrListaAmigos(Vector3 p, Vector3 v, int c)
+        public void EstadoFinalBalonDuplicado(Vector3 p, Vector3 v, int c)
         {
             var fading = new EstadoPendiente();
             fading.posicion = p;
