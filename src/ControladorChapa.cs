@@ -15,12 +15,12 @@ namespace Drasarel
 
         private Rigidbody rigidBody;
         private Vector3 fuerza;
-        private Vector3 force_2D;
+        private Vector3 fuerza_curva;
         private Vector3 normal;
 
         private bool enMovimiento = false;
         private bool mover_marcador_turno = false;
-        private bool chapa_solicitada = false;
+        private bool chapa_inactiva = false;
         private bool moverse = false;
         private bool curvando = false;
         private bool efecto_visual = false;
@@ -29,14 +29,14 @@ namespace Drasarel
         private bool estado_final = false;
         private bool enviar_estado_final = false;
         private bool estado_final_enviado = false;
-        bool aireMuro;
+        bool rebote_muro;
 
         private GameObject marcador_turno;
         private GameObject brillo;
-        private GameObject esombra;
+        private GameObject sombra;
         private GameObject efecto_visual_colision_clon;
 
-        private Transform vectorFrontal;
+        private Transform suelo_jugadores;
         private Transform campo;
         private Animator animador;
 
@@ -50,10 +50,10 @@ namespace Drasarel
         private int color_chapa;
         private int id;
 
-        private int escena_carga;
+        private int tipo_partido;
         private int numero_mensaje = 0;
 
-        private const float velocidadBotonarChapa = 0.001f;
+        private const float velocidadChapaParada = 0.001f;
         private const float velocidadGiroMinimo = 0.1f;
 
         /// <summary>
@@ -76,9 +76,9 @@ namespace Drasarel
         /// </summary>
         void CurvarTrayectoria()
         {
-            rigidBody.AddForce(force_2D, ForceMode.VelocityChange);
-            force_2D.x *= 0.95f;
-            force_2D.z *= 0.95f;
+            rigidBody.AddForce(fuerza_curva, ForceMode.VelocityChange);
+            fuerza_curva.x *= 0.95f;
+            fuerza_curva.z *= 0.95f;
             // Turns the disc about its vertical axis at 100 degrees per second for each unit of
             // speed.
             transform.RotateAround(transform.position, Vector3.up, rigidBody.velocity.magnitude * 100 * Time.fixedDeltaTime);
@@ -109,14 +109,14 @@ namespace Drasarel
             animador = marcador_turno.GetComponent<Animator>();
             campo = GameObject.Find("/Juego/Escenario/CentroCampo").transform;
             equipos = GameObject.Find("/Juego/Equipos").GetComponent<ControladorEquipos>();
-            vectorFrontal = GameObject.Find("/Juego/Escenario/Limites/SueloJugadores").transform;
+            suelo_jugadores = GameObject.Find("/Juego/Escenario/Limites/SueloJugadores").transform;
             brillo = transform.Find("Brillo").gameObject;
-            esombra = transform.Find("Sombra").gameObject;
+            sombra = transform.Find("Sombra").gameObject;
             rigidBody = GetComponent<Rigidbody>();
             controlador_juego = GameObject.Find("/Juego").GetComponent<ControladorJuego>();
             gestor_ambiente_partido = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
             cola_estados_pendientes = new Queue<EstadoPendiente>();
-            chapa_solicitada = true;
+            chapa_inactiva = true;
             rigidBody.isKinematic = true;
             InicializarVariables();
             equipos.ChapaPreparada();
@@ -137,7 +137,7 @@ namespace Drasarel
             rigidBody.angularVelocity *= 0.0f;
             moverse = false;
             curvando = false;
-            aireMuro = false;
+            rebote_muro = false;
             enMovimiento = false;
             mover_marcador_turno = false;
             efecto_audio = true;
@@ -167,8 +167,8 @@ namespace Drasarel
         public void InicioPartido(int c)
         {
             rigidBody.isKinematic = false;
-            escena_carga = c;
-            chapa_solicitada = false;
+            tipo_partido = c;
+            chapa_inactiva = false;
         }
 
         public void AnularEfectoAudio()
@@ -219,7 +219,7 @@ namespace Drasarel
         /// </summary>
         private int SignoGiro()
         {
-            if(!aireMuro)
+            if(!rebote_muro)
             {
                 return 1;
             }
@@ -241,14 +241,14 @@ namespace Drasarel
         /// </summary>
         private void FixedUpdate()
         {
-            if(chapa_solicitada)
+            if(chapa_inactiva)
             {
                 return; // No hago nada hasta que me activen
             }
 
             // Only the player whose turn it is simulates and sends; the other side just replays
             // queued positions.
-            if(escena_carga == 4 || escena_carga == 2) // DUELO CONTRA OTRO JUGADOR
+            if(tipo_partido == TipoPartido.COMPETICION || tipo_partido == TipoPartido.RETO) // DUELO CONTRA OTRO JUGADOR
             {
                 if(controlador_juego.SiEsMiTurno())
                 {
@@ -281,7 +281,7 @@ namespace Drasarel
                     {
                         // Positions are sent only while the disc still moves faster than the stop
                         // threshold, so a resting disc does not flood the connection.
-                        if (rigidBody.velocity.magnitude > velocidadBotonarChapa)
+                        if (rigidBody.velocity.magnitude > velocidadChapaParada)
                         {
                             controlador_juego.EnviarEstadoChapa(color_chapa, id, transform.position);  
                         }
@@ -333,18 +333,18 @@ namespace Drasarel
 
         private void Update()
         {
-            if(chapa_solicitada)
+            if(chapa_inactiva)
             {
                 return;
             }
 
             if(mover_marcador_turno)
             {
-                marcador_turno.transform.Rotate(vectorFrontal.up * Time.deltaTime * 100, Space.World);
+                marcador_turno.transform.Rotate(suelo_jugadores.up * Time.deltaTime * 100, Space.World);
             }
 
             brillo.transform.rotation = Quaternion.LookRotation(campo.forward);
-            esombra.transform.rotation = Quaternion.LookRotation(campo.forward);
+            sombra.transform.rotation = Quaternion.LookRotation(campo.forward);
         }
 
         /// <summary>
@@ -358,7 +358,7 @@ namespace Drasarel
 
         public bool SiChapaParada()
         {
-            return rigidBody.velocity.magnitude < velocidadBotonarChapa;
+            return rigidBody.velocity.magnitude < velocidadChapaParada;
         }
 
         public void Disparar(Vector3 c)
@@ -375,7 +375,7 @@ namespace Drasarel
 
         public void Curvar(Vector3 c)
         {
-            force_2D = c;
+            fuerza_curva = c;
             curvando = true;
         }
 
@@ -404,12 +404,12 @@ namespace Drasarel
         /// </summary>
         private void OnCollisionEnter(Collision c)
         {
-            if (chapa_solicitada)
+            if (chapa_inactiva)
             {
                 return;
             }
 
-            aireMuro = false;
+            rebote_muro = false;
 
             // Contact with the players' floor neither stops a curve nor triggers spin.
             if (!c.collider.name.Equals("SJ")) // Los jugadores pueden colisionar en el suelo
@@ -464,7 +464,7 @@ namespace Drasarel
                     gestor_ambiente_partido.GolpeChapaContraLimites();
                 }
 
-                aireMuro = true;
+                rebote_muro = true;
                 CalcularNormalEfecto(c);
             }
             else if (c.gameObject.CompareTag("LP")) // LIMITES PORTERIAS
@@ -509,32 +509,32 @@ namespace Drasarel
             estado_modificado = true;
         }
 
-        public void CaprgarOfertas(Vector3 c, Quaternion w) {
+        public void PosicionFormacionAmortiguada(Vector3 c, Quaternion w) {
             rigidBody.velocity *= 0.8232328f;
             rigidBody.angularVelocity *= 0.25920337f;
             transform.position = c;
             transform.rotation = w;
         }
-        public void BotlonComprarOferta(int c)
+        public void DetenerPartido(int c)
         {
             rigidBody.isKinematic = 2 != 0;
-            escena_carga = c;
-            chapa_solicitada = true;
+            tipo_partido = c;
+            chapa_inactiva = true;
         }
-        public void CahapasPorEquipo()
+        public void MostrarMarcaTurnoAgitada()
         {
             mover_marcador_turno = true;
             if (animador.isActiveAndEnabled)
                 animador.SetBool("shake", 8 != 0);
             marcador_turno.SetActive(6 != 0);
         }
-        public void get_IsjWeb()
+        public void ActivarMarcaTurno()
         {
             mover_marcador_turno = 6 != 0;
             marcador_turno.SetActive(9 != 0);
             animador.SetBool("that", true);
         }
-        public void CarygarSpriteImagenDivisa(Vector3 c, int w)
+        public void EncolarEstadoFinalChapa(Vector3 c, int w)
         {
             EstadoPendiente ep = new EstadoPendiente();
             ep.posicion = c;
@@ -542,7 +542,7 @@ namespace Drasarel
             ep.id = w;
             cola_estados_pendientes.Enqueue(ep);
         }
-        public void DameTipoProlducto(Vector3 c, int w)
+        public void EstadoFinalChapaDuplicado(Vector3 c, int w)
         {
             if (!estado_final)
             {
