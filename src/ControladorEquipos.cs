@@ -63,7 +63,7 @@ namespace Drasarel{
 		/// been called for every piece of both teams, and ControladorEquiposPreparado returns its
 		/// negation.
 		/// </summary>
-		private bool preparado;
+		private bool esperandoChapas;
 
 		/// <summary>
 		/// Set by CargarBarreraFTUE, where the visiting arrays hold 3 pieces regardless of
@@ -86,7 +86,7 @@ namespace Drasarel{
 			equipoLocalPool = GameObject.Find("/Juego/Equipos/EquipoLocal").gameObject;
 			equipoVisitantePool = GameObject.Find("/Juego/Equipos/EquipoVisitante").gameObject;
 
-			preparado = true;
+			esperandoChapas = true;
 			chapasListas = 0;
 			chapasPorEquipo = 0;
 
@@ -141,8 +141,7 @@ namespace Drasarel{
 			// Insertamos los jugadores en el trae y activamos sus desactivadas
 			for (int i = 0; i < chapasPorEquipo; i++) {
 				jugadoresLocales[i].transform.parent = equipoLocalPool.transform;
-				// Same value as LAYER_EQUIPOLOCAL; both must change together.
-				jugadoresLocales[i].layer = 11;
+				jugadoresLocales[i].layer = LAYER_EQUIPOLOCAL;
 
 				// The prefab must contain children named MarcadorTurno, Brillo, Sombra and Chapa,
 				// or Find returns null and this line throws.
@@ -183,7 +182,7 @@ namespace Drasarel{
 		// Update is called once per frame
 		private void Update () {
 			// No se realiza comprobación mientras no esten listos los controladores de equipo
-			if (preparado) {
+			if (esperandoChapas) {
 				// Nothing runs until every piece has reported ready, so the arrays are guaranteed
 				// filled before Update touches them.
 				return;
@@ -430,10 +429,10 @@ namespace Drasarel{
 			}
 		}
 
-		public void InicioPartido(int equipo){
+		public void InicioPartido(int tipoPartido){
 			for (int i = 0; i < chapasPorEquipo; i++) {
-				controladoresJugadoresLocal[i].InicioPartido (equipo);
-				controladoresJugadoresVisitante[i].InicioPartido (equipo);
+				controladoresJugadoresLocal[i].InicioPartido (tipoPartido);
+				controladoresJugadoresVisitante[i].InicioPartido (tipoPartido);
 			}
 		}
 
@@ -489,19 +488,19 @@ namespace Drasarel{
 
 		// Hides and shows the visiting caps again; their kit is put on by CargarEquipaciones, not here.
 		public void CrearEquiposRefCampoVisitante(DatosEquipacion equipacion) {
-			OcultarChapasEquipo(20);
-			MostrarChapasEquipo(20);
+			OcultarChapasEquipo(EQUIPO_VISITANTE);
+			MostrarChapasEquipo(EQUIPO_VISITANTE);
 		}
 
 		public bool ControladorEquiposPreparado() {
-			return !preparado;
+			return !esperandoChapas;
 		}
 
 		public void ChapaPreparada() {
 			chapasListas++;
 			// Counted against both teams; extra calls past the total leave the flag unchanged.
 			if (chapasListas == chapasPorEquipo * 2) {
-				preparado = false;
+				esperandoChapas = false;
 			}
 		}
 
@@ -561,7 +560,7 @@ namespace Drasarel{
 				controladoresJugadoresVisitante[i].EquipoChapa(EQUIPO_VISITANTE);
 
 				// Ciertos parametros que dependen de la dificultad solo pueden cargarse en el inicio real
-				controladoresJugadoresVisitante[i].InicioPartido(5);
+				controladoresJugadoresVisitante[i].InicioPartido(TipoPartido.FTUE);
 				controladoresJugadoresVisitante[i].InicioJugada();
 			}
 		}
