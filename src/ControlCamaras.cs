@@ -47,14 +47,14 @@ namespace Drasarel
             this.efecto_inicial = false;
         }      
         /// <summary>
-        /// c selects the home or away camera set and hides the other set; w is passed to
-        /// CalcularAspecto to use full height; x is the language id, where 1 picks the Spanish
+        /// camarasLocales selects the home or away camera set and hides the other set; alturaCompleta is passed to
+        /// CalcularAspecto to use full height; idioma is the language id, where 1 picks the Spanish
         /// labels.
         /// </summary>
-        public void IniciarCamara(bool c, bool w, int x)
+        public void IniciarCamara(bool camarasLocales, bool alturaCompleta, int idioma)
         {
-            this.id_idioma = x;
-            if (c)
+            this.id_idioma = idioma;
+            if (camarasLocales)
             {
                 camara_cenital = GameObject.Find("/Juego/CamarasLocal/CamaraCenital").GetComponent<Camera>();
                 camara_centrada = GameObject.Find("/Juego/CamarasLocal/CamaraLibre").GetComponent<Camera>();
@@ -87,11 +87,11 @@ namespace Drasarel
             this.camara_porteria.enabled = false;
             // 16:9 is the reference shape; for example a 4:3 screen gives 1.333 / 1.778 = 0.75,
             // which picks the second band in CalcularAspecto.
-            float num = 1.77777779f;
-            float num2 = Screen.width / (float)Screen.height;
-            this.scaleheight = num2 / num;
+            float aspectoReferencia = 1.77777779f;
+            float aspectoPantalla = Screen.width / (float)Screen.height;
+            this.scaleheight = aspectoPantalla / aspectoReferencia;
             this.smooth = 0f;
-            this.CalcularAspecto(w);
+            this.CalcularAspecto(alturaCompleta);
         }
         public void EfectoInicial()
         {
@@ -145,9 +145,9 @@ namespace Drasarel
         }
         /// <summary>
         /// Chooses the viewport height and camera heights by screen-shape band, the narrower screen
-        /// getting the higher, further back camera; c forces the viewport to full height.
+        /// getting the higher, further back camera; alturaCompleta forces the viewport to full height.
         /// </summary>
-        private void CalcularAspecto(bool c)
+        private void CalcularAspecto(bool alturaCompleta)
         {
             Rect rect = new Rect();
             if (scaleheight < 0.71f)
@@ -230,7 +230,7 @@ namespace Drasarel
                 this.y_camara_centrada = 12.64f;
                 this.y_camara_cenital = 20.5f;
             }
-            if (c) rect.height = 1.0f;
+            if (alturaCompleta) rect.height = 1.0f;
             this.camara_centrada.rect = rect;
             this.camara_cenital.rect = rect;
             this.camara_porteria.rect = rect;
@@ -240,9 +240,9 @@ namespace Drasarel
         /// Only CENITAL and CENTRADA are handled, and any other value leaves the cameras as they
         /// are; tipo_camara and the label are not changed.
         /// </summary>
-        public void CamaraFTUE(int c)
+        public void CamaraFTUE(int tipo)
         {
-            switch (c)
+            switch (tipo)
             {
                 case CENITAL:
                     this.camara_cenital.enabled = true;
@@ -272,7 +272,7 @@ namespace Drasarel
             this.tipo_camara += 1;
             // This cycles CENITAL, PORTERIA, CENTRADA, then back to CENITAL, and relies on those
             // constants being 0 to 2.
-            if (this.tipo_camara == 3) this.tipo_camara = 0;
+            if (this.tipo_camara == NO_CAMARA) this.tipo_camara = CENITAL;
             switch (this.tipo_camara)
             {
                 case CENITAL:
