@@ -16,7 +16,7 @@ namespace Drasarel
         /// <summary>
         /// Objeto que representa los efectos de sonidos que existen en el juego.
         /// </summary>
-        private GestorEfectosSonidos cel;
+        private GestorEfectosSonidos efectos_sonidos;
 
         #endregion Propiedades
 
@@ -29,7 +29,7 @@ namespace Drasarel
         {
             // Looked up by absolute scene path once in Awake; if that object is absent,
             // GetComponent is called on null and every hook below fails.
-            this.cel = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
+            this.efectos_sonidos = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
         }
 
         #endregion Métodos privados
@@ -41,7 +41,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXTick()
         {
-            this.cel.AudioFXTick();
+            this.efectos_sonidos.AudioFXTick();
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace Drasarel
         /// </summary>        
         public void AudioFXEfectoVersus()
         {
-            this.cel.AudioFXEfectoVersus();
+            this.efectos_sonidos.AudioFXEfectoVersus();
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXEfectoVersusGolpe()
         {
-            this.cel.AudioFXEfectoVersusGolpe();
+            this.efectos_sonidos.AudioFXEfectoVersusGolpe();
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXEfectoPanelAbrir()
         {
-            this.cel.AudioFXEfectoPanelAbrir();
+            this.efectos_sonidos.AudioFXEfectoPanelAbrir();
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXEfectoPanelCerrar()
         {
-            this.cel.AudioFXEfectoPanelCerrar();
+            this.efectos_sonidos.AudioFXEfectoPanelCerrar();
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXBotonPrincipal()
         {
-            this.cel.AudioFXBotonPrincipal();
+            this.efectos_sonidos.AudioFXBotonPrincipal();
         }
 
         /// <summary>
@@ -90,7 +90,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXBotonSecundario()
         {
-            this.cel.AudioFXBotonSecundario();
+            this.efectos_sonidos.AudioFXBotonSecundario();
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXBotonAceptar()
         {
-            this.cel.AudioFXBotonAceptar();
+            this.efectos_sonidos.AudioFXBotonAceptar();
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXBotonCancelar()
         {
-            this.cel.AudioFXBotonCancelar();
+            this.efectos_sonidos.AudioFXBotonCancelar();
         }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXAlerta()
         {
-            this.cel.AudioFXAlerta();
+            this.efectos_sonidos.AudioFXAlerta();
         }
 
         /// <summary>
@@ -122,7 +122,7 @@ namespace Drasarel
         /// </summary>
         public void AudioFXDivisas()
         {
-            this.cel.AudioFXDivisas();
+            this.efectos_sonidos.AudioFXDivisas();
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace Drasarel
             {
                 // Gem sound is skipped after a draw, so a tied result screen plays no currency
                 // effect.
-                this.cel.AudioFXDivisas();
+                this.efectos_sonidos.AudioFXDivisas();
             }
         }
 
@@ -151,7 +151,7 @@ namespace Drasarel
             ControladorJuego cj = GameObject.Find("/Juego").GetComponent<ControladorJuego>();
             if(cj.DameTipoPartido() != TipoPartido.ENTRENAMIENTO)
             {
-                this.cel.AudioFXDivisas();
+                this.efectos_sonidos.AudioFXDivisas();
             }
         }
 
@@ -165,7 +165,7 @@ namespace Drasarel
             // sound.
             if(cj.DameTipoPartido() == TipoPartido.COMPETICION || cj.DameTipoPartido() == TipoPartido.CONTRA_BOT)
             {
-                this.cel.AudioFXRuletaPlay();
+                this.efectos_sonidos.AudioFXRuletaPlay();
             }
         }
 
@@ -179,7 +179,7 @@ namespace Drasarel
             // a pair.
             if (cj.DameTipoPartido() == TipoPartido.COMPETICION || cj.DameTipoPartido() == TipoPartido.CONTRA_BOT)
             {
-                this.cel.AudioFXRuletaFinal();
+                this.efectos_sonidos.AudioFXRuletaFinal();
             }
         }
 
@@ -188,36 +188,36 @@ namespace Drasarel
         /// </summary>
         public void AudioFXEmoticonos()
         {
-            this.cel.AudioFXEmoticonos();
+            this.efectos_sonidos.AudioFXEmoticonos();
         }
 
-        public void Lgogout()
+        public void AudioFXDivisasVariante()
         {
             ControladorJuego cj = GameObject.Find("trivial").GetComponent<ControladorJuego>();
             // Compares the raw match type against 9, which has no TipoPartido constant.
             if (cj.DameTipoPartido() != 9)
             {
-                this.cel.AudioFXDivisas();
+                this.efectos_sonidos.AudioFXDivisas();
             }
         }
 
-        public void TryGetsValue()
+        public void AudioFXRuletaVariante()
         {
             ControladorJuego cj = GameObject.Find("practical").GetComponent<ControladorJuego>();
             // 6 and 9 are raw match-type values with no TipoPartido constant.
             if (cj.DameTipoPartido() == 6 || cj.DameTipoPartido() == 9)
             {
-                this.cel.AudioFXRuletaPlay();
+                this.efectos_sonidos.AudioFXRuletaPlay();
             }
         }
 
-        public void OknInitialized()
+        public void AudioFXRuletaFinalVariante()
         {
             ControladorJuego cj = GameObject.Find("it").GetComponent<ControladorJuego>();
             // 6 is a raw match-type value with no TipoPartido constant.
             if (cj.DameTipoPartido() == TipoPartido.COMPETICION || cj.DameTipoPartido() == 6)
             {
-                this.cel.AudioFXRuletaFinal();
+                this.efectos_sonidos.AudioFXRuletaFinal();
             }
         }
 
