@@ -33,9 +33,7 @@ namespace Drasarel
 			// call hides Tutorial1 and shows Tutorial2.
 			this.indiceTutorial = 1;
 			int num = 1;
-			// The bound 6 repeats TotalTutoriales; keep the loop, both navigation guards and the
-			// end checks in step with it.
-			while (num <= 6)
+			while (num <= TotalTutoriales)
 			{
 				// GameObject.Find returns only active objects, so all six pages must be active at
 				// these paths when this runs, or SetActive throws on null.
@@ -48,7 +46,7 @@ namespace Drasarel
 		public void SiguienteTutorial()
 		{
 			// The guard keeps the index within 1..6, so a call on the last page changes no page.
-			if (this.indiceTutorial < 6)
+			if (this.indiceTutorial < TotalTutoriales)
 			{
 				this.tutorialActual = GameObject.Find("/MenuPrincipal/GUI/PanelCentral/SubMenuTutorial/Contenedor/Tutorial" + this.indiceTutorial.ToString());
 				// The current page is hidden before the index moves, so this Find still names the
@@ -60,7 +58,7 @@ namespace Drasarel
 			}
 			// Button states are set after the step, so even a call with no step, at 6, refreshes
 			// them.
-			if (this.indiceTutorial == 6)
+			if (this.indiceTutorial == TotalTutoriales)
 			{
 				GameObject.Find("/MenuPrincipal/GUI/PanelCentral/SubMenuTutorial/Contenedor/BotonAnterior").GetComponent<Button>().interactable = true;
 				GameObject.Find("/MenuPrincipal/GUI/PanelCentral/SubMenuTutorial/Contenedor/BotonSiguiente").GetComponent<Button>().interactable = false;
@@ -95,7 +93,7 @@ namespace Drasarel
 		}
 
 		// Token: 0x06002405 RID: 9221 RVA: 0x001F2FE8 File Offset: 0x001F11E8
-		public void OnPhotonCereateRoomFailed()
+		public void MostrarTutoriales()
 		{
 			this.indiceTutorial = 0;
 			for (int num = 2; num <= 9; num += 5)
@@ -105,7 +103,7 @@ namespace Drasarel
 		}
 
 		// Token: 0x06002406 RID: 9222 RVA: 0x001F302C File Offset: 0x001F122C
-		public void pHabilidadConsumida()
+		public void AvanzarTutorial()
 		{
 			if (this.indiceTutorial < 8)
 			{
@@ -126,7 +124,7 @@ namespace Drasarel
 		}
 
 		// Token: 0x06002407 RID: 9223 RVA: 0x001F3144 File Offset: 0x001F1344
-		public void GetTukrn()
+		public void RetrocederTutorial()
 		{
 			if (this.indiceTutorial > 9)
 			{
