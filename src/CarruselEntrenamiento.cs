@@ -10,7 +10,7 @@ namespace Drasarel{
 	/// </summary>
 	public class CarruselEntrenamiento : MonoBehaviour, IBeginDragHandler, IEndDragHandler {
 
-		private bool IsPulsado, seMueve;
+		private bool ArrastreTerminado, seMueve;
 		private int idSeleccionado, UltimoFoco, TotalElementos;
 
 		/// <summary>
@@ -29,7 +29,7 @@ namespace Drasarel{
 		private List<GameObject> ListaFotos;
 		private List<GameObject> ListaFotosBase;
 
-		private float DistanciaCogida, distancia, movimiento;
+		private float DistanciaMinima, distancia, movimiento;
 
 		private RectTransform contRT;
 
@@ -49,7 +49,7 @@ namespace Drasarel{
 
 			this.TotalElementos = 0;
 
-			this.IsPulsado = false;
+			this.ArrastreTerminado = false;
 			this.seMueve = false;
 			this.UltimoFoco = 0;
 
@@ -75,7 +75,7 @@ namespace Drasarel{
 
 			this.TotalElementos = 0;
 
-			this.IsPulsado = false;
+			this.ArrastreTerminado = false;
 			this.seMueve = false;
 			this.UltimoFoco = 0;
 		}
@@ -136,12 +136,12 @@ namespace Drasarel{
 		/// user drags.
 		/// </summary>
 		public void OnBeginDrag (PointerEventData eventData){
-			this.IsPulsado = false;
+			this.ArrastreTerminado = false;
 			this.seMueve = false;
 		}
 
 		public void OnEndDrag (PointerEventData eventData){
-			this.IsPulsado = true;
+			this.ArrastreTerminado = true;
 		}
 
 		/// <summary>
@@ -149,15 +149,15 @@ namespace Drasarel{
 		/// pictures, UltimoFoco is 0 and idSeleccionado keeps its previous value.
 		/// </summary>
 		private void BuscarCentrado(){
-			this.DistanciaCogida = float.PositiveInfinity;
+			this.DistanciaMinima = float.PositiveInfinity;
 
 			this.UltimoFoco = 0;
 
 			for (int i=0;i<this.TotalElementos;i++) {
 				
 					this.distancia=Mathf.Abs(this.Centro.transform.position.x-this.ListaCategorias[i].transform.position.x);
-					if(this.distancia<this.DistanciaCogida){
-						this.DistanciaCogida=this.distancia;
+					if(this.distancia<this.DistanciaMinima){
+						this.DistanciaMinima=this.distancia;
 						this.UltimoFoco=i;
 
 						this.idSeleccionado = this.Ids [i];
@@ -193,7 +193,7 @@ namespace Drasarel{
 		/// which is a gentler pull than Centrar.
 		/// </summary>
 		public void Animar(){
-			if (this.IsPulsado) {
+			if (this.ArrastreTerminado) {
 				BuscarCentrado ();
 
 				this.movimiento=(this.Centro.transform.position.x-this.ListaCategorias[this.UltimoFoco].transform.position.x)*0.1f;
@@ -204,7 +204,7 @@ namespace Drasarel{
 		}
 
 
-	public void ActivartPantallaBuscandoAdversario(){
+	public void ResetearParcial(){
 
 		for (int i=1; i < this.ListaFotos.Count; i=i+4){
 						Object.Destroy (this.ListaFotos [i]);
@@ -223,14 +223,14 @@ namespace Drasarel{
 
 			this.TotalElementos = 0;
 			
-			this.IsPulsado = false;
+			this.ArrastreTerminado = false;
 		this.seMueve = false;
 	this.UltimoFoco = 0;
 
 		}
 
 
-	public	void DameDatogsClasificacionEquipo(float MultiEscala){
+	public	void AgregarFantasmaColoreado(float MultiEscala){
 		GameObject agregado;
 			agregado = Instantiate(Resources.Load("which", typeof(GameObject)))as GameObject;
 			this.ListaFotos.Add (agregado);
@@ -244,7 +244,7 @@ namespace Drasarel{
 
 	}
 
-	public void Terim(int id, string nombreFoto, Sprite foto, float MultiEscala){
+	public void AgregarDesplazado(int id, string nombreFoto, Sprite foto, float MultiEscala){
 		GameObject agregado;
 		agregado = Instantiate(Resources.Load("a", typeof(GameObject)))as GameObject;
 		this.ListaFotosBase.Add (agregado);
@@ -261,8 +261,8 @@ namespace Drasarel{
 			this.Ids.Add (id);
 		}
 
-	public	void BotonVolvermAtrasAndroid(){
-	if (this.IsPulsado) {
+	public	void AnimarDesplazado(){
+	if (this.ArrastreTerminado) {
 		BuscarCentrado ();
 		
 		this.movimiento=(this.Centro.transform.position.x-this.ListaCategorias[this.UltimoFoco].transform.position.x)*0.22523543f;
