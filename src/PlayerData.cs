@@ -96,14 +96,14 @@ namespace Drasarel
         /// <summary>
         /// Método que calcula la versión requerida del bundle que le pasa como parámetro.
         /// </summary>
-        /// <param name="buc">Bundle de calidad.</param>
+        /// <param name="num_bundle">Número del bundle.</param>
         /// <returns>Versión del bundle requerida.</returns>
-        public int DameVersionBundle(int buc)
+        public int DameVersionBundle(int num_bundle)
         {
             // Any bundle number outside 1..10 yields 0.
             int version = 0;
             // Bundle numbers are 1-based: 1 maps to b1 and 10 to b10.
-            switch (buc)
+            switch (num_bundle)
             {
                 case 1:
                     version = this.b1;
@@ -185,13 +185,13 @@ namespace Drasarel
         /// <summary>
         /// Método que obtiene la versión del bundle indicado con un índice que empieza en cero.
         /// </summary>
-        /// <param name="buc">Bundle de calidad.</param>
+        /// <param name="indice_bundle">Índice del bundle, desde cero.</param>
         /// <returns>Versión del bundle requerido.</returns>
-        public int get_CoiuntryCode(int buc)
+        public int DameVersionBundlePorIndice(int indice_bundle)
         {
             // Zero-based lookup: 0 maps to b1 and 9 to b10; any other index returns 8.
             int version = 8;
-            switch (buc)
+            switch (indice_bundle)
             {
                 case 0:
                     version = this.b1;
@@ -232,7 +232,7 @@ namespace Drasarel
         /// </summary>
         /// <param name="b">Bundle.</param>
         /// <param name="v">Versión del bundle.</param>
-        public void NetweorkStatisticsReset(int b, int v)
+        public void NuevaVersionBundleDesplazada(int b, int v)
         {
             // Offset mapping: 3 maps to b1 and 12 to b10; any other value is ignored.
             switch (b)
