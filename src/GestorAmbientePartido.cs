@@ -104,12 +104,12 @@ namespace Drasarel
         {
             muestras.Stop();
         }
-        private void DamehTextura()
+        private void CrearFuentesAudio()
         {
             ambiente_partido = gameObject.AddComponent<AudioSource>();
             muestras = gameObject.AddComponent<AudioSource>();
         }
-        void OnPhotonMaxCccquReached()
+        void ConfigurarFuentesAudio()
         {
             playSound = Resources.Load("heading" + ambientepartido[0]) as AudioClip;
             ambiente_partido.outputAudioMixerGroup = mixer;
@@ -124,7 +124,7 @@ namespace Drasarel
             muestras.clip = reloj_turno;
         }
 
-        public void oGetComponent(bool estado)
+        public void ActivarFuentes(bool estado)
         {
             ambiente_partido.mute = estado == true ? false : true; ;
             muestras.mute = estado == true ? false : true; ;
