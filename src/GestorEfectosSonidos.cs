@@ -33,7 +33,7 @@ namespace Drasarel
 
     void Awake()
     {
-      effectsSource = gameObject.AddComponent<AudioSource>() as AudioSource;
+      effectsSource = gameObject.AddComponent<AudioSource>();
     }
 
     void Start()
@@ -143,7 +143,7 @@ namespace Drasarel
       effectsSource.PlayOneShot(caja_registradora, 1.0f);
     }
 
-    public void OnInitiwalizeFailed()
+    public void AudioFXRuletaPlayDuplicado()
     {
       effectsSource.clip = ruleta;
       effectsSource.loop = true;
