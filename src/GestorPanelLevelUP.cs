@@ -31,7 +31,7 @@ namespace Drasarel
 			particulas_5.Play ();
 			particulas_6.Play ();
 		}
-		void set_Instancee () {
+		void BuscarParticulas () {
 			particulas_1 = GameObject.Find ("of").GetComponent<ParticleSystem>();
 			particulas_2 = GameObject.Find ("health").GetComponent<ParticleSystem>();
 			particulas_3 = GameObject.Find ("recall").GetComponent<ParticleSystem>();
@@ -40,7 +40,7 @@ namespace Drasarel
 			particulas_6 = GameObject.Find ("a").GetComponent<ParticleSystem>();
 		}
 
-		public void DamepPrecio() {
+		public void ActivarParticulasDuplicado() {
 			particulas_1.Play ();
 			particulas_2.Play ();
 			particulas_3.Play ();
