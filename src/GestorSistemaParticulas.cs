@@ -42,17 +42,17 @@ namespace Drasarel
         /// <summary>
         /// Método que asigna a la variable privada fuente, la fuente por donde transcurre la bola.
         /// </summary>
-        /// <param name="c">La fuente por donde transcurre la bola.</param>
-        public void Fuente(GameObject c)
+        /// <param name="fuente">La fuente por donde transcurre la bola.</param>
+        public void Fuente(GameObject fuente)
         {
             // Only stores the reference; the particles stay where they are until Play runs.
-            this.fuente = c;
+            this.fuente = fuente;
         }
 
         /// <summary>
         /// Método que lanza el sistema de partículas en la posición de la fuente.
         /// </summary>
-        public void get_ResentReliableCommangds()
+        public void PlayDuplicado()
         {
             // Same steps as Play: position first, then Play, so the smoke starts at the source
             // rather than at the previous spot.
