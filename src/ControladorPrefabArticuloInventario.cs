@@ -8,7 +8,7 @@ namespace Drasarel{
 	public class ControladorPrefabArticuloInventario : MonoBehaviour {
 
 		private ControladorMenuPrincipal controlador_menu_principal;
-		private DatosInventario cuentaInventario;
+		private DatosInventario datosInventario;
 		private GestorSistemaParticulas sistemaParticulas;
         private bool yaActivado;
         private GestorEfectosSonidos gestorEfectosSonidos;
@@ -16,7 +16,7 @@ namespace Drasarel{
 
 		private void Awake(){
 
-			cuentaInventario = null;
+			datosInventario = null;
 
 			controlador_menu_principal = GameObject.Find("/MenuPrincipal").GetComponent<ControladorMenuPrincipal>();
             gestorEfectosSonidos = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
@@ -30,11 +30,11 @@ namespace Drasarel{
 		}
 
 		public DatosInventario DameProductoAsociado(){
-			return cuentaInventario;
+			return datosInventario;
 		}
 
-		public void ProductoAsociado(DatosInventario cuenta){
-			cuentaInventario = cuenta;
+		public void ProductoAsociado(DatosInventario datos){
+			datosInventario = datos;
 		}
 
 		public void SistemaParticulas(GestorSistemaParticulas emisor){
@@ -61,13 +61,13 @@ namespace Drasarel{
                 {
                     if (toggleOpcionEquipacion.isOn)
                     {
-                        controlador_menu_principal.ArticuloInventarioSeleccionado(cuentaInventario, this);
+                        controlador_menu_principal.ArticuloInventarioSeleccionado(datosInventario, this);
                         yaActivado = true;
                     }
                 }
                 else
                 {
-                    controlador_menu_principal.ArticuloInventarioSeleccionado(cuentaInventario, this);
+                    controlador_menu_principal.ArticuloInventarioSeleccionado(datosInventario, this);
                     yaActivado = true;
                 }
 			}
@@ -89,11 +89,11 @@ namespace Drasarel{
 		}
 
         public void ActivarMejoras(){
-            controlador_menu_principal.ActivarMejorasPanelComprarMejoraEquipacion(cuentaInventario);
+            controlador_menu_principal.ActivarMejorasPanelComprarMejoraEquipacion(datosInventario);
         }
 
         public void MostrarMejoras(){
-            controlador_menu_principal.MostrarMejorasPanelComprarMejoraEquipacion(cuentaInventario);
+            controlador_menu_principal.MostrarMejorasPanelComprarMejoraEquipacion(datosInventario);
         }
 
         public void AudioFX(int tipo)
@@ -114,7 +114,7 @@ namespace Drasarel{
           
         }
 
-        public void AudioFrXEfectoPanelCerrar(int tipo)
+        public void AudioFXBotonPrincipalOSecundario(int tipo)
         {
             // Only codes 0 and 5 play a sound here.
             switch (tipo)
