@@ -26,7 +26,7 @@ namespace Drasarel {
 		void Awake(){
 			controladorJuego = GameObject.Find ("/Juego").GetComponent<ControladorJuego> ();
 
-			textoCantDisponible = (Text)transform.Find ("Disponibles").GetComponent<Text> ();
+			textoCantDisponible = transform.Find ("Disponibles").GetComponent<Text> ();
 
 			toggleHabilidad = gameObject.GetComponent<Toggle> ();
 			toggleHabilidad.isOn = false;
