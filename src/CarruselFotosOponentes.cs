@@ -10,13 +10,13 @@ public class CarruselFotosOponentes : MonoBehaviour {
 	/// GestorApp is looked up once in Awake from the root object "/App", which must exist before
 	/// this component wakes.
 	/// </summary>
-	private GestorApp ga;
+	private GestorApp gestor_app;
 	private void Awake(){
-		this.ga =GameObject.Find("/App").GetComponent<GestorApp>();
+		this.gestor_app =GameObject.Find("/App").GetComponent<GestorApp>();
 	}
 
 	public void CarruselParado(){
-		this.ga.CarruselParadoPantallaBuscandoAdversario();
+		this.gestor_app.CarruselParadoPantallaBuscandoAdversario();
 	}
 }
 }
