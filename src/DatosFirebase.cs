@@ -98,7 +98,7 @@ namespace Drasarel
         private int mayor_logro_conseguido;
         private int total_equipaciones;
         private int total_formaciones;
-        private int mayor_id_habilidad_adc;
+        private int mayor_id_habilidad;
         private int posicion_equipo_en_clasificacion;
         private bool operacion_completa;
         private bool tienda_cargada;
@@ -141,7 +141,7 @@ namespace Drasarel
         private DatabaseReference reference_clasificacion;
         private DatabaseReference reference_contador_invitados;
         private DatabaseReference reference_contador_bot;
-        private DatabaseReference reference_contador_bots;
+        private DatabaseReference reference_equipos_bot;
         private const string REFERENCIA_JORNADAS = "jornadas";
         private const string REFERENCIA_ESTADISTICAS = "estadisticas";
         private const string REFERENCIA_LOGROS = "logros";
@@ -175,7 +175,7 @@ namespace Drasarel
             num_elementos_tienda = 0;
             inventario = null;
             categorias = null;
-            mayor_id_habilidad_adc = 1;
+            mayor_id_habilidad = 1;
             tienda_cargada = false;
         }
 
@@ -406,7 +406,7 @@ namespace Drasarel
         public Task<Estados> CargarBotAsync(int id_categoria)
         {
             datos_equipo_bot = null;           
-            return reference_contador_bots.OrderByChild("id_categoria").EqualTo(id_categoria).GetValueAsync().ContinueWith((task) =>
+            return reference_equipos_bot.OrderByChild("id_categoria").EqualTo(id_categoria).GetValueAsync().ContinueWith((task) =>
             {
                 if (task.IsCanceled)
                 {
@@ -456,7 +456,7 @@ namespace Drasarel
             return Task.Run(() =>
             {
                 string json = JsonUtility.ToJson(datos_equipo);
-                reference_contador_bots.Child(datos_equipo.id_equipo).SetRawJsonValueAsync(json);
+                reference_equipos_bot.Child(datos_equipo.id_equipo).SetRawJsonValueAsync(json);
             });
         }
 
@@ -491,7 +491,7 @@ namespace Drasarel
             codigo_operacion = Estados.ERROR;
             operacion_completa = false;
             DatabaseReference reference;
-            reference = reference_contador_bots.Child(id_equipo);
+            reference = reference_equipos_bot.Child(id_equipo);
             if (reference != null)
             {
                 reference.RemoveValueAsync().ContinueWith(task => {
@@ -638,7 +638,7 @@ namespace Drasarel
             reference_clasificacion = FirebaseDatabase.DefaultInstance.GetReference("clasificacion");
             reference_contador_invitados = FirebaseDatabase.DefaultInstance.GetReference("contador");
             reference_contador_bot = FirebaseDatabase.DefaultInstance.GetReference("contador_bot");
-            reference_contador_bots = FirebaseDatabase.DefaultInstance.GetReference("equipos_bot");
+            reference_equipos_bot = FirebaseDatabase.DefaultInstance.GetReference("equipos_bot");
             
             reference_contador_invitados.ValueChanged += NuevoValorContadorInvitados;
             reference_contador_bot.ValueChanged += NuevoValorContadorBot;
@@ -718,10 +718,10 @@ namespace Drasarel
                 }
                 else if (task_2.IsCompleted)
                 {
-                    string ref_downloab_url = imageRef.GetDownloadUrlAsync().ContinueWith(task_url => task_url.IsFaulted || task_url.IsCanceled ? "" : task_url.Result.ToString()).Result;
+                    string url_descarga = imageRef.GetDownloadUrlAsync().ContinueWith(task_url => task_url.IsFaulted || task_url.IsCanceled ? "" : task_url.Result.ToString()).Result;
                     foto_perfil = new FotoPerfil();
                     foto_perfil.id_equipo = id_equipo;
-                    foto_perfil.storage_ref = ref_downloab_url;
+                    foto_perfil.storage_ref = url_descarga;
                     string json = JsonUtility.ToJson(foto_perfil);
                     databaseReference.Child("fotos").Child(id_equipo).SetRawJsonValueAsync(json);
                     codigo_operacion = Estados.FOTO_REGISTRADA;
@@ -1440,7 +1440,7 @@ namespace Drasarel
 
         public int DameMayorIdHabilidad()
         {
-            return mayor_id_habilidad_adc;
+            return mayor_id_habilidad;
         }
 
         public void CargarInventario(string id_equipo)
@@ -1449,7 +1449,7 @@ namespace Drasarel
             num_elemento_inventario = 0;
             total_equipaciones = 0;
             total_formaciones = 0;
-            mayor_id_habilidad_adc = 1;
+            mayor_id_habilidad = 1;
             codigo_operacion = Estados.ERROR;
             operacion_completa = false;
             databaseReference.Child(REFERENCIA_INVENTARIO).Child(id_equipo).GetValueAsync().ContinueWith(task => {
@@ -1478,8 +1478,8 @@ namespace Drasarel
                         }else if(inventario_datos.tipo_producto == 1){
                             total_formaciones++;
                         }else if(inventario_datos.tipo_producto == 6){
-                            if(inventario_datos.id_producto > mayor_id_habilidad_adc){
-                                mayor_id_habilidad_adc = inventario_datos.id_producto;
+                            if(inventario_datos.id_producto > mayor_id_habilidad){
+                                mayor_id_habilidad = inventario_datos.id_producto;
                             }
                         }
                     }
@@ -1570,7 +1570,7 @@ namespace Drasarel
             codigo_operacion = Estados.ERROR;
             operacion_completa = false;
             string json = JsonUtility.ToJson(datos_equipo_bot);
-            reference_contador_bots.Child(datos_equipo_bot.id_equipo).SetRawJsonValueAsync(json);
+            reference_equipos_bot.Child(datos_equipo_bot.id_equipo).SetRawJsonValueAsync(json);
             codigo_operacion = Estados.EQUIPO_REGISTRADO;
             operacion_completa = true;
         }
@@ -2524,9 +2524,9 @@ namespace Drasarel
             RegistrarLogro(logro_equipo);
         }
 
-        public ProductoTienda DameProductoTienda(int nr)
+        public ProductoTienda DameProductoTienda(int pos)
         {
-            return tienda[nr];
+            return tienda[pos];
         }
 
         public void EliminarDatosInventarioPorPos(int pos)
