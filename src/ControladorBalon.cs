@@ -693,10 +693,10 @@ namespace Drasarel
         /// The body stays kinematic from Start until the match begins, so it does not move before
         /// then.
         /// </summary>
-        public void InicioPartido(int turnoPartido)
+        public void InicioPartido(int tipo)
         {
             rb.isKinematic = false;
-            tipoPartido = turnoPartido;
+            tipoPartido = tipo;
             balonActivo = true;
         }
 
@@ -766,13 +766,13 @@ namespace Drasarel
         /// </summary>
         public void NuevoEstadoBalon(Vector3 p, Vector3 v, int c)
         {
-            var picado = new EstadoPendiente();
-            picado.posicion = p;
-            picado.velocidad = v;
-            picado.final = false;
-            picado.id = c;
+            var estado = new EstadoPendiente();
+            estado.posicion = p;
+            estado.velocidad = v;
+            estado.final = false;
+            estado.id = c;
 
-            bolaEnMovimiento.Enqueue(picado);
+            bolaEnMovimiento.Enqueue(estado);
         }
 
         /// <summary>
@@ -781,21 +781,21 @@ namespace Drasarel
         /// </summary>
         public void EstadoFinalBalon(Vector3 p, Vector3 v, int c)
         {
-            var fading = new EstadoPendiente();
-            fading.posicion = p;
-            fading.velocidad = v;
-            fading.final = true;
-            fading.id = c;
+            var estado = new EstadoPendiente();
+            estado.posicion = p;
+            estado.velocidad = v;
+            estado.final = true;
+            estado.id = c;
 
-            bolaEnMovimiento.Enqueue(fading);
+            bolaEnMovimiento.Enqueue(estado);
 
             chocado = true;
         }
 
-        public void InicioPartidoCinematico(int turnoPartido)
+        public void InicioPartidoCinematico(int tipo)
         {
             rb.isKinematic = 1 == 1;
-            tipoPartido = turnoPartido;
+            tipoPartido = tipo;
             balonActivo = 3 != 0;
         }
 
