@@ -84,20 +84,20 @@ namespace Drasarel
             transform.RotateAround(transform.position, Vector3.up, rigidBody.velocity.magnitude * 100 * Time.fixedDeltaTime);
         }
 
-        public void IdChapa(int c)
+        public void IdChapa(int id_chapa)
         {
-            id = c;
+            id = id_chapa;
         }
-        public void EquipoChapa(int c)
+        public void EquipoChapa(int equipo)
         {
-            color_chapa = c;
+            color_chapa = equipo;
         }
-        public void PosicionFormacion(Vector3 c, Quaternion w)
+        public void PosicionFormacion(Vector3 posicion, Quaternion rotacion)
         {
             rigidBody.velocity *= 0.0f;
             rigidBody.angularVelocity *= 0.0f;
-            transform.position = c;
-            transform.rotation = w;
+            transform.position = posicion;
+            transform.rotation = rotacion;
         }
         /// <summary>
         /// Starts inactive and kinematic so physics and input are ignored until InicioPartido is
@@ -164,10 +164,10 @@ namespace Drasarel
             enviar_estado_final = true;
         }
 
-        public void InicioPartido(int c)
+        public void InicioPartido(int tipo)
         {
             rigidBody.isKinematic = false;
-            tipo_partido = c;
+            tipo_partido = tipo;
             chapa_inactiva = false;
         }
 
@@ -361,9 +361,9 @@ namespace Drasarel
             return rigidBody.velocity.magnitude < velocidadChapaParada;
         }
 
-        public void Disparar(Vector3 c)
+        public void Disparar(Vector3 fuerza_disparo)
         {
-            fuerza = c;
+            fuerza = fuerza_disparo;
             enMovimiento = true;
             DisparoRealizado();
         }
@@ -373,9 +373,9 @@ namespace Drasarel
             curvando = false;
         }
 
-        public void Curvar(Vector3 c)
+        public void Curvar(Vector3 curva)
         {
-            fuerza_curva = c;
+            fuerza_curva = curva;
             curvando = true;
         }
 
@@ -480,26 +480,26 @@ namespace Drasarel
             efecto_audio = true;
         }
 
-        public void NuevoEstadoChapa(Vector3 c, int w)
+        public void NuevoEstadoChapa(Vector3 posicion, int numero)
         {
             EstadoPendiente ep = new EstadoPendiente();
-            ep.posicion = c;
+            ep.posicion = posicion;
             // Ordinary updates are never final; only EstadoFinalChapa enqueues a final state.
             ep.final = false; // Cuando ocurre una colisión o se detiene el balón es un estado final
-            ep.id = w;
+            ep.id = numero;
             cola_estados_pendientes.Enqueue(ep);
         }
 
-        public void EstadoFinalChapa(Vector3 c, int w)
+        public void EstadoFinalChapa(Vector3 posicion, int numero)
         {
             // Once a final state has been applied, further final states for the same move are
             // ignored until InicializarVariables resets the flag.
             if(!estado_final)
             {
                 EstadoPendiente ep = new EstadoPendiente();
-                ep.posicion = c;
+                ep.posicion = posicion;
                 ep.final = true; // Cuando ocurre una colisión o se detiene el balón es un estado final
-                ep.id = w;
+                ep.id = numero;
                 cola_estados_pendientes.Enqueue(ep);
             }
         }
