@@ -112,7 +112,7 @@ namespace Drasarel{
 			jugadoresLocales = new GameObject[chapasPorEquipo];
 			for (int i = 0; i < chapasPorEquipo; i++) {
 				// Clonamos el prefab de jugador
-				jugadoresLocales[i] = (GameObject) Instantiate(prefab_jugador);
+				jugadoresLocales[i] = Instantiate(prefab_jugador);
 				// Ubicamos el clon en su posición
 				jugadoresLocales[i].transform.position = new Vector3(0, ALTURA_INICIO, 0);
 				// Añadimos el script de control responsable del jugador a su lista
@@ -123,7 +123,7 @@ namespace Drasarel{
 			jugadoresVisitantes = new GameObject[chapasPorEquipo];
 			for (int i = 0; i < chapasPorEquipo; i++) {
 				// Clonamos el prefab de jugador
-				jugadoresVisitantes[i] = (GameObject) Instantiate(prefab_jugador);
+				jugadoresVisitantes[i] = Instantiate(prefab_jugador);
 				jugadoresVisitantes[i].transform.position = new Vector3(0, ALTURA_INICIO, 0);
 				// La rotación se realiza al comienzo de la jugada
 				// Añadimos el script de control responsable del jugador a su lista
@@ -145,10 +145,10 @@ namespace Drasarel{
 
 				// The prefab must contain children named MarcadorTurno, Brillo, Sombra and Chapa,
 				// or Find returns null and this line throws.
-				marcasTurnoLocal[i] = (GameObject) jugadoresLocales[i].transform.Find ("MarcadorTurno").gameObject;
+				marcasTurnoLocal[i] = jugadoresLocales[i].transform.Find ("MarcadorTurno").gameObject;
 				marcasTurnoLocal[i].SetActive(false);
-				brillosLocales[i] = (GameObject) jugadoresLocales[i].transform.Find("Brillo").gameObject;
-				sombrasLocales[i] = (GameObject) jugadoresLocales[i].transform.Find("Sombra").gameObject;
+				brillosLocales[i] = jugadoresLocales[i].transform.Find("Brillo").gameObject;
+				sombrasLocales[i] = jugadoresLocales[i].transform.Find("Sombra").gameObject;
 
 				// Establecemos el id y si el jugador es visitante o local
 				controladoresJugadoresLocal[i].IdChapa(i);
@@ -164,10 +164,10 @@ namespace Drasarel{
 				jugadoresVisitantes[i].transform.parent = equipoVisitantePool.transform;
 				jugadoresVisitantes[i].layer = LAYER_EQUIPOVISITANTE;
 
-				marcasTurnoVisitante[i] = (GameObject) jugadoresVisitantes[i].transform.Find ("MarcadorTurno").gameObject;
+				marcasTurnoVisitante[i] = jugadoresVisitantes[i].transform.Find ("MarcadorTurno").gameObject;
 				marcasTurnoVisitante[i].SetActive(false);
-				brillosVisitantes[i] = (GameObject) jugadoresVisitantes[i].transform.Find("Brillo").gameObject;
-				sombrasVisitantes[i] = (GameObject) jugadoresVisitantes[i].transform.Find("Sombra").gameObject;
+				brillosVisitantes[i] = jugadoresVisitantes[i].transform.Find("Brillo").gameObject;
+				sombrasVisitantes[i] = jugadoresVisitantes[i].transform.Find("Sombra").gameObject;
 
 				// Establecemos el id y si el jugador es visitante o local
 				controladoresJugadoresVisitante[i].IdChapa(i);
@@ -244,7 +244,7 @@ namespace Drasarel{
 			MeshRenderer mr_jugador;
 			// Locales
 			for (int i = 0; i < jugadoresLocales.Length; i++) {
-				jugador = (GameObject)jugadoresLocales[i].transform.Find("Chapa").gameObject;
+				jugador = jugadoresLocales[i].transform.Find("Chapa").gameObject;
 				mr_jugador = jugador.GetComponent<MeshRenderer>();
 				// Accessing .material gives each piece its own material instance, so changing the
 				// texture here does not affect other renderers sharing the asset.
@@ -252,7 +252,7 @@ namespace Drasarel{
 			}
 			// Visitantes
 			for (int i = 0; i < jugadoresVisitantes.Length; i++) {
-				jugador = (GameObject)jugadoresVisitantes[i].transform.Find("Chapa").gameObject;
+				jugador = jugadoresVisitantes[i].transform.Find("Chapa").gameObject;
 				mr_jugador = jugador.GetComponent<MeshRenderer>();
 				mr_jugador.material.mainTexture = equipacionVisitante;
 			}
@@ -537,7 +537,7 @@ namespace Drasarel{
 
 			for (int i = 0; i < 3; i++) {
 				// Clonamos el prefab de jugador
-				jugadoresVisitantes[i] = (GameObject) Instantiate(prefab_jugador);
+				jugadoresVisitantes[i] = Instantiate(prefab_jugador);
 				// Posición en formación
 				jugadoresVisitantes[i].transform.position = new Vector3(	posicionPrimera.x, 																			
 																ALTURA_INICIO, 
@@ -550,10 +550,10 @@ namespace Drasarel{
 				jugadoresVisitantes[i].transform.parent = equipoVisitantePool.transform;
 				jugadoresVisitantes[i].layer = LAYER_EQUIPOVISITANTE;
 
-				marcasTurnoVisitante[i] = (GameObject) jugadoresVisitantes[i].transform.Find ("MarcadorTurno").gameObject;
+				marcasTurnoVisitante[i] = jugadoresVisitantes[i].transform.Find ("MarcadorTurno").gameObject;
 				marcasTurnoVisitante[i].SetActive(false);
-				brillosVisitantes[i] = (GameObject) jugadoresVisitantes[i].transform.Find("Brillo").gameObject;
-				sombrasVisitantes[i] = (GameObject) jugadoresVisitantes[i].transform.Find("Sombra").gameObject;
+				brillosVisitantes[i] = jugadoresVisitantes[i].transform.Find("Brillo").gameObject;
+				sombrasVisitantes[i] = jugadoresVisitantes[i].transform.Find("Sombra").gameObject;
 
 				// Establecemos el id y si el jugador es visitante o local
 				controladoresJugadoresVisitante[i].IdChapa(i);
