@@ -21,7 +21,7 @@ namespace Drasarel
         private bool enMovimiento = false;
         private bool mover_marcador_turno = false;
         private bool chapa_inactiva = false;
-        private bool moverse = false;
+        private bool girar = false;
         private bool curvando = false;
         private bool efecto_visual = false;
         private bool efecto_audio = false;
@@ -135,7 +135,7 @@ namespace Drasarel
         {
             rigidBody.velocity *= 0.0f;
             rigidBody.angularVelocity *= 0.0f;
-            moverse = false;
+            girar = false;
             curvando = false;
             rebote_muro = false;
             enMovimiento = false;
@@ -263,10 +263,10 @@ namespace Drasarel
                     {
                         CurvarTrayectoria();
                     }
-                    else if(moverse)
+                    else if(girar)
                     {
                         rigidBody.angularVelocity = new Vector3(0.0f, rigidBody.velocity.magnitude * SignoGiro(), 0.0f);
-                        moverse = false;
+                        girar = false;
                     }
 
                     // The final state is sent once; after that no more ordinary updates go out for
@@ -323,10 +323,10 @@ namespace Drasarel
                 {
                     CurvarTrayectoria();
                 }
-                else if(moverse)
+                else if(girar)
                 {
                     rigidBody.angularVelocity = new Vector3(0.0f, rigidBody.velocity.magnitude * SignoGiro(), 0.0f);
-                    moverse = false;
+                    girar = false;
                 }
             }
         }
@@ -420,7 +420,7 @@ namespace Drasarel
                 }
                 else
                 {
-                    moverse = true;
+                    girar = true;
                 }
             }
             
