@@ -15,8 +15,8 @@ using static Drasarel.Tests.Partida;
 
 namespace Drasarel.Tests
 {
-    /// <summary>The menu's jobs 15-20 (friends, challenges, competitions, training, standings, settings) and the services'
-    /// jobs 31-33 (analytics, store prices, profile photo), through the scene the start builds.</summary>
+    /// <summary>The menu's friends, challenges, competitions, training, standings and settings, and the services'
+    /// analytics, store prices and profile photo, through the scene the start builds.</summary>
     public class MenuSocialTests
     {
         const string Menu = "/MenuPrincipal";

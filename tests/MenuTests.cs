@@ -12,7 +12,7 @@ using static Drasarel.Tests.Partida;
 
 namespace Drasarel.Tests
 {
-    /// <summary>The main menu's jobs 8-14 (start-up, navigation, shop, offers, inventory, kit upgrades, gifts),
+    /// <summary>The main menu's start-up, navigation, shop, offers, inventory, kit upgrades and gifts,
     /// through the scene the start builds, from a new guest team in Spanish.</summary>
     public class MenuTests
     {
@@ -50,7 +50,7 @@ namespace Drasarel.Tests
             Tocar("MenuTienda", null, 5f);
         }
 
-        // ---- start-up (job 8) ----
+        // ---- start-up ----
 
         [Fact]
         public void TheFirstMenuShowsTheBalanceTheTutorialAndTheWelcomePack()
@@ -136,7 +136,7 @@ namespace Drasarel.Tests
             Assert.False(GameObject.Find("/App/Paneles/FondoBloqueo").activeSelf);
         }
 
-        // ---- navigation (job 9) ----
+        // ---- navigation ----
 
         static Animator Gui() { return GameObject.Find("/MenuPrincipal/GUI").GetComponent<Animator>(); }
 
@@ -184,7 +184,7 @@ namespace Drasarel.Tests
             Assert.Null(GameObject.Find("/MenuPrincipal/GUI/PanelCentral/PanelBrillosMenu").GetComponent<Animator>().currentState);
         }
 
-        // ---- offers (job 11) ----
+        // ---- offers ----
 
         const string OfertaKit = Paneles + "PanelesDinamicos/oferta_equipacion";
 
@@ -254,7 +254,7 @@ namespace Drasarel.Tests
             Assert.Empty(Articulos(8));
         }
 
-        // ---- shop (job 10) ----
+        // ---- shop ----
 
         [Fact]
         public void TheShopSellsAKitForCoinsAndMovesItToTheInventory()
@@ -337,7 +337,7 @@ namespace Drasarel.Tests
             Assert.Equal(10, Equipo().billetes);
         }
 
-        // ---- inventory (job 12) ----
+        // ---- inventory ----
 
         [Fact]
         public void TheInventoryEquipsAKitAndAFormationAndADrinkGivesEnergy()
@@ -386,7 +386,7 @@ namespace Drasarel.Tests
             Assert.True(GameObject.Find(Paneles + "PanelCompraRealizada/Ventana/Botonera3/BotonUsar").GetComponent<Button>().interactable);
         }
 
-        // ---- kit upgrades (job 13) ----
+        // ---- kit upgrades ----
 
         [Fact]
         public void AKitWithEnoughGoalsIsUpgradedForCoins()
@@ -429,7 +429,7 @@ namespace Drasarel.Tests
             Assert.Equal(1, Articulos(2).Single().GetProperty("fuerza").GetInt32());
         }
 
-        // ---- gifts (job 14) ----
+        // ---- gifts ----
 
         [Fact]
         public void GiftsGiveFreeCoinsHourlyAndCoinsForAVideo()

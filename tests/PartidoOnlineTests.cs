@@ -9,7 +9,7 @@ using static Drasarel.Tests.Partida;
 
 namespace Drasarel.Tests
 {
-    /// <summary>Match jobs 26-30 through the scene the start builds: the online match (the other player's part played
+    /// <summary>The match's parts through the scene the start builds: the online match (the other player's part played
     /// through the Photon stand-in), the rewards, the in-match menus and skills, the tutorial and the cameras.</summary>
     public class PartidoOnlineTests
     {
@@ -116,7 +116,7 @@ namespace Drasarel.Tests
             return false;
         }
 
-        // ---- job 26: online match over Photon ----
+        // ---- online match over Photon ----
 
         [Fact]
         public void AnOnlineMatchPassesTheTurnsOverRpcs()
@@ -179,7 +179,7 @@ namespace Drasarel.Tests
             Assert.False(PhotonNetwork.inRoom);
         }
 
-        // ---- job 27: rewards ----
+        // ---- rewards ----
 
         [Fact]
         public void ADrawAndAWinGiveTheirRewardsShownOnTheResultScreen()
@@ -254,7 +254,7 @@ namespace Drasarel.Tests
             Assert.Contains("\"puntuacion\":" + Liga().puntos_ganador + ",", Partida.Nodo("clasificacion/" + jornada.id + "/1/B0001"));
         }
 
-        // ---- job 28: pause menu, formation, emoticons, the pump skill, audio ----
+        // ---- pause menu, formation, emoticons, the pump skill, audio ----
 
         [Fact]
         public void ThePauseMenuEmoticonsAndThePumpSkillInAMatch()
@@ -307,7 +307,7 @@ namespace Drasarel.Tests
             Assert.False(GameObject.Find(Gui + "HUDBotones/BotonEmoticonos").GetComponent<Toggle>().isOn);
         }
 
-        // ---- job 29: the first-match tutorial ----
+        // ---- the first-match tutorial ----
 
         [Fact]
         public void TheTutorialRepeatsAMissAndPassesItsThreeLevelsOnGoals()
@@ -355,7 +355,7 @@ namespace Drasarel.Tests
             Assert.True(GameObject.Find(paginas + "/Contenedor/BotonSiguiente").GetComponent<Button>().interactable);
         }
 
-        // ---- job 30: the cameras ----
+        // ---- the cameras ----
 
         [Fact]
         public void TheCameraFliesInToTheKickOffAndTheButtonCyclesTheViews()
