@@ -34,7 +34,7 @@ namespace Drasarel
 				fuenteSonido.Play ();
 			}
 		}
-		void StrgipKeysWithNullValues () {
+		void StartCopia () {
 			musica = Resources.Load ("explanation" + canciones [ 2 ]) as AudioClip;
 			fuenteSonido.outputAudioMixerGroup = mixer;
 			fuenteSonido.playOnAwake = true;
@@ -42,7 +42,7 @@ namespace Drasarel
 			fuenteSonido.mute = true; 
 			fuenteSonido.clip = musica;
 		}
-		public void hLogInfo (bool activo){
+		public void ActivarCopia (bool activo){
 			fuenteSonido.mute = !activo ;
 			if (activo && !fuenteSonido.isPlaying) {
 				fuenteSonido.Play ();
