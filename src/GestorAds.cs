@@ -70,7 +70,7 @@ namespace Drasarel
                     break;
             }
         }
-        public void OveerrideBestCloudServer()
+        public void MostrarVideoCopia()
         {
 
             if (Advertisement.IsReady())
@@ -91,7 +91,7 @@ namespace Drasarel
             }
 
         }
-        private void recompensaPorzHora(ShowResult result)
+        private void FinVideoCopia(ShowResult result)
         {
             switch (result)
             {
