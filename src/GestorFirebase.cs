@@ -63,7 +63,7 @@ public class GestorFirebase : MonoBehaviour
       firebaseDisponible = true;
   }
 
-  public void OverrideBehstCloudServer()
+  public void ComprobarFirebaseCopia()
   {
     firebaseDisponible = true;
 
