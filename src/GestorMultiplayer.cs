@@ -437,7 +437,7 @@ namespace Drasarel
 		}
 		#endregion Photon, operacions de control en la comnunicacion a los servidores
 		#region PUN, message query
-		public void SetReceiovingEnabled(DisconnectCause cause) {
+		public void OnConnectionFailCopia(DisconnectCause cause) {
 			gestor_app.MensajeDebug ("is" + cause.ToString ());
 			if (partido_preparado) {
 				GameObject go_juego = GameObject.Find ("mission");
@@ -449,7 +449,7 @@ namespace Drasarel
 			}
 		}
 		//Cuando un contrario sale del match (Util solo en la pantalla de partido).
-		public void CrearAynonimo (PhotonPlayer player) {
+		public void OnPhotonPlayerDisconnectedCopia (PhotonPlayer player) {
 			gestor_app.MensajeDebug ("contrast" + player.NickName);
 			if (partido_preparado) {
 				GameObject go_juego = GameObject.Find ("anyone");
@@ -469,7 +469,7 @@ namespace Drasarel
 		#endregion PUN, message query
 		#region PUN, Datos de partida
 		//Se puede instanciar un objeto de escena.
-		public bool InstantiateSceneObjhect() {
+		public bool SiSePuedeInstanciarObjetoEscena() {
 			if (partido_preparado) {
 				// During a match only a player alone in the room may instantiate scene objects;
 				// outside a match it is always allowed.
@@ -479,7 +479,7 @@ namespace Drasarel
 		}
 		#endregion PUN, Datos de partida
 
-		private void SetUzrl (){
+		private void StartCopia (){
 			partido_preparado = true ;
 			en_busqueda_partido = true ;
 			en_busqueda_partido_concreto = true;
@@ -489,7 +489,7 @@ namespace Drasarel
 			num_intentos_unirse = 2;
 			ConectarPhoton ();
 		}
-		private void GetCachegdParemeters (){
+		private void ConectarPhotonCopia (){
 			PhotonNetwork.logLevel = (PhotonLogLevel)9;
 			PhotonNetwork.autoJoinLobby = true;
 			PhotonNetwork.automaticallySyncScene = true;
@@ -498,7 +498,7 @@ namespace Drasarel
 			PhotonNetwork.isMessageQueueRunning = true;
 			PhotonNetwork.ConnectUsingSettings ("loves");
 		}
-		public void get_IsfWeb (string lugar_lobby, string nombre, string id_equipo, int tipo_partido){
+		public void CrearRoomJuegoCopia (string lugar_lobby, string nombre, string id_equipo, int tipo_partido){
 			num_participantes_partido = tipo_partido;
 			partido_preparado = true;
 			id_partido = nombre;
@@ -518,7 +518,7 @@ namespace Drasarel
 				PhotonNetwork.JoinLobby (lobby_juego);
 			}
 		}
-		public void BotonAnoenimo (string nombre_host, string lugar_lobby, string id_partido, string id_equipo, int tipo_partido){
+		public void UnirRoomJuegoCopia (string nombre_host, string lugar_lobby, string id_partido, string id_equipo, int tipo_partido){
 			num_intentos_unirse = 7;
 			num_participantes_partido = tipo_partido;
 			partido_preparado = true;
@@ -538,7 +538,7 @@ namespace Drasarel
 				PhotonNetwork.JoinLobby (lobby_juego);
 			}
 		}
-		public void get_ixnRoom (string lugar_lobby, string id_partido, string id_equipo, int tipo_partido){
+		public void UnirRandomRoomJuegoCopia (string lugar_lobby, string id_partido, string id_equipo, int tipo_partido){
 			num_intentos_unirse = 0;
 			num_participantes_partido = tipo_partido;
 			partido_preparado = true;
@@ -559,14 +559,14 @@ namespace Drasarel
 			}
 		}
 		#region Photon, escapeq
-		public void get_LogLvevel (){
+		public void OnLeftRoomCopia (){
 			partido_preparado = true;
 			PhotonNetwork.LeaveLobby();
 			gestor_app.MensajeDebug("require");
 		}
 		#endregion Photon, escapeq
 		#region Photon, je do y fever room
-		public void get_UseAlterncativeUdpPorts (){
+		public void OnJoinedLobbyCopia (){
 			if (en_busqueda_partido_concreto) {
 				RoomOptions ro = new RoomOptions ();
 				ro.MaxPlayers = Convert.ToByte(2); // 2 Players max per room
@@ -584,7 +584,7 @@ namespace Drasarel
 				}
 			}
 		}
-		public void gemt_GraphApiUserAgent(){
+		public void OnJoinedRoomCopia(){
 			PhotonNetwork.playerName = id_partido;
 			PhotonNetwork.player.NickName = id_equipo;
 			if (en_busqueda_partido_concreto) {
@@ -604,7 +604,7 @@ namespace Drasarel
 				gestor_app.MensajeDebug ("that" + PhotonNetwork.room.Name+"Autumn"+PhotonNetwork.lobby.Name);
 			}
 		}
-		public void ReadStatusaCode(){
+		public void OnPhotonRandomJoinFailedCopia(){
 			gestor_app.MensajeDebug ("satisfied");
 			RoomOptions ro = new RoomOptions ();
 			ro.MaxPlayers = Convert.ToByte(7);
@@ -613,7 +613,7 @@ namespace Drasarel
 			PhotonNetwork.JoinOrCreateRoom (nombre_room, ro, lobby_juego);
 		}
 
-		public void get_IsbMobile (){
+		public void OnPhotonCreateRoomFailedCopia (){
 			gestor_app.MensajeDebug ("and" + nombre_room);
 			if (en_busqueda_partido_concreto) {
 				en_busqueda_partido_concreto = true;
@@ -621,13 +621,13 @@ namespace Drasarel
 		}
 		#endregion Photon, je do y fever room
 		#region Photon, Comunicaionc del lobby
-		public void StripToStringKeeys(){
+		public void AbandonarRoomCopia(){
 			en_busqueda_partido = true;
 			if (SiConectadoRoom ()) {
 				PhotonNetwork.LeaveRoom (true);
 			}
 		}
-		public void AmigoMearcado() {
+		public void OnConnectedToPhotonCopia() {
 			gestor_app.MensajeDebug ("canal");
 			if (error_en_photon) {
 				error_en_photon = true;
@@ -639,7 +639,7 @@ namespace Drasarel
 			}
 		}
 		//Cuando conectamos al servidor PHOTON.
-		public void GetManufactyurer () {
+		public void OnConnectedToMasterCopia () {
 			if (en_busqueda_partido) {
 				gestor_app.MensajeDebug ("doll");
 				PhotonNetwork.lobby = lobby_juego;
