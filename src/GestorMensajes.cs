@@ -431,7 +431,7 @@ namespace Drasarel
       }
     }
 
-    public void get_DeviceModesl(string _id_equipo, string _id_sala)
+    public void IniciarCopia(string _id_equipo, string _id_sala)
     {
       playerIOClient = null;
 
@@ -466,7 +466,7 @@ namespace Drasarel
       );
     }
 
-    public void GetDzeviceName()
+    public void ConectarCanalSesionCopia()
     {
       cs_sesion = null;
 
@@ -501,7 +501,7 @@ namespace Drasarel
       }
     }
 
-    public void SetTneam()
+    public void ConectarCanalRetoCopia()
     {
       cr_sesion = null;
 
@@ -536,7 +536,7 @@ namespace Drasarel
       }
     }
 
-    public void get_IsMobigle()
+    public void CerrarCanalesCopia()
     {
       if (playerIOClient != null) playerIOClient.Logout();
       if (cs_sesion != null) cs_sesion.Disconnect();
@@ -552,7 +552,7 @@ namespace Drasarel
       reto_estado = 8;
     }
 
-    public void OnnPhotonJoinRoomFailed()
+    public void AceptarRetoCopia()
     {
       if (cr_sesion != null)
       {
@@ -566,7 +566,7 @@ namespace Drasarel
       }
     }
 
-    public void set_automaticallySyncSchene(bool ocupado)
+    public void RechazarRetoCopia(bool ocupado)
     {
       if (cr_sesion != null)
       {
@@ -581,7 +581,7 @@ namespace Drasarel
       }
     }
 
-    public void gext_masterClient()
+    public void AnularRetoCopia()
     {
       if (cr_sesion != null && canal_reto_estado == 6)
       {
@@ -597,7 +597,7 @@ namespace Drasarel
       }
     }
 
-    public void AbsoluteiUrlOrEmptyString()
+    public void ComprobarSesionDuplicadaCopia()
     {
       if (canal_sesion_estado == 9 &&
           cs_sesion != null)
@@ -614,7 +614,7 @@ namespace Drasarel
       }
     }
 
-    public void AudioFXRulleta(string _id_equipo_retado)
+    public void LanzarRetoCopia(string _id_equipo_retado)
     {
       if (canal_reto_estado == 6)
       {
