@@ -255,13 +255,13 @@ namespace Drasarel
             }
         }
 
-        public string sets_PrefabPool(string get_Enabled)
+        public string DamePrecioCopia(string id_producto)
         {
-            Product prod = controller.products.WithID(get_Enabled);
+            Product prod = controller.products.WithID(id_producto);
             this.localizacion = prod.metadata.localizedDescription;
             return prod.metadata.localizedPriceString;
         }
-        public void gets_DeviceType()
+        public void IniciarTiendaCopia()
         {
             this.cg.MensajeDebug("toy");
             var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance(), new IPurchasingModule[1]);
@@ -347,13 +347,13 @@ namespace Drasarel
             }
         }
 
-        public void get_GraphApiUpserAgent(Product product, PurchaseFailureReason failureReason)
+        public void OnPurchaseFailedCopia(Product product, PurchaseFailureReason failureReason)
         {
             this.cg.MensajeDebug("Ellen" +  failureReason);
             this.cg.CompraFallida();
         }
 
-        public void get_xCrcCheckEnabled(ProductoGoogleStore pgs, DatosOferta ofe)
+        public void ComprarProductoCopia(ProductoGoogleStore pgs, DatosOferta ofe)
         {
             this.ofer = ofe;
             this.productoComprar = pgs;
