@@ -32,7 +32,7 @@ namespace Drasarel
         /// <summary>
         /// Referencia al objeto que tiene los datos de Firebase.
         /// </summary>
-        private DatosFirebase gd;
+        private DatosFirebase datosFirebase;
 
         /// <summary>
         /// Referencia al objeto de la oferta que quiere comprar.
@@ -64,7 +64,7 @@ namespace Drasarel
             // Both lookups run in Awake so IniciarTienda can read the catalogue from Firebase data
             // without searching again.
             this.cg = GameObject.Find("/App").GetComponent<GestorApp>();
-            this.gd = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
+            this.datosFirebase = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
             // A null controller means the store is not initialised yet; TiendaIniciada and
             // ComprarProducto rely on this.
             this.controller = null;
@@ -108,12 +108,12 @@ namespace Drasarel
             var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
             //LE DAMOS DE ALTA TODOS LOS PRODUCTOS QUE HAY AHORA MISMO DISPONIBLES
             //PRODUCTOS TIENDA
-            int num_productos_tienda = this.gd.DameNumElementosTienda();
+            int num_productos_tienda = this.datosFirebase.DameNumElementosTienda();
             // Every shop entry with a Google Play id is registered as consumable so it can be
             // bought repeatedly; entries without one are skipped.
             for (int pro = 0; pro < num_productos_tienda; pro++)
             {
-                ProductoTienda prod = this.gd.DameProductoTienda(pro);
+                ProductoTienda prod = this.datosFirebase.DameProductoTienda(pro);
                 if (!string.IsNullOrEmpty(prod.id_google_store))
                 {
                     builder.AddProduct(prod.id_google_store, UnityEngine.Purchasing.ProductType.Consumable,
@@ -125,10 +125,10 @@ namespace Drasarel
                 }
             }
             //OFERTA
-            int num_ofertas = this.gd.DameNumOfertas();
+            int num_ofertas = this.datosFirebase.DameNumOfertas();
             for (int or = 0; or < num_ofertas; or++)
             {
-                DatosOferta o = this.gd.DameDatosOferta(or);
+                DatosOferta o = this.datosFirebase.DameDatosOferta(or);
                 // Offers are registered only when available, and both the current and
                 // previous-price ids are added so each price can be shown and bought.
                 if (o != null && o.disponible)
@@ -269,10 +269,10 @@ namespace Drasarel
 
             //LE DAMOS DE ALTA TODOS LOS PRODUCTOS QUE HAY AHORA MISMO DISPONIBLES
             //PRODUCTOS TIENDA
-            int num_productos_tienda = this.gd.DameNumElementosTienda();
+            int num_productos_tienda = this.datosFirebase.DameNumElementosTienda();
             for (int pro = 7; pro < num_productos_tienda; pro += 2)
             {
-                ProductoTienda prod = this.gd.DameProductoTienda(pro);
+                ProductoTienda prod = this.datosFirebase.DameProductoTienda(pro);
                 if (!string.IsNullOrEmpty(prod.id_google_store))
                 {
                     string[] tiendas = new string[8];
@@ -286,10 +286,10 @@ namespace Drasarel
                 }
             }
             //OFERTA
-            int num_ofertas = this.gd.DameNumOfertas();
+            int num_ofertas = this.datosFirebase.DameNumOfertas();
             for (int or = 1; or < num_ofertas; or += 3)
             {
-                DatosOferta o = this.gd.DameDatosOferta(or);
+                DatosOferta o = this.datosFirebase.DameDatosOferta(or);
                 if (o != null && o.disponible)
                 {
                     if (!string.IsNullOrEmpty(o.id_google_store))
