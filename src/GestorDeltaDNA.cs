@@ -752,7 +752,7 @@ namespace Drasarel
 				
 				
 				
-				public void set_MaxResendsBeforeDidsconnect(int index, string titulo
+				public void ftueLandmarkCopia(int index, string titulo
 	                                          , DatosEquipo datosEquipo
 	                                       , EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{					
@@ -769,7 +769,7 @@ namespace Drasarel
 					}
 				}
 				
-				public void AbsoluteUrlOrEmqptyString(int index, string lah, string titulo
+				public void ftueLandmarkOpcionCopia(int index, string ftueName, string titulo
 					, DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{					
 					// Shares the tutorial step gate and counter with the ftueLandmark methods.
@@ -779,21 +779,21 @@ namespace Drasarel
 						CargarParametrosComunesEventos(ev, datosEquipo, datosEstadisticasEquipo
 	                                               , datosClasificacion);							
 						ev.AddParam("exchange",index);
-						ev.AddParam("happily",lah);
+						ev.AddParam("happily",ftueName);
 						ev.AddParam("itself",titulo);
 						Singleton<DDNA>.Instance.RecordEvent(ev);
 						ultimoPasoFtue=index;
 					}
 				}
 				
-				private void OiverrideBestCloudServer()
+				private void AwakeCopia()
 				{
 					gestorApp = GameObject.Find("rocky").GetComponent<GestorApp>();
 					datosFirebase = GameObject.Find("with").GetComponent<DatosFirebase>();
 					ultimoPasoFtue = 6;
 				}
 				
-				private string get_FacebooqkDomain(GameEvent ev, DatosCompeticion datosCompeticion)
+				private string missionNameCopia(GameEvent ev, DatosCompeticion datosCompeticion)
 				{
 					string missionName = null; 		
 
@@ -823,7 +823,7 @@ namespace Drasarel
 					return missionName;
 				}
 				
-				public void OpenStrveam(string productName, string productID, string productName2, int productAmount
+				public void recompensaPorHoraCopia(string productName, string productID, string productName2, int productAmount
 					, DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{				
 					var ev = new GameEvent("is");
@@ -836,7 +836,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);				
 				}
 				
-				public void LogDebuig(string productName, string productID, string productName2, int productAmount
+				public void apuestasCopia(string productName, string productID, string productName2, int productAmount
 					, DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{					
 					var ev = new GameEvent("loves");
@@ -849,7 +849,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);				
 				}
 				
-				public void get_gGraphUrl(string productName, string productID, string productName2, int productAmount
+				public void buyOfferCopia(string productName, string productID, string productName2, int productAmount
 					, DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{					
 					var ev = new GameEvent("grandmother");
@@ -862,7 +862,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);				
 				}
 				
-				public void LoginPorTokenFacebojok(string productName, string productID, string productName2, int productAmount
+				public void dailyfreeRewardCopia(string productName, string productID, string productName2, int productAmount
 					, DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{				
 					var ev = new GameEvent("donkey");
@@ -876,7 +876,7 @@ namespace Drasarel
 				}
 				
 				
-				public void RegistrboDrasarel(string productName, int productAmount
+				public void missionRewardedCopia(string productName, int productAmount
 	                                        , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 					, DatosClasificacion datosClasificacion, DatosCompeticion datoscompeticion)
 				{				
@@ -890,7 +890,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);					
 				}
 				
-				public void AudioFXBotonAcelptar(string productName, string productID, DatosEquipo datosEquipo
+				public void useAbilityCopia(string productName, string productID, DatosEquipo datosEquipo
 	                                       	, EstadisticaEquipo datosEstadisticasEquipo
 					, DatosClasificacion datosClasificacion, DatosCompeticion datosCompeticion)
 				{
@@ -906,7 +906,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);				
 				}
 				
-				public void RainseEvent(string productName, string productID, int productAmount
+				public void takeDrinkCopia(string productName, string productID, int productAmount
 	                                        , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 					, DatosClasificacion datosClasificacion)
 				{								
@@ -920,7 +920,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);					
 				}
 
-				private void OnPrhotonCreateRoomFailed(GameEvent ev, string targetBalanceName, string targetImageName
+				private void CargarParametrosComunesTransaccionCopia(GameEvent ev, string targetBalanceName, string targetImageName
 			                                     , string targetShadow	, string productName, string productID, string productsReceivedName
 				                                     , int productAmount, int dollarsSpent, int goldReceived, int realCurrencySpent) {
 					ev.AddParam("occur", targetBalanceName);
@@ -953,7 +953,7 @@ namespace Drasarel
 					ev.AddParam("example", new Product().SetRealCurrency("slip", realCurrencySpent));								
 				}
 
-				public void SerializePqhotonPlayer(int index, string titulo, DatosEquipo datosEquipo
+				public void mostrarOfertaCopia(int index, string titulo, DatosEquipo datosEquipo
 	                                     , EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{					
 					var ev = new GameEvent("tobacco");
@@ -962,7 +962,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 				
-				public void SiConectadopRoom(DatosEquipo datosEquipo
+				public void leveoEquipoCopia(DatosEquipo datosEquipo
 	                                         , EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{				
 					var ev = new GameEvent("Autumn");
@@ -971,7 +971,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 				
-				public void AsmigoMarcado(string productName, string productID, int productName2, int productAmount
+				public void transactionCopia(string productName, string productID, int productName2, int productAmount
 	                                        , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 					, DatosClasificacion datosClasificacion)
 				{					
@@ -985,7 +985,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);					
 				}
 				
-				public void DeiserializeMessage(string targetBalanceName, string targetImageName
+				public void buyCopia(string targetBalanceName, string targetImageName
 				                    , string targetShadow, int targetShadowAmount, string  productName, int productAmount
 				                    , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 	                                   , DatosClasificacion datosClasificacion)
@@ -1001,7 +1001,7 @@ namespace Drasarel
 						Singleton<DDNA>.Instance.RecordEvent(ev);					
 				}
 
-				public void OnStatehExit(int productAmount, DatosEquipo datosEquipo
+				public void customADSuccessCopia(int productAmount, DatosEquipo datosEquipo
 	                           , EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 				{					
 					var ev = new GameEvent("Danny");
@@ -1019,7 +1019,7 @@ namespace Drasarel
 
 				}
 
-				public void get_masterClienit(string missionStatus, string missionID
+				public void changeFormationCopia(string missionStatus, string missionID
 	                              	, DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo, 
 	                              	DatosClasificacion datosClasificacion)
 				{					
@@ -1031,7 +1031,7 @@ namespace Drasarel
 		}
 		
 		
-		public void get_NetworkStatisticosEnabled(string name, string uniqueIdentifier
+		public void changeCameraCopia(string name, string uniqueIdentifier
 		                                          , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 		                                          , DatosClasificacion datosClasificacion)
 				{					
@@ -1043,7 +1043,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 				
-				public void fbea07ff81295f6cf17ddf3b7m5349dea(string titulo) 
+				public void socialActionCopia(string titulo) 
 				{
 					var ev=new GameEvent("palace");
 					CargarParametrosComunesEventos(ev,null,null,null);
@@ -1056,7 +1056,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 		
-				public void hGetPlatform(DatosEquipo datosEquipo
+				public void customADInterruptCopia(DatosEquipo datosEquipo
 	                       	, EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion)
 		{					
 					var ev=new GameEvent("plates");
@@ -1069,7 +1069,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 		
-		public void DeszerializeVector2(DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
+		public void customADServedCopia(DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 		                                , DatosClasificacion datosClasificacion)
 				{		
 
@@ -1082,7 +1082,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 		}
 		
-				public void DeserializeVectxor3(DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
+				public void customADRequestCopia(DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 		                                , DatosClasificacion datosClasificacion)
 				{
 					var ev=new GameEvent("exist");
@@ -1093,7 +1093,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 
-				public void BotonNoPanelImportarAnonimxo(DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
+				public void customADFailCopia(DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 	                                                	, DatosClasificacion datosClasificacion)
 				{				
 					var ev=new GameEvent("shaking");
@@ -1105,7 +1105,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 				
-				public void OnIcnitialized(
+				public void ftueLandmarkMarcadoresCopia(
 						int index
 						, string titulo, int productName, int productAmount
 	                                        , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
@@ -1126,7 +1126,7 @@ namespace Drasarel
 					} 
 				}
 				
-				public void get_GrayphUrl(int index, string titulo, string opcion
+				public void ftueLandmarkTipoPartidoCopia(int index, string titulo, string opcion
 						, DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo
 						, DatosClasificacion datosClasificacion)
 				{								
@@ -1143,7 +1143,7 @@ namespace Drasarel
 					}			
 				}
 		
-				public void EmsperarConexion(int index, string titulo, int productName
+				public void ftueLandmarkIntentosCopia(int index, string titulo, int productName
 	                                     , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo,
 		 									DatosClasificacion datosClasificacion)
 				{					
@@ -1160,7 +1160,7 @@ namespace Drasarel
 					}
 				}
 				
-				public void get_autoJoinnLobby(string productName
+				public void useGUICopia(string productName
 	                                     , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo,
 				                                             DatosClasificacion datosClasificacion)
 				{					
@@ -1170,7 +1170,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 				
-				public void get_EnarbleLobbyStatistics(string productName
+				public void screenChangeCopia(string productName
 	                                     , DatosEquipo datosEquipo, EstadisticaEquipo datosEstadisticasEquipo,
 	                                     				DatosClasificacion datosClasificacion)
 				{
@@ -1180,7 +1180,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 				
-				public void get_autoJoinLobbcy(string missionID
+				public void missionStartedCopia(string missionID
 	                                 , DatosCompeticion datosCompeticion, DatosEquipo datosEquipo
 	                                 , EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion
 		                                 , DatosInventario inventario)
@@ -1194,7 +1194,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 		}
 		
-				public void MostrarPdantallaRegistroFase1(string missionID
+				public void missionCompletedCopia(string missionID
 	                                     , DatosCompeticion datosCompeticion, DatosEquipo datosEquipo
 	                             , EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion
 		                                 , DatosInventario inventario, EstadisticaPartido datosEstadisticasPartido)
@@ -1221,7 +1221,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 		
-				public void SendOutgoingCommanjds(string missionID
+				public void missionFailedCopia(string missionID
 	                                  , DatosCompeticion datosCompeticion, DatosEquipo datosEquipo
 	                                  , EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion
 		                                  , DatosInventario inventario)
@@ -1232,7 +1232,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 		
-				public void SetFiinishedTurn(string missionID, DatosCompeticion datosCompeticion, DatosEquipo datosEquipo
+				public void missionAbandonedCopia(string missionID, DatosCompeticion datosCompeticion, DatosEquipo datosEquipo
 			                      	, EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion
 		                                 	, DatosInventario inventario, EstadisticaPartido datosEstadisticasPartido)
 				{					
@@ -1258,7 +1258,7 @@ namespace Drasarel
 					Singleton<DDNA>.Instance.RecordEvent(ev);
 				}
 				
-				private  void BotonRegistjroFase2(GameEvent ev, string missionID, DatosEquipo datosEquipo, 
+				private  void CargarParametrosComunesMisionCopia(GameEvent ev, string missionID, DatosEquipo datosEquipo, 
 				                      EstadisticaEquipo datosEstadisticasEquipo, DatosCompeticion datosCompeticion
 				                                  , DatosInventario inventario) 
 				{
@@ -1299,7 +1299,7 @@ namespace Drasarel
 					missionName(ev, datosCompeticion);
 				}
 		
-				private void get_autozCleanUpPlayerObjects(GameEvent ev, DatosEquipo datosEquipo, 
+				private void CargarParametrosComunesEventosCopia(GameEvent ev, DatosEquipo datosEquipo, 
 			                                     EstadisticaEquipo datosEstadisticasEquipo, DatosClasificacion datosClasificacion) 
 				{ 
 					if (datosEquipo != null) {
