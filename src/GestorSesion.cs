@@ -11,11 +11,11 @@ using Facebook.Unity;
 namespace Drasarel {
     public class GestorSesion : MonoBehaviour {
 
-        private GameObject canvas1;
-        private GameObject canvas2;
-        private GameObject canvas3;
-        private GameObject canvas4;
-        private GameObject canvas5;
+        private GameObject ventana_login;
+        private GameObject ventana_registro_fase_1;
+        private GameObject ventana_registro_fase_2;
+        private GameObject ventana_anonimo;
+        private GameObject mensaje_aviso_login_registro;
         private GameObject fondo;
         private GameObject panelSeleccion;
         GameObject panel_import_player;
@@ -1147,10 +1147,10 @@ namespace Drasarel {
         void MostrarPantallaLogin() {
             LimpiarMensajeAviso();
             gui.SetBool("activar_ventana_login_registro", true);
-            canvas1.SetActive(true);
-            canvas2.SetActive(false);
-            canvas3.SetActive(false);
-            canvas4.SetActive(false);
+            ventana_login.SetActive(true);
+            ventana_registro_fase_1.SetActive(false);
+            ventana_registro_fase_2.SetActive(false);
+            ventana_anonimo.SetActive(false);
 
             email_login.text = string.Empty;
             password_login.text = string.Empty;
@@ -1158,10 +1158,10 @@ namespace Drasarel {
         void MostrarPantallaRegistroFase1() {
             LimpiarMensajeAviso();
             gui.SetBool("activar_ventana_login_registro", true);
-            canvas1.SetActive(false);
-            canvas2.SetActive(true);
-            canvas3.SetActive(false);
-            canvas4.SetActive(false);
+            ventana_login.SetActive(false);
+            ventana_registro_fase_1.SetActive(true);
+            ventana_registro_fase_2.SetActive(false);
+            ventana_anonimo.SetActive(false);
 
             email_registro.text = string.Empty;
             password_registro.text = string.Empty;
@@ -1172,10 +1172,10 @@ namespace Drasarel {
         }
         void MostrarPantallaAnonimo() {
             gui.SetBool("activar_ventana_login_registro", true);
-            canvas1.SetActive(false);
-            canvas2.SetActive(false);
-            canvas3.SetActive(false);
-            canvas4.SetActive(true);
+            ventana_login.SetActive(false);
+            ventana_registro_fase_1.SetActive(false);
+            ventana_registro_fase_2.SetActive(false);
+            ventana_anonimo.SetActive(true);
         }
         public void AceptaRGPD() {
             GameObject.Find("/Sesion/GUI/Identificacion/PanelRGPD").GetComponent<Animator>().SetTrigger("cerrar_panel");
@@ -1197,8 +1197,8 @@ namespace Drasarel {
             gui.SetBool("activar_ventana_login_registro", false);
         }
         void MostrarMensajeAvisoVentanaLoginRegistro(string sms) {
-            canvas5.SetActive(true);
-            canvas5.GetComponent<Text>().text = sms;
+            mensaje_aviso_login_registro.SetActive(true);
+            mensaje_aviso_login_registro.GetComponent<Text>().text = sms;
         }
 
         void MostrarMensajeAvisoVentanaInicio(string sms) {
@@ -1206,9 +1206,9 @@ namespace Drasarel {
             GameObject.Find("/Sesion/GUI/Identificacion/VentanaInicio/Contenedor/MensajeAvisoError").GetComponent<Text>().text = sms;
         }
         void LimpiarMensajeAviso() {
-            canvas5.SetActive(true);
-            canvas5.GetComponent<Text>().text = string.Empty;
-            canvas5.SetActive(false);
+            mensaje_aviso_login_registro.SetActive(true);
+            mensaje_aviso_login_registro.GetComponent<Text>().text = string.Empty;
+            mensaje_aviso_login_registro.SetActive(false);
             GameObject.Find("/Sesion/GUI/Identificacion/VentanaInicio/Contenedor/MensajeAvisoError").SetActive(true);
             GameObject.Find("/Sesion/GUI/Identificacion/VentanaInicio/Contenedor/MensajeAvisoError").GetComponent<Text>().text = string.Empty;
             GameObject.Find("/Sesion/GUI/Identificacion/VentanaInicio/Contenedor/MensajeAvisoError").SetActive(false);
@@ -1303,9 +1303,9 @@ namespace Drasarel {
                 IdiomaActual = 2;
             }
             fase_login_registro = 1;
-            canvas1.SetActive(false);
-            canvas2.SetActive(false);
-            canvas3.SetActive(false);
+            ventana_login.SetActive(false);
+            ventana_registro_fase_1.SetActive(false);
+            ventana_registro_fase_2.SetActive(false);
             CrearAnonimo();
         }
         public void BotonAnonimo() {
@@ -1500,12 +1500,12 @@ namespace Drasarel {
             panelSeleccion = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaRegistroFase2/SeleccionEquipo/Grid/Contenedor");
             toggleGroup = panelSeleccion.GetComponent<ToggleGroup>();
 
-            canvas2 = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaRegistroFase1");
-            canvas1 = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaLogin");
-            canvas4 = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaAnonimo");
-            canvas3 = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaRegistroFase2");
+            ventana_registro_fase_1 = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaRegistroFase1");
+            ventana_login = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaLogin");
+            ventana_anonimo = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaAnonimo");
+            ventana_registro_fase_2 = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/VentanaRegistroFase2");
             panel_import_player = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/PanelImportarAnonimo");
-            canvas5 = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/MensajeAvisoError");
+            mensaje_aviso_login_registro = GameObject.Find("/Sesion/GUI/Identificacion/VentanaLoginRegistro/MensajeAvisoError");
             fondo = GameObject.Find("/Sesion/Fondo");
 
             gui = GameObject.Find("/Sesion/GUI").GetComponent<Animator>();
@@ -1527,7 +1527,7 @@ namespace Drasarel {
         }
 
         void Start() {
-            canvas5.SetActive(false);
+            mensaje_aviso_login_registro.SetActive(false);
             GameObject.Find("/Sesion/GUI/Identificacion/VentanaInicio/Contenedor/MensajeAvisoError").SetActive(false);
             fondo.SetActive(false);
 
@@ -1560,12 +1560,12 @@ namespace Drasarel {
         void MostrarPantallaRegistroFase2() {
             LimpiarMensajeAviso();
             nombre_fase_2 = null;
-            canvas5.SetActive(false);
+            mensaje_aviso_login_registro.SetActive(false);
             GameObject.Find("/Sesion/GUI/Identificacion/VentanaInicio/Contenedor/MensajeAvisoError").SetActive(false);
-            canvas2.SetActive(false);
-            canvas3.SetActive(true);
-            canvas1.SetActive(false);
-            canvas4.SetActive(false);
+            ventana_registro_fase_1.SetActive(false);
+            ventana_registro_fase_2.SetActive(true);
+            ventana_login.SetActive(false);
+            ventana_anonimo.SetActive(false);
             gui.SetBool("activar_ventana_login_registro", true);
         }
         bool PalabrasImpropias(string c) {
