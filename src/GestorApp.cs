@@ -88,7 +88,7 @@ namespace Drasarel
         [SerializeField] private AudioMixerGroup audio_mixer_group;
         [SerializeField] private AudioMixer audio_mixer;
 
-        private static GestorApp bua;
+        private static GestorApp instancia;
         private DatosEquipo bub;//equipo del jugador local.
         private DatosEquipo buc;
         private DatosEquipo bud;//equipo del jugador del exterior.
@@ -2132,9 +2132,9 @@ namespace Drasarel
 
         void Awake()
         {
-            if (bua == null)
+            if (instancia == null)
             {
-                bua = this;
+                instancia = this;
                 DontDestroyOnLoad(gameObject);
             }
             else
