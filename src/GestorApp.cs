@@ -101,18 +101,18 @@ namespace Drasarel
         
         private Dictionary<string, string> buh;//Para los idiomas
         
-        private GameObject bui;
-        private GameObject buj;
-        private GameObject buk;
-        private GameObject bul;
-        private GameObject bum;
+        private GameObject pantalla_intermedia;
+        private GameObject efecto_cargando;
+        private GameObject mascara_barra_superior;
+        private GameObject panel_mensajes_debug;
+        private GameObject pantalla_buscando_adversario;
 
-        private GameObject bun,   // fondo usado para bloquear la pantalla el 100%
-            buo;  // GO con el slider y el porcentaje
+        private GameObject fondo_bloqueo,   // fondo usado para bloquear la pantalla el 100%
+            contenedor_porcentaje;  // GO con el slider y el porcentaje
         
         private ControladorJuego bup;//controlador general del juego.
         private ControladorMenuPrincipal buq;
-        private Text bur, bus;//referencias al texto de mensajes para la pantalla intermedia y el panel de mensajes de debug.
+        private Text texto_pantalla_intermedia, texto_mensajes_debug;//referencias al texto de mensajes para la pantalla intermedia y el panel de mensajes de debug.
         private GestorMusica but;
         private GestorEfectosSonidos buu;
         private GestorAmbientePartido buv;
@@ -193,8 +193,8 @@ namespace Drasarel
         
         private byte[] bxo; // contiene la foto de perfil del Facebook del usuario en bytes (usuario local)
         
-        private Slider bxp;
-        private Text bxq;
+        private Slider slider_porcentaje;
+        private Text texto_porcentaje;
 
         private Estados bxr;
         private Escena bxs;
@@ -253,7 +253,7 @@ namespace Drasarel
         public void BotonCerrarPanelMensajesDebug()
         {
             bvn = false;
-            bul.SetActive(false);
+            panel_mensajes_debug.SetActive(false);
         }
 
         public void BotonIdiomaSpanish()
@@ -287,11 +287,11 @@ namespace Drasarel
                     GameObject.Find("/App/Paneles/PanelAvisoSinConexion").activeSelf,
                 panel_version_activo =
                     GameObject.Find("/App/Paneles/PanelAvisoActualizarVersion").activeSelf,
-                panel_intermedio_activo = bum.activeSelf;
+                panel_intermedio_activo = pantalla_buscando_adversario.activeSelf;
             
             GameObject.Find("/App/Paneles/PanelAvisoSinConexion").SetActive(true);
             GameObject.Find("/App/Paneles/PanelAvisoActualizarVersion").SetActive(true);
-            bum.SetActive(true);
+            pantalla_buscando_adversario.SetActive(true);
             
             if (bxi == SPANISH)
             {
@@ -331,7 +331,7 @@ namespace Drasarel
             
             GameObject.Find("/App/Paneles/PanelAvisoSinConexion").SetActive(panel_conexion_activo);
             GameObject.Find("/App/Paneles/PanelAvisoActualizarVersion").SetActive(panel_version_activo);
-            bum.SetActive(panel_intermedio_activo);
+            pantalla_buscando_adversario.SetActive(panel_intermedio_activo);
 
         }
         
@@ -465,11 +465,11 @@ namespace Drasarel
                 }
                 else if (bxs == Escena.ESCENA_JUEGO)
                 {
-                    if (buk.activeSelf)
+                    if (mascara_barra_superior.activeSelf)
                     {
                         BotonCancelarPantallaBuscandoAdversario();
                     }
-                    else if (bum.activeSelf)
+                    else if (pantalla_buscando_adversario.activeSelf)
                     {
                         BotonCancelarPantallaBuscandoAdversario();
                     }
@@ -2122,12 +2122,12 @@ namespace Drasarel
 
         public void BloquearFondo()
         {
-            bun.SetActive(true);
+            fondo_bloqueo.SetActive(true);
         }
 
         public void DesbloquearFondo()
         {
-            bun.SetActive(false);
+            fondo_bloqueo.SetActive(false);
         }
 
         void Awake()
@@ -2156,27 +2156,27 @@ namespace Drasarel
             Application.logMessageReceived += HandleLog;
 
             bvz = GameObject.Find("/App/Photon").GetComponent<GestorMultiplayer>();
-            bui = GameObject.Find("/App/PantallaIntermedia");
-            buj = GameObject.Find("/App/Paneles/EfectoCargando");
-            bul = GameObject.Find("/App/Paneles/PanelMensajesDebug");
-            bus = GameObject.Find("/App/Paneles/PanelMensajesDebug/Ventana/Panel/TextoExplicativo")
+            pantalla_intermedia = GameObject.Find("/App/PantallaIntermedia");
+            efecto_cargando = GameObject.Find("/App/Paneles/EfectoCargando");
+            panel_mensajes_debug = GameObject.Find("/App/Paneles/PanelMensajesDebug");
+            texto_mensajes_debug = GameObject.Find("/App/Paneles/PanelMensajesDebug/Ventana/Panel/TextoExplicativo")
                 .GetComponent<Text>();
-            bur = bui.GetComponentInChildren<Text>();
-            buk = GameObject.Find("/App/PantallaIntermedia/Contenedor/MascaraBarraSuperior");
+            texto_pantalla_intermedia = pantalla_intermedia.GetComponentInChildren<Text>();
+            mascara_barra_superior = GameObject.Find("/App/PantallaIntermedia/Contenedor/MascaraBarraSuperior");
             but = GameObject.Find("/App/GestorAudio/Musica").GetComponent<GestorMusica>();
             buu = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
             buv = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
-            bum = GameObject.Find("/App/PantallaBuscandoAdversario");
-            bun = GameObject.Find("/App/Paneles/FondoBloqueo");
+            pantalla_buscando_adversario = GameObject.Find("/App/PantallaBuscandoAdversario");
+            fondo_bloqueo = GameObject.Find("/App/Paneles/FondoBloqueo");
             bwq = GameObject.Find("/App/DeltaDNA").GetComponent<GestorDeltaDNA>();
             bwr = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
             bws = GameObject.Find("/App/Firebase").GetComponent<UsuariosFirebase>();
             bws.Iniciar();
             bug = GameObject.Find("/App/PlayerIO").GetComponent<GestorMensajes>();
-            buo = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje");
+            contenedor_porcentaje = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje");
 
-            bxp = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje/Slider").GetComponent<Slider>();
-            bxq = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje/Texto").GetComponent<Text>();
+            slider_porcentaje = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje/Slider").GetComponent<Slider>();
+            texto_porcentaje = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje/Texto").GetComponent<Text>();
 
         }
 
@@ -2260,9 +2260,9 @@ namespace Drasarel
             bvi = false;
             bvj = false;
 
-            bui.SetActive(false);
-            buj.SetActive(false);
-            bul.SetActive(false);
+            pantalla_intermedia.SetActive(false);
+            efecto_cargando.SetActive(false);
+            panel_mensajes_debug.SetActive(false);
             bub = null;
             bue = null;
             buq = null;
@@ -2286,8 +2286,8 @@ namespace Drasarel
             bvt = false;
             GameObject.Find("/App/Paneles/PanelAvisoSinConexion").SetActive(false);
             GameObject.Find("/App/Paneles/PanelAvisoActualizarVersion").SetActive(false);
-            buk.SetActive(false);
-            bum.SetActive(false);
+            mascara_barra_superior.SetActive(false);
+            pantalla_buscando_adversario.SetActive(false);
             GameObject.Find("/App/Paneles/PanelIdioma").SetActive(false);
         }
 
@@ -2659,8 +2659,8 @@ namespace Drasarel
 
         public void ActivarPanelMensajesDebug()
         {
-            bus.text = bvu;
-            bul.SetActive(true);
+            texto_mensajes_debug.text = bvu;
+            panel_mensajes_debug.SetActive(true);
         }
 
         bool SiVersionAppActualizada(string version)
@@ -2769,10 +2769,10 @@ namespace Drasarel
 
         public void ActivarPantallaIntermedia(string mensaje)
         {
-            bui.SetActive(true);
-            bur.text = mensaje;
+            pantalla_intermedia.SetActive(true);
+            texto_pantalla_intermedia.text = mensaje;
             /*** Desactiva la mascara de la barra superior ***/
-            buk.SetActive(false);
+            mascara_barra_superior.SetActive(false);
             /*** Se asegura que el mensaje porcentaje queda desactivado ***/
             GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje").SetActive(false);
         }
@@ -2783,34 +2783,34 @@ namespace Drasarel
         public void ActivarPantallaIntermediaPorcentaje(string mensaje, float paso, float pasos)
         {
             
-            bui.SetActive(true);
-            bur.text = mensaje;
+            pantalla_intermedia.SetActive(true);
+            texto_pantalla_intermedia.text = mensaje;
             /*** Desactiva la mascara de la barra superior ***/
-            buk.SetActive(false);
+            mascara_barra_superior.SetActive(false);
             // Activa el mensaje de porcentaje y modificar el slider y el texto del mensaje
-            buo.SetActive(true);
+            contenedor_porcentaje.SetActive(true);
             var p = paso/pasos;
-            bxp.value = p;
-            bxq.text = ((int)(p*100)).ToString() + "%";
+            slider_porcentaje.value = p;
+            texto_porcentaje.text = ((int)(p*100)).ToString() + "%";
         }
 
         public void ActivarPantallaIntermediaCancelable(string mensaje)
         {
-            bui.SetActive(true);
-            bur.text = mensaje;
+            pantalla_intermedia.SetActive(true);
+            texto_pantalla_intermedia.text = mensaje;
             /*** Activa la mascara de la barra superior ***/
-            buk.SetActive(true);
+            mascara_barra_superior.SetActive(true);
         }
 
         public void DesactivarPantallaIntermedia()
         {
-            bui.SetActive(false);
-            buk.SetActive(false);
+            pantalla_intermedia.SetActive(false);
+            mascara_barra_superior.SetActive(false);
         }
 
         public void ActivarPantallaBuscandoAdversario()
         {
-            bum.SetActive(true);
+            pantalla_buscando_adversario.SetActive(true);
             GameObject.Find("/App/PantallaBuscandoAdversario/Contenedor/MascaraBarraSuperior/BotonCancelar")
                 .SetActive(true);
             gameObject.transform.Find("PantallaBuscandoAdversario/Contenedor/ContenedorVisitante/Grid").gameObject
@@ -2866,20 +2866,20 @@ namespace Drasarel
 
         public void DesactivarPantallaBuscandoAdversario()
         {
-            bum.SetActive(false);
-            buk.SetActive(false);
+            pantalla_buscando_adversario.SetActive(false);
+            mascara_barra_superior.SetActive(false);
         }
 
         public void ActivarEfectoCargando()
         {
             DesactivarBotonVolverAndroid();
-            buj.SetActive(true);
+            efecto_cargando.SetActive(true);
         }
 
         public void DesactivarEfectoCargando()
         {
             ActivarBotonVolverAndroid();
-            buj.SetActive(false);
+            efecto_cargando.SetActive(false);
         }
 
         public void EliminarCuenta()
