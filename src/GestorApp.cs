@@ -97,7 +97,7 @@ namespace Drasarel
         
         private OpcionesAjustes buf;
         
-        private GestorMensajes bug;//controlador de mensajes con Player.IO
+        private GestorMensajes gestor_mensajes;//controlador de mensajes con Player.IO
         
         private Dictionary<string, string> buh;//Para los idiomas
         
@@ -110,13 +110,13 @@ namespace Drasarel
         private GameObject fondo_bloqueo,   // fondo usado para bloquear la pantalla el 100%
             contenedor_porcentaje;  // GO con el slider y el porcentaje
         
-        private ControladorJuego bup;//controlador general del juego.
-        private ControladorMenuPrincipal buq;
+        private ControladorJuego controlador_juego;//controlador general del juego.
+        private ControladorMenuPrincipal controlador_menu_principal;
         private Text texto_pantalla_intermedia, texto_mensajes_debug;//referencias al texto de mensajes para la pantalla intermedia y el panel de mensajes de debug.
-        private GestorMusica but;
-        private GestorEfectosSonidos buu;
-        private GestorAmbientePartido buv;
-        private GestorSesion buw;
+        private GestorMusica gestor_musica;
+        private GestorEfectosSonidos gestor_efectos_sonidos;
+        private GestorAmbientePartido gestor_ambiente_partido;
+        private GestorSesion gestor_sesion;
 
         private int bux = 0;// 0.- No, 1.- GANAR, 2.- EMPATAR, 3.- PERDER.
         private int buz = 0;
@@ -149,7 +149,7 @@ namespace Drasarel
             bvx,  // pantalla actual en DetalDNA
             bvy; // nombre del equipo que retará
 
-        private GestorMultiplayer bvz; 
+        private GestorMultiplayer gestor_multiplayer; 
         private DatosApp bwa;
         private AssetBundle bwb, bwc, bwd, bwe, bwf, bwg, bwh, // bundle mejoras
             bwi, bwj;
@@ -162,7 +162,7 @@ namespace Drasarel
 
         private DatosPartidoEntrenamiento bwp; // datos del partido que va a ejecutarse
 
-        private GestorDeltaDNA bwq;
+        private GestorDeltaDNA gestor_delta_dna;
         
         private DatosFirebase bwr;
         private UsuariosFirebase bws;
@@ -460,7 +460,7 @@ namespace Drasarel
                 {
                     if (bvq)
                     {
-                        buq.BotonVolverAtrasAndroid();
+                        controlador_menu_principal.BotonVolverAtrasAndroid();
                     }
                 }
                 else if (bxs == Escena.ESCENA_JUEGO)
@@ -496,7 +496,7 @@ namespace Drasarel
                             if (bvp)
                             {
                                 //Pantalla inicio sesión
-                                bwq.ftueLandmark(3, "CargaPantallaInicioSesion");
+                                gestor_delta_dna.ftueLandmark(3, "CargaPantallaInicioSesion");
                             }
                             bvr = true;
                             bxr = Estados.ESPERANDO;
@@ -507,7 +507,7 @@ namespace Drasarel
                             if (bvp)
                             {
                                 //Ha terminado de cargar la primera parte tutorial
-                                bwq.ftueLandmark(5, "EmpiezaCarga_2");
+                                gestor_delta_dna.ftueLandmark(5, "EmpiezaCarga_2");
                             }
 
                             Idiomatiza(bxi);
@@ -1480,15 +1480,15 @@ namespace Drasarel
                     {
                         bxs = Escena.ESCENA_SESION;
                         bvh = false;
-                        buw = GameObject.Find("/Sesion").GetComponent<GestorSesion>();
+                        gestor_sesion = GameObject.Find("/Sesion").GetComponent<GestorSesion>();
                         
                         if (bvr)
                         {
-                            buw.RegistrarInvitado();
+                            gestor_sesion.RegistrarInvitado();
                         }
                         else
                         {
-                            buw.IniciarSesion();
+                            gestor_sesion.IniciarSesion();
                         }
 
                         bvg = false;
@@ -1518,10 +1518,10 @@ namespace Drasarel
                         bxs = Escena.ESCENA_MENU_PRINCIPAL;
                         buc = null;
                         bvf = false;
-                        bup = null;
+                        controlador_juego = null;
                         DesactivarPantallaIntermedia();
                         BloquearFondo();
-                        StartCoroutine(buq.IniciarMenu(buz, bux, bvc, bvb, bvo));
+                        StartCoroutine(controlador_menu_principal.IniciarMenu(buz, bux, bvc, bvb, bvo));
                         buz++;
                         bxr = Estados.MENU_PRINCIPAL;
                     }
@@ -1537,15 +1537,15 @@ namespace Drasarel
                     if (bvp)
                     {
                         //Ha terminado de cargar el tutorial, empieza el partido de tutorial
-                        bwq.ftueLandmark(10, "TerminaCarga_3");
+                        gestor_delta_dna.ftueLandmark(10, "TerminaCarga_3");
                     }
 
                     bxs = Escena.ESCENA_JUEGO;
                     bux = 0;
-                    bup = GameObject.Find("/Juego").GetComponent<ControladorJuego>();
+                    controlador_juego = GameObject.Find("/Juego").GetComponent<ControladorJuego>();
                     bxn = bub.xp;
-                    StartCoroutine(bup.IniciarJuego(bva, bwn, bub, bwp));
-                    buq = null; 
+                    StartCoroutine(controlador_juego.IniciarJuego(bva, bwn, bub, bwp));
+                    controlador_menu_principal = null; 
                     bxr = Estados.JUEGO;
                     break;
                 case Estados.JUEGO:
@@ -1591,7 +1591,7 @@ namespace Drasarel
         {
             bvk = false;
             bvj = false;
-            bug.EsperarReto();
+            gestor_mensajes.EsperarReto();
         }
 
         /********************************************************
@@ -1624,7 +1624,7 @@ namespace Drasarel
             }
             else
             {
-                bug.RechazarReto(true);
+                gestor_mensajes.RechazarReto(true);
             }
             
         }
@@ -1642,29 +1642,29 @@ namespace Drasarel
             {
                 bvk = false;
                 PreparadoParaRecibirRetos();
-                buq.CerrarPanelEsperandoAmigo();
+                controlador_menu_principal.CerrarPanelEsperandoAmigo();
                 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelReto").GetComponent<Animator>().SetTrigger("cerrar_panel");
 
                 if (ocupado)
                 {
                     if (bxi == SPANISH)
                     {
-                        buq.MensajeAviso("Tu amigo está jugando un partido");
+                        controlador_menu_principal.MensajeAviso("Tu amigo está jugando un partido");
                     }
                     else
                     {
-                        buq.MensajeAviso("Your friend is playing a game");
+                        controlador_menu_principal.MensajeAviso("Your friend is playing a game");
                     }
                 }
                 else
                 {
                     if (bxi == SPANISH)
                     {
-                        buq.MensajeAviso("Tu amigo ha cancelado el reto");
+                        controlador_menu_principal.MensajeAviso("Tu amigo ha cancelado el reto");
                     }
                     else
                     {
-                        buq.MensajeAviso("Your friend has canceled the challenge");
+                        controlador_menu_principal.MensajeAviso("Your friend has canceled the challenge");
                     }
 
 
@@ -1734,7 +1734,7 @@ namespace Drasarel
                     if (bwr.CodigoOperacion() == DatosFirebase.Estados.EQUIPO_CARGADO)
                     {
                         buc = bwr.DameDatosEquipo();
-                        buq.RetoRecibido();
+                        controlador_menu_principal.RetoRecibido();
                         break;
                     }
                     else
@@ -1744,7 +1744,7 @@ namespace Drasarel
                             bvj = false;
                             if (bxs == Escena.ESCENA_MENU_PRINCIPAL)
                             {
-                                bug.AnularReto();
+                                gestor_mensajes.AnularReto();
                                 PreparadoParaRecibirRetos();
                             }
                             break;
@@ -1770,14 +1770,14 @@ namespace Drasarel
 
         public void RechazarReto()
         {
-            buq.RestaurarTooltips();
+            controlador_menu_principal.RestaurarTooltips();
             PreparadoParaRecibirRetos();
-            bug.RechazarReto(false);
+            gestor_mensajes.RechazarReto(false);
         }
 
         public void AceptarReto()
         {
-            bug.AceptarReto();
+            gestor_mensajes.AceptarReto();
         }
 
         /*********************************************************
@@ -1790,7 +1790,7 @@ namespace Drasarel
         {
             if (bvj)
             {
-                bug.EsperarReto();
+                gestor_mensajes.EsperarReto();
 
                 bvj = false;
                 PreparadoParaRecibirRetos();
@@ -1798,11 +1798,11 @@ namespace Drasarel
 
                 if (bxi == SPANISH)
                 {
-                    buq.MensajeAviso("Tu amigo ha cancelado el reto");
+                    controlador_menu_principal.MensajeAviso("Tu amigo ha cancelado el reto");
                 }
                 else
                 {
-                    buq.MensajeAviso("Your friend has canceled the challenge");
+                    controlador_menu_principal.MensajeAviso("Your friend has canceled the challenge");
                 }
             }
         }
@@ -1811,9 +1811,9 @@ namespace Drasarel
         {
             AudioFX(6);
             DesactivarBotonCancelarPantallaBuscandoAdversario();
-            if (bup != null)
+            if (controlador_juego != null)
             {
-                bup.AbandonarConexion();
+                controlador_juego.AbandonarConexion();
             }
         }
 
@@ -1833,7 +1833,7 @@ namespace Drasarel
             {
                 bvk = false;
                 bvj = false;
-                bug.EsperarReto();
+                gestor_mensajes.EsperarReto();
                 StartCoroutine(EsperarCargaMenuPrincipal());
             }
         }
@@ -1866,7 +1866,7 @@ namespace Drasarel
         void OnApplicationQuit()
         {
             StopAllCoroutines();
-            bvz.FinConexion();
+            gestor_multiplayer.FinConexion();
             bws.Logout();
             GameObject.Find("/App/PlayerIO").GetComponent<GestorMensajes>().CerrarCanales();
         }
@@ -2006,7 +2006,7 @@ namespace Drasarel
             if (bvp)
             {
                 // Empieza el menu
-                bwq.ftueLandmark(9, "EmpiezaCarga_3");
+                gestor_delta_dna.ftueLandmark(9, "EmpiezaCarga_3");
             }
             
             GameObject.Find("/App/PlayerIO").GetComponent<GestorMensajes>().CerrarCanales();
@@ -2036,7 +2036,7 @@ namespace Drasarel
             }
             if (bva != 2)
             {
-                bvz.AbandonarRoom();
+                gestor_multiplayer.AbandonarRoom();
             }
             bwp = datos_partido;
             bvc = bvb;
@@ -2074,7 +2074,7 @@ namespace Drasarel
         public void MostrarDatosFormacion(int id_formacion)
         {
             DatosFormacion datos_formacion = bwr.DameDatosFormacionPorId(id_formacion);
-            buq.MensajeAviso(bxi == SPANISH ? datos_formacion.nombre : datos_formacion.nombre_ingles);
+            controlador_menu_principal.MensajeAviso(bxi == SPANISH ? datos_formacion.nombre : datos_formacion.nombre_ingles);
         }
 
         public void MostrarNombreEquipo()
@@ -2111,7 +2111,7 @@ namespace Drasarel
 
         public void CompraFinalizadaGoogleStore(ProductoGoogleStore producto, DatosOferta oferta)
         {
-            buq.CompraFinalizadaGoogleStore(producto, oferta);
+            controlador_menu_principal.CompraFinalizadaGoogleStore(producto, oferta);
             bxr = Estados.MENU_PRINCIPAL;
         }
 
@@ -2155,7 +2155,7 @@ namespace Drasarel
 
             Application.logMessageReceived += HandleLog;
 
-            bvz = GameObject.Find("/App/Photon").GetComponent<GestorMultiplayer>();
+            gestor_multiplayer = GameObject.Find("/App/Photon").GetComponent<GestorMultiplayer>();
             pantalla_intermedia = GameObject.Find("/App/PantallaIntermedia");
             efecto_cargando = GameObject.Find("/App/Paneles/EfectoCargando");
             panel_mensajes_debug = GameObject.Find("/App/Paneles/PanelMensajesDebug");
@@ -2163,16 +2163,16 @@ namespace Drasarel
                 .GetComponent<Text>();
             texto_pantalla_intermedia = pantalla_intermedia.GetComponentInChildren<Text>();
             mascara_barra_superior = GameObject.Find("/App/PantallaIntermedia/Contenedor/MascaraBarraSuperior");
-            but = GameObject.Find("/App/GestorAudio/Musica").GetComponent<GestorMusica>();
-            buu = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
-            buv = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
+            gestor_musica = GameObject.Find("/App/GestorAudio/Musica").GetComponent<GestorMusica>();
+            gestor_efectos_sonidos = GameObject.Find("/App/GestorAudio/EfectosSonidos").GetComponent<GestorEfectosSonidos>();
+            gestor_ambiente_partido = GameObject.Find("/App/GestorAudio/AmbientePartido").GetComponent<GestorAmbientePartido>();
             pantalla_buscando_adversario = GameObject.Find("/App/PantallaBuscandoAdversario");
             fondo_bloqueo = GameObject.Find("/App/Paneles/FondoBloqueo");
-            bwq = GameObject.Find("/App/DeltaDNA").GetComponent<GestorDeltaDNA>();
+            gestor_delta_dna = GameObject.Find("/App/DeltaDNA").GetComponent<GestorDeltaDNA>();
             bwr = GameObject.Find("/App/Firebase").GetComponent<DatosFirebase>();
             bws = GameObject.Find("/App/Firebase").GetComponent<UsuariosFirebase>();
             bws.Iniciar();
-            bug = GameObject.Find("/App/PlayerIO").GetComponent<GestorMensajes>();
+            gestor_mensajes = GameObject.Find("/App/PlayerIO").GetComponent<GestorMensajes>();
             contenedor_porcentaje = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje");
 
             slider_porcentaje = GameObject.Find("/App/PantallaIntermedia/Contenedor/Ticket/Porcentaje/Slider").GetComponent<Slider>();
@@ -2200,13 +2200,13 @@ namespace Drasarel
                 //DeltaDNA
                 GameObject.Find("/App/DeltaDNA").GetComponent<GestorDeltaDNA>().Iniciar();
 
-                bwq.ftueLandmark(1, "EmpiezaCarga_1");
+                gestor_delta_dna.ftueLandmark(1, "EmpiezaCarga_1");
                 GameObject.Find("/App/Paneles/PanelIdioma").SetActive(true);
                 GameObject.Find("/App/Paneles/PanelIdioma").GetComponent<CanvasGroup>().alpha = 1;
                 
                 if (bvp)
                 {
-                    bwq.ftueLandmark(2, "TerminaCarga_1");
+                    gestor_delta_dna.ftueLandmark(2, "TerminaCarga_1");
                 }
             }
             else
@@ -2265,10 +2265,10 @@ namespace Drasarel
             panel_mensajes_debug.SetActive(false);
             bub = null;
             bue = null;
-            buq = null;
-            bup = null;
+            controlador_menu_principal = null;
+            controlador_juego = null;
             buf = null;
-            buw = null;
+            gestor_sesion = null;
 
             buc = null;
             bwp = null;
@@ -2719,14 +2719,14 @@ namespace Drasarel
             if (bvp)
             {
                 //Terminó la carga del menú principal
-                bwq.ftueLandmark(6, "TerminaCarga_2");
+                gestor_delta_dna.ftueLandmark(6, "TerminaCarga_2");
             }
             
             bvo = primera_carga;
             bvk = false;
             bvj = false;
             // CargarJuego closed the PlayerIO channels: back from a match, the team signs in again for the menu's channels.
-            if (bxs == Escena.ESCENA_JUEGO) bug.Iniciar(bub.id_equipo, bub.nombre);
+            if (bxs == Escena.ESCENA_JUEGO) gestor_mensajes.Iniciar(bub.id_equipo, bub.nombre);
             DesactivarPantallaBuscandoAdversario();
             if (bxi == SPANISH)
             {
@@ -2744,7 +2744,7 @@ namespace Drasarel
         public void MenuPrincipalCargado()
         {
             bvf = true;
-            buq = GameObject.Find("/MenuPrincipal").GetComponent<ControladorMenuPrincipal>();
+            controlador_menu_principal = GameObject.Find("/MenuPrincipal").GetComponent<ControladorMenuPrincipal>();
             DesactivarPantallaIntermedia();
         }
 
@@ -2851,7 +2851,7 @@ namespace Drasarel
             {
                 AudioFX(6);
                 AudioFX(7);
-                StartCoroutine(bup.ActivarEfectoVersus());
+                StartCoroutine(controlador_juego.ActivarEfectoVersus());
             }
         }
 
@@ -3020,7 +3020,7 @@ namespace Drasarel
 
         public void ActivarMusica(bool activar_musica)
         {
-            but.Activar(activar_musica);
+            gestor_musica.Activar(activar_musica);
         }
 
         public void VolumenEfectosSonido(float nivel_volumen)
@@ -3030,7 +3030,7 @@ namespace Drasarel
 
         public void ActivarEfectosSonido(bool activar_efectos_sonido)
         {
-            buu.Activar(activar_efectos_sonido);
+            gestor_efectos_sonidos.Activar(activar_efectos_sonido);
         }
 
         public void VolumenAmbientePartido(float nivel_volumen)
@@ -3040,7 +3040,7 @@ namespace Drasarel
 
         public void ActivarAmbientePartido(bool activar_ambiente_partido)
         {
-            buv.Activar(activar_ambiente_partido);
+            gestor_ambiente_partido.Activar(activar_ambiente_partido);
         }
 
         public void AudioFX(int tipo_audio)
@@ -3048,28 +3048,28 @@ namespace Drasarel
             switch (tipo_audio)
             {
                 case 0:
-                    buu.AudioFXBotonPrincipal();
+                    gestor_efectos_sonidos.AudioFXBotonPrincipal();
                     break;
                 case 1:
-                    buu.AudioFXBotonSecundario();
+                    gestor_efectos_sonidos.AudioFXBotonSecundario();
                     break;
                 case 2:
-                    buu.AudioFXBotonAceptar();
+                    gestor_efectos_sonidos.AudioFXBotonAceptar();
                     break;
                 case 3:
-                    buu.AudioFXBotonCancelar();
+                    gestor_efectos_sonidos.AudioFXBotonCancelar();
                     break;
                 case 4:
-                    buu.AudioFXDivisas();
+                    gestor_efectos_sonidos.AudioFXDivisas();
                     break;
                 case 5:
-                    buu.AudioFXRuletaPlay();
+                    gestor_efectos_sonidos.AudioFXRuletaPlay();
                     break;
                 case 6:
-                    buu.AudioFXStopSonidos();
+                    gestor_efectos_sonidos.AudioFXStopSonidos();
                     break;
                 case 7:
-                    buu.AudioFXRuletaFinal();
+                    gestor_efectos_sonidos.AudioFXRuletaFinal();
                     break;
             }
         }
