@@ -155,8 +155,8 @@ namespace Drasarel
             bwi, bwj;
 
         private DatosClasificacion bwk;
-        private DatosJornada bwl,  // jornada activa
-            bwm;  // jornada anterior
+        private DatosJornada jornada_actual,  // jornada activa
+            jornada_anterior;  // jornada anterior
         private DatosCompeticion bwn,  // competición en juego o disputada
             bwo;  // competición Reto
 
@@ -203,12 +203,12 @@ namespace Drasarel
         
         public DatosJornada DameDatosJornadaActual()
         {
-            return bwl;
+            return jornada_actual;
         }
 
         public DatosJornada DameDatosJornadaAnterior()
         {
-            return bwm;
+            return jornada_anterior;
         }
 
         public string DameLocalizacion()
@@ -415,7 +415,7 @@ namespace Drasarel
                 {
                     DatosClasificacion datos_clasificacion = new DatosClasificacion();
                     datos_clasificacion.id_equipo = bot.id_equipo;
-                    datos_clasificacion.id_jornada = bwl.id;
+                    datos_clasificacion.id_jornada = jornada_actual.id;
                     datos_clasificacion.nombre_equipo = bot.nombre;
                     datos_clasificacion.id_categoria = bot.id_categoria;
                     datos_clasificacion.ano_jornada = DateTime.UtcNow.Year;
@@ -796,8 +796,8 @@ namespace Drasarel
                                 }
                             }
                             DesactivarPanelSinConexion();
-                            bwl = bwr.DameDatosJornada();
-                            bwr.CargarJornada(bwl.id - 1);
+                            jornada_actual = bwr.DameDatosJornada();
+                            bwr.CargarJornada(jornada_actual.id - 1);
                             bxr = Estados.CARGANDO_JORNADA_ANTERIOR;
                             bve = 0;
                         }
@@ -835,7 +835,7 @@ namespace Drasarel
                                 }
                             }
                             DesactivarPanelSinConexion();
-                            bwm = bwr.DameDatosJornada();
+                            jornada_anterior = bwr.DameDatosJornada();
                             bwr.CargarEstadisticaEquipo(bub.id_equipo);
                             bxr = Estados.CARGANDO_ESTADISTICA_EQUIPO;
                             bve = 0;
@@ -845,13 +845,13 @@ namespace Drasarel
                             if (bve > INTENTOS)
                             {
                                 bve = 0;
-                                bwr.CargarJornada(bwl.id -1);
+                                bwr.CargarJornada(jornada_actual.id -1);
                                 ActivarPanelSinConexion();
                             }
                             else
                             {
                                 bve++;
-                                bwr.CargarJornada(bwl.id -1);
+                                bwr.CargarJornada(jornada_actual.id -1);
                             }
                         }
                     }
@@ -875,7 +875,7 @@ namespace Drasarel
                                 }
                             }
                             bue = bwr.DameEstadisticaEquipo();
-                            bwr.CargarClasificacionEquipo(bwl.id, bub.id_categoria, bub.id_equipo);
+                            bwr.CargarClasificacionEquipo(jornada_actual.id, bub.id_categoria, bub.id_equipo);
                             bxr = Estados.CARGANDO_CLASIFICACION_EQUIPO;
                             bve = 0;
                         }
@@ -937,10 +937,10 @@ namespace Drasarel
                             bxr = Estados.ESPERANDO;
                             bwk = new DatosClasificacion();
                             bwk.id_equipo = bub.id_equipo;
-                            bwk.id_jornada = bwl.id;
+                            bwk.id_jornada = jornada_actual.id;
                             bwk.nombre_equipo = bub.nombre;
                             bwk.id_categoria = bub.id_categoria;
-                            bwk.ano_jornada = bwl.ano;
+                            bwk.ano_jornada = jornada_actual.ano;
                             bwk.nivel_equipo = bub.nivel;
                             bwk.id_equipacion = bub.id_equipacion;
                             bwk.puntuacion = 0;
@@ -954,13 +954,13 @@ namespace Drasarel
                             if (bve > INTENTOS)
                             {
                                 bve = 0;
-                                bwr.CargarClasificacionEquipo(bwl.id, bub.id_categoria, bub.id_equipo);
+                                bwr.CargarClasificacionEquipo(jornada_actual.id, bub.id_categoria, bub.id_equipo);
                                 ActivarPanelSinConexion();
                             }
                             else
                             {
                                 bve++;
-                                bwr.CargarClasificacionEquipo(bwl.id, bub.id_categoria, bub.id_equipo);
+                                bwr.CargarClasificacionEquipo(jornada_actual.id, bub.id_categoria, bub.id_equipo);
                             }
                         }
                     }
@@ -2185,8 +2185,8 @@ namespace Drasarel
         {
             bvp = false;
             bvs = false;
-            bwl = null;
-            bwm = null;
+            jornada_actual = null;
+            jornada_anterior = null;
 
             int pixelDragThreshold = EventSystem.current.pixelDragThreshold;
             EventSystem.current.pixelDragThreshold = Mathf.Max(pixelDragThreshold,
