@@ -157,10 +157,10 @@ namespace Drasarel
         private DatosClasificacion bwk;
         private DatosJornada jornada_actual,  // jornada activa
             jornada_anterior;  // jornada anterior
-        private DatosCompeticion bwn,  // competición en juego o disputada
-            bwo;  // competición Reto
+        private DatosCompeticion competicion_actual,  // competición en juego o disputada
+            competicion_reto;  // competición Reto
 
-        private DatosPartidoEntrenamiento bwp; // datos del partido que va a ejecutarse
+        private DatosPartidoEntrenamiento datos_partido_entrenamiento; // datos del partido que va a ejecutarse
 
         private GestorDeltaDNA gestor_delta_dna;
         
@@ -1147,7 +1147,7 @@ namespace Drasarel
                                     ActivarPantallaIntermediaPorcentaje("COLLECTING MATCH TICKETS", 14f, 21f);
                                 }
                             }
-                            bwo = bwr.DameDatosCompeticionPorNombre("Reto");
+                            competicion_reto = bwr.DameDatosCompeticionPorNombre("Reto");
                             bwr.CargarMejoras();
                             bxr = Estados.CARGANDO_MEJORAS;
                             bve = 0;
@@ -1544,7 +1544,7 @@ namespace Drasarel
                     bux = 0;
                     controlador_juego = GameObject.Find("/Juego").GetComponent<ControladorJuego>();
                     bxn = bub.xp;
-                    StartCoroutine(controlador_juego.IniciarJuego(bva, bwn, bub, bwp));
+                    StartCoroutine(controlador_juego.IniciarJuego(bva, competicion_actual, bub, datos_partido_entrenamiento));
                     controlador_menu_principal = null; 
                     bxr = Estados.JUEGO;
                     break;
@@ -1682,7 +1682,7 @@ namespace Drasarel
         {
             if (bvk)
             {
-                CargarJuego(2, bwo, null);
+                CargarJuego(2, competicion_reto, null);
             }
         }
 
@@ -2038,10 +2038,10 @@ namespace Drasarel
             {
                 gestor_multiplayer.AbandonarRoom();
             }
-            bwp = datos_partido;
+            datos_partido_entrenamiento = datos_partido;
             bvc = bvb;
             bvb = cd.tipo;
-            bwn = cd;
+            competicion_actual = cd;
             bxr = Estados.CARGANDO_JUEGO;
             SceneManager.LoadSceneAsync(3);
         }
@@ -2271,9 +2271,9 @@ namespace Drasarel
             gestor_sesion = null;
 
             buc = null;
-            bwp = null;
+            datos_partido_entrenamiento = null;
             bwk = null;
-            bwn = null;
+            competicion_actual = null;
 
             bvu = string.Empty;
             bux = 0;
@@ -2541,7 +2541,7 @@ namespace Drasarel
 
         public DatosCompeticion DameDatosCompeticion()
         {
-            return bwn;
+            return competicion_actual;
         }
 
         public string CalcularNombreUnicoEquipo(string nombre)
