@@ -197,7 +197,7 @@ namespace Drasarel
         private Text texto_porcentaje;
 
         private Estados bxr;
-        private Escena bxs;
+        private Escena escena_actual;
 
         private bool mostrar_tienda_al_iniciar_menu; // el menú principal abre la tienda al iniciarse
         
@@ -456,14 +456,14 @@ namespace Drasarel
             GestionServiciosDebug();
             if (Input.GetKeyDown(KeyCode.Escape))
             {
-                if (bxs == Escena.ESCENA_MENU_PRINCIPAL)
+                if (escena_actual == Escena.ESCENA_MENU_PRINCIPAL)
                 {
                     if (bvq)
                     {
                         controlador_menu_principal.BotonVolverAtrasAndroid();
                     }
                 }
-                else if (bxs == Escena.ESCENA_JUEGO)
+                else if (escena_actual == Escena.ESCENA_JUEGO)
                 {
                     if (mascara_barra_superior.activeSelf)
                     {
@@ -1478,7 +1478,7 @@ namespace Drasarel
                 case Estados.CARGANDO_SESION:
                     if (bvh)
                     {
-                        bxs = Escena.ESCENA_SESION;
+                        escena_actual = Escena.ESCENA_SESION;
                         bvh = false;
                         gestor_sesion = GameObject.Find("/Sesion").GetComponent<GestorSesion>();
                         
@@ -1515,7 +1515,7 @@ namespace Drasarel
                 case Estados.CARGANDO_MENU_PRINCIPAL:
                     if (bvf)
                     {
-                        bxs = Escena.ESCENA_MENU_PRINCIPAL;
+                        escena_actual = Escena.ESCENA_MENU_PRINCIPAL;
                         buc = null;
                         bvf = false;
                         controlador_juego = null;
@@ -1540,7 +1540,7 @@ namespace Drasarel
                         gestor_delta_dna.ftueLandmark(10, "TerminaCarga_3");
                     }
 
-                    bxs = Escena.ESCENA_JUEGO;
+                    escena_actual = Escena.ESCENA_JUEGO;
                     bux = 0;
                     controlador_juego = GameObject.Find("/Juego").GetComponent<ControladorJuego>();
                     bxn = bub.xp;
@@ -1614,7 +1614,7 @@ namespace Drasarel
          * ********************************************************/
         public void RetoRecibido(string id_equipo, string nombre_equipo)
         {
-            if (bxs == Escena.ESCENA_MENU_PRINCIPAL)
+            if (escena_actual == Escena.ESCENA_MENU_PRINCIPAL)
             {
                 bvw = id_equipo;
                 bvy = nombre_equipo;
@@ -1742,7 +1742,7 @@ namespace Drasarel
                         if (num_intentos > DatosGestorApp.TIEMPO_ESPERA_INTENTOS_ANULAR_RETO)
                         {
                             bvj = false;
-                            if (bxs == Escena.ESCENA_MENU_PRINCIPAL)
+                            if (escena_actual == Escena.ESCENA_MENU_PRINCIPAL)
                             {
                                 gestor_mensajes.AnularReto();
                                 PreparadoParaRecibirRetos();
@@ -2246,7 +2246,7 @@ namespace Drasarel
             
             bvx = "menu_principal";
             bxr = Estados.ESPERANDO;
-            bxs = Escena.ESCENA_APP;
+            escena_actual = Escena.ESCENA_APP;
             bvq = true;
             DeltaDNA_commonFirstSession = false;
             DeltaDNA_commonJustPaid = false;
@@ -2726,7 +2726,7 @@ namespace Drasarel
             bvk = false;
             bvj = false;
             // CargarJuego closed the PlayerIO channels: back from a match, the team signs in again for the menu's channels.
-            if (bxs == Escena.ESCENA_JUEGO) gestor_mensajes.Iniciar(bub.id_equipo, bub.nombre);
+            if (escena_actual == Escena.ESCENA_JUEGO) gestor_mensajes.Iniciar(bub.id_equipo, bub.nombre);
             DesactivarPantallaBuscandoAdversario();
             if (bxi == SPANISH)
             {
