@@ -90,10 +90,10 @@ namespace Drasarel
 
         private static GestorApp instancia;
         private DatosEquipo bub;//equipo del jugador local.
-        private DatosEquipo buc;
-        private DatosEquipo bud;//equipo del jugador del exterior.
+        private DatosEquipo datos_equipo_retante;
+        private DatosEquipo equipo_visitante;//equipo del jugador del exterior.
         
-        private EstadisticaEquipo bue;
+        private EstadisticaEquipo datos_estadistica_equipo;
         
         private OpcionesAjustes buf;
         
@@ -224,7 +224,7 @@ namespace Drasarel
 
         public void ActualizarEstadisticaEquipo(EstadisticaEquipo estadistica_equipo)
         {
-            bue = estadistica_equipo;
+            datos_estadistica_equipo = estadistica_equipo;
             bwr.ActualizarEstadisticaEquipoAsync(estadistica_equipo);
         }
 
@@ -874,7 +874,7 @@ namespace Drasarel
                                     ActivarPantallaIntermediaPorcentaje("PREPARING THE FOOTBALL BOOTS", 8f, 21f);
                                 }
                             }
-                            bue = bwr.DameEstadisticaEquipo();
+                            datos_estadistica_equipo = bwr.DameEstadisticaEquipo();
                             bwr.CargarClasificacionEquipo(jornada_actual.id, bub.id_categoria, bub.id_equipo);
                             bxr = Estados.CARGANDO_CLASIFICACION_EQUIPO;
                             bve = 0;
@@ -1516,7 +1516,7 @@ namespace Drasarel
                     if (bvf)
                     {
                         escena_actual = Escena.ESCENA_MENU_PRINCIPAL;
-                        buc = null;
+                        datos_equipo_retante = null;
                         bvf = false;
                         controlador_juego = null;
                         DesactivarPantallaIntermedia();
@@ -1719,7 +1719,7 @@ namespace Drasarel
 
         IEnumerator BuscarDatosEquipoQueMeReta()
         {
-            buc = null;
+            datos_equipo_retante = null;
             int num_intentos = 0;
             
             bwr.CargarDatosEquipoContrarioPorId(bvw);
@@ -1733,7 +1733,7 @@ namespace Drasarel
                     }
                     if (bwr.CodigoOperacion() == DatosFirebase.Estados.EQUIPO_CARGADO)
                     {
-                        buc = bwr.DameDatosEquipo();
+                        datos_equipo_retante = bwr.DameDatosEquipo();
                         controlador_menu_principal.RetoRecibido();
                         break;
                     }
@@ -2264,13 +2264,13 @@ namespace Drasarel
             efecto_cargando.SetActive(false);
             panel_mensajes_debug.SetActive(false);
             bub = null;
-            bue = null;
+            datos_estadistica_equipo = null;
             controlador_menu_principal = null;
             controlador_juego = null;
             buf = null;
             gestor_sesion = null;
 
-            buc = null;
+            datos_equipo_retante = null;
             datos_partido_entrenamiento = null;
             bwk = null;
             competicion_actual = null;
@@ -2536,7 +2536,7 @@ namespace Drasarel
 
         public DatosEquipo DameDatosEquipoRetante()
         {
-            return buc;
+            return datos_equipo_retante;
         }
 
         public DatosCompeticion DameDatosCompeticion()
@@ -2588,7 +2588,7 @@ namespace Drasarel
 
         public void DameHistorialVisitante(DatosEquipo datos_equipo_visitante)
         {
-            bud = datos_equipo_visitante;
+            equipo_visitante = datos_equipo_visitante;
         }
 
         public bool existeEnPlayerPrefs(string clave)
@@ -2639,7 +2639,7 @@ namespace Drasarel
 
         public EstadisticaEquipo DameEstadisticaEquipo()
         {
-            return bue;
+            return datos_estadistica_equipo;
         }
 
         public DatosEquipo DameDatosEquipo()
@@ -2943,7 +2943,7 @@ namespace Drasarel
         public void EliminarDatosEquipo()
         {
             bub = null;
-            bue = null;
+            datos_estadistica_equipo = null;
             bwk = null;
         }
 
