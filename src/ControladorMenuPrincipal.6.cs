@@ -149,7 +149,7 @@ namespace Drasarel {
                 if (datos_equipo.ftue < 18)
                 {
                     azp.SetNeedShowShopView(false);
-                    azp.NuleedShowShopView();
+                    azp.ResetNeedShowShopView();
                 }
                 else
                 {

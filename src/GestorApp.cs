@@ -1706,7 +1706,7 @@ namespace Drasarel
             mostrar_tienda_al_iniciar_menu = mostrar;
         }
 
-        public void NuleedShowShopView()
+        public void ResetNeedShowShopView()
         {
             mostrar_tienda_al_iniciar_menu = false;
         }
