@@ -1435,7 +1435,7 @@ namespace Drasarel{
                     imagen_concepto.sprite = gestor_app.DameSprite(datos_bono_fin_semana.ruta_imagen, 3);
                 }
             }
-            StartCoroutine (gestor_app.SolicitarDatosBonoeintancia());
+            StartCoroutine (gestor_app.SolicitarDatosBonoInstancia());
 
             // Comprobar si el Bonus de instancia está activo, si está activo se muestra
             if (datos_bono_fin_semana.activo == 1 || datos_bono_instancia.activo == 1) {

@@ -2581,7 +2581,7 @@ namespace Drasarel
         }
 
         // La base de datos no guarda bonos de instancia: el del partido queda inactivo.
-        public IEnumerator SolicitarDatosBonoeintancia()
+        public IEnumerator SolicitarDatosBonoInstancia()
         {
             yield break;
         }
