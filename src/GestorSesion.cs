@@ -58,7 +58,7 @@ namespace Drasarel {
         int cidequipacion;
 
         // Internal
-        int ci;
+        int ci_equipacion;
         int ci_inventario;
         int fase_login_registro;
         int IdiomaActual;
@@ -553,7 +553,7 @@ namespace Drasarel {
                                         cfase = 3;
                                     } else if (login_facebook_fase_2) {
                                         ga.ActivarEfectoCargando();
-                                        ci = 0;
+                                        ci_equipacion = 0;
                                         cfase = 5;
                                     }
                                 } else {
@@ -590,7 +590,7 @@ namespace Drasarel {
                             if (uf.CodigoOperacion() == UsuariosFirebase.Estados.CORRECTA) {
                                 ga.DesactivarPantallaIntermedia();
                                 ga.ActivarEfectoCargando();
-                                ci = 0;
+                                ci_equipacion = 0;
                                 cfase = 5;
                             } else {
                                 uf.LoginPorEmailVerificado(email_fase_2, rpassword_fase_2);
@@ -598,8 +598,8 @@ namespace Drasarel {
                         }
                         break;
                     case 5:
-                        if (ci < df.DameNumElementosEquipaciones()) {
-                            DatosEquipacion de = df.DameDatosEquipacionPorPosicion(ci);
+                        if (ci_equipacion < df.DameNumElementosEquipaciones()) {
+                            DatosEquipacion de = df.DameDatosEquipacionPorPosicion(ci_equipacion);
                             if (de.tipo == 1) {
                                 GameObject instancia = Instantiate(Resources.Load("Prefabs/EquipacionRegistro", typeof(GameObject))) as GameObject;
                                 instancia.name = de.nombre;
@@ -608,7 +608,7 @@ namespace Drasarel {
                                 instancia.GetComponent<RectTransform>().localScale = new Vector3(1, 1, 1);
                                 Toggle toggle = instancia.GetComponent<Toggle>();
                                 toggle.group = toggleGroup;
-                                if (ci == 0) {
+                                if (ci_equipacion == 0) {
                                     toggle.isOn = true;
                                     cidequipacion = de.id;
                                 } else {
@@ -623,7 +623,7 @@ namespace Drasarel {
                                 imagen.overrideSprite = sprite;
                                 imagen.sprite = sprite;
                             }
-                            ci++;
+                            ci_equipacion++;
                         } else {
                             ga.DesactivarEfectoCargando();
                             login_registro_email_fase_1 = false;
