@@ -1510,8 +1510,8 @@ namespace Drasarel{
                 }
 
                 if (gestor_multiplayer.SiContrarioConectado()) {
-                    // The int overload excludes 2, so this picks 10 or 20 with equal chance. Only
-                    // 10 stores turn 1; every other value stores turn 2.
+                    // The int overload excludes 2, so this picks 10 or 20 with equal chance. 10
+                    // stores turn 1 and 20 stores turn 2.
                     int primer_turno = UnityEngine.Random.Range (0, 2) == 0 ? 10 : 20;
 
                     if (primer_turno == 10) {

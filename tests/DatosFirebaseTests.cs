@@ -16,11 +16,13 @@ namespace Drasarel.Tests
             return Path.Combine(Path.GetDirectoryName(fichero), "..", "start", "database.json");
         }
 
-        static DatosFirebase Iniciar()
+        /// <summary>A DatosFirebase started on the database file, without the node sinNodo if one is named.</summary>
+        static DatosFirebase Iniciar(string sinNodo = null)
         {
             EngineLoop.Reset();
             FirebaseDatabase.Reset();
             FirebaseDatabase.LoadFile(BaseDeDatos());
+            if (sinNodo != null) FirebaseDatabase.DefaultInstance.GetReference(sinNodo).RemoveValueAsync();
             DatosFirebase df = new GameObject("Firebase").AddComponent<DatosFirebase>();
             EngineLoop.Frame();
             EngineLoop.Call(df.Iniciar);
@@ -115,13 +117,7 @@ namespace Drasarel.Tests
         [Fact]
         public void AGuestIdIsGeneratedWhenTheCounterIsNotStoredYet()
         {
-            EngineLoop.Reset();
-            FirebaseDatabase.Reset();
-            FirebaseDatabase.LoadFile(BaseDeDatos());
-            FirebaseDatabase.DefaultInstance.GetReference("contador").RemoveValueAsync();
-            DatosFirebase df = new GameObject("Firebase").AddComponent<DatosFirebase>();
-            EngineLoop.Frame();
-            EngineLoop.Call(df.Iniciar);
+            DatosFirebase df = Iniciar("contador");
             Esperar(df, df.GenerarIDEquipoInvitado);
             Assert.Equal(DatosFirebase.Estados.ID_GENERADO, df.CodigoOperacion());
             Assert.Equal(1, df.DameContadorInvitados());

@@ -99,7 +99,7 @@ namespace Drasarel.Tests
             Assert.Equal(modo, tipo_partido.GetValue(GameObject.Find("/Juego").GetComponent<ControladorJuego>()));
         }
 
-        // ---- 15. Friends ----
+        // ---- Friends ----
 
         [Fact]
         public void AFriendIsAddedByIdListedAndRemovedAndTheOwnIdIsCopied()
@@ -146,7 +146,7 @@ namespace Drasarel.Tests
             Assert.Single(Regex.Matches(Partida.Nodo("amigos/" + id), "id_equipo_amigo"));
         }
 
-        // ---- 16. Challenges ----
+        // ---- Challenges ----
 
         [Fact]
         public void AChallengeThatTheFriendAcceptsStartsTheChallengeMatch()
@@ -236,7 +236,7 @@ namespace Drasarel.Tests
             Assert.Equal("reto", recibidos.Single().Type);
         }
 
-        // ---- 17, 18. Competitions and training ----
+        // ---- Competitions and training ----
 
         [Fact]
         public void ACompetitionTappedIsBroughtToTheCentreAndTappedAgainStartsItsMatch()
@@ -283,7 +283,7 @@ namespace Drasarel.Tests
             Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         }
 
-        // ---- 19. Standings, statistics, achievements, champions ----
+        // ---- Standings, statistics, achievements, champions ----
 
         [Fact]
         public void TheStandingsStatisticsAchievementsAndChampionsShowTheSavedResults()
@@ -313,7 +313,7 @@ namespace Drasarel.Tests
             Assert.Equal("Mi equipo", Partida.Texto(Paneles + "PanelCampeones/Ventana/Grid/Contenedor/0/Equipo"));
         }
 
-        // ---- 20. Settings ----
+        // ---- Settings ----
 
         [Fact]
         public void AudioSettingsAreSavedOnLeavingAndTheLanguageReloadsTheMenu()
@@ -340,7 +340,7 @@ namespace Drasarel.Tests
             Assert.False(GameObject.Find(audio + "Musica/Fondo/ToggleMusica").GetComponent<Toggle>().isOn);
         }
 
-        // ---- 31, 32, 33. Analytics, store prices, profile photo ----
+        // ---- Analytics, store prices, profile photo ----
 
         [Fact]
         public void AFirstRunRecordsTheTutorialStepsAndTheMenusWelcome()
