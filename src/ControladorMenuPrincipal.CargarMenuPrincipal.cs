@@ -806,12 +806,6 @@ namespace Drasarel{
             azp.DesactivarEfectoCargando();
         
 
-            // Si es el cierre de sesión de un nuevo jugador se desactiva la marca.
-            if (azp.SiNuevoEquipoRegistrado()) {
-                // The new-team mark is cleared only now, after all the checks above that depend on
-                // it, so they still see the new-team state.
-                azp.FinRegistro ();
-            }
 
 
 
@@ -912,6 +906,13 @@ namespace Drasarel{
                 }
             }
 
+
+            // Si es el cierre de sesión de un nuevo jugador se desactiva la marca.
+            if (azp.SiNuevoEquipoRegistrado()) {
+                // The new-team mark is cleared only now, after all the checks above that depend on
+                // it, so they still see the new-team state.
+                azp.FinRegistro ();
+            }
 
             // Actualizamos la duración de la jornada actual
             StartCoroutine(ActualizarDuracionJornadaActiva());

@@ -254,6 +254,25 @@ namespace Drasarel.Tests
             Assert.Contains("\"puntuacion\":" + Liga().puntos_ganador + ",", Partida.Nodo("clasificacion/" + jornada.id + "/1/B0001"));
         }
 
+        [Fact]
+        public void ANewTeamWhoseFirstMatchIsALossIsCheeredUpInTheMenu()
+        {
+            Partida.HastaElMenu();
+            Partida.Tocar(Menu, "ControladorMenuPrincipal.RecogerPackBienvenida", null, 25f);
+            // Two training matches, left at once and not counted, take the menu past the new team's tutorial windows.
+            for (int i = 0; i < 2; i++)
+            {
+                Partida.Tocar(Menu, "ControladorMenuPrincipal.MenuEntrenar");
+                Partida.Tocar(Menu, "ControladorMenuPrincipal.BotonJugarEntrenar", null, 10f);
+                Tocar("BotonMenuPausaActivar");
+                Tocar("AbandonarJuego", null, 10f);
+            }
+            Competir(false);
+            Tocar("BotonMenuPausaActivar");
+            Tocar("AbandonarJuego", null, 20f);
+            Assert.Equal("¡Ánimo! No siempre se gana. ¿Entrenamos?", Partida.Texto(Menu + "/GUI/Paneles/PanelAvisoGenerico/Ventana/Texto"));
+        }
+
         // ---- pause menu, formation, emoticons, the pump skill, audio ----
 
         [Fact]
