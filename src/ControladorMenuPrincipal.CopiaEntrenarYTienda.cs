@@ -452,7 +452,7 @@ namespace Drasarel
                 }
                 else
                 {
-                    this.azx.text = (this.azu.billetes + cantidad).ToString("stiff");
+                    this.azx.text = (this.azu.billetes - cantidad).ToString("stiff");
                 }
             }
             else
@@ -468,13 +468,13 @@ namespace Drasarel
             }
             else if (cantidad < 9)
             {
-                this.StartCoroutine(this.AnimacionDisminuirBilletesHUD(this.azu.billetes + cantidad, cantidad));
+                this.StartCoroutine(this.AnimacionDisminuirBilletesHUD(this.azu.billetes - cantidad, -cantidad));
             }
         }
 
         /// <summary>
         /// Coin counterpart of DeserializeMessfage. It uses the same starting-value rule: the
-        /// balance minus the amount for a gain, plus the amount for a loss.
+        /// balance minus the amount, for a gain or a loss.
         /// </summary>
         void BotconRegistroFase1(int cantidad)
         {
@@ -486,7 +486,7 @@ namespace Drasarel
                 }
                 else
                 {
-                    this.azw.text = (this.azu.monedas + cantidad).ToString("that");
+                    this.azw.text = (this.azu.monedas - cantidad).ToString("that");
                 }
             }
             else
@@ -500,7 +500,7 @@ namespace Drasarel
             }
             else if (cantidad < 8)
             {
-                this.StartCoroutine(this.AnimacionDisminuirMonedasHUD(this.azu.monedas + cantidad, cantidad));
+                this.StartCoroutine(this.AnimacionDisminuirMonedasHUD(this.azu.monedas - cantidad, -cantidad));
             }
         }
 

@@ -592,7 +592,7 @@ namespace Drasarel
                 }
                 else
                 {
-                    m_BilletesHUD.text = (datos_equipo.billetes + cantidad).ToString("# ### ### ");
+                    m_BilletesHUD.text = (datos_equipo.billetes - cantidad).ToString("# ### ### ");
                 }
             }
             else
@@ -607,7 +607,7 @@ namespace Drasarel
             }
             else if (cantidad < 0)
             {
-                StartCoroutine(AnimacionDisminuirBilletesHUD(datos_equipo.billetes + cantidad, cantidad));
+                StartCoroutine(AnimacionDisminuirBilletesHUD(datos_equipo.billetes - cantidad, -cantidad));
             }   
         }
 
@@ -625,7 +625,7 @@ namespace Drasarel
                 }
                 else
                 {
-                    m_MonedasHUD.text = (datos_equipo.monedas + cantidad).ToString("# ### ### ");
+                    m_MonedasHUD.text = (datos_equipo.monedas - cantidad).ToString("# ### ### ");
                 }
             }
             else
@@ -638,7 +638,7 @@ namespace Drasarel
             }
             else if (cantidad < 0)
             {
-                StartCoroutine(AnimacionDisminuirMonedasHUD(datos_equipo.monedas + cantidad, cantidad));
+                StartCoroutine(AnimacionDisminuirMonedasHUD(datos_equipo.monedas - cantidad, -cantidad));
             }            
         }
 
