@@ -106,19 +106,21 @@ namespace Drasarel {
             //Comprobamos si hay que mostrar la ventana de fin de temporada
             if (datos_equipo.mostrar_fin_clasificacion)
             {
+                // 24 hours less the stored GMT+1 time's lead on UTC now, in minutes, kept within one day (0 to 1439).
+                int minutos_reinicio = ((24 * 60 - ((datos_equipo.hora_gmt1 - DateTime.UtcNow.Hour) * 60 + datos_equipo.minuto_gmt1 - DateTime.UtcNow.Minute)) % 1440 + 1440) % 1440;
                 switch (idioma)
                 {
                     case 1://ESP
                         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion/Ventana/Texto").GetComponent<Text>().text = "CLASIFICACIÓN SEMANAL\n" +
                             "Hola " + datos_equipo.nombre + " la clasificación de la semana ha terminado y puedes ver tu posición en la tabla de posiciones, la próxima jornada empieza mañana a las " +
-                            (24 - (datos_equipo.hora_gmt1 - DateTime.UtcNow.Hour)) + ":" +
-                            (60 - ((datos_equipo.minuto_gmt1 - DateTime.UtcNow.Minute) + 60));
+                            (minutos_reinicio / 60) + ":" +
+                            (minutos_reinicio % 60);
                         break;
                     case 2://ENG
                         GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion/Ventana/Texto").GetComponent<Text>().text = "WEEKLY CLASSIFICATION\n" +
                            "Hi " + datos_equipo.nombre + " the classification of the week is over so you can see your position in the table, the next round starts tomorrow at " +
-                           (24 - (datos_equipo.hora_gmt1 - DateTime.UtcNow.Hour)) + ":" +
-                           (60 - ((datos_equipo.minuto_gmt1 - DateTime.UtcNow.Minute) + 60));
+                           (minutos_reinicio / 60) + ":" +
+                           (minutos_reinicio % 60);
                         break;
                 }
                 GameObject.Find("/MenuPrincipal/GUI/Paneles/PanelFinClasificacion").GetComponent<Animator>().SetTrigger("abrir_panel");
@@ -273,6 +275,7 @@ namespace Drasarel {
                             {
                                 ventana_eliminar_amigo.GetComponent<Animator>().SetTrigger("cerrar_panel");
                                 ventana_eliminar_amigo.SetActive(false);
+                                azp.DesbloquearFondo();
                                 azp.DesactivarEfectoCargando();
                             }
                             else
@@ -752,14 +755,14 @@ namespace Drasarel {
         }
 
         /// <summary>
-        /// The button is lerped 20% of the way to the centre each frame. The loop ends only once
-        /// the x positions are exactly equal, which relies on the lerp eventually landing exactly
-        /// on the target. Once it does, the button becomes the selected one and centrando_competicion is released a
+        /// The button is lerped 20% of the way to the centre each frame. The loop ends once the
+        /// x positions are less than 0.3 apart, as a lerp may never land exactly on the target.
+        /// The button then becomes the selected one and centrando_competicion is released a
         /// frame later.
         /// </summary>
         IEnumerator AproximarBotonCompeticionAlCentro(int n)
         {
-            while (rect_botones_carrusel[n].position.x != centro_carrusel.transform.position.x)
+            while (Mathf.Abs(rect_botones_carrusel[n].position.x - centro_carrusel.transform.position.x) >= 0.3f)
             {
                 rect_botones_carrusel[n].position = Vector3.Lerp(rect_botones_carrusel[n].position, centro_carrusel.transform.position, 0.2f);
                 yield return null;

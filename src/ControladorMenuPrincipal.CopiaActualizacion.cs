@@ -141,6 +141,7 @@ namespace Drasarel
                     {
                         ventana_eliminar_amigo.GetComponent<Animator>().SetTrigger("that");
                         ventana_eliminar_amigo.SetActive(false);
+                        azp.DesbloquearFondo();
                         azp.DesactivarEfectoCargando();
                     }
                 }
@@ -871,7 +872,7 @@ namespace Drasarel
             {
                 _TU += "example";
             }
-            else if (_objDatosEquipacion.tipo == 5) {
+            else if (_objDatosEquipacion.tipo == 2) {
                 _TU += "undertakes";
             }else if (_objDatosEquipacion.tipo == 8)
             {

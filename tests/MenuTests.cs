@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
+using System.Text.RegularExpressions;
 using Firebase.Database;
 using Start;
 using UnityEngine;
@@ -104,6 +105,23 @@ namespace Drasarel.Tests
             Tocar("CerrarPanelEnergiaGratis");
             Assert.Equal(1, Articulos(5).Single().GetProperty("cantidad_producto").GetInt32());
             Assert.True(new DateTime(Nodo("estadisticas/" + id).GetProperty("proxima_energia_gratuita").GetInt64()) > DateTime.UtcNow.AddHours(23));
+        }
+
+        [Fact]
+        public void TheSeasonEndWindowGivesTheRestartTimeWithinTheDay()
+        {
+            Partida.HastaElMenu();
+            string id = Equipo().id_equipo;
+            // The team's GMT+1 clock is an hour and a minute ahead of UTC, so its minute is past the UTC one.
+            DateTime gmt1 = DateTime.UtcNow.AddMinutes(61);
+            Escribir("equipos/" + id + "/mostrar_fin_clasificacion", "true");
+            Escribir("equipos/" + id + "/hora_gmt1", gmt1.Hour.ToString());
+            Escribir("equipos/" + id + "/minuto_gmt1", gmt1.Minute.ToString());
+            OtraSesion();
+            Match hora = Regex.Match(Partida.Texto(Paneles + "PanelFinClasificacion/Ventana/Texto"), @"a las (\d+):(\d+)$");
+            Assert.True(hora.Success);
+            Assert.InRange(int.Parse(hora.Groups[1].Value), 0, 23);
+            Assert.InRange(int.Parse(hora.Groups[2].Value), 0, 59);
         }
 
         [Fact]
