@@ -240,6 +240,14 @@ namespace Drasarel {
 
                                 uf.TransformarCuentaInvitadoAEmail();
                                 cfase = 2;
+                            } else {
+                                ga.DesactivarPantallaIntermedia();
+                                crear_anonimo = false;
+                                if (IdiomaActual == 1) {
+                                    MostrarMensajeAvisoVentanaInicio("Error de conexión. Inténtalo de nuevo");
+                                } else {
+                                    MostrarMensajeAvisoVentanaInicio("Connection error. Try again");
+                                }
                             }
                         }
                         break;
@@ -254,6 +262,14 @@ namespace Drasarel {
 
                                 df.CargarDatosApp();
                                 cfase = 3;
+                            } else {
+                                ga.DesactivarPantallaIntermedia();
+                                crear_anonimo = false;
+                                if (IdiomaActual == 1) {
+                                    MostrarMensajeAvisoVentanaInicio("Error de conexión. Inténtalo de nuevo");
+                                } else {
+                                    MostrarMensajeAvisoVentanaInicio("Connection error. Try again");
+                                }
                             }
                         }
                         break;
@@ -501,6 +517,7 @@ namespace Drasarel {
                         }
                         break;
                     case 15:
+                        crear_anonimo = false;
                         csesion = new DatosSesion();
                         csesion.tipo_cuenta = 1;
                         csesion.user_id = uf.DameUserId();
@@ -958,6 +975,7 @@ namespace Drasarel {
                         }
                         break;
                     case 20:
+                        login_registro_email_fase_1 = false;
                         csesion = new DatosSesion();
                         csesion.user_id = cde.id_equipo;
                         if (login_registro_email_fase_2) {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Facebook.Unity;
+using Firebase.Auth;
 using Firebase.Database;
 using Start;
 using UnityEngine;
@@ -103,6 +104,20 @@ namespace Drasarel.Tests
             EsperarMenu();
             Assert.Contains("\"nombre\":\"" + hoy + "002\"", Partida.Nodo("equipos/" + PlayerPrefs.GetString("user_id")));
             Assert.Equal("2", Partida.Nodo("contador"));
+        }
+
+        [Fact]
+        public void AGuestAccountThatCannotBeMadeShowsTheErrorAndTheGuestCanTryAgain()
+        {
+            Partida.Arrancar();
+            // The address that the first guest's account is given is taken already.
+            FirebaseAuth.DefaultInstance.CreateUserWithEmailAndPasswordAsync("U00000002@players.example", "secreto").Wait();
+            Program.Execute("/App GestorApp.BotonIdiomaSpanish");
+            EngineLoop.Run(10f);
+            Assert.False(GameObject.Find("/App/PantallaIntermedia").activeSelf);
+            Assert.Equal("Error de conexión. Inténtalo de nuevo", Partida.Texto(AVISO_INICIO));
+            Partida.Tocar("/Sesion", "GestorSesion.RegistrarInvitado");
+            EsperarMenu();
         }
 
         [Fact]
