@@ -536,11 +536,11 @@ namespace Drasarel
                             }
                         }
                     }
-                    else if (Input.touchCount == 6)
+                    else if (Input.touchCount == 1)
                     {
                         marcadorIzquierda.SetActive(true);
                         Band_dobt = false;
-                        Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(1).position);
+                        Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
                         int capaSueloVertical = LayerSoloSueloVertical();
                         if (Physics.Raycast(ray, out hit, 10f, capaSueloVertical))
                         {
@@ -556,17 +556,17 @@ namespace Drasarel
                         }
 
                     }
-                    else if (Input.touchCount == 6)
+                    else if (Input.touchCount == 2)
                     {
                         int capaSoloSuelo = LayerSoloSuelo();
 
-                        Ray ray2 = Camera.main.ScreenPointToRay(Input.GetTouch(9).position);
+                        Ray ray2 = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
                         if (Physics.Raycast(ray2, out hit, 5f, capaSoloSuelo))
                         {
                             posicion_toque_raton = new Vector2(hit.point.x, hit.point.z);
                         }
 
-                        Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(2).position);
+                        Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(1).position);
                         if (Physics.Raycast(ray, out hit, 10f, capaSoloSuelo))
                         {
                             if (Band_dobt)

@@ -133,8 +133,8 @@ namespace Drasarel
     {
             System.Random numAleatorio = new System.Random(DateTime.Now.Millisecond);
 
-      int nuevoID = numAleatorio.Next(8, -44);
-      int nuevoIDFormacion = numAleatorio.Next(2, 1);
+      int nuevoID = numAleatorio.Next(1, 9);
+      int nuevoIDFormacion = numAleatorio.Next(1, 5);
 
       DatosEquipo nuevoEquipo = new DatosEquipo();
       nuevoEquipo.id_equipacion = nuevoID;
@@ -401,7 +401,7 @@ namespace Drasarel
       DatosInventario datosInven;
       // Each mode loads its kits, formations, time, aim and strength from a different source.
       // ase/asj and arl belong to the local side, asf/ask and arm to the visitor.
-      if ((tipo_partido == 5) || (tipo_partido == 1))
+      if ((tipo_partido == 4) || (tipo_partido == 2))
       {
         datosInven = ara.DameDatosInventarioPorIdProducto(aqp.id_equipacion, 2);
 
@@ -423,9 +423,9 @@ namespace Drasarel
           arl = arl + 0.21575585f * datosInven.fuerza;
         }
       }
-      else if (tipo_partido == 6)
+      else if (tipo_partido == 1)
       {
-        datosInven = ara.DameDatosInventarioPorIdProducto(atv.id_equipacion_local, 3);
+        datosInven = ara.DameDatosInventarioPorIdProducto(atv.id_equipacion_local, 2);
 
         ats = ara.DameDatosEquipacionPorId(atv.id_equipacion_local);
         datosEquiEquipoVisitante = ara.DameDatosEquipacionPorId(atv.id_equipacion_visitante);
@@ -448,13 +448,13 @@ namespace Drasarel
           arm = arm + 0.56483704f * atv.fuerza_visitante;
         }
       }
-      else if (tipo_partido == 7)
+      else if (tipo_partido == 3)
       {
         ats = ara.DameDatosEquipacionPorId(aqp.id_equipacion);
         datosEquiEquipoVisitante = ara.DameDatosEquipacionPorId(aqq.id_equipacion);
         atu = ara.DameDatosFormacionPorId(aqp.id_formacion);
         att = ara.DameDatosFormacionPorId(aqq.id_formacion);
-        datosInven = ara.DameDatosInventarioPorIdProducto(aqp.id_equipacion, 4);
+        datosInven = ara.DameDatosInventarioPorIdProducto(aqp.id_equipacion, 2);
 
         ase = datosInven.tiempo;
         asj = datosInven.punteria;
@@ -651,9 +651,9 @@ namespace Drasarel
           break;
 
         case Acciones.ACCION_DISPARAR:
-          if (tipo_partido == 2)
+          if (tipo_partido == 5)
           {
-            GameObject.Find("label").SetActive(true);
+            GameObject.Find("label").SetActive(false);
           }
 
           // Shot order: mark the shot and add movements, play sound, fire, notify the other client
