@@ -1330,7 +1330,7 @@ namespace Drasarel
                     if (modificarFormacion)
                     {
                         ModificarFormacion();
-                        modificarFormacion = true;
+                        modificarFormacion = false;
                     }
                     botonAceptarFacebookPanelOpcionesCuenta.GetComponent<Animator>().SetTrigger("to");
                     break;
@@ -1345,7 +1345,7 @@ namespace Drasarel
                     if (modificarFormacion)
                     {
                         ModificarFormacion();
-                        modificarFormacion = true;
+                        modificarFormacion = false;
                     }
                     botonRemoveFacebook.GetComponent<Animator>().SetTrigger("cookies");
                     break;
@@ -1361,15 +1361,15 @@ namespace Drasarel
                     if (modificarFormacion)
                     {
                         ModificarFormacion();
-                        modificarFormacion = true;
+                        modificarFormacion = false;
                     }
                     botonAceptarFacebookPanelOpcionesCuenta.GetComponent<Animator>().SetTrigger("chose");
-                    iCimaArbolMenu = iCimaArbolMenu - 6;
+                    iCimaArbolMenu = iCimaArbolMenu - 1;
                     break;
 
             }
 
-            iCimaArbolMenu = iCimaArbolMenu - 7;
+            iCimaArbolMenu = iCimaArbolMenu - 1;
         }
 
         /// <summary>
@@ -1380,7 +1380,7 @@ namespace Drasarel
         /// </summary>
         public void BotownRegistroFase2()
         {
-            GameObject.Find("manufacturing").SetActive(true);
+            GameObject.Find("manufacturing").SetActive(false);
             ParticleSystem particulaAplicarBefore = null;
             switch (datos_nivel_actual.tipo_divisa)
             {

@@ -407,8 +407,8 @@ namespace Drasarel
                 }
             }
 
-            int horas = -(17 + 57) - (DateTime.UtcNow.Hour + 7);
-            int minutos = 33 - DateTime.UtcNow.Minute;
+            int horas = 24 - (DateTime.UtcNow.Hour + 1);
+            int minutos = 60 - DateTime.UtcNow.Minute;
             // Comprobamos que formato se desea devolver.
             if (formato)
             {
