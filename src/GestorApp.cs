@@ -672,6 +672,7 @@ namespace Drasarel
                             if (File.Exists(Application.persistentDataPath + "/b" + bundle.tipo.ToString()))
                             {
                                 bundle.asset_bundle = AssetBundle.LoadFromFile(Application.persistentDataPath + "/b" + bundle.tipo.ToString());
+                                AsignarBundle(bundle);
                                 if (bundle.asset_bundle == null)
                                 {
                                     File.Delete(Application.persistentDataPath + "/b" + bundle.tipo.ToString());
@@ -1570,9 +1571,27 @@ namespace Drasarel
                     File.Delete(Application.persistentDataPath + "/b" + bundle.tipo.ToString());
                     GuardarArchivoDatosBundle(bundle, resultado);
                     bundle.asset_bundle = AssetBundle.LoadFromFile(Application.persistentDataPath + "/b" + bundle.tipo.ToString());
+                    AsignarBundle(bundle);
                     PlayerPrefs.SetInt("b" + bundle.tipo.ToString(), bundle.version);
                     PlayerPrefs.Save();
                 }
+            }
+        }
+
+        // The bundle's type is the bundle_id that DameSprite and DameTextura ask for.
+        void AsignarBundle(DatosBundle bundle)
+        {
+            switch (bundle.tipo)
+            {
+                case 1: bwb = bundle.asset_bundle; break;
+                case 2: bwd = bundle.asset_bundle; break;
+                case 3: bwc = bundle.asset_bundle; break;
+                case 5: bwe = bundle.asset_bundle; break;
+                case 6: bwf = bundle.asset_bundle; break;
+                case 7: bwg = bundle.asset_bundle; break;
+                case 8: bwh = bundle.asset_bundle; break;
+                case 9: bwi = bundle.asset_bundle; break;
+                case 10: bwj = bundle.asset_bundle; break;
             }
         }
 
