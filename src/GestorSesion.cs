@@ -241,13 +241,7 @@ namespace Drasarel {
                                 uf.TransformarCuentaInvitadoAEmail();
                                 cfase = 2;
                             } else {
-                                ga.DesactivarPantallaIntermedia();
-                                crear_anonimo = false;
-                                if (IdiomaActual == 1) {
-                                    MostrarMensajeAvisoVentanaInicio("Error de conexión. Inténtalo de nuevo");
-                                } else {
-                                    MostrarMensajeAvisoVentanaInicio("Connection error. Try again");
-                                }
+                                ErrorCrearAnonimo();
                             }
                         }
                         break;
@@ -263,13 +257,7 @@ namespace Drasarel {
                                 df.CargarDatosApp();
                                 cfase = 3;
                             } else {
-                                ga.DesactivarPantallaIntermedia();
-                                crear_anonimo = false;
-                                if (IdiomaActual == 1) {
-                                    MostrarMensajeAvisoVentanaInicio("Error de conexión. Inténtalo de nuevo");
-                                } else {
-                                    MostrarMensajeAvisoVentanaInicio("Connection error. Try again");
-                                }
+                                ErrorCrearAnonimo();
                             }
                         }
                         break;
@@ -1347,6 +1335,16 @@ namespace Drasarel {
         public void CrearAnonimo() {
             crear_anonimo = true;
             cfase = 0;
+        }
+        // The guest account could not be made: the progress screen closes and the start window says so.
+        void ErrorCrearAnonimo() {
+            ga.DesactivarPantallaIntermedia();
+            crear_anonimo = false;
+            if (IdiomaActual == 1) {
+                MostrarMensajeAvisoVentanaInicio("Error de conexión. Inténtalo de nuevo");
+            } else {
+                MostrarMensajeAvisoVentanaInicio("Connection error. Try again");
+            }
         }
         // Metodo que ejecuta al pulsar el boton login de la ventana de login y registro email
         public void BotonLogin() {
